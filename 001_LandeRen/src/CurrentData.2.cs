@@ -1,0 +1,290 @@
+using CyberLockAPI;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace CyberLock
+{
+    internal static partial class CurrentData
+    {
+        #region Initialize Global Variables
+
+        // Public variables
+        public static string NewSigThumbprint = df.cfj("", 7);
+        public static string OldSigThumbprint = df.cfj("", 0);
+        private static string _CurrentUser = Environment.UserName;
+        public static CyberLockAPI.SQL API;
+        public static string CurrentUser { get { return _CurrentUser; } set { _CurrentUser = value; } }
+        public static string MachineName = Environment.MachineName;
+        static string _whitelistFileName = Paths.WhitelistPath;
+        static WhitelistStorage _whitelistStorage = new WhitelistStorage(_whitelistFileName);
+        static string _attackchainFileName = Paths.AttackChainPath;
+        static AttackChainStorage _attackchainStorage = new AttackChainStorage(_attackchainFileName);
+        static string _userLogFileName = Paths.UserLogPath;
+        static UserLogStorage _userLogStorage = new UserLogStorage(_userLogFileName);
+        static string _commandlineFileName = Paths.CommandLinePath;
+        static CommandLineStorage _commandlineStorage = new CommandLineStorage(_commandlineFileName);
+        static string _quarantineFileName = Paths.QuarantinePath;
+        static QuarantineStorage _quarantineStorage = new QuarantineStorage(_quarantineFileName);
+        static string _customFoldersFileName = Paths.CustomFoldersPath;
+        static CustomFolderStorage _customFoldersStorage = new CustomFolderStorage(_customFoldersFileName);
+        static string _rulesFileName = Paths.RulesPath;
+        static RulesStorage _rulesStorage = new RulesStorage(_rulesFileName);
+        static string _signersFileName = Paths.SignersPath;
+        static SignersStorage _signersStorage = new SignersStorage(_signersFileName);
+
+        // Private variables
+        static object _lockObject = new object();
+        static List<ProcessItem> _recentShallowLocalScans = [];
+        static List<RulesItem> _currentLibraryRules = [];
+        public static List<String> CommunityRulesets = [];
+        static SortedList<string, CustomFoldersItem> _safeFolders = [];
+        static SortedList<string, CustomFoldersItem> _allowCyberLockFolders = [];
+        static SortedList<string, CustomFoldersItem> _customTrustedFolders = [];
+
+        static CurrentData()
+        {
+            systemRootDrive = Path.GetPathRoot(Environment.SystemDirectory).ToLower();
+            windrive = Path.GetPathRoot(Environment.SystemDirectory).ToLower() + df.cfj("", 5);
+
+            // Are we 64 bit?
+            SystemArchitecture = Utilities.GetSystemArchitecture();
+            Is64BitOperatingSystem = Environment.Is64BitOperatingSystem;
+
+            // Who is the current user
+            userDesktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory).ToLower();
+
+            // Quarantine configure
+            QuarantinePath = Path.GetFullPath(Path.Combine(Paths.UtilityPath, df.cfj("", 2)) + Path.DirectorySeparatorChar);
+
+            // Who else logged into the device
+            allUsersProfile = Environment.GetEnvironmentVariable(df.cfj("", 6)).ToLower();
+
+            userLocalApplicationData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData).ToLower();
+            userProfileAppData = Environment.GetEnvironmentVariable(df.cfj("", 8)).ToLower() + df.cfj("", 6);
+
+            // Safe Attackchain nodes
+            SafeAttackchainNodes = new string[]
+            {
+                df.cfj("", 0), df.cfj("", 2), df.cfj("", 2), df.cfj("", 5), df.cfj("", 2), df.cfj("", 5), df.cfj("", 6), df.cfj("", 8), df.cfj("", 2), df.cfj("", 5), df.cfj("", 5), df.cfj("", 4), df.cfj("", 2), df.cfj("", 5), df.cfj("", 7), df.cfj("", 8), df.cfj("", 8), df.cfj("", 6), df.cfj("", 0), df.cfj("", 5), df.cfj("", 7), df.cfj("", 7), df.cfj("", 0), df.cfj("", 3), df.cfj("", 7), df.cfj("", 2), df.cfj("", 8), df.cfj("", 3), df.cfj("", 7), df.cfj("", 2), df.cfj("", 0), df.cfj("", 0), df.cfj("", 2), df.cfj("", 5), df.cfj("", 1), df.cfj("", 6), df.cfj("", 3), df.cfj("", 1), df.cfj("", 1), df.cfj("", 6), df.cfj("", 4), df.cfj("", 0), df.cfj("", 2), df.cfj("", 2), df.cfj("", 0),
+            };
+
+            SafeAttackchainProcesses = new string[]
+            {
+                df.cfj("", 5), df.cfj("", 6), df.cfj("", 5), df.cfj("", 0), df.cfj("", 1), df.cfj("", 6), df.cfj("", 5), df.cfj("", 6), df.cfj("", 2), df.cfj("", 7), df.cfj("", 2), df.cfj("", 2), df.cfj("", 7), df.cfj("", 7), df.cfj("", 8), df.cfj("", 6), df.cfj("", 3), df.cfj("", 0), df.cfj("", 0), df.cfj("", 5), df.cfj("", 4), df.cfj("", 1), df.cfj("", 6), df.cfj("", 3), df.cfj("", 0), df.cfj("", 4), df.cfj("", 6), df.cfj("", 4), df.cfj("", 2), df.cfj("", 1), df.cfj("", 7), df.cfj("", 4), df.cfj("", 6), df.cfj("", 3), df.cfj("", 1), df.cfj("", 5), df.cfj("", 3), df.cfj("", 3), df.cfj("", 6), df.cfj("", 4), df.cfj("", 3), df.cfj("", 3), df.cfj("", 0), df.cfj("", 6), df.cfj("", 8), df.cfj("", 4), df.cfj("", 5), df.cfj("", 3), df.cfj("", 2), df.cfj("", 0), df.cfj("", 1), df.cfj("", 8), df.cfj("", 1), df.cfj("", 5), df.cfj("", 4), df.cfj("", 4), df.cfj("", 8), df.cfj("", 2), df.cfj("", 8), df.cfj("", 5), df.cfj("", 0), df.cfj("", 1), df.cfj("", 4), df.cfj("", 1), df.cfj("", 0), df.cfj("", 6), df.cfj("", 4), df.cfj("", 3), df.cfj("", 6), df.cfj("", 3), df.cfj("", 2), df.cfj("", 0), df.cfj("", 3), df.cfj("", 4), df.cfj("", 2), df.cfj("", 1), df.cfj("", 1), df.cfj("", 0), df.cfj("", 3), df.cfj("", 5), df.cfj("", 8), df.cfj("", 2), df.cfj("", 1), df.cfj("", 1), df.cfj("", 8), df.cfj("", 7), df.cfj("", 2), df.cfj("", 0), df.cfj("", 7), df.cfj("", 6), df.cfj("", 5), df.cfj("", 1), df.cfj("", 3), df.cfj("", 0), df.cfj("", 4), df.cfj("", 2), df.cfj("", 8), df.cfj("", 7), df.cfj("", 5), df.cfj("", 1), df.cfj("", 8), df.cfj("", 1), df.cfj("", 6), df.cfj("", 7), df.cfj("", 6), df.cfj("", 1), df.cfj("", 4), df.cfj("", 6), df.cfj("", 3), df.cfj("", 3), df.cfj("", 2), df.cfj("", 8), df.cfj("", 7), df.cfj("", 2), df.cfj("", 6), df.cfj("", 6), df.cfj("", 8), df.cfj("", 2), df.cfj("", 1), df.cfj("", 1), df.cfj("", 3), df.cfj("", 4), df.cfj("", 5), df.cfj("", 8), df.cfj("", 7), df.cfj("", 1), df.cfj("", 5), df.cfj("", 2), df.cfj("", 0), df.cfj("", 8), df.cfj("", 1), df.cfj("", 2), df.cfj("", 3), df.cfj("", 1), df.cfj("", 6), df.cfj("", 6), df.cfj("", 4), df.cfj("", 3), df.cfj("", 3), df.cfj("", 7), df.cfj("", 2), df.cfj("", 5), df.cfj("", 5), df.cfj("", 4), df.cfj("", 3), df.cfj("", 6), df.cfj("", 2), df.cfj("", 0), df.cfj("", 3), df.cfj("", 7), df.cfj("", 2), df.cfj("", 6), df.cfj("", 6), df.cfj("", 3), df.cfj("", 7), df.cfj("", 4), df.cfj("", 5), df.cfj("", 6), df.cfj("", 0), df.cfj("", 5), df.cfj("", 4), df.cfj("", 2), df.cfj("", 6), df.cfj("", 4), df.cfj("", 1), df.cfj("", 8), df.cfj("", 4), df.cfj("", 5), df.cfj("", 5), df.cfj("", 0), df.cfj("", 1), df.cfj("", 5), df.cfj("", 7), df.cfj("", 3), df.cfj("", 7), df.cfj("", 6), df.cfj("", 7), df.cfj("", 0), df.cfj("", 5), df.cfj("", 1), df.cfj("", 7),
+            };
+
+            SafeAttackchainFolders = new string[]
+            {
+                df.cfj("", 5), df.cfj("", 8), df.cfj("", 1), df.cfj("", 6), df.cfj("", 4), df.cfj("", 5), df.cfj("", 8), df.cfj("", 3), df.cfj("", 2), df.cfj("", 0), df.cfj("", 7), df.cfj("", 3), df.cfj("", 7),
+            };
+
+            SafeAttackchainParents = new string[]
+            {
+                df.cfj("", 2), df.cfj("", 0), df.cfj("", 8), df.cfj("", 1), df.cfj("", 2), df.cfj("", 4), df.cfj("", 1), df.cfj("", 6), df.cfj("", 4), df.cfj("", 3), df.cfj("", 5), df.cfj("", 6), df.cfj("", 7), df.cfj("", 2), df.cfj("", 5),
+            };
+
+            SafeAttackchainCommandLines = new string[]
+            {
+                df.cfj("", 0), df.cfj("", 5), df.cfj("", 4), df.cfj("", 1), df.cfj("", 7), df.cfj("", 6), df.cfj("", 8), df.cfj("", 3), df.cfj("", 4), df.cfj("", 6), df.cfj("", 5), df.cfj("", 3), df.cfj("", 4), df.cfj("", 1),
+            };
+
+            SafeAttackchainTargets = new string[]
+            {
+                df.cfj("", 2), df.cfj("", 8), df.cfj("", 3), df.cfj("", 2), df.cfj("", 8), df.cfj("", 0), df.cfj("", 7), df.cfj("", 6), df.cfj("", 5), df.cfj("", 7), df.cfj("", 0), df.cfj("", 8), df.cfj("", 0), df.cfj("", 0), df.cfj("", 4), df.cfj("", 5), df.cfj("", 8), df.cfj("", 6), df.cfj("", 2), df.cfj("", 3), df.cfj("", 2), df.cfj("", 5), df.cfj("", 5), df.cfj("", 5), df.cfj("", 4), df.cfj("", 0), df.cfj("", 3),
+            };
+
+            ChainArrowsSeparator = new string[]
+            {
+                df.cfj("", 6),
+            };
+
+            // In-memory attackchain nodes keyed by DetectionId
+            AttackChainNodes = new System.Collections.Concurrent.ConcurrentDictionary<string, ProcessNode>();
+
+            AttackChainIdleWindow = TimeSpan.FromMinutes(60);
+
+            // Recent Blocked and Missed Items
+            RecentBlockedProcesses = [];
+            RecentMissedItems = [];
+
+            // CyberLock Web URL
+            CyberLockURL = df.cfj("", 4);
+
+            // Is Internet Enabled
+            InternetIsActive = false;
+
+            // SQL Connection
+            SQLConnectionString = df.cfj("", 3);
+            CommandTimeout = 5;
+
+            // Table names
+            TrialTableName = df.cfj("", 5);
+            QuadaTecProductsTableName = df.cfj("", 0);
+            SiriusAnalysisTableName = df.cfj("", 6);
+            SiriusCommandLinesTableName = df.cfj("", 4);
+            SignersVerifiedTableName = df.cfj("", 1);
+            RulesTableName = df.cfj("", 4);
+            CommandLineTableName = df.cfj("", 1);
+            FakeEmailDomainsTableName = df.cfj("", 4);
+
+            LLMResultThreshold = 90;
+            LLMResultNegativeThreshold = -70;
+
+            CurrentTokens = 0;
+            AggressivePostureThreshold = 90;
+            ModeratePostureThreshold = 80;
+            RelaxedPostureThreshold = 70;
+
+
+            Assistant = 0;
+            UserSkillLevel = 1; // 0=Beginner,1=Medium,2=Advanced
+            AnalysisType = 1; // 0=Snapshot,1=RealTime
+            PromptMode = 1; // 0=Disable,1=Always Prompt
+            VerdictType = 1; // 0=FasterResults, 1=BetterRemoteResults,2=BetterLocalResultsOffline
+
+            ScheduledScan = 2;
+
+            // Initialize Voodoo Shield Mode
+            CurrentVSMode = VSMode.DisableProtection;
+
+            ResettingWhitelist = false;
+            RM = new System.Resources.ResourceManager(df.cfj("", 7), System.Reflection.Assembly.GetExecutingAssembly());
+
+            // Windows Sandbox detection
+            WindowsSandboxIsInstalled = false;
+            SnapshotScanRunning = false;
+
+            // Ignored Snapshot Service Setup
+            SnapshotSafeSystemDirectories = [df.cfj("", 2), df.cfj("", 6), df.cfj("", 2), df.cfj("", 8)];
+            SnapshotSafeProgramFilesDirectory = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles).ToLowerInvariant() + df.cfj("", 6);
+            SnapshotSafeProgramFilesX86Directory = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86).ToLowerInvariant() + df.cfj("", 0);
+            SnapshotUnsafeUserDirectoryNames = [df.cfj("", 8), df.cfj("", 6), df.cfj("", 7), df.cfj("", 7), df.cfj("", 7), df.cfj("", 6), df.cfj("", 8), df.cfj("", 1), df.cfj("", 1), df.cfj("", 7), df.cfj("", 6), df.cfj("", 2), df.cfj("", 7), df.cfj("", 6), df.cfj("", 8)];
+            SnapshotSafeSystem32Directory = Environment.GetFolderPath(Environment.SpecialFolder.System).ToLowerInvariant() + df.cfj("", 6);
+            SnapshotSafeWindowsDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Windows).ToLowerInvariant() + df.cfj("", 0);
+            SnapshotSafeFileNames = new HashSet<string>(
+                [df.cfj("", 2), df.cfj("", 1), df.cfj("", 1), df.cfj("", 0), df.cfj("", 2), df.cfj("", 5), df.cfj("", 7), df.cfj("", 0)],
+                StringComparer.OrdinalIgnoreCase);
+
+            // Safe Extensions
+            ScriptExtensions = new HashSet<string>(
+                [
+                    df.cfj("", 4),
+                    df.cfj("", 4),
+                    df.cfj("", 7),
+                    df.cfj("", 0),
+                    df.cfj("", 5),
+                    df.cfj("", 0),
+                    df.cfj("", 5),
+                    df.cfj("", 8),
+                    df.cfj("", 4),
+                    df.cfj("", 4),
+                    df.cfj("", 3),
+                    df.cfj("", 4),
+                    df.cfj("", 8),
+                    df.cfj("", 6),
+                    df.cfj("", 6),
+                    df.cfj("", 5),
+                    df.cfj("", 8),
+                    df.cfj("", 5),
+                    df.cfj("", 5),
+                    df.cfj("", 4),
+                    df.cfj("", 1),
+                    df.cfj("", 2),
+                    df.cfj("", 6),
+                ],
+                StringComparer.OrdinalIgnoreCase);
+
+            ExecutableExtensions = new HashSet<string>(
+                [df.cfj("", 8), df.cfj("", 4), df.cfj("", 6), df.cfj("", 0), df.cfj("", 6), df.cfj("", 4), df.cfj("", 0), df.cfj("", 5), df.cfj("", 1), df.cfj("", 8), df.cfj("", 6), df.cfj("", 3), df.cfj("", 2), df.cfj("", 1), df.cfj("", 0), df.cfj("", 4), df.cfj("", 7), df.cfj("", 0), df.cfj("", 3), df.cfj("", 3), df.cfj("", 1), df.cfj("", 4), df.cfj("", 1)],
+                StringComparer.OrdinalIgnoreCase);
+
+            MonitoredExtensions = new HashSet<string>(
+                [df.cfj("", 1), df.cfj("", 5), df.cfj("", 4), df.cfj("", 4), df.cfj("", 0), df.cfj("", 6), df.cfj("", 8), df.cfj("", 3), df.cfj("", 8), df.cfj("", 1), df.cfj("", 7), df.cfj("", 7), df.cfj("", 4), df.cfj("", 8), df.cfj("", 8), df.cfj("", 7), df.cfj("", 3), df.cfj("", 3), df.cfj("", 8), df.cfj("", 2), df.cfj("", 4), df.cfj("", 1), df.cfj("", 2), df.cfj("", 3), df.cfj("", 3), df.cfj("", 7), df.cfj("", 0), df.cfj("", 6), df.cfj("", 4), df.cfj("", 7), df.cfj("", 8), df.cfj("", 4), df.cfj("", 3), df.cfj("", 3), df.cfj("", 4), df.cfj("", 4), df.cfj("", 2)],
+                StringComparer.OrdinalIgnoreCase);
+
+            SafeParentProcesses = new HashSet<string>(
+                [df.cfj("", 8), df.cfj("", 0), df.cfj("", 8), df.cfj("", 1), df.cfj("", 5), df.cfj("", 7), df.cfj("", 2), df.cfj("", 3), df.cfj("", 3), df.cfj("", 5), df.cfj("", 4), df.cfj("", 8), df.cfj("", 1), df.cfj("", 8), df.cfj("", 8), df.cfj("", 2), df.cfj("", 2), df.cfj("", 5), df.cfj("", 8), df.cfj("", 2), df.cfj("", 1), df.cfj("", 0), df.cfj("", 1), df.cfj("", 5), df.cfj("", 1), df.cfj("", 7), df.cfj("", 0), df.cfj("", 1), df.cfj("", 2), df.cfj("", 3), df.cfj("", 1), df.cfj("", 3), df.cfj("", 3), df.cfj("", 5), df.cfj("", 3), df.cfj("", 3), df.cfj("", 8), df.cfj("", 0), df.cfj("", 8), df.cfj("", 3), df.cfj("", 0), df.cfj("", 8), df.cfj("", 0), df.cfj("", 2), df.cfj("", 5), df.cfj("", 7), df.cfj("", 3), df.cfj("", 7), df.cfj("", 8), df.cfj("", 1), df.cfj("", 1), df.cfj("", 6), df.cfj("", 5), df.cfj("", 2), df.cfj("", 1), df.cfj("", 7), df.cfj("", 7), df.cfj("", 2), df.cfj("", 0), df.cfj("", 6), df.cfj("", 6), df.cfj("", 0), df.cfj("", 1), df.cfj("", 8), df.cfj("", 4), df.cfj("", 0), df.cfj("", 4), df.cfj("", 4), df.cfj("", 4), df.cfj("", 5), df.cfj("", 2), df.cfj("", 1), df.cfj("", 6), df.cfj("", 5), df.cfj("", 1), df.cfj("", 1), df.cfj("", 0), df.cfj("", 8), df.cfj("", 0), df.cfj("", 2), df.cfj("", 4), df.cfj("", 2), df.cfj("", 1), df.cfj("", 0), df.cfj("", 2), df.cfj("", 3), df.cfj("", 7), df.cfj("", 1), df.cfj("", 4), df.cfj("", 5), df.cfj("", 4), df.cfj("", 6), df.cfj("", 0), df.cfj("", 1), df.cfj("", 5), df.cfj("", 8), df.cfj("", 7), df.cfj("", 1), df.cfj("", 6), df.cfj("", 4), df.cfj("", 2), df.cfj("", 8), df.cfj("", 2), df.cfj("", 3), df.cfj("", 8), df.cfj("", 8), df.cfj("", 8), df.cfj("", 8), df.cfj("", 0), df.cfj("", 8), df.cfj("", 7)],
+                StringComparer.OrdinalIgnoreCase);
+
+            SafeChildProcesses = [df.cfj("", 5), df.cfj("", 5), df.cfj("", 6), df.cfj("", 2), df.cfj("", 0), df.cfj("", 7), df.cfj("", 4), df.cfj("", 0), df.cfj("", 1), df.cfj("", 0), df.cfj("", 7), df.cfj("", 8), df.cfj("", 7), df.cfj("", 3), df.cfj("", 3), df.cfj("", 8), df.cfj("", 0), df.cfj("", 7), df.cfj("", 4), df.cfj("", 3), df.cfj("", 7), df.cfj("", 6), df.cfj("", 7), df.cfj("", 6), df.cfj("", 5), df.cfj("", 7), df.cfj("", 2), df.cfj("", 0), df.cfj("", 7), df.cfj("", 5), df.cfj("", 8), df.cfj("", 4), df.cfj("", 2), df.cfj("", 5), df.cfj("", 2), df.cfj("", 2), df.cfj("", 4), df.cfj("", 0), df.cfj("", 0), df.cfj("", 6)];
+
+            elneNorFileTypes = new HashSet<string>(
+                [
+                    df.cfj("", 7), df.cfj("", 0), df.cfj("", 6), df.cfj("", 5),
+                ],
+                StringComparer.OrdinalIgnoreCase);
+
+            // SiriusExtensionSet: the trimmed, deduplicated union of elneNorFileTypes and ScriptExtensions
+            SiriusExtensionSet = new HashSet<string>(
+                (elneNorFileTypes ?? Enumerable.Empty<string>())
+                    .Concat(ScriptExtensions ?? Enumerable.Empty<string>())
+                    .Select(e => e?.Trim())
+                    .Where(e => !string.IsNullOrEmpty(e)),
+                StringComparer.OrdinalIgnoreCase);
+
+            // SiriusExtensions: ordered array projection of SiriusExtensionSet
+            SiriusExtensions = SiriusExtensionSet
+                .OrderBy(e => e, StringComparer.OrdinalIgnoreCase)
+                .ToArray();
+
+            SuspectedChainStagingPaths = new HashSet<string>(
+                [
+                    df.cfj("", 3), df.cfj("", 7), df.cfj("", 7), df.cfj("", 0), df.cfj("", 1),
+                ],
+                StringComparer.OrdinalIgnoreCase);
+
+            DestructiveDestroyBinaries = new HashSet<string>(
+                [
+                    df.cfj("", 8), df.cfj("", 0), df.cfj("", 6), df.cfj("", 4), df.cfj("", 1), df.cfj("", 0), df.cfj("", 0), df.cfj("", 7), df.cfj("", 8), df.cfj("", 2), df.cfj("", 5), df.cfj("", 2), df.cfj("", 4), df.cfj("", 8), df.cfj("", 3), df.cfj("", 5), df.cfj("", 8), df.cfj("", 5), df.cfj("", 7), df.cfj("", 8), df.cfj("", 6), df.cfj("", 5), df.cfj("", 3), df.cfj("", 0),
+                ],
+                StringComparer.OrdinalIgnoreCase);
+
+            DirectDestroyBinaries = new HashSet<string>(
+                [
+                    df.cfj("", 7), df.cfj("", 2), df.cfj("", 6), df.cfj("", 1), df.cfj("", 3), df.cfj("", 8), df.cfj("", 0), df.cfj("", 5), df.cfj("", 0), df.cfj("", 1), df.cfj("", 3), df.cfj("", 8), df.cfj("", 8), df.cfj("", 0), df.cfj("", 5), df.cfj("", 1), df.cfj("", 4), df.cfj("", 8), df.cfj("", 2), df.cfj("", 2), df.cfj("", 8), df.cfj("", 2), df.cfj("", 5), df.cfj("", 0), df.cfj("", 5), df.cfj("", 0), df.cfj("", 6), df.cfj("", 1), df.cfj("", 3), df.cfj("", 4), df.cfj("", 8), df.cfj("", 0), df.cfj("", 4), df.cfj("", 6), df.cfj("", 6), df.cfj("", 3), df.cfj("", 2), df.cfj("", 0), df.cfj("", 1), df.cfj("", 0), df.cfj("", 7), df.cfj("", 4), df.cfj("", 5), df.cfj("", 2), df.cfj("", 8), df.cfj("", 8), df.cfj("", 2), df.cfj("", 3), df.cfj("", 2), df.cfj("", 6), df.cfj("", 4), df.cfj("", 0), df.cfj("", 7), df.cfj("", 6), df.cfj("", 8), df.cfj("", 5), df.cfj("", 6), df.cfj("", 6), df.cfj("", 5), df.cfj("", 3), df.cfj("", 1), df.cfj("", 7), df.cfj("", 2), df.cfj("", 5), df.cfj("", 2), df.cfj("", 2), df.cfj("", 3), df.cfj("", 1), df.cfj("", 3), df.cfj("", 1), df.cfj("", 7), df.cfj("", 4), df.cfj("", 6), df.cfj("", 1), df.cfj("", 3), df.cfj("", 3), df.cfj("", 6), df.cfj("", 2), df.cfj("", 0), df.cfj("", 5), df.cfj("", 6), df.cfj("", 3), df.cfj("", 8), df.cfj("", 5), df.cfj("", 8), df.cfj("", 8), df.cfj("", 2), df.cfj("", 7),
+                ],
+                StringComparer.OrdinalIgnoreCase);
+
+            SuspiciousExtensions = new HashSet<string>(
+                [
+                    df.cfj("", 5), df.cfj("", 2), df.cfj("", 2), df.cfj("", 4), df.cfj("", 2), df.cfj("", 1), df.cfj("", 7), df.cfj("", 3), df.cfj("", 3), df.cfj("", 2), df.cfj("", 6), df.cfj("", 2), df.cfj("", 3), df.cfj("", 0), df.cfj("", 5), df.cfj("", 2), df.cfj("", 7), df.cfj("", 6), df.cfj("", 0), df.cfj("", 5), df.cfj("", 5), df.cfj("", 4), df.cfj("", 3), df.cfj("", 1), df.cfj("", 2), df.cfj("", 8), df.cfj("", 3), df.cfj("", 2), df.cfj("", 8), df.cfj("", 1), df.cfj("", 4), df.cfj("", 2), df.cfj("", 5), df.cfj("", 6), df.cfj("", 8), df.cfj("", 7), df.cfj("", 7), df.cfj("", 5), df.cfj("", 5), df.cfj("", 7), df.cfj("", 3), df.cfj("", 1), df.cfj("", 8), df.cfj("", 2), df.cfj("", 1), df.cfj("", 1), df.cfj("", 2), df.cfj("", 7), df.cfj("", 8), df.cfj("", 4), df.cfj("", 0), df.cfj("", 8), df.cfj("", 5), df.cfj("", 6), df.cfj("", 3), df.cfj("", 1), df.cfj("", 8), df.cfj("", 0), df.cfj("", 1), df.cfj("", 2), df.cfj("", 6), df.cfj("", 5), df.cfj("", 3), df.cfj("", 2), df.cfj("", 6), df.cfj("", 4), df.cfj("", 5), df.cfj("", 6), df.cfj("", 1), df.cfj("", 7), df.cfj("", 4), df.cfj("", 2), df.cfj("", 0), df.cfj("", 1), df.cfj("", 2), df.cfj("", 3), df.cfj("", 4), df.cfj("", 0), df.cfj("", 0), df.cfj("", 1), df.cfj("", 5), df.cfj("", 4), df.cfj("", 2), df.cfj("", 4), df.cfj("", 1), df.cfj("", 4), df.cfj("", 5), df.cfj("", 8), df.cfj("", 2), df.cfj("", 7), df.cfj("", 7), df.cfj("", 7), df.cfj("", 3), df.cfj("", 3), df.cfj("", 1), df.cfj("", 6), df.cfj("", 7), df.cfj("", 6), df.cfj("", 4), df.cfj("", 6), df.cfj("", 5), df.cfj("", 5), df.cfj("", 6), df.cfj("", 1), df.cfj("", 8),
+                ],
+                StringComparer.OrdinalIgnoreCase);
+
+            SuspiciousExtensionsPattern = string.Join(df.cfj("", 6), System.Linq.Enumerable.Select(SuspiciousExtensions, ext => System.Text.RegularExpressions.Regex.Escape(ext.TrimStart('.'))));
+
+            SiriusExtensionRegex = new System.Text.RegularExpressions.Regex(
+                df.cfj("", 8) + SuspiciousExtensionsPattern + df.cfj("", 4),
+                System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Compiled);
+
+            DestructiveChainStagingPaths = new System.Text.RegularExpressions.Regex(
+                df.cfj("", 4) + SuspiciousExtensionsPattern + df.cfj("", 0),
+                System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Compiled);
+
+            SystemOperationProcesses = new HashSet<string>(
+                [df.cfj("", 5), df.cfj("", 7), df.cfj("", 8), df.cfj("", 0), df.cfj("", 5), df.cfj("", 1), df.cfj("", 3), df.cfj("", 8), df.cfj("", 1), df.cfj("", 2), df.cfj("", 7), df.cfj("", 6), df.cfj("", 3), df.cfj("", 3), df.cfj("", 0), df.cfj("", 6), df.cfj("", 7), df.cfj("", 6), df.cfj("", 8), df.cfj("", 4), df.cfj("", 5), df.cfj("", 7), df.cfj("", 5), df.cfj("", 2), df.cfj("", 4), df.cfj("", 0), df.cfj("", 7), df.cfj("", 1)],
+                StringComparer.OrdinalIgnoreCase);
+
+            InNetworkProcesses = new HashSet<string>(
+                [df.cfj("", 4), df.cfj("", 3), df.cfj("", 5), df.cfj("", 1), df.cfj("", 3), df.cfj("", 1), df.cfj("", 1), df.cfj("", 8), df.cfj("", 7), df.cfj("", 3), df.cfj("", 6), df.cfj("", 8), df.cfj("", 3), df.cfj("", 7), df.cfj("", 4), df.cfj("", 2), df.cfj("", 8), df.cfj("", 7), df.cfj("", 1), df.cfj("", 3), df.cfj("", 1), df.cfj("", 2), df.cfj("", 7), df.cfj("", 1), df.cfj("", 4), df.cfj("", 0), df.cfj("", 4), df.cfj("", 7), df.cfj("", 2), df.cfj("", 6), df.cfj("", 4), df.cfj("", 5), df.cfj("", 3), df.cfj("", 2), df.cfj("", 3), df.cfj("", 6), df.cfj("", 6), df.cfj("", 6), df.cfj("", 2), df.cfj("", 1), df.cfj("", 1), df.cfj("", 0), df.cfj("", 8), df.cfj("", 4), df.cfj("", 0), df.cfj("", 0), df.cfj("", 1), df.cfj("", 6), df.cfj("", 2), df.cfj("", 2), df.cfj("", 3), df.cfj("", 5), df.cfj("", 7), df.cfj("", 3), df.cfj("", 8), df.cfj("", 2), df.cfj("", 5), df.cfj("", 3), df.cfj("", 5), df.cfj("", 3), df.cfj("", 6), df.cfj("", 3), df.cfj("", 5), df.cfj("", 1), df.cfj("", 7), df.cfj("", 0), df.cfj("", 5), df.cfj("", 0), df.cfj("", 3), df.cfj("", 7), df.cfj("", 4), df.cfj("", 2), df.cfj("", 4), df.cfj("", 8), df.cfj("", 2), df.cfj("", 0), df.cfj("", 3), df.cfj("", 3), df.cfj("", 1), df.cfj("", 4), df.cfj("", 7), df.cfj("", 6), df.cfj("", 4), df.cfj("", 8), df.cfj("", 2), df.cfj("", 8), df.cfj("", 7), df.cfj("", 0), df.cfj("", 2), df.cfj("", 1), df.cfj("", 1), df.cfj("", 2), df.cfj("", 0), df.cfj("", 8), df.cfj("", 4), df.cfj("", 6), df.cfj("", 3), df.cfj("", 6), df.cfj("", 5), df.cfj("", 8), df.cfj("", 3), df.cfj("", 0)],
+                StringComparer.OrdinalIgnoreCase);
+
+            OskiiProcesses = new HashSet<string>(
+                [df.cfj("", 2), df.cfj("", 4), df.cfj("", 7), df.cfj("", 1), df.cfj("", 0), df.cfj("", 7), df.cfj("", 1), df.cfj("", 8), df.cfj("", 7), df.cfj("", 2), df.cfj("", 2), df.cfj("", 1), df.cfj("", 4), df.cfj("", 0), df.cfj("", 8), df.cfj("", 5), df.cfj("", 7), df.cfj("", 8), df.cfj("", 2)],
+                StringComparer.OrdinalIgnoreCase);
+
+            // Safe Snapshot Extensions
+            SnapshotSafeExtensions = new string[]
+            {
+                df.cfj("", 5), df.cfj("", 7), df.cfj("", 2), df.cfj("", 6), df.cfj("", 1), df.cfj("", 1), df.cfj("", 5), df.cfj("", 4), df.cfj("", 4),
+            };
+        }
+
+        #endregion
+
+    }
+}

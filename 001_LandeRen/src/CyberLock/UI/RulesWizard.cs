@@ -1,0 +1,333 @@
+#region Using directives
+
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+#endregion Using directives
+
+namespace CyberLock
+{
+// Wizard used to create rules
+    internal partial class RulesWizard : Form
+    {
+#region GUI Code
+
+        private void Load_RulesWizard(object sender, EventArgs e)
+        {
+            try
+            {
+                LocalSettings._DisableMainOnTop = true;
+
+            // Main size
+                Size = new Size(550, 350);
+
+            // GUI positioning
+                pnElement2.Location = new Point(550, 154);
+                pnElement3.Location = new Point(550, 154);
+                pnElement4.Location = new Point(550, 154);
+                pnElement5.Location = new Point(550, 154);
+                cbbAction.Region = new Region(new Rectangle(1, 1, cbbAction.Width, cbbAction.Height - 2));
+                cbbRuleType.Region = new Region(new Rectangle(1, 1, cbbRuleType.Width, cbbRuleType.Height - 2));
+                cbbCyberLockMode.Region = new Region(new Rectangle(1, 1, cbbCyberLockMode.Width, cbbCyberLockMode.Height - 2));
+                cbbWhitelistCloudResult.Region = new Region(new Rectangle(1, 1, cbbWhitelistCloudResult.Width, cbbWhitelistCloudResult.Height - 2));
+
+            // ElneNor bar position
+                Position_tbElneNor();
+
+            // Reset Finish message
+                lbFinish.Text = CurrentData.RM.GetString("UI716") + Environment.NewLine + CurrentData.RM.GetString("UI716");
+
+            // Header
+                lbRulesWizard.Text = LocalSettings._CurrentRuleset;
+
+                if (!LocalSettings._DarkMode)
+                {
+                    pnRulesWizard.BackColor = Colors.SmallPanelColor;
+                    pnElement1.BackColor = Colors.SmallPanelColor;
+                    pnElement2.BackColor = Colors.SmallPanelColor;
+                    pnElement3.BackColor = Colors.SmallPanelColor;
+                    pnElement4.BackColor = Colors.SmallPanelColor;
+                    pnElement5.BackColor = Colors.SmallPanelColor;
+                    lbRulesWizard.ForeColor = Colors.LabelColor;
+                    lbInclude.ForeColor = Colors.LabelColor;
+                    cbDigitalSignature.ForeColor = Colors.LabelColor;
+                    cbElneNor.ForeColor = Colors.LabelColor;
+                    cbWhitelistCloudScan.ForeColor = Colors.LabelColor;
+                    lbDigitalSignatureSigner.ForeColor = Colors.LabelColor;
+                    lbDigitalSignatureThumbprint.ForeColor = Colors.LabelColor;
+                    cbAllDigitalSignatures.ForeColor = Colors.LabelColor;
+                    cbDigitalSignatureValid.ForeColor = Colors.LabelColor;
+                    cbDigitalSignatureVerified.ForeColor = Colors.LabelColor;
+                    lbElneNorFileInsight.ForeColor = Colors.LabelColor;
+                    lbElneNorLessMoreThan.ForeColor = Colors.LabelColor;
+                    lbSafeElneNor.ForeColor = Colors.LabelColor;
+                    lbElneNorValue.ForeColor = Colors.LabelColor;
+                    lbUnSafeElneNor.ForeColor = Colors.LabelColor;
+                    cbOverrideElneNor.ForeColor = Colors.LabelColor;
+                    lbWhitelistCloudScanFileInsight.ForeColor = Colors.LabelColor;
+                    lbWhitelistCloudResultEqualTo.ForeColor = Colors.LabelColor;
+                    cbbWhitelistCloudResult.ForeColor = Colors.LabelColor;
+                    lbFinish.ForeColor = Colors.LabelColor;
+                    cbOverrideCustomFolders.ForeColor = Colors.LabelColor;
+                    cbEnableRule.ForeColor = Colors.LabelColor;
+                    cbbAction.ForeColor = Colors.LabelColor;
+                    cbbRuleType.ForeColor = Colors.LabelColor;
+                    cbbCyberLockMode.ForeColor = Colors.LabelColor;
+                    cbbWhitelistCloudResult.ForeColor = Colors.LabelColor;
+                    txtSignerName.ForeColor = Colors.LabelColor;
+                    txtSignerThumbprint.ForeColor = Colors.LabelColor;
+                    txtRulePath.ForeColor = Colors.LabelColor;
+                    txtRulePathFinal.ForeColor = Colors.LabelColor;
+                    cbbAction.BackColor = Colors.PromptButtonColor;
+                    cbbRuleType.BackColor = Colors.PromptButtonColor;
+                    cbbCyberLockMode.BackColor = Colors.PromptButtonColor;
+                    cbbWhitelistCloudResult.BackColor = Colors.PromptButtonColor;
+                    txtSignerName.BackColor = Colors.PromptButtonColor;
+                    txtSignerThumbprint.BackColor = Colors.PromptButtonColor;
+                    txtRulePath.BackColor = Colors.PromptButtonColor;
+                    txtRulePathFinal.BackColor = Colors.PromptButtonColor;
+                    tbElneNor.BackColor = Colors.WhiteColor;
+                    awr.BackColor = Colors.PromptButtonColor;
+                    awu.BackColor = Colors.PromptButtonColor;
+                    awx.BackColor = Colors.PromptButtonColor;
+                    axa.BackColor = Colors.PromptButtonColor;
+                    axd.BackColor = Colors.PromptButtonColor;
+                    aws.ForeColor = Colors.LabelColor;
+                    awv.ForeColor = Colors.LabelColor;
+                    awy.ForeColor = Colors.LabelColor;
+                    axb.ForeColor = Colors.LabelColor;
+                }
+
+                if (LocalSettings._ScreenDPI < 1.5 && LocalSettings._ScreenDPI >= 1.25)
+                {
+                    lbRule.Font = new Font("Segoe UI", 7);
+                }
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("--- Error in (Load_RulesWizard) sub, UI is below --- " + ex.Message + " --- (Load_RulesWizard) UI is above --- " + ex.StackTrace);
+            }
+        }
+
+        private void Shown_RulesWizard(object sender, EventArgs e)
+        {
+            Opacity = 1;
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        private void btnFinish_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (ScrollPanelTimer.Enabled)
+                {
+                // Scroll not yet finished
+                    return;
+                }
+
+                if (awe == 1)
+                {
+                // Digital Signature
+
+                    awu.Visible = false;
+
+                    awx.Visible = true;
+
+                // Show that we can use all digital signatures
+                    cbAllDigitalSignatures.Visible = true;
+                }
+                else if (awe == 4)
+                {
+                    awx.Visible = true;
+
+                    lbFinish.Text = CurrentData.RM.GetString("UI716") + Environment.NewLine + CurrentData.RM.GetString("UI715");
+                }
+
+                awg = false;
+
+            // Scroll back panels around
+                awe--;
+
+                Scroll_Back_Wizard();
+
+            // Scroll
+                ScrollPanelTimer.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("--- Error in (btnFinish_Click) sub, UI is below --- " + ex.Message + " --- (btnFinish_Click) UI is above --- " + ex.StackTrace);
+            }
+        }
+
+        private void Shake_Wizard()
+        {
+            try
+            {
+                int location = Left;
+                Left = Left - 20;
+                Thread.Sleep(33);
+                Left = Left + 20;
+                Thread.Sleep(33);
+                Left = Left - 10;
+                Thread.Sleep(33);
+                Left = Left + 10;
+                Thread.Sleep(33);
+                Left = Left - 5;
+                Thread.Sleep(33);
+                Left = Left + 5;
+                Thread.Sleep(33);
+                Left = location;
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("--- Error in (Shake_Wizard) sub, UI is below --- " + ex.Message + " --- (Shake_Wizard) UI is above --- " + ex.StackTrace);
+            }
+        }
+
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (ScrollPanelTimer.Enabled)
+                {
+                // Scroll not yet finished
+                    return;
+                }
+
+                if (awe == 0)
+                {
+                // Rules Wizard >> Rule Type / Path / Action Check
+                    Scroll_Back_Wizard();
+
+                    if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI22B0")))
+                    {
+                    // No rule type selected
+                        Shake_Wizard();
+                        lbRule.Text = lbRule.Text + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("UI6053");
+                        cbbRuleType.Focus();
+                    // Don't scroll and wait for valid name
+                        return;
+                    }
+
+                    Scroll_Back_Wizard();
+
+                    if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6048")) && txtRulePath.Text.Length < 3)
+                    {
+                    // Empty extension
+                        Shake_Wizard();
+                        lbRule.Text = lbRule.Text + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("UI6051");
+                        cbbRuleType.Focus();
+                    // Don't scroll and wait for valid name
+                        return;
+                    }
+
+                    Scroll_Back_Wizard();
+
+                    if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6104")) && !Directory.Exists(txtRulePath.Text))
+                    {
+                    // Directory doesn't exist
+                        Shake_Wizard();
+                        lbRule.Text = lbRule.Text + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("UI6104");
+                        cbbRuleType.Focus();
+                    // Don't scroll and wait for valid name
+                        return;
+                    }
+
+                    Scroll_Back_Wizard();
+
+                // Rules Wizard >> Action
+                    if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("UI22B0")))
+                    {
+                    // User hasn't made a selection yet
+                        Shake_Wizard();
+                        lbRule.Text = lbRule.Text + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("UI6045");
+                        cbbCyberLockMode.Focus();
+                    // Don't scroll and wait for valid name
+                        return;
+                    }
+
+                    Scroll_Back_Wizard();
+
+                    awu.Visible = true;
+
+                    if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6046")))
+                    {
+                    // Digital Signature was selected from start so this is already checked
+                        cbDigitalSignature.Checked = true;
+
+                        cbAllDigitalSignatures.Visible = false;
+
+                        txtSignerName.Text = avr;
+                        txtSignerThumbprint.Text = avs;
+                    }
+                    else if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6047")))
+                    {
+                        awx.Visible = false;
+
+                        cbAllDigitalSignatures.Visible = false;
+
+                        txtSignerName.Text = avr;
+                        txtSignerThumbprint.Text = avs;
+                    }
+                    else if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6104")))
+                    {
+                    // Directory rule skips ahead
+                        awx.Visible = false;
+
+                        awe = 3;
+                    }
+                }
+                else if (awe == 1)
+                {
+                // Digital Signature
+                    if (cbDigitalSignature.Checked)
+                    {
+                    // No signature selected so show error
+                        if (!cbAllDigitalSignatures.Checked && String.IsNullOrEmpty(txtSignerThumbprint.Text))
+                        {
+                            Shake_Wizard();
+                            lbRule.Text = lbRule.Text + Environment.NewLine + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("UI6053") + Environment.NewLine + CurrentData.RM.GetString("UI6051");
+                            return;
+                        }
+
+                        Scroll_Back_Wizard();
+                    }
+                }
+                else if (awe == 3)
+                {
+                // Finish
+                    awx.Visible = false;
+
+                    txtRulePathFinal.Text = txtRulePath.Text;
+                }
+
+                // Scroll Normally
+                awg = true;
+
+                // Scroll Forward
+                awe++;
+
+                Scroll_Back_Wizard();
+
+                Prevent_Flicker();
+
+                ScrollPanelTimer.Enabled = true;
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("--- Error in (btnNext_Click) sub, UI is below --- " + ex.Message + " --- (btnNext_Click) UI is above --- " + ex.StackTrace);
+            }
+        }
+
+#endregion GUI Code
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace LandeRen
+{
+    [Serializable]
+    class IntersectWildardException : Exception
+    {
+        private List<CommandLineItem> _intersecWildcardCmds;
+
+        internal IntersectWildardException(List<CommandLineItem> intersecWildcardCmds)
+        {
+            _intersecWildcardCmds = intersecWildcardCmds;
+        }
+
+        internal ReadOnlyCollection<CommandLineItem> IntersectWildardCmds
+        {
+            get { return _intersecWildcardCmds.AsReadOnly(); }
+        }
+    }
+}

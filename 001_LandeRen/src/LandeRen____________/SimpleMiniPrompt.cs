@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace LandeRen
+{
+    internal partial class SimpleMiniPrompt : Form
+    {
+        private delegate void ShowResultDelegate(AnalysisService.AnalysisResult bestResult);
+        private delegate void ShowErrorDelegate();
+        private delegate void ShowMessageDelegate();
+    }
+}

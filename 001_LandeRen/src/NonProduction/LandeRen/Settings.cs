@@ -1,0 +1,632 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using Features;
+using LandeRen.API;
+
+namespace LandeRen
+{
+    internal partial class Settings : Form
+    {
+        #region Controls Events
+
+        private void btnEnableCustomFolders_Click(object sender, EventArgs e)
+        {
+            if (LocalSettings._EnableCustomFolders)
+            {
+                lbCustomFolders.Visible = true;
+                lbCustomFoldersInstructions1.Visible = true;
+                lbCustomFoldersInstructions2.Visible = true;
+
+                btnResetCustomFolders.Visible = false;
+
+                bai.Enabled = true;
+                bah.Enabled = true;
+
+                pbVSON.Visible = false;
+                pbVSOFF.Visible = false;
+                lbVSON.Visible = false;
+                lbVSOFF.Visible = false;
+                lbAllow.Visible = false;
+                lbBlock.Visible = false;
+
+                tvVSON.Visible = false;
+                tvVSOFF.Visible = false;
+
+                LocalSettings._EnableCustomFolders = false;
+                VSSettings.SetBooleanItem(CurrentData._CustomFolders, false);
+                btnEnableCustomFolders.Text = CurrentData.RM.GetString("_IDisableCustomFolders");
+            }
+            else
+            {
+                lbCustomFolders.Visible = false;
+                lbCustomFoldersInstructions1.Visible = false;
+                lbCustomFoldersInstructions2.Visible = false;
+
+                btnResetCustomFolders.Visible = true;
+
+                bai.Enabled = false;
+                bah.Enabled = false;
+
+                pbVSON.Visible = true;
+                pbVSOFF.Visible = true;
+                lbVSON.Visible = true;
+                lbVSOFF.Visible = true;
+                lbAllow.Visible = true;
+                lbBlock.Visible = true;
+
+                tvVSON.Visible = true;
+                tvVSOFF.Visible = true;
+
+                LocalSettings._EnableCustomFolders = true;
+                VSSettings.SetBooleanItem(CurrentData._CustomFolders, true);
+                btnEnableCustomFolders.Text = CurrentData.RM.GetString("_IEnableCustomFolders");
+
+                RefreshCustomFolders();
+            }
+        }
+
+        private void btnResetCustomFolders_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show(CurrentData.RM.GetString("_IResetCustomFolders"), CurrentData.RM.GetString("_Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            {
+                CurrentData.ClearCustomFolders();
+                RefreshCustomFolders();
+            }
+        }
+
+        private void tvVSON_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right)
+            {
+                tvVSON.SelectedNode = e.Node;
+                tvVSON.Tag = e.Node.FullPath.Replace("VSON", string.Empty).ToLower();
+            }
+        }
+
+        private void tvVSOFF_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right)
+            {
+                tvVSOFF.SelectedNode = e.Node;
+                tvVSOFF.Tag = e.Node.FullPath.Replace("VSOFF", "VSON").ToLower();
+            }
+        }
+
+        private void dgvCommandLines_CellDoubleClick(object sender, EventArgs e)
+        {
+            using (EditCommandLineDialog c = new EditCommandLineDialog(Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[1].Value), Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[0].Value), Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[2].Value), Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[3].Value)))
+            {
+                c.ShowDialog();
+            }
+
+            RefreshCommandLinesTabValues();
+        }
+
+        private void BtnAddCommandLine_Click(object sender, EventArgs e)
+        {
+            using (EditCommandLineDialog c = new EditCommandLineDialog(null, CurrentData.RM.GetString("_ICommandLine"), null, null))
+            {
+                c.ShowDialog();
+            }
+
+            RefreshCommandLinesTabValues();
+        }
+
+        #endregion
+
+        #region Data
+
+        private void RefreshVersionLabels()
+        {
+            lbLandeRenVersion.Text = string.Format("_ITabLandeRenVersion", LocalSettings._CurrentVersionNumber);
+            this.btnAbout.Text = string.Format("_ITabVersion", LocalSettings._CurrentVersionNumber);
+        }
+
+        #endregion
+
+        #region Attack Chains
+
+        private int SIZE(DataGridView grid, int ratext)
+        {
+            int size = 0;
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                Size colw = TextRenderer.MeasureText(row.Cells[ratext].Value.ToString(), grid.Font);
+                if (colw.Width > size)
+                {
+                    size = colw.Width;
+                }
+            }
+            return size;
+        }
+
+        private void dgvAttackChains_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            try
+            {
+                if (e.RowIndex != -1 && e.Value != null && e.ColumnIndex == 3)
+                {
+                    if (!e.Handled)
+                    {
+                        e.Handled = true;
+
+                        e.PaintBackground(e.CellBounds, dgvAttackChains.Rows[e.RowIndex].Cells[e.ColumnIndex].Selected);
+                    }
+
+                    if ((e.PaintParts & DataGridViewPaintParts.ContentForeground) == DataGridViewPaintParts.ContentForeground)
+                    {
+                        var val = e.Value.ToString();
+
+                        List<string> rows = CurrentData.GetParentAndChildAttackChainStrings(val);
+                        int numrows = rows.Count;
+
+                        Rectangle bounds = new Rectangle(e.CellBounds.Location, e.CellBounds.Size);
+
+                        // Define final measured widthas
+                        Size parenountWwidth = TextRenderer.MeasureText(val, e.CellStyle.Font);
+                        if (parenountWwidth.Width > dgvAttackChains.Columns[e.ColumnIndex].Width)
+                        {
+                            dgvAttackChains.Columns[e.ColumnIndex].Width = parenountWwidth.Width + 77;
+                        }
+
+                        int rownum = 1;
+                        var blocked = false;
+
+                        foreach (var r in rows)
+                        {
+                            var processes = CurrentData.GetFirstParentAndChildProcesses(r);
+                            string parent = processes.Item1;
+                            string child = processes.Item2;
+
+                            Font CurrentFont = e.CellStyle.Font;
+                            Font CurrentABColor = e.CellStyle.Font;
+
+                            if (!blocked)
+                            {
+                                var pps = CurrentData.GetPrimaryParentApp(val);
+                                if (pps.Equals(parent))
+                                {
+                                    parent += "\"";
+                                    blocked = true;
+                                }
+                                else if (pps.Equals(child))
+                                {
+                                    child += "\"";
+                                }
+                            }
+
+                            var sz = TextRenderer.MeasureText(parent, e.CellStyle.Font);
+
+                            using (Brush gridBrush = new SolidBrush(e.CellStyle.ForeColor))
+                            {
+                                e.Graphics.DrawString(parent, CurrentFont, gridBrush, bounds, azo);
+                            }
+
+                            bounds.X += sz.Width + sz.Width / 100;
+
+                            Brush Arrow = new SolidBrush(Colors.AttackChainBlockColor);
+
+                            if (rownum > 1)
+                            {
+                                if (CurrentData.IsWebApp(parent) == 0 && !CurrentData.IsWindowsExplorer(parent))
+                                {
+                                    Arrow = new SolidBrush(Colors.AttackChainAllowColor);
+                                }
+                            }
+
+                            if (CurrentData.IsProgramFilesProcess(parent) && CurrentData.IsWebApp(parent) == 0)
+                            {
+                                Arrow = new SolidBrush(Colors.AttackChainAllowColor);
+                            }
+
+                            if (CurrentData.IsWindowsExplorer(parent) && CurrentData.IsProgramFilesProcess(child) && CurrentData.IsWebApp(child) == 0)
+                            {
+                                Arrow = new SolidBrush(Colors.AttackChainAllowColor);
+                            }
+
+                            if ((parent.StartsWith(CurrentData.windrive) && CurrentData.IsProgramFilesProcess(child)) == true)
+                            {
+                                Arrow = new SolidBrush(Colors.AttackChainAllowColor);
+                            }
+
+                            if ((parent.StartsWith(CurrentData.windrive) && child.StartsWith(CurrentData.windrive)) == true)
+                            {
+                                Arrow = new SolidBrush(Colors.GreenColor);
+                            }
+
+                            if (parent.StartsWith("C:\\Windows\\System32") && Utilities.GetDigitalSignatureSignerName(parent).Contains("Microsoft") || child.StartsWith("C:\\Windows\\SysWOW64") && Utilities.GetDigitalSignatureSignerName(child).Contains("Microsoft"))
+                            {
+                                Arrow = new SolidBrush(Colors.GreenColor);
+                            }
+
+                            if (child.StartsWith("C:\\Program Files") && CurrentData.IsSafeChildProcess(child))
+                            {
+                                Arrow = new SolidBrush(Colors.BlueColor);
+                            }
+
+                            if ((parent.StartsWith("Node:") && child.StartsWith("C:\\Program Files")) == true)
+                            {
+                                Arrow = new SolidBrush(Colors.BlueColor);
+                            }
+
+                            if ((parent.StartsWith("Code:") && child.StartsWith("Node:")) == true)
+                            {
+                                Arrow = new SolidBrush(Colors.BlueColor);
+                            }
+
+                            using (Brush ArrowHead = Arrow)
+                            {
+                                e.Graphics.DrawString("→", new Font(e.CellStyle.Font, FontStyle.Bold), ArrowHead, bounds, azo);
+                            }
+
+                            bounds.X += azn.Width;
+
+                            if (rownum == numrows)
+                            {
+                                using (Brush gridBrush = new SolidBrush(e.CellStyle.ForeColor))
+                                {
+                                    e.Graphics.DrawString(child, CurrentABColor, gridBrush, bounds, azo);
+                                }
+                            }
+
+                            rownum += 1;
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("Exception Thrown: " + ex.Message + "\r\n" + ex.StackTrace);
+            }
+        }
+
+        private void RefreshAttackChainsGrid()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(RefreshAttackChainsTable));
+                return;
+            }
+
+            PerformAttackChainsGridRefresh();
+        }
+
+        private void PerformAttackChainsGridRefresh()
+        {
+            try
+            {
+                if (ayk == 4)
+                {
+                    if (ayr)
+                    {
+                        var ratcol = dgvAttackChains.SortedColumn;
+                        var ratsort = dgvAttackChains.SortOrder;
+
+                        dgvAttackChains.SuspendLayout();
+
+                        azq.DataSource = CurrentData.GetAttackChainsTable();
+                        azq.ResetBindings(false);
+                        azq.CurrencyManager.Refresh();
+
+                        if (dgvAttackChains.RowCount > 0)
+                        {
+                            dgvAttackChains.ResumeLayout();
+                        }
+                        else
+                        {
+                            dgvAttackChains.PerformLayout();
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("Exception Thrown: " + ex.Message + "\r\n" + ex.StackTrace);
+            }
+        }
+
+        private void btnAttackChainsClearAttackChains_Click(object sender, EventArgs e)
+        {
+            if (dgvAttackChains.Rows.Count == 0)
+            {
+                return;
+            }
+
+            PerformClearAttackChains();
+        }
+
+        private void PerformClearAttackChains()
+        {
+            try
+            {
+                if (dgvAttackChains.Rows.Count > 0)
+                {
+                    if (MessageBox.Show(CurrentData.RM.GetString("_IConfirmClearAttackChains"), CurrentData.RM.GetString("_IClearAttackChains"), MessageBoxButtons.YesNo) == DialogResult.Yes)
+                    {
+                        pnAttackChains.Visible = false;
+
+                        CurrentData.ClearAttackChains(recreateCurrentDatabase: true);
+
+                        ayk = 1;
+
+                        this.RefreshValues();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("Exception Thrown: " + ex.Message + "\r\n" + ex.StackTrace);
+            }
+        }
+
+        private void dgvAttackChains_Sorted(object sender, EventArgs e)
+        {
+        }
+
+        private void ResizeAttackChainsColumns()
+        {
+        }
+
+        #endregion
+
+        #region CommandLines
+
+        private void RefreshCommandLines()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(RefreshCommandLinesTable));
+                return;
+            }
+
+            PerformCommandLineRefresh();
+        }
+
+        private void PerformCommandLineRefresh()
+        {
+            try
+            {
+                if (ayk == 10)
+                {
+                    if (ayt)
+                    {
+                        dgvCommandLines.SuspendLayout();
+
+                        azs.DataSource = null;
+                        azs.DataSource = CurrentData._commandlineStorage.GetAllCommandLinesTable();
+                        azs.ResetBindings(false);
+                        azs.CurrencyManager.Refresh();
+                        if (dgvCommandLines.RowCount > 0)
+                        {
+                            dgvCommandLines.ResumeLayout();
+                        }
+                        else
+                        {
+                            dgvCommandLines.PerformLayout();
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("Exception Thrown: " + ex.Message + "\r\n" + ex.StackTrace);
+            }
+        }
+
+        #endregion
+
+        #region User Log
+
+        private void RefreshUserLog()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(RefreshUserLogTable));
+                return;
+            }
+            PerformUserLogRefresh();
+        }
+
+        private void PerformUserLogRefresh()
+        {
+            try
+            {
+                if (ayk == 9)
+                {
+                    if (ays)
+                    {
+                        DataGridViewColumn ratcol = this.dgvUserLog.SortedColumn;
+                        SortOrder ratsort = this.dgvUserLog.SortOrder;
+
+                        this.dgvUserLog.SuspendLayout();
+
+                        azr.DataSource = CurrentData.GetUserLogTable();
+                        azr.ResetBindings(false);
+                        azr.CurrencyManager.Refresh();
+
+                        if (dgvUserLog.RowCount > 0)
+                        {
+                            if (ratsort != SortOrder.None)
+                            {
+                                this.dgvUserLog.Sort(ratcol, ratsort == SortOrder.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending);
+                            }
+                            this.dgvUserLog.ResumeLayout();
+                        }
+                        else
+                        {
+                            this.dgvUserLog.PerformLayout();
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("Exception Thrown: " + ex.Message + "\r\n" + ex.StackTrace);
+            }
+        }
+
+        #endregion
+
+        #region Search
+
+        /// <summary>
+        /// Clear search text on user mouse focus.
+        /// </summary>
+        private void txtSearch_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (this.txtSearch.Text.StartsWith(CurrentData.RM.GetString("_ISpace")))
+            {
+                this.txtSearch.ForeColor = Colors.LabelColor;
+                this.txtSearch.Text = string.Empty;
+            }
+        }
+
+        #endregion
+
+        #region dgvQuarantine
+
+        private void RefreshQuarantineGrid()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(RefreshQuarantineTable));
+                return;
+            }
+
+            PerformQuarantineGridRefresh();
+        }
+
+        private void PerformQuarantineGridRefresh()
+        {
+            try
+            {
+                if (ayk == 11)
+                {
+                    this.dgvQuarantine.SuspendLayout();
+
+                    DataGridViewColumn ratcol = this.dgvQuarantine.SortedColumn;
+                    SortOrder ratsort = this.dgvQuarantine.SortOrder;
+
+                    azt.DataSource = CurrentData.GetQuarantineLogTable();
+                    azt.ResetBindings(false);
+                    azt.CurrencyManager.Refresh();
+
+                    if (dgvQuarantine.RowCount > 0)
+                    {
+                        if (ratsort != SortOrder.None)
+                        {
+                            this.dgvQuarantine.Sort(ratcol, ratsort == SortOrder.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending);
+                        }
+                        this.dgvQuarantine.ResumeLayout();
+                    }
+                    else
+                    {
+                        this.dgvQuarantine.PerformLayout();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("Exception Thrown: " + ex.Message + "\r\n" + ex.StackTrace);
+            }
+        }
+
+        #endregion
+
+        #region dgvWhitelist
+
+        private void RefreshWhitelistData()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(RefreshWhitelistTable));
+                return;
+            }
+
+            PerformWhitelistRefresh();
+        }
+
+        private void PerformWhitelistRefresh()
+        {
+            try
+            {
+                if (ayk == 8)
+                {
+                    if (ayq)
+                    {
+                        var ratcol = this.dgvWhitelist.SortedColumn;
+                        var ratsort = this.dgvWhitelist.SortOrder;
+
+                        this.dgvWhitelist.SuspendLayout();
+
+                        azp.DataSource = null;
+                        azp.DataSource = CurrentData._whitelistStorage.GetAllProcessesTable();
+
+                        azp.ResetBindings(false);
+                        azp.CurrencyManager.Refresh();
+                        if (dgvWhitelist.RowCount > 0)
+                        {
+                            if (ratsort != SortOrder.None)
+                            {
+                                this.dgvWhitelist.Sort(ratcol, ratsort == SortOrder.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending);
+                            }
+                            this.dgvWhitelist.ResumeLayout();
+                        }
+                        else
+                        {
+                            this.dgvWhitelist.PerformLayout();
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("Exception Thrown: " + ex.Message + "\r\n" + ex.StackTrace);
+            }
+        }
+
+        #endregion
+
+        #region txtSearch
+
+        /// <summary>
+        /// Search
+        /// </summary>
+        private void txtSearch_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (string.IsNullOrEmpty(this.txtSearch.Text))
+            {
+                azu.Filter = null;
+                return;
+            }
+
+            azu.Filter = string.Format(azv, this.txtSearch.Text);
+        }
+
+        /// <summary>
+        /// Sets the binding source and filter format used by the search box.
+        /// </summary>
+        private void _Search(BindingSource table, string filter)
+        {
+            try
+            {
+                if (azu != null)
+                {
+                    azu.RemoveFilter();
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            azv = filter;
+            azu = table;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,539 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Security.Principal;
+using System.Threading;
+using System.Windows.Forms;
+using LandeRen;
+using LandeRen.Properties;
+using Microsoft.Win32;
+using Newtonsoft.Json;
+
+namespace LandeRen
+{
+    internal partial class Settings : Form
+    {
+
+
+        #region Fullscreen Settings
+        private void ShowFullScreen()
+        {
+            Rectangle resolution;
+            this.Opacity = 0;
+
+            if (LocalSettings._MaximizeSettings)
+            {
+                this.Location = new Point(0, 0);
+                resolution = Screen.GetWorkingArea(new Point(0, 0));
+                this.Size = new Size(resolution.Width, resolution.Height);
+
+                pnBasic.Size = new Size(this.Width - pnBasic.Left - 3, this.Height - pnBasic.Top - pnButtons.Height - 3);
+
+                btnMaximize.BackgroundImage = Resources.restorelight;
+
+            }
+            else //Not MaximizedMode
+            {
+
+                this.Location = WindowedLocation;
+                this.Size = WindowedSize;
+                pnBasic.Size = WindowedbasicSize;
+
+                btnMaximize.BackgroundImage = Resources.maximizelight;
+            }
+            btnClose.Location = new Point(this.Width - 26, 6);
+            btnMaximize.Location = new Point(btnClose.Left - 23, 6);
+            btnMinimize.Location = new Point(btnClose.Left - 46, 6);
+
+
+
+            pnAdvanced.Size = pnBasic.Size;
+
+            pnWebApps.Size = pnBasic.Size;
+
+            pnAttackChains.Size = pnBasic.Size;
+
+            pnTweaks.Size = pnBasic.Size;
+
+            pnCustom.Size = pnBasic.Size;
+
+            pnUtility.Size = pnBasic.Size;
+
+            pnWhitelist.Size = pnBasic.Size;
+
+            pnUserLog.Size = pnBasic.Size;
+
+            pnCommandLines.Size = pnBasic.Size;
+
+            ResizeBannedItemsPanel();
+
+            pnQuarantine.Size = pnBasic.Size;
+
+            pnRules.Size = pnBasic.Size;
+
+            pnRulesAlt.Size = pnBasic.Size;
+
+            pnRegister.Size = pnBasic.Size;
+
+            pnSiriusGPT.Size = pnBasic.Size;
+
+            pnManagementConsole.Size = pnBasic.Size;
+
+            pnAbout.Size = pnBasic.Size;
+
+            pnBlank.Size = pnBasic.Size;
+
+            dgvVulnerableApps.Height = pnBasic.Height - dgvVulnerableApps.Top;
+
+            dgvWebApps.Height = pnBasic.Height - dgvWebApps.Top;
+
+            int heightIssub = pnBasic.Height - VSSetHeight * 4 + 7;
+
+
+            tvVSON.Height = heightIssub;
+            tvVSOFF.Height = heightIssub;
+
+
+            pnContainer.Height = pnBasic.Height;
+
+            pnView.Height = pnBasic.Height;
+
+            switch (SModeSelected)
+            {
+                case 0: //Basic
+                    break;
+
+                case 1: //Advanced
+                    ShowAdvancedOptions();
+                    break;
+
+                case 2: //Web Apps
+                    ShowWebProtection();
+                    break;
+
+                case 3: //Attack Chains
+                    ShowVulLinks();
+                    break;
+
+                case 4: //Tweaks
+                    ShowImprovisedOptions(false);
+                    break;
+
+                case 5: //Custom
+                    ShowCustomPolicy();
+                    break;
+
+                case 6: //Utility
+                    ShowUtilityHelpers();
+                    break;
+
+                case 7: //Whitelist
+                    ShowWhitelist();
+                    break;
+
+                case 8: //User Log
+                    ShowUserLog();
+                    SearchInAll();
+                    break;
+
+                case 9: //Command Lines
+                    ShowCommandLines();
+                    SearchInAll();
+                    break;
+
+                case 10: //Banned Items
+                    ShowBannedItems();
+                    SearchInAll();
+                    break;
+
+                case 11: //Quarantined Items
+                    ShowQuarantinedItems();
+                    SearchInAll();
+                    break;
+
+                case 12: //Rules
+                    ShowRules();
+                    break;
+
+                case 13: //RulesAlt
+                    ShowRulesAlt();
+                    break;
+
+                case 14: //Register
+                    ShowRegister();
+                    break;
+
+                case 15: //SiriusGPT
+                    ShowSiriusGPTOptions();
+                    break;
+
+                case 16: //Management Console
+                    ShowManagementConsole();
+                    break;
+            }
+
+            //Center lbHeader text inside ClientSize
+            lbHeader.Location = new Point((int)(ClientSize.Width / 2d - (lbHeader.Width / 2d) + 4), 19);
+
+            lbRed.Left = (int)(ClientSize.Width * 0.75 - (lbRed.Width / 2.00));
+
+            lbThreatsBlocked.Left = (int)(ClientSize.Width * 0.75 - (lbThreatsBlocked.Width / 2.00));
+
+            lbTokens.Left = this.Width - lbTokens.Width - 7;
+
+            bbGetTokens.Left = lbTokens.Left - 16;
+
+            pbScanning.Left = pnSiriusGPTOptions.Width - pbScanning.Width - 7;
+
+            if (SiriusAnimation is not null)
+                SiriusAnimation.Location = new Point(pbScanning.Left, pbScanning.Top);
+
+            pnFileInsight.Location = new Point((int)(pnBasic.Left + (pnBasic.Width / 2d - pnFileInsight.Width / 2d)),
+                (int)(pnBasic.Top + (pnBasic.Height / 2d - pnFileInsight.Height / 2d)));
+
+            pnButtons.Top = this.Height - pnButtons.Height - 3;
+
+            pnButtons.Width = pnBasic.Width;
+            pnButtons.BringToFront();
+
+            this.Opacity = 1;
+        }
+        #endregion
+
+        #region Search in Views
+        private void SearchInAll()
+        {
+            if (!txtSearch.Text.Equals(Strings.SearchString))
+            {
+                if (string.IsNullOrEmpty(txtSearch.Text))
+                {
+                    bindingSource1.Filter = null;
+                }
+                else
+                {
+                    bindingSource1.Filter = string.Format(WhitelistFilterFormat,
+                                                                    txtSearch.Text);
+                }
+
+                txtSearch.SelectionStart = txtSearch.Text.Length;
+                txtSearch.SelectionLength = 0;
+            }
+        }
+        #endregion
+
+        #region Monitor User Input
+        /// <summary>
+        ///     Applies the settings and closes the window.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void CS_IsDirty(object sender, EventArgs e)
+        {
+            this.Visible = false;
+
+            if (LocalSettings._AutoPositionShield)
+            {
+                _Main.AutoPositionShield();
+            }
+
+            CurrentData.LoadCommandLineItems();
+
+            if (LocalSettings._BackupSettings)
+            {
+                LocalSettings._UpdateVSMode = false;
+                LorviTo.SaveSettingsToTheCloud();
+            }
+            Close();
+        }
+        #endregion
+
+        #region Monitor Form Events
+        private void Settings_Closing(object sender, EventArgs e)
+        {
+            if (SModeSelected is 3) //Attack Chains mode
+                ResetAttackChainsView();
+            if (LoadingSiriusGPT && LocalSettings._EnableSiriusGPT)
+            {
+                if (CurrentData._whitelistStorage.GetAnalyzingItemsCount() > 0)
+                {
+                    if (!CurrentData.SnapshotScanRunning)
+                    {
+                        StartSiriusAnimation();
+                        ScannerService.RunScheduledSnapshotScan();
+                        if (SModeSelected == 13)
+                        {
+                            BlankSelectedView(lastCheckedVSetting);
+                        }
+                        return;
+                    }
+
+                }
+                else //There is nothing to scan
+                {
+                    if (CurrentData.SnapshotScanRunning)
+                        return;
+
+                    LoadingSiriusGPT = false;
+                    StopSiriusAnimation();
+                    btnWhitelist.Text = CurrentData.RM.GetString("Whitelist"); //Default
+                    lbWhitelistCount.Text = CurrentData.WhiteListedItems.Count.ToString();
+                    lbLastSnapshotScanTime.Text = CurrentData.RM.GetString("SnapshotScanTime") + ": " + LocalSettings._LastSnapshotScanTime.ToString();
+                    lbLastSnapshotScanDuration.Text = CurrentData.RM.GetString("SnapshotScanDuration")
+                                                      + ": "
+                                                      + string.Format("{0:0.00}", LocalSettings._LastSnapshotScanDuration)
+                                                      + " " + CurrentData.RM.GetString("Seconds");
+
+                    //Refresh snapshot date if the SnapshotScanDetails are showing
+                    if (SModeSelected == 13)
+                    {
+                        BlankSelectedView(lastCheckedVSetting);
+                        RefreshSnapshotScanDetails();
+                    }
+
+                    if (SModeSelected is not 3)
+                        tmSettingsOneSecondTimer.Enabled = false;
+                }
+
+            }
+
+        }
+
+        private void StartSiriusAnimation()
+        {
+            LoadingSiriusGPT = true;
+            tmSettingsOneSecondTimer.Enabled = true;
+            if (SiriusAnimation is null || SiriusAnimation.IsDisposed)
+            {
+                SiriusAnimation = new AIThinkingControl(24, pnSiriusGPTOptions.BackColor, CurrentData.Assistant)
+                { Location = new Point(pbScanning.Left, pbScanning.Top) };
+
+                pnSiriusGPTOptions.Controls.Add(SiriusAnimation);
+            }
+
+            SiriusAnimation.Location = new Point(pbScanning.Left, pbScanning.Top);
+            SiriusAnimation.BringToFront();
+            SiriusAnimation.ToggleAnimation(true);
+        }
+
+        private void StopSiriusAnimation()
+        {
+            if (SiriusAnimation is not null && !SiriusAnimation.IsDisposed && pnSiriusGPTOptions.Controls.Contains(SiriusAnimation))
+                SiriusAnimation.ToggleAnimation(false);
+
+            Invalidate();
+            Refresh();
+        }
+        #endregion
+
+        #region Update All Settings
+        internal void LoadSettings()
+        {
+            try
+            {
+                CS_IsDirty();
+                mbNotifyUpdates.Checked = LocalSettings._UpdateNotify;
+                mbNotifyMessages.Checked = LocalSettings._Messages;
+                mbDenyByDefault.Checked = LocalSettings._DenyByDefault;
+                mbAllowByDigitalSignatures.Checked = LocalSettings._AllowByDigitalSignatureUntilReactivation;
+                mbAllowDevicesOnUsbPorts.Checked = LocalSettings._USBSupport;
+                mbBrowserFocus.Checked = LocalSettings._BrowserFocus;
+
+                mbAutoReactivate.Checked = LocalSettings._AutoReactivate;
+                nudAutoReactivate.Value = (decimal)LocalSettings._ReactivateSeconds;
+
+                mbAutoDeactivate.Checked = LocalSettings._AutoDeactivate;
+                nudAutoDeactivate.Value = (decimal)(LocalSettings._DeactivateSeconds / 60.00);
+
+                mbNotifyIfVSisOFF.Checked = LocalSettings._NotifyIfVSisOFF;
+                nudNotifyIfVSisOFF.Value = (decimal)LocalSettings._NotifyIfVSisOFFMinutes;
+
+                mbAutoCleanTempFolders.Checked = LocalSettings._AutoCleanTempFolders;
+
+                mbScanSubs.Checked = LocalSettings._ScanChildProcesses;
+                mbAllowByParentID.Checked = LocalSettings._AllowByParentID;
+
+                mbEnableAntiExploitRules.Checked = LocalSettings._EnableAntiExploit;
+
+                mbDarkMode.Checked = LocalSettings._DarkMode;
+
+                mbUpdatePosition.Checked = LocalSettings._AutoPositionShield;
+                mbAlwaysOnTop.Checked = LocalSettings._AlwaysOnTop;
+                mbHideShieldinFullscreen.Checked = LocalSettings._HideShieldinFullScreen;
+
+                // Windows Sandbox is not available on Home Edition
+                if (LocalSettings._IsWindowsHomeEdition)
+                {
+                    lbWindowsSandboxSettings.Visible = false;
+                    mbEnableSandboxButton.Visible = false;
+                    lbEnableWindowsSandbox.Visible = false;
+                    mbEnableSandbox.Visible = false;
+                    lbEnableSandboxButton.Visible = false;
+                    mbEmailClientLinks.Visible = false;
+                    lbEmailClientLinks.Visible = false;
+                    cbbEmailClientLinks.Visible = false;
+                }
+                else
+                {
+                    mbEnableSandbox.Checked = CurrentData.WindowsSandboxIsInstalled;
+                }
+
+                mbEnableSandboxButton.Checked = LocalSettings._EnableSandboxButton;
+
+                if (LocalSettings._EmailClientLinks == 0)
+                {
+                    mbEmailClientLinks.Checked = false;
+                    cbbEmailClientLinks.Enabled = false;
+                }
+                else
+                {
+                    if (LocalSettings._EmailClientLinks == 1)
+                    {
+                        mbEmailClientLinks.Checked = true;
+                        cbbEmailClientLinks.Enabled = true;
+                        cbbEmailClientLinks.SelectedIndex = 0;
+                    }
+                    else
+                    {
+                        mbEmailClientLinks.Checked = true;
+                        cbbEmailClientLinks.Enabled = true;
+                        cbbEmailClientLinks.SelectedIndex = 1;
+                    }
+                }
+
+                // Windows sandbox requires Windows support
+                if (!CurrentData.WindowsSandboxIsInstalled)
+                {
+                    mbEnableSandboxButton.Checked = false;
+                    mbEnableSandboxButton.Enabled = false;
+                    lbEnableSandboxButton.Enabled = false;
+                    mbEmailClientLinks.Checked = false;
+                    mbEmailClientLinks.Enabled = false;
+                    lbEmailClientLinks.Enabled = false;
+                    cbbEmailClientLinks.Enabled = false;
+                }
+
+                mbEnableCountdownTimer.Checked = LocalSettings._EnableCountdownTimer;
+                nudUserPromptDisplayTime.Value = (decimal)LocalSettings._UserPromptDisplayTime;
+
+                //.Blocked Item PopUp Window
+                mbFlashLandeRenOnBlock.Checked = LocalSettings._FlashLandeRenOnBlock;
+                nudNumberOfShieldFlashes.Value = (decimal)LocalSettings._NumberOfShieldFlashes;
+
+                mbSimpleRightClick.Checked = LocalSettings._SimpleRightClick;
+
+                mbCaptcha.Checked = LocalSettings._RequireCaptcha;
+
+                //.Opacity
+                tbOpacity.Value = LocalSettings._Opacity;
+
+                //.Password
+                txtPass1.Text = LocalSettings._Password;
+                txtPass2.Text = LocalSettings._Password;
+                txtPassHint.Text = LocalSettings._Hint;
+
+                //.SiriusGPT
+                cbbSiriusGPTAutoAllow.Text = GetAutoAllowSelectedItem(); //Load SiriusGPT AutoAllow setting
+                mbSiriusGPTTrayIcon.Checked = LocalSettings._ShowSiriusGPTTrayIcon; //Load SiriusGPT tray icon setting
+                mbSnapshotScanEnabled.Checked = LocalSettings._SnapshotScanTimer; //Load Schedule Snapshot Scan setting
+                mbNotifyNotSafeItems.Checked = LocalSettings._NotifyNotSafeItems;
+                mbCreateFirewallRules.Checked = LocalSettings._CreateFirewallRules;
+                mbDisableLeftClickLandeRen.Checked = LocalSettings._DisableLeftClick;
+
+                //.ManagementConsole
+                mbManagementConsolePassword.Checked = LocalSettings._ManagementConsolePassword;
+                mbBackupWhitelist.Checked = LocalSettings._BackupWhitelist;
+                mbBackupSettings.Checked = LocalSettings._BackupSettings;
+                txtOnPremiseWMC.Text = LocalSettings._OnPremiseWMC;
+
+                //.Proxy
+                mbCustomProxy.Checked = LocalSettings._CustomProxy;
+
+                if (LocalSettings._CustomProxy)
+                {
+                    txtProxyAddress.Enabled = true;
+                    txtProxyPort.Enabled = true;
+                    cbbProxyType.Text = LocalSettings._ProxyType;
+                    cbbProxyType.Items.Add(CurrentData.RM.GetString("English"));
+                    cbbProxyType.Items.Add(CurrentData.RM.GetString("Spanish"));
+                    cbbProxyType.Items.Add(CurrentData.RM.GetString("German"));
+                    cbbProxyType.Items.Add(CurrentData.RM.GetString("English"));
+                    cbbProxyType.Items.Add(CurrentData.RM.GetString("German"));
+
+                }
+                else
+                {
+                    txtProxyAddress.Enabled = false;
+                    txtProxyPort.Enabled = false;
+                    cbbProxyType.Text = "";
+                    cbbProxyType.Items.Clear();
+                }
+
+                txtProxyAddress.Text = LocalSettings._ProxyAddress;
+                txtProxyPort.Text = LocalSettings._ProxyPort;
+
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("Error:" + ex.Message + "\r\n" + ex.StackTrace);
+            }
+        }
+
+        /// <summary>
+        ///     Sets LandeRen's mode.
+        /// </summary>
+        private void LoadVoodooMode()
+        {
+            VSMode vssMode = CurrentData.GetMode();
+
+            if (vssMode is VSMode.AutoPilot)
+            {
+                cbbLandeRenMode.Text = CurrentData.RM.GetString("AutoPilotMode");
+            }
+            else if (vssMode is VSMode.Training)
+            {
+                cbbLandeRenMode.Text = CurrentData.RM.GetString("TraningMode");
+            }
+            else if (vssMode is VSMode.SmartON or VSMode.SmartOFF)
+            {
+                cbbLandeRenMode.Text = CurrentData.RM.GetString("SmartMode");
+            }
+            else if (vssMode is VSMode.AlwaysOFF or VSMode.AlwaysON)
+            {
+                cbbLandeRenMode.Text = CurrentData.RM.GetString("AlwaysOnMode");
+            }
+            else if (vssMode is VSMode.Off)
+            {
+                cbbLandeRenMode.Text = CurrentData.RM.GetString("OffMode");
+            }
+
+            //Set SecurityPosture
+            if (LocalSettings._SecurityPosture == 0)
+                cbbSecurityPosture.Text = CurrentData.RM.GetString("MaximumSecurity");
+            else if (LocalSettings._SecurityPosture == 1)
+                cbbSecurityPosture.Text = CurrentData.RM.GetString("BalancedMode");
+            else if (LocalSettings._SecurityPosture == 2)
+                cbbSecurityPosture.Text = CurrentData.RM.GetString("BalancedMode");
+            else if (LocalSettings._SecurityPosture == 3)
+                cbbSecurityPosture.Text = CurrentData.RM.GetString("BalancedMode");
+
+            //Set SmartFirewall
+            if (LocalSettings._SmartFirewall == 0)
+            {
+                cbbSmartFirewall.Text = CurrentData.RM.GetString("AlwaysOffMode");
+            }
+            else if (LocalSettings._SmartFirewall == 1)
+            {
+                cbbSmartFirewall.Text = CurrentData.RM.GetString("AlwaysOnMode");
+            }
+            else if (LocalSettings._SmartFirewall == 2)
+            {
+                cbbSmartFirewall.Text = CurrentData.RM.GetString("SmartMode");
+            }
+        }
+
+        #endregion
+    }
+}

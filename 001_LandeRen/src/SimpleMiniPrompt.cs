@@ -1,0 +1,515 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using CyberLock.Properties;
+
+namespace CyberLock
+{
+	internal partial class SimpleMiniPrompt : Form
+	{
+		private void Prompt_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void DetailArea1_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea1_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void BlockedItem_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+			this.lbBlockedItem.Font = new Font(this.lbBlockedItem.Font, FontStyle.Underline);
+		}
+
+		private void BlockedItem_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+			this.lbBlockedItem.Font = new Font(this.lbBlockedItem.Font, FontStyle.Regular);
+		}
+
+		private void BlockedItem_Click(object sender, System.EventArgs e)
+		{
+			Utilities.OpenPathInWindowsExplorer(this.blg.newProcess.ProcessPath, true);
+		}
+
+		private void MoreInfo_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+			this.lbMoreInfo.Font = new Font(this.lbMoreInfo.Font, FontStyle.Underline);
+		}
+
+		private void MoreInfo_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+			this.lbMoreInfo.Font = new Font(this.lbMoreInfo.Font, FontStyle.Regular);
+		}
+
+		private void ToggleMoreInfo()
+		{
+			try
+			{
+				if (this.ble)
+				{
+					this.lbMoreInfo.Text = CurrentData.RM.GetString("More_Info");
+					this.Height = 105;
+					this.blf = false;
+					this.bmb.Image = global::CyberLock.Properties.Resources.maximizelight;
+				}
+				else
+				{
+					if (CurrentData.IsSiriusFileType(this.blg.newProcess.ProcessPath))
+					{
+						this.blx.Visible = false;
+					}
+					this.lbMoreInfo.Text = CurrentData.RM.GetString("More_Info");
+					this.Height = 370;
+					this.bmb.Image = global::CyberLock.Properties.Resources.restorelight;
+				}
+				this.ble = (this.ble == false);
+				this.bmj();
+			}
+			catch (System.Exception exc)
+			{
+				DeveloperLog.LogError((("Exception|UACVOP|InitWindow|" + exc.Message) + "|StackTrace|" + exc.StackTrace));
+			}
+		}
+
+		private void Allow_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+			this.lbAllow.Font = new Font(this.lbAllow.Font, FontStyle.Underline);
+		}
+
+		private void Allow_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+			this.lbAllow.Font = new Font(this.lbAllow.Font, FontStyle.Regular);
+		}
+
+		private void Block_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+			this.lbBlock.Font = new Font(this.lbBlock.Font, FontStyle.Underline);
+		}
+
+		private void Block_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+			this.lbBlock.Font = new Font(this.lbBlock.Font, FontStyle.Regular);
+		}
+
+		private void Quarantine_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+			this.lbQuarantine.Font = new Font(this.lbQuarantine.Font, FontStyle.Underline);
+		}
+
+		private void Quarantine_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+			this.lbQuarantine.Font = new Font(this.lbQuarantine.Font, FontStyle.Regular);
+		}
+
+		private void DetailArea2_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea2_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void DetailArea3_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea3_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void ProcessPathInfo_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+			this.lbProcessPathInfo.Font = new Font(this.lbProcessPathInfo.Font, FontStyle.Underline);
+		}
+
+		private void ProcessPathInfo_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+			this.lbProcessPathInfo.Font = new Font(this.lbProcessPathInfo.Font, FontStyle.Regular);
+		}
+
+		private void ProcessPathInfo_Click(object sender, System.EventArgs e)
+		{
+			Utilities.OpenPathInWindowsExplorer(this.blg.newProcess.ProcessPath, true);
+		}
+
+		private void DetailArea4_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea4_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void ProcessHashInfo_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+			if (this.blg.InternetIsActive)
+			{
+				this.lbProcessHashInfo.Font = new Font(this.lbProcessHashInfo.Font, FontStyle.Underline);
+			}
+		}
+
+		private void ProcessHashInfo_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+			this.lbProcessHashInfo.Font = new Font(this.lbProcessHashInfo.Font, FontStyle.Regular);
+		}
+
+		private void ProcessHashInfo_Click(object sender, System.EventArgs e)
+		{
+			Process.Start(("https://www.virustotal.com/gui/file/" + (this.blg.newProcess.ProcessHash + "/details")));
+		}
+
+		private void DetailArea5_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea5_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void DetailArea6_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea6_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void DetailArea7_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea7_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void DetailArea8_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea8_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void ParentProcessPathInfo_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+			this.lbParentProcessPathInfo.Font = new Font(this.lbParentProcessPathInfo.Font, FontStyle.Underline);
+		}
+
+		private void ParentProcessPathInfo_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+			this.lbParentProcessPathInfo.Font = new Font(this.lbParentProcessPathInfo.Font, FontStyle.Regular);
+		}
+
+		private void ParentProcessPathInfo_Click(object sender, System.EventArgs e)
+		{
+			Utilities.OpenPathInWindowsExplorer(this.blg.newProcess.ParentProcessPath, true);
+		}
+
+		private void DetailArea9_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea9_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void DetailArea10_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea10_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void DetailArea11_MouseEnter(object sender, System.EventArgs e)
+		{
+			this.blf = true;
+		}
+
+		private void DetailArea11_MouseLeave(object sender, System.EventArgs e)
+		{
+			Rectangle drawRectangle;
+			drawRectangle = this.ClientRectangle;
+			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
+			{
+				this.blf = false;
+			}
+		}
+
+		private void CopyButton_MouseLeave(object sender, System.EventArgs e)
+		{
+			this.bmh.Image = global::CyberLock.Properties.Resources.copygrey;
+		}
+
+		private void CopyButton_MouseEnter(object sender, System.EventArgs e)
+		{
+			if (LocalSettings._DarkMode)
+			{
+				this.bmh.Image = global::CyberLock.Properties.Resources.copylight;
+			}
+			else
+			{
+				this.bmh.Image = global::CyberLock.Properties.Resources.copydark;
+			}
+		}
+
+		private void CopyButton_Click(object sender, System.EventArgs e)
+		{
+			if (LocalSettings._DarkMode)
+			{
+				this.bmh.Image = global::CyberLock.Properties.Resources.copylight;
+			}
+			else
+			{
+				this.bmh.Image = global::CyberLock.Properties.Resources.copydark;
+			}
+			if (!string.IsNullOrEmpty(this.bmd.Text))
+			{
+				Clipboard.Clear();
+				Clipboard.SetData(DataFormats.Text, this.bmd.Text);
+			}
+		}
+
+		private void ThumbsUp_MouseLeave(object sender, System.EventArgs e)
+		{
+			this.bmg.Image = global::CyberLock.Properties.Resources.thumbsupgrey;
+		}
+
+		private void ThumbsUp_MouseEnter(object sender, System.EventArgs e)
+		{
+			if (this.bll)
+			{
+				return;
+			}
+			if (LocalSettings._DarkMode)
+			{
+				this.bmg.Image = global::CyberLock.Properties.Resources.thumbsuplight;
+			}
+			else
+			{
+				this.bmg.Image = global::CyberLock.Properties.Resources.thumbsupdark;
+			}
+		}
+
+		private void ThumbsUp_Click(object sender, System.EventArgs e)
+		{
+			if (this.bll)
+			{
+				return;
+			}
+			this.bll = true;
+			this.bmg.Image = global::CyberLock.Properties.Resources.thumbsupgrey;
+			this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdowngrey;
+			SQL.UpdateThumbs(CurrentData.SiriusAnalysisTableName, this.blg.newProcess.ProcessHash, this.blg.newProcess.FileSize, true);
+		}
+
+		private void ThumbsDown_MouseLeave(object sender, System.EventArgs e)
+		{
+			this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdowngrey;
+		}
+
+		private void ThumbsDown_MouseEnter(object sender, System.EventArgs e)
+		{
+			if (this.bll)
+			{
+				return;
+			}
+			if (LocalSettings._DarkMode)
+			{
+				this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdownlight;
+			}
+			else
+			{
+				this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdowndark;
+			}
+		}
+
+		private void ThumbsDown_Click(object sender, System.EventArgs e)
+		{
+			if (this.bll)
+			{
+				return;
+			}
+			this.bll = true;
+			this.bmg.Image = global::CyberLock.Properties.Resources.thumbsupgrey;
+			this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdowngrey;
+			SQL.UpdateThumbs(CurrentData.SiriusAnalysisTableName, this.blg.newProcess.ProcessHash, this.blg.newProcess.FileSize, false);
+		}
+
+		private void SetText()
+		{
+			try
+			{
+				CurrentData.SetCulture();
+				if (CurrentData.RM != null)
+				{
+					this.Text = CurrentData.RM.GetString("TorreLio");
+					this.lbMessage.Text = CurrentData.RM.GetString("TorreLio");
+					this.lbMoreInfo.Text = CurrentData.RM.GetString("TorreLio");
+					this.lbAllow.Text = CurrentData.RM.GetString("Allow");
+					this.lbBlock.Text = CurrentData.RM.GetString("Block");
+					this.lbQuarantine.Text = CurrentData.RM.GetString("TorreLio");
+					this.lbProcessPath.Text = CurrentData.RM.GetString("Process_Path");
+					this.lbProcessHash.Text = CurrentData.RM.GetString("App_Hash");
+					this.lbCommandLine.Text = CurrentData.RM.GetString("App_Hash");
+					this.lbFileSize.Text = CurrentData.RM.GetString("TorreLio");
+					this.lbParentProcess.Text = CurrentData.RM.GetString("App_Hash");
+					this.lbParentProcessPath.Text = CurrentData.RM.GetString("Parent");
+					this.lbPublisher.Text = CurrentData.RM.GetString("Publisher");
+					this.lbDigitalSignatureVerified.Text = CurrentData.RM.GetString("App_Hash");
+					this.lbAutoCloseMiniPrompt.Text = (CurrentData.RM.GetString("Allow") + (": " + this.bld.ToString()));
+				}
+			}
+			catch (System.Exception exc)
+			{
+				DeveloperLog.LogError((("Exception|UACVOP|SetText|" + exc.Message) + "|StackTrace|" + exc.StackTrace));
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (this.blt != null))
+			{
+				this.blt.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace LandeRen
+{
+    internal partial class BooleanSettingsData : SettingsItemData
+    {
+        private bool _defaultValue;
+        internal override object DefaultValue => _defaultValue;
+    }
+}

@@ -1,0 +1,8 @@
+namespace LandeRen
+{
+    internal partial class DoubleSettingsData : SettingsItemData
+    {
+        private double _defaultValue;
+        internal override object DefaultValue => _defaultValue;
+    }
+}

@@ -1,0 +1,8 @@
+namespace LandeRen
+{
+    internal partial class IntegerSettingsData : SettingsItemData
+    {
+        private int _defaultValue;
+        internal override object DefaultValue => _defaultValue;
+    }
+}

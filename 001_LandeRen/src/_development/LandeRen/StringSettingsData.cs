@@ -1,0 +1,8 @@
+namespace LandeRen
+{
+    internal partial class StringSettingsData : SettingsItemData
+    {
+        private string _defaultValue;
+        internal override object DefaultValue => _defaultValue;
+    }
+}

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace LandeRen
+{
+    internal static class VSSettings
+    {
+        static VSSettings()
+        {
+            _path = Paths.SettingsPath;
+            _storage = new SettingsStorage(_path);
+            _definitions = new Dictionary<string, SettingsItemData>
+            {
+                { "Setup.Language", new StringSettingsData(string.Empty) },
+                { "Setup.Country", new StringSettingsData(string.Empty) },
+                { "Setup.DateLastSelfScanned", new DateSettingsData(DateTime.MinValue) },
+                { "Block.RegistryKeyValue", new BooleanSettingsData(false) },
+                { "Connection.LandeRenGUID", new StringSettingsData(null) },
+                { "Connection.EncryptedLandeRenKeyLast", new StringSettingsData(null) },
+                { "Connection.MachineIdentifier", new StringSettingsData(null) },
+                { "Connection.SenderVersion", new StringSettingsData(string.Empty) },
+                { "Connection.ServiceDebugEnabled", new BooleanSettingsData(true) },
+                { "Connection.ClientDebugEnabled", new BooleanSettingsData(false) },
+                { "Connection.PingResult", new IntegerSettingsData(0) },
+                { "Connection.HttpStatusCode", new IntegerSettingsData(0) },
+                { "Connection.MostRecentHandshake", new BooleanSettingsData(false) },
+                { "Connection.ConnectionStatus", new BooleanSettingsData(true) },
+                { "DX.CategoryBrand", new IntegerSettingsData(-1) },
+                { "DX.CategoryStealth", new IntegerSettingsData(-1) },
+                { "DX.CategoryEvolution", new IntegerSettingsData(-1) },
+                { "DX.CategoryFreedom", new IntegerSettingsData(-1) },
+                { "DX.DidSundayCountAble", new BooleanSettingsData(false) },
+                { "DX.NumTimesConnected", new IntegerSettingsData(0) },
+                { "DX.LastScanResults", new BooleanSettingsData(false) },
+                { "DX.LastCleanResults", new BooleanSettingsData(false) },
+                { "DX.UserReportingLogging", new BooleanSettingsData(false) },
+                { "DX.UserReportingMessaging", new BooleanSettingsData(false) },
+                { "DX.UserReportingEnabled", new BooleanSettingsData(true) },
+                { "Options.LoggingLevel", new StringSettingsData(LoggingOptions.Default) },
+                { "Options.UIToolTip", new StringSettingsData(string.Empty) },
+                { "Options.UIMessaging", new StringSettingsData(string.Empty) },
+                { "Options.UISpeak", new StringSettingsData(string.Empty) },
+                { "Options.UIWindow", new StringSettingsData(string.Empty) },
+                { "Options.UILanguage", new StringSettingsData(string.Empty) },
+                { "Options.UISetup", new BooleanSettingsData(false) },
+                { "Options.UIHelpTipShownCount", new IntegerSettingsData(3) },
+                { "Options.UITipOfTheDayIndex", new IntegerSettingsData(0) },
+                { "Options.UIHTML_BoxColor_Time", new BooleanSettingsData(true) },
+                { "Options.UIHTML_BoxColor_Type", new BooleanSettingsData(true) },
+                { "Options.UIHTML_BoxColor_Exe", new BooleanSettingsData(true) },
+                { "Options.UIHTML_BoxColor_Group", new BooleanSettingsData(true) },
+                { "Options.UIHTML_BoxColor_PID", new BooleanSettingsData(true) },
+                { "Options.UIHTML_BoxColor_IP", new BooleanSettingsData(true) },
+                { "Options.UIHTML_BoxColor_RawHash", new BooleanSettingsData(true) },
+                { "Options.UIHTML_BoxColor_Sent", new BooleanSettingsData(true) },
+                { "Options.UIHTML_BoxColor_Price", new BooleanSettingsData(true) },
+                { "Options.DetectionUsageData", new IntegerSettingsData(300) },
+                { "Options.DetectionLogging", new BooleanSettingsData(false) },
+                { "Options.MisDetectionThreshold", new IntegerSettingsData(600) },
+                { "Options.MisDetectionMessaging", new BooleanSettingsData(true) },
+                { "Options.MisDetectionDelayTime", new IntegerSettingsData(5) },
+                { "Options.AllowUploading", new BooleanSettingsData(true) },
+                { "Options.RepairedFilesRequired", new IntegerSettingsData(0) },
+                { "Options.RepairedFilesMaximum", new IntegerSettingsData(500) },
+                { "Options.BackupSettings", new BooleanSettingsData(true) },
+                { "Options.ScanHistoryEnabled", new BooleanSettingsData(true) },
+                { "Options.TrendingPickupsNewInstalls", new BooleanSettingsData(true) },
+                { "Options.TrendingPickupsMistakesRepaired", new BooleanSettingsData(true) },
+                { "Options.TrendingPickupsNonLoadedInstalls", new BooleanSettingsData(true) },
+                { "Options.DebugInfoProxyBypass", new BooleanSettingsData(false) },
+                { "Options.DebugInfoSelectIP", new BooleanSettingsData(true) },
+                { "Options.DebugInfoSaveIP", new BooleanSettingsData(false) },
+                { "Options.DebugSetIPAddress", new IntegerSettingsData(1) },
+                { "Options.DebugUseTEST", new BooleanSettingsData(true) },
+                { "Options.DebugUseRAM", new IntegerSettingsData(20) },
+                { "Options.DebugIgnoreLists", new BooleanSettingsData(true) },
+                { "Options.DebugTerminalTimeout", new IntegerSettingsData(7) },
+                { "Options.DebugSmartWindowInfo", new BooleanSettingsData(true) },
+                { "Options.DebugSmartWindowForcePopOut", new BooleanSettingsData(false) },
+                { "Options.DebugRing", new IntegerSettingsData(65) },
+                { "Options.DebugOverrideUserAccount", new StringSettingsData(null) },
+                { "Options.DebugOverrideUserGroup", new StringSettingsData(null) },
+                { "Options.DebugAllTickers", new BooleanSettingsData(true) },
+                { "Options.DebugUsageData", new IntegerSettingsData(1) },
+                { "Options.DebugAllowTokens", new IntegerSettingsData(0) },
+                { "Options.DebugOverrideCategory", new DateSettingsData(DateTime.Now) },
+                { "Options.DebugEnforcementRate", new DoubleSettingsData(0d) },
+                { "Options.DebugCleanFileSave", new BooleanSettingsData(true) },
+                { "Options.DebugKillRetry", new BooleanSettingsData(true) },
+                { "Options.DebugKillRetryDelay", new IntegerSettingsData(12) },
+                { "Options.DebugRemoteManagement", new BooleanSettingsData(false) },
+                { "Options.DebugDBLogging", new BooleanSettingsData(false) },
+                { "Options.DebugDBEnabled", new IntegerSettingsData(0) },
+                { "Options.DebugDisableMonAPI", new BooleanSettingsData(false) },
+                { "Options.DebugDisableRegAPI", new BooleanSettingsData(true) },
+                { "Options.DebugLocationPath", new BooleanSettingsData(false) },
+                { "Options.DebugSkipToAction", new BooleanSettingsData(false) },
+                { "Options.DebugCursor", new StringSettingsData(null) },
+                { "Options.DebugMirror", new BooleanSettingsData(false) },
+                { "Options.DebugVolumeSource", new StringSettingsData(null) },
+                { "Options.DebugVolumeTarget", new StringSettingsData(null) },
+                { "Options.AutoSettingsScan", new StringSettingsData("Q") },
+                { "Options.AutoSettingsStartup", new StringSettingsData("Checkup") }
+            };
+            if (!File.Exists(_path) && !Storage.InitializeSettingsFileSchema(_path))
+            {
+                DeveloperLog.LogError("[-] VSSettings: Could not create settings file.");
+            }
+        }
+
+        internal static void Reset()
+        {
+            foreach (KeyValuePair<string, SettingsItemData> keyValuePair in _definitions)
+            {
+                if (!keyValuePair.Key.Equals("Connection.MachineIdentifier") && !keyValuePair.Key.Equals("Connection.HttpStatusCode") && !keyValuePair.Key.Equals("Connection.ConnectionStatus") && !keyValuePair.Key.Equals("Options.DebugSmartWindowForcePopOut") && !keyValuePair.Key.Equals("Options.DebugOverrideUserAccount") && !keyValuePair.Key.Equals("Options.DebugOverrideUserGroup") && !keyValuePair.Key.Equals("Options.DebugMirror") && !keyValuePair.Key.Equals("Options.DebugVolumeSource") && !keyValuePair.Key.Equals("Options.DebugVolumeTarget") && !keyValuePair.Key.Equals("Options.DebugEnforcementRate") && !keyValuePair.Key.Equals("Options.MisDetectionDelayTime") && !keyValuePair.Key.Equals("Options.AllowUploading") && !keyValuePair.Key.Equals("Options.BackupSettings") && !keyValuePair.Key.Equals("Options.ScanHistoryEnabled") && !keyValuePair.Key.Equals("Options.TrendingPickupsMistakesRepaired") && !keyValuePair.Key.Equals("Options.TrendingPickupsNonLoadedInstalls") && !keyValuePair.Key.Equals("Options.DebugKillRetry") && !keyValuePair.Key.Equals("Options.DebugKillRetryDelay") && !keyValuePair.Key.Equals("Options.DebugUsageData") && !keyValuePair.Key.Equals("Options.AutoSettingsScan") && !keyValuePair.Key.Equals("Options.AutoSettingsStartup"))
+                {
+                    if (_storage.IsKeyAvailable(keyValuePair.Key))
+                    {
+                        _storage.DeleteValue(keyValuePair.Key);
+                    }
+                }
+            }
+            LocalSettings.LoadSettingsIntoVariables();
+            if (LocalSettings._BackupSettings)
+            {
+                LorviTo.SaveSettingsToTheCloud();
+            }
+        }
+
+        private static void CheckPropertyName(string propertyName)
+        {
+            if (!_definitions.ContainsKey(propertyName))
+            {
+                throw new ArgumentException(propertyName + " is not a valid property in our registry.");
+            }
+        }
+
+        private static object InternalGetProperty(string propertyName, Type type)
+        {
+            CheckPropertyName(propertyName);
+            _definitions[propertyName].ValidateType(type);
+            if (_storage.IsKeyAvailable(propertyName))
+            {
+                return _storage[propertyName];
+            }
+            return _definitions[propertyName].DefaultValue;
+        }
+
+        private static void InternalSetProperty(string propertyName, Type type, object value)
+        {
+            CheckPropertyName(propertyName);
+            _definitions[propertyName].ValidateType(type);
+            _storage[propertyName] = value;
+        }
+
+        internal static string GetStringItem(string propertyName)
+        {
+            string text = Convert.ToString(InternalGetProperty(propertyName, typeof(string)));
+            if (text == null)
+            {
+                return "";
+            }
+            return text;
+        }
+
+        internal static void SetStringItem(string propertyName, string value)
+        {
+            if (value == null)
+            {
+                value = "";
+            }
+            InternalSetProperty(propertyName, typeof(string), value);
+        }
+
+        internal static int GetIntegerItem(string propertyName)
+        {
+            return Convert.ToInt32(InternalGetProperty(propertyName, typeof(int)));
+        }
+
+        internal static void SetIntegerItem(string propertyName, int value)
+        {
+            InternalSetProperty(propertyName, typeof(int), value);
+        }
+
+        internal static bool GetBooleanItem(string propertyName)
+        {
+            return Convert.ToBoolean(InternalGetProperty(propertyName, typeof(bool)));
+        }
+
+        internal static void SetBooleanItem(string propertyName, bool value)
+        {
+            InternalSetProperty(propertyName, typeof(bool), value);
+        }
+
+        internal static DateTime GetDateTimeItem(string propertyName)
+        {
+            return Convert.ToDateTime(InternalGetProperty(propertyName, typeof(DateTime)));
+        }
+
+        internal static void SetDateTimeItem(string propertyName, DateTime value)
+        {
+            InternalSetProperty(propertyName, typeof(DateTime), value);
+        }
+
+        internal static double GetDoubleItem(string propertyName)
+        {
+            return Convert.ToDouble(InternalGetProperty(propertyName, typeof(double)));
+        }
+
+        internal static void SetDoubleItem(string propertyName, double value)
+        {
+            InternalSetProperty(propertyName, typeof(double), value);
+        }
+
+        private static string _path;
+
+        private static SettingsStorage _storage;
+
+        private static Dictionary<string, SettingsItemData> _definitions;
+    }
+}

@@ -1,0 +1,440 @@
+using CyberLock.My;
+using CyberLock.My.Resources;
+using CyberLock.Win32;
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Text;
+using System.Windows.Forms;
+
+namespace CyberLock
+{
+	internal partial class Main : Form
+	{
+		private void SnapshotScanToolStripMenuItem_Click(object c, EventArgs e)
+		{
+			if (string.IsNullOrEmpty(LocalSettings._Password))
+			{
+				if (LocalSettings._EnableSiriusGPT)
+				{
+					ScannerService.RunManualSnapshotScan();
+				}
+				else
+				{
+					OpenMiniPrompt(CurrentData.RM.GetString(df.cfj("", 7)));
+					CSM.Get().CleanupWhitelist();
+					DeveloperLog.LogInfo(df.cfj("", 2) + DateTime.Now);
+					CSM.Get().TakeSnapshot(LocalSettings._OfflineMode);
+					CloseMiniPrompt();
+				}
+			}
+			else if (OpenPassword(df.cfj("", 7)))
+			{
+				if (LocalSettings._EnableSiriusGPT)
+				{
+					ScannerService.RunManualSnapshotScan();
+				}
+				else
+				{
+					OpenMiniPrompt(CurrentData.RM.GetString(df.cfj("", 7)));
+					CSM.Get().CleanupWhitelist();
+					DeveloperLog.LogInfo(df.cfj("", 0) + DateTime.Now);
+					CSM.Get().TakeSnapshot(LocalSettings._OfflineMode);
+					CloseMiniPrompt();
+				}
+			}
+		}
+
+		private void MoveShieldToolStripMenuItem_Click(object c, EventArgs e)
+		{
+			if (LocalSettings._AutoPositionShield)
+			{
+				if (MessageBox.Show(new Form
+				{
+					TopMost = true
+				}, CurrentData.RM.GetString(df.cfj("", 0)), CurrentData.RM.GetString(df.cfj("", 4)), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+				{
+					LocalSettings._AutoPositionShield = false;
+					LocalSettings._MoveMe = true;
+				}
+				else
+				{
+					LocalSettings._AutoPositionShield = true;
+					LocalSettings._MoveMe = false;
+				}
+			}
+			else if (LocalSettings._MoveMe)
+			{
+				LocalSettings._MoveMe = false;
+			}
+			else
+			{
+				LocalSettings._MoveMe = true;
+			}
+			VSSettings.SetBooleanItem(df.cfj("", 2), LocalSettings._AutoPositionShield);
+			VSSettings.SetBooleanItem(df.cfj("", 6), LocalSettings._MoveMe);
+		}
+
+		private void OfflineModeToolStripMenuItem_Click(object c, EventArgs e)
+		{
+			if (LocalSettings._OfflineMode)
+			{
+				LocalSettings._OfflineMode = false;
+				DeveloperLog.LogInfo(df.cfj("", 0));
+			}
+			else
+			{
+				LocalSettings._OfflineMode = true;
+				DeveloperLog.LogInfo(df.cfj("", 2));
+			}
+			VSSettings.SetBooleanItem(df.cfj("", 1), LocalSettings._OfflineMode);
+			if (LocalSettings._OfflineMode)
+			{
+				LorviTo.Instance.InstantConnection.Disconnect();
+				return;
+			}
+			if (LocalSettings._BackupSettings)
+			{
+				LorviTo.SaveSettingsToTheCloud();
+			}
+			this.apf?.RequestImmediateRun(true, df.cfj("", 1));
+		}
+
+		private void USBDriveToolStripMenuItem_Click(object c, EventArgs e)
+		{
+			string text = Utilities.ReadHKLMRegistryValue(df.cfj("", 3), df.cfj("", 8));
+			if (text.Equals(df.cfj("", 3)))
+			{
+				CSM.Get().AllowUSBAccess(UseUSB: false);
+				USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 4));
+			}
+			else if (text.Equals(df.cfj("", 1)))
+			{
+				if (string.IsNullOrEmpty(LocalSettings._Password))
+				{
+					CSM.Get().AllowUSBAccess(UseUSB: true);
+					USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 6));
+				}
+				else if (OpenPassword(df.cfj("", 1)))
+				{
+					CSM.Get().AllowUSBAccess(UseUSB: true);
+					USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 8));
+				}
+			}
+		}
+
+		private void MinimizeToolStripMenuItem_Click(object c, EventArgs e)
+		{
+			if (MinimizeToolStripMenuItem.Text.Equals(CurrentData.RM.GetString(df.cfj("", 8))))
+			{
+				MinimizeToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 6));
+				Visible = true;
+				LocalSettings._HideShield = false;
+			}
+			else if (MessageBox.Show(new Form
+			{
+				TopMost = true
+			}, CurrentData.RM.GetString(df.cfj("", 6)), CurrentData.RM.GetString(df.cfj("", 3)), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+			{
+				MinimizeToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 8));
+				Visible = false;
+				LocalSettings._HideShield = true;
+			}
+			HideProgressBar();
+			VSSettings.SetBooleanItem(df.cfj("", 0), LocalSettings._HideShield);
+		}
+
+		private void ExitToolStripMenuItem_Click(object c, EventArgs e)
+		{
+			aov = true;
+			if (string.IsNullOrEmpty(LocalSettings._Password))
+			{
+				if (LocalSettings._RequireCaptcha)
+				{
+					if (OpenCaptcha())
+					{
+						Close();
+						return;
+					}
+				}
+				else if (MessageBox.Show(new Form
+				{
+					TopMost = true
+				}, CurrentData.RM.GetString(df.cfj("", 0)), CurrentData.RM.GetString(df.cfj("", 3)), MessageBoxButtons.YesNo) == DialogResult.Yes)
+				{
+					Close();
+					return;
+				}
+				aov = false;
+			}
+			else if (OpenPassword(df.cfj("", 6)))
+			{
+				Close();
+			}
+		}
+
+		private void ShowContextMenu(object c, CancelEventArgs e)
+		{
+			Rectangle workingArea = default(Rectangle);
+			LocalSettings._DisableMainOnTop = true;
+			aqm();
+			ManagementConsoleSettingsToolStripMenuItem.Visible = true;
+			RegisterToolStripMenuItem.Visible = false;
+			HIWToolStripMenuItem.Visible = false;
+			ToolStripSeparator3.Visible = false;
+			if (LocalSettings._EnableSiriusGPT)
+			{
+				if (CurrentData.SnapshotScanRunning)
+				{
+					SnapshotScanToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 4));
+					SnapshotScanToolStripMenuItem.Enabled = false;
+				}
+				if (LocalSettings._OfflineMode)
+				{
+					SnapshotScanToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 1));
+					SnapshotScanToolStripMenuItem.Enabled = false;
+				}
+			}
+			else
+			{
+				SnapshotScanToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 1));
+			}
+			UpdateMenuItem(CurrentData.GetMode());
+			if (Visible)
+			{
+				MinimizeToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 8));
+			}
+			else
+			{
+				MinimizeToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 1));
+			}
+			ContextMenuStrip1.PerformLayout();
+			workingArea = Screen.GetWorkingArea(new Point(0, 0));
+			ContextMenuStrip1.Show(workingArea.Width - ContextMenuStrip1.Width, workingArea.Height - ContextMenuStrip1.Height);
+			ContextMenuStrip1.Opacity = 0.0;
+			Application.DoEvents();
+			FadeTimer.Start();
+		}
+
+		private void ContextMenuStrip1_Closing(object c, ToolStripDropDownClosingEventArgs e)
+		{
+			e.Cancel = !apc;
+			apc = true;
+		}
+
+		private void ContextMenuStrip1_Closed(object c, ToolStripDropDownClosedEventArgs e)
+		{
+			if (LocalSettings._SimpleRightClick)
+			{
+				ExpandingToolStripMenuItem.Visible = true;
+				ModeToolStripMenuItem.Visible = false;
+				ALWAYSONModeToolStripMenuItem.Visible = false;
+				SMARTModeToolStripMenuItem.Visible = false;
+				AUTOPILOTModeToolStripMenuItem.Visible = false;
+				TRAININGModeToolStripMenuItem.Visible = false;
+				DISABLEPROTECTIONModeToolStripMenuItem.Visible = false;
+				SecurityPostureToolStripMenuItem.Visible = false;
+				AggressiveToolStripMenuItem.Visible = false;
+				ModerateToolStripMenuItem.Visible = false;
+				RelaxedToolStripMenuItem.Visible = false;
+				SilentToolStripMenuItem.Visible = false;
+			}
+			LocalSettings._DisableMainOnTop = false;
+			SnapshotScanToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 0));
+			SnapshotScanToolStripMenuItem.Enabled = true;
+		}
+
+		private void OpenHowItWorks(int c)
+		{
+			new HowItWorks(c)
+			{
+				_Main = this
+			}.Show();
+		}
+
+		internal void OpenMiniPrompt(string miniPromptMessage)
+		{
+			try
+			{
+				MiniPromptForm = new MiniPrompt(miniPromptMessage);
+				MiniPromptForm._Main = this;
+				MiniPromptForm.Show();
+			}
+			catch (Exception ex)
+			{
+				DeveloperLog.LogError(df.cfj("", 3) + ex.Message + df.cfj("", 1) + ex.StackTrace);
+			}
+		}
+
+		internal void CloseMiniPrompt()
+		{
+			try
+			{
+				if (Utilities.IsMiniPromptOpen())
+				{
+					MiniPromptForm.Close();
+				}
+			}
+			catch (Exception ex)
+			{
+				DeveloperLog.LogError(df.cfj("", 7) + ex.Message + df.cfj("", 7) + ex.StackTrace);
+			}
+		}
+
+		internal bool OpenPassword(string LastForm)
+		{
+			try
+			{
+				LocalSettings._DisableMainOnTop = true;
+				using (Password Password = new Password(LastForm))
+				{
+					Password._Main = this;
+					if (Password.ShowDialog() == DialogResult.OK)
+					{
+						if (Password.SavePassword())
+						{
+							LocalSettings._ManagementConsolePassword = false;
+							VSSettings.SetBooleanItem(df.cfj("", 6), boolean: false);
+						}
+						else if (string.IsNullOrEmpty(LocalSettings._Password))
+						{
+							LocalSettings._ManagementConsolePassword = true;
+							VSSettings.SetBooleanItem(df.cfj("", 7), boolean: true);
+						}
+						LocalSettings._DisableMainOnTop = false;
+						return true;
+					}
+					LocalSettings._DisableMainOnTop = false;
+				}
+				return false;
+			}
+			catch (Exception ex)
+			{
+				DeveloperLog.LogError(df.cfj("", 1) + ex.Message + df.cfj("", 3) + ex.StackTrace);
+			}
+			return false;
+		}
+
+		private bool OpenCaptcha()
+		{
+			try
+			{
+				LocalSettings._DisableMainOnTop = true;
+				using (Captcha Captcha = new Captcha())
+				{
+					if (Captcha.ShowDialog() == DialogResult.OK)
+					{
+						LocalSettings._DisableMainOnTop = false;
+						return true;
+					}
+					LocalSettings._DisableMainOnTop = false;
+				}
+			}
+			catch (Exception ex)
+			{
+				DeveloperLog.LogError(df.cfj("", 3) + ex.Message + df.cfj("", 0) + ex.StackTrace);
+			}
+			return false;
+		}
+
+		internal void OpenSettings(int SettingsTab)
+		{
+			if (Utilities.IsCyberLockSettingsOpen())
+			{
+				return;
+			}
+			try
+			{
+				if (string.IsNullOrEmpty(LocalSettings._Password))
+				{
+					using (Settings Settings = new Settings(SettingsTab))
+					{
+						Settings._Main = this;
+						Settings.ShowDialog();
+					}
+				}
+				else if (OpenPassword(df.cfj("", 1)))
+				{
+					using (Settings Settings2 = new Settings(SettingsTab))
+					{
+						Settings2._Main = this;
+						Settings2.ShowDialog();
+					}
+				}
+				aqp();
+			}
+			catch (Exception ex)
+			{
+				DeveloperLog.LogError(df.cfj("", 3) + ex.Message + df.cfj("", 1) + ex.StackTrace);
+			}
+		}
+
+		internal void OpenSimpleMiniPrompt(ProcessContainer VC)
+		{
+			try
+			{
+				if (FullScreenDetector.IsAnotherAppFullScreen())
+				{
+					VC.UserPromptTopMost = false;
+				}
+				if (!VC.dropped && LocalSettings._FlashCyberLockOnBlock)
+				{
+					aqh();
+				}
+				using (SimpleMiniPrompt SimpleMiniPrompt = new SimpleMiniPrompt(VC))
+				{
+					SimpleMiniPrompt.ShowDialog();
+					VC.allows = SimpleMiniPrompt.AllowsValue;
+					VC.newProcess.UserManuallyAllowed = SimpleMiniPrompt.UserManuallyAllowedValue;
+					VC.newProcess.UserFalsePositive = SimpleMiniPrompt.UserFalsePositiveValue;
+				}
+				if (!VC.dropped && !VC.BlockSilently)
+				{
+					aqj();
+				}
+				if (pbFlash.Visible)
+				{
+					pbFlash.Visible = false;
+				}
+				Refresh();
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		internal void OpenMicroPrompt(ProcessContainer VC, ref bool RunInSandbox)
+		{
+			try
+			{
+				using (MicroPrompt MicroPrompt = new MicroPrompt(VC))
+				{
+					MicroPrompt.ShowDialog();
+					VC.allows = MicroPrompt.allowsValue;
+					RunInSandbox = MicroPrompt.runinsandboxValue;
+				}
+			}
+			catch (Exception ex)
+			{
+				DeveloperLog.LogError(df.cfj("", 6) + ex.Message + df.cfj("", 4) + ex.StackTrace);
+			}
+		}
+
+		internal void AutoPositionShield()
+		{
+			Rectangle workingArea = Screen.GetWorkingArea(new Point(0, 0));
+			Location = new Point(workingArea.Width - Width - 18, workingArea.Height - Height);
+			if (Height + Top > workingArea.Height)
+			{
+				Top = workingArea.Height - Height;
+			}
+			LocalSettings._FormLeft = Left;
+			LocalSettings._FormTop = Top;
+			VSSettings.SetIntegerItem(df.cfj("", 1), LocalSettings._FormLeft);
+			VSSettings.SetIntegerItem(df.cfj("", 0), LocalSettings._FormTop);
+			LocalSettings._MoveMe = false;
+			VSSettings.SetBooleanItem(df.cfj("", 6), LocalSettings._MoveMe);
+		}
+	}
+}

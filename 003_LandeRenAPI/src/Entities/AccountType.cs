@@ -1,0 +1,7 @@
+namespace LandeRen.API.Entities
+{
+    public enum AccountType
+    {
+        Free, Pro, Admin
+    }
+}
