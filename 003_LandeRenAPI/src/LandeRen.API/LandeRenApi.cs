@@ -41,15 +41,15 @@ namespace LandeRen.API
 
         // Account access
         private string LoginUrl               => _landeRenApiUrl + x(); 
-        private string LoginAsFreeUrl         => _landeRenApiUrl + x(); 
+        private string LoginAsFreeUrl         => _landeRenApiUrl + ApiPath + "account/loginfree"; 
         private string AccountAccessUrl       => _landeRenApiUrl + v();
 
         // The endpoint where you can monitor your devices (for UI)
-        public string ManagementConsoleUrl => _landeRenApiUrl + x() + _token;
+        public string ManagementConsoleUrl => _landeRenApiUrl + "/console?token=" + _token;
                
         // Endpoints      
         private string RegisterEndpointUrl    => _landeRenApiUrl + v() + aq();
-        private string LogUrl                 => _landeRenApiUrl + v() + a();
+        private string LogUrl                 => _landeRenApiUrl + v() + "log";
         private string BinaryUpdateUrl        => _landeRenApiUrl + v() + at() + GetMachineIdentifier() + w();
 
         private string AnalyzeProcessUrl      => _landeRenApiUrl + v() + aq() + GetMachineIdentifier() + ah();
@@ -72,7 +72,7 @@ namespace LandeRen.API
 
         private string ProcessCommandAckUrl(long commandId)
         {
-            return ProcessCommandsUrl + af() + commandId + ab();
+            return ProcessCommandsUrl + ag() + commandId + ab();
         }
 
         private string TokenStoragePath
@@ -81,10 +81,10 @@ namespace LandeRen.API
             {
                 if (!System.IO.Directory.Exists(ap()))
                 {
-                    System.IO.Directory.CreateDirectory(aq());
+                    System.IO.Directory.CreateDirectory(ap());
                 }
 
-                return System.IO.Path.Combine(ap(), aq());
+                return System.IO.Path.Combine(ap(), TokenFileName);
             }
         }
 
@@ -338,7 +338,7 @@ namespace LandeRen.API
         public List<EndpointProcessCommand> GetPendingProcessCommands(int take = 50)
         {
             int boundedTake = NormalizeTakeCount(take);
-            string url = ProcessCommandsUrl + a() + "take=" + boundedTake;
+            string url = ProcessCommandsUrl + "?take=" + boundedTake;
             return GetStructuredResource<List<EndpointProcessCommand>>(url);
         }
 
@@ -517,7 +517,7 @@ namespace LandeRen.API
         {
             TResult result = default(TResult);
 
-            using (HttpWebResponse response = HttpWebResponseExt.GetResponse(GetRequest(url, ah(), null), false))
+            using (HttpWebResponse response = HttpWebResponseExt.GetResponse(GetRequest(url, a(), null), false))
             {
                 ResponseBody responseBody = ReadRawResponse(response);
 

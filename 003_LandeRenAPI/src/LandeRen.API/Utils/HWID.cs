@@ -3,9 +3,9 @@ using System.Management;
 using System.Security.Cryptography;
 
 
-namespace LandeRen
+namespace LandeRen.API.Utils
 {
-    internal class HardwareFingerPrint
+    internal class HWID
     {
         static string machineId = string.Empty;
 
