@@ -1,4 +1,4 @@
-using CyberLockAPI;
+
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -15,12 +15,11 @@ namespace CyberLock
         // Public variables
         public static string NewSigThumbprint = df.cfj("", 7);
         public static string OldSigThumbprint = df.cfj("", 0);
-        private static string _CurrentUser = Environment.UserName;
-        public static CyberLockAPI.SQL API;
+        internal static string _CurrentUser = Environment.UserName;
         public static string CurrentUser { get { return _CurrentUser; } set { _CurrentUser = value; } }
         public static string MachineName = Environment.MachineName;
         static string _whitelistFileName = Paths.WhitelistPath;
-        static WhitelistStorage _whitelistStorage = new WhitelistStorage(_whitelistFileName);
+        internal static WhitelistStorage _whitelistStorage = new WhitelistStorage(_whitelistFileName);
         static string _attackchainFileName = Paths.AttackChainPath;
         static AttackChainStorage _attackchainStorage = new AttackChainStorage(_attackchainFileName);
         static string _userLogFileName = Paths.UserLogPath;
@@ -47,8 +46,8 @@ namespace CyberLock
 
         static CurrentData()
         {
-            systemRootDrive = Path.GetPathRoot(Environment.SystemDirectory).ToLower();
-            windrive = Path.GetPathRoot(Environment.SystemDirectory).ToLower() + df.cfj("", 5);
+            systemRootDrive = Path.GetPathRoot(Environment.GetEnvironmentVariable("SystemRoot")).ToLower();
+            windrive = Path.GetPathRoot(Environment.GetEnvironmentVariable("SystemRoot")).ToLower() + df.cfj("", 5);
 
             // Are we 64 bit?
             SystemArchitecture = Utilities.GetSystemArchitecture();
@@ -58,13 +57,13 @@ namespace CyberLock
             userDesktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory).ToLower();
 
             // Quarantine configure
-            QuarantinePath = Path.GetFullPath(Path.Combine(Paths.UtilityPath, df.cfj("", 2)) + Path.DirectorySeparatorChar);
+            QuarantinePath = Path.GetFullPath(Path.Combine(Paths.UtilityPath, "quarantine") + Path.DirectorySeparatorChar);
 
             // Who else logged into the device
-            allUsersProfile = Environment.GetEnvironmentVariable(df.cfj("", 6)).ToLower();
+            allUsersProfile = Environment.GetEnvironmentVariable("ALLUSERSPROFILE").ToLower();
 
             userLocalApplicationData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData).ToLower();
-            userProfileAppData = Environment.GetEnvironmentVariable(df.cfj("", 8)).ToLower() + df.cfj("", 6);
+            userProfileAppData = Environment.GetEnvironmentVariable("USERPROFILE").ToLower() + @"\appdata\";
 
             // Safe Attackchain nodes
             SafeAttackchainNodes = new string[]
@@ -99,7 +98,7 @@ namespace CyberLock
 
             ChainArrowsSeparator = new string[]
             {
-                df.cfj("", 6),
+                ChainArrows,
             };
 
             // In-memory attackchain nodes keyed by DetectionId
@@ -112,24 +111,24 @@ namespace CyberLock
             RecentMissedItems = [];
 
             // CyberLock Web URL
-            CyberLockURL = df.cfj("", 4);
+            CyberLockURL = "http://127.0.0.1:5080"; // the cloud stand-in (stubs/CloudServer); LorviTo reads the "Connection.LandeRenURL" setting over it
 
             // Is Internet Enabled
             InternetIsActive = false;
 
             // SQL Connection
-            SQLConnectionString = df.cfj("", 3);
+            SQLConnectionString = @"Data Source=.\SQLEXPRESS;Initial Catalog=VoodooSec;User =username;Password=<password>;";
             CommandTimeout = 5;
 
             // Table names
-            TrialTableName = df.cfj("", 5);
-            QuadaTecProductsTableName = df.cfj("", 0);
-            SiriusAnalysisTableName = df.cfj("", 6);
-            SiriusCommandLinesTableName = df.cfj("", 4);
-            SignersVerifiedTableName = df.cfj("", 1);
-            RulesTableName = df.cfj("", 4);
-            CommandLineTableName = df.cfj("", 1);
-            FakeEmailDomainsTableName = df.cfj("", 4);
+            TrialTableName = "Trials";
+            QuadaTecProductsTableName = "QuadaTecProducts";
+            SiriusAnalysisTableName = "SiriusAnalysis";
+            SiriusCommandLinesTableName = "SiriusCommandLines";
+            SignersVerifiedTableName = "SignersVerified";
+            RulesTableName = "Rules";
+            CommandLineTableName = "CommandLines";
+            FakeEmailDomainsTableName = "FakeEmailDomains";
 
             LLMResultThreshold = 90;
             LLMResultNegativeThreshold = -70;
@@ -149,10 +148,10 @@ namespace CyberLock
             ScheduledScan = 2;
 
             // Initialize Voodoo Shield Mode
-            CurrentVSMode = VSMode.DisableProtection;
+            _currentMode = VSMode.DisableProtection;
 
             ResettingWhitelist = false;
-            RM = new System.Resources.ResourceManager(df.cfj("", 7), System.Reflection.Assembly.GetExecutingAssembly());
+            RM = new System.Resources.ResourceManager("CyberLock.Localizations.CyberLock", System.Reflection.Assembly.GetExecutingAssembly());
 
             // Windows Sandbox detection
             WindowsSandboxIsInstalled = false;

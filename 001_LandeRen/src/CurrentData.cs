@@ -12,28 +12,8 @@ namespace CyberLock
 {
     internal static partial class CurrentData
     {
-        internal static string NewSigThumbprint;
-        internal static string OldSigThumbprint;
-        internal static string _CurrentUser;
-        internal static string MachineName;
         internal static Guid MachineId;
 
-        internal static string _whitelistFileName;
-        internal static WhitelistStorage _whitelistStorage;
-        internal static string _attackchainFileName;
-        internal static AttackChainStorage _attackchainStorage;
-        internal static string _userLogFileName;
-        internal static UserLogStorage _userLogStorage;
-        internal static string _commandlineFileName;
-        internal static CommandLineStorage _commandlineStorage;
-        internal static string _quarantineFileName;
-        internal static QuarantineStorage _quarantineStorage;
-        internal static string _customFoldersFileName;
-        internal static CustomFolderStorage _customFoldersStorage;
-        internal static string _rulesFileName;
-        internal static RulesStorage _rulesStorage;
-        internal static string _signersFileName;
-        internal static SignersStorage _signersStorage;
 
         // Guards every access to the whitelist collection; readers get a ReadOnlyCollection snapshot.
         static readonly object WhiteListedItemsLock = new object();
@@ -41,7 +21,6 @@ namespace CyberLock
         private static int _whitelistCloudSyncPending;
         private static List<RulesItem> _rulesItems = new List<RulesItem>();
 
-        internal static List<string> CommunityRulesets = new List<string>();
 
         private static SortedList<string, CustomFoldersItem> _sensitiveFolders = new SortedList<string, CustomFoldersItem>();
         private static SortedList<string, CustomFoldersItem> _restrictedFolders = new SortedList<string, CustomFoldersItem>();
@@ -57,12 +36,12 @@ namespace CyberLock
         internal static string userLocalApplicationData;
         internal static string userProfileAppData;
 
-        static readonly string[] PassThroughUserFolders;
-        static readonly string[] RestrictedUserFolders;
-        static readonly string[] ProtectedUserFolders;
-        static readonly string[] ProgramDataImmovableRestricted;
-        static readonly string[] SpecialAllUserFoldersRestricted;
-        static readonly string[] SpecialAllUserFilesMovableRestricted;
+        static readonly string[] PassThroughUserFolders = [];
+        static readonly string[] RestrictedUserFolders = [];
+        static readonly string[] ProtectedUserFolders = [];
+        static readonly string[] ProgramDataImmovableRestricted = [];
+        static readonly string[] SpecialAllUserFoldersRestricted = [];
+        static readonly string[] SpecialAllUserFilesMovableRestricted = [];
 
         internal const string ChainArrows = "   >>   ";
         internal static readonly string[] ChainArrowsSeparator;
@@ -104,31 +83,31 @@ namespace CyberLock
         internal static bool WindowsSandboxIsInstalled;
         internal static bool SnapshotScanRunning;
 
-        static readonly string[] RForbiddenFoldersSystemRoot;
+        static readonly string[] RForbiddenFoldersSystemRoot = [];
         static readonly string ForbiddenPathPrefix;
         static readonly string ForbiddenPathSuffix;
-        static readonly string[] RForbiddenFoldersAllUsersProfile;
+        static readonly string[] RForbiddenFoldersAllUsersProfile = [];
         static readonly string AllUsersPathPrefix;
         static readonly string AllUsersPathSuffix;
         static readonly HashSet<string> ExecutableExtensions;
         internal static readonly HashSet<string> ScriptExtensions;
-        static readonly HashSet<string> InstallerExtensions;
-        static readonly HashSet<string> ArchiveExtensions;
-        static readonly HashSet<string> DocumentExtensions;
-        static readonly HashSet<string> MacroDocumentExtensions;
+        static readonly HashSet<string> InstallerExtensions = [];
+        static readonly HashSet<string> ArchiveExtensions = [];
+        static readonly HashSet<string> DocumentExtensions = [];
+        static readonly HashSet<string> MacroDocumentExtensions = [];
         internal static readonly HashSet<string> elneNorFileTypes;
         internal static readonly HashSet<string> SiriusExtensionSet;
         internal static readonly string[] SiriusExtensions;
-        static readonly HashSet<string> IgnoredExtensions;
-        static readonly HashSet<string> IgnoredProcessNames;
-        static readonly HashSet<string> TrustedProcessNames;
+        static readonly HashSet<string> IgnoredExtensions = [];
+        static readonly HashSet<string> IgnoredProcessNames = [];
+        static readonly HashSet<string> TrustedProcessNames = [];
         static readonly string PathSeparatorPattern;
         static readonly Regex EnvironmentVariableRegex;
         static readonly Regex QuotedPathRegex;
-        static readonly HashSet<string> SystemProcessNames;
-        static readonly HashSet<string> ShellProcessNames;
+        static readonly HashSet<string> SystemProcessNames = [];
+        static readonly HashSet<string> ShellProcessNames = [];
         static readonly HashSet<string> ScriptHostProcessNames;
-        static string[] RForbiddenFoldersUserLocalApplicationData;
+        static string[] RForbiddenFoldersUserLocalApplicationData = [];
         internal static string[] SafeChildProcesses;
 
         internal static void SetCulture()
@@ -165,9 +144,9 @@ namespace CyberLock
             return Mode;
         }
 
-        internal static CyberLock.API.Entities.ProcessItem ConvertProcessItemToWMC(ProcessItem PI)
+        internal static LandeRen.API.Entities.ProcessItem ConvertProcessItemToWMC(ProcessItem PI)
         {
-            return new CyberLock.API.Entities.ProcessItem
+            return new LandeRen.API.Entities.ProcessItem
             {
                 TimeStamp = PI.TimeStamp,
                 User = PI.User,
@@ -198,7 +177,7 @@ namespace CyberLock
             };
         }
 
-        internal static ProcessItem ConvertProcessItemToLocal(CyberLock.API.Entities.ProcessItem PI)
+        internal static ProcessItem ConvertProcessItemToLocal(LandeRen.API.Entities.ProcessItem PI)
         {
             return new ProcessItem(
                 PI.TimeStamp,

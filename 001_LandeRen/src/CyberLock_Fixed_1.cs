@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using CyberLock.LandeRenService;
 
 namespace CyberLock.DriverCommService
 {

@@ -13,7 +13,7 @@ using System.Diagnostics;
 using static Features.Constants;
 using static Features.Structures;
 
-namespace LandeRen
+namespace CyberLock
 {
     class ElneNor : IDisposable
     {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Features;
+using CyberLock.Features;
 
 namespace CyberLock
 {

@@ -135,7 +135,7 @@ AND {ColumnSimpleDigitalSignature} = @{ColumnSimpleDigitalSignature}";
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRuleset}", item.Ruleset);
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRuleType}", item.RuleType);
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRulePath}", item.RulePath);
-                    Storage.SetIntTypeCommandParameters(command, $"@{ColumnCyberLockMode}", item.CyberLockMode);
+                    Storage.SetIntTypeCommandParameters(command, $"@{ColumnCyberLockMode}", item.LandeRenMode);
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnIncludeDigitalSignature}",
                         item.IncludeDigitalSignature);
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnIncludeElneNor}", item.IncludeElneNor);
@@ -212,7 +212,7 @@ VALUES (@{ColumnTimeStamp}, @{ColumnUser}, @{ColumnAction}, @{ColumnProcessName}
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnEnableRule}", item.EnableRule);
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRuleType}", item.RuleType);
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRulePath}", item.RulePath);
-                    Storage.SetIntTypeCommandParameters(command, $"@{ColumnCyberLockMode}", item.CyberLockMode);
+                    Storage.SetIntTypeCommandParameters(command, $"@{ColumnCyberLockMode}", item.LandeRenMode);
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnIncludeDigitalSignature}",
                         item.IncludeDigitalSignature);
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnIncludeElneNor}", item.IncludeElneNor);
@@ -265,7 +265,7 @@ VALUES (@{ColumnTimeStamp}, @{ColumnUser}, @{ColumnAction}, @{ColumnProcessName}
 {ColumnEnableRule} = '{item.EnableRule}',
 {ColumnRuleType} = @{ColumnRuleType},
 {ColumnRulePath} = @{ColumnRulePath},
-{ColumnCyberLockMode} = '{item.CyberLockMode}',
+{ColumnCyberLockMode} = '{item.LandeRenMode}',
 {ColumnIncludeDigitalSignature} = '{item.IncludeDigitalSignature}',
 {ColumnIncludeElneNor} = '{item.IncludeElneNor}',
 {ColumnIncludeWhitelistCloudScan} = '{item.IncludeWhitelistCloudScan}',
@@ -288,7 +288,7 @@ WHERE {ColumnID} = @{ColumnID}";
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnEnableRule}", item.EnableRule);
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRuleType}", item.RuleType);
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRulePath}", item.RulePath);
-                    Storage.SetIntTypeCommandParameters(command, $"@{ColumnCyberLockMode}", item.CyberLockMode);
+                    Storage.SetIntTypeCommandParameters(command, $"@{ColumnCyberLockMode}", item.LandeRenMode);
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnIncludeDigitalSignature}",
                         item.IncludeDigitalSignature);
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnIncludeElneNor}", item.IncludeElneNor);
@@ -789,7 +789,7 @@ AND {ColumnSimpleDigitalSignature} = @{ColumnSimpleDigitalSignature}";
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRuleset}", item.Ruleset);
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRuleType}", item.RuleType);
                     Storage.SetStringTypeCommandParameters(command, $"@{ColumnRulePath}", item.RulePath);
-                    Storage.SetIntTypeCommandParameters(command, $"@{ColumnCyberLockMode}", item.CyberLockMode);
+                    Storage.SetIntTypeCommandParameters(command, $"@{ColumnCyberLockMode}", item.LandeRenMode);
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnIncludeDigitalSignature}",
                         item.IncludeDigitalSignature);
                     Storage.SetIntTypeCommandParameters(command, $"@{ColumnIncludeElneNor}", item.IncludeElneNor);

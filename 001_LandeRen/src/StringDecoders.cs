@@ -15,6 +15,7 @@ namespace CyberLock
     internal static class StringResources { internal static string Decode(string s, int key) => df.cfj(s, key); }
     internal static class StringDecoder { internal static string Decode(string s, int key) => df.cfj(s, key); }
     internal static class crypto { internal static string i6jLZDhCUtndF889(int key) => df.cfj(string.Empty, key); }
+    internal static class av { internal static string br(int key) => df.cfj(string.Empty, key); }
 
     internal static class Local
     {

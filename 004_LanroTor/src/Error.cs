@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 
-namespace LanroTor
+namespace CyberLock
 {
 #region WinVerifyTrust-Struktur
 

@@ -27,7 +27,7 @@ using File = System.IO.File;
 
 namespace CyberLock
 {
-    internal class Utilities
+    internal partial class Utilities
     {
         private static readonly Random RandomSeed;
 
@@ -997,43 +997,6 @@ namespace CyberLock
                 result = false;
             }
             return result;
-        }
-
-        internal static bool IsCyberLockSettingsOpen()
-        {
-            foreach (object obj in Application.OpenForms)
-            {
-                if ((Form)obj is Settings)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        internal static bool IsMiniPromptOpen()
-        {
-            foreach (object obj in Application.OpenForms)
-            {
-                if ((Form)obj is MiniPrompt)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        internal static bool IsCyberLockSettingsOrMiniPromptOpen()
-        {
-            foreach (object obj in Application.OpenForms)
-            {
-                Form form = (Form)obj;
-                if (form is Settings || form is MiniPrompt)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         [EnvironmentPermission(SecurityAction.Demand, Unrestricted = true)]

@@ -1,4 +1,4 @@
-using Features;
+using CyberLock.Features;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -6,40 +6,40 @@ using System.Linq;
 using System.Reflection.Emit;
 using System.Security.Cryptography;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal static partial class CurrentData
     {
         internal static void BuildWebAppsAndVulnerableAppsLists()
         {
             LocalSettings._WebAppsList.Clear();
-            LocalSettings._WebAppsList.AddRange(VSSettings.GetStringItem(av.br(1004)).Split(new string[] { av.br(1005) }, StringSplitOptions.RemoveEmptyEntries));
+            LocalSettings._WebAppsList.AddRange(VSSettings.GetStringItem("WebAppsList").Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries));
             if (LocalSettings._WebAppsList.Count == 0)
             {
-                LocalSettings._WebAppsList.AddRange(hd);
-                VSSettings.SetStringItem(av.br(1000), string.Join(av.br(1001), LocalSettings._WebAppsList));
+                LocalSettings._WebAppsList.AddRange(PassThroughUserFolders);
+                VSSettings.SetStringItem("WebAppsList", string.Join("|", LocalSettings._WebAppsList));
             }
 
             LocalSettings._VulnerableAppsList.Clear();
-            LocalSettings._VulnerableAppsList.AddRange(VSSettings.GetStringItem(av.br(1006)).Split(new string[] { av.br(1007) }, StringSplitOptions.RemoveEmptyEntries));
+            LocalSettings._VulnerableAppsList.AddRange(VSSettings.GetStringItem("VulnerableAppsList").Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries));
             if (LocalSettings._VulnerableAppsList.Count == 0)
             {
-                LocalSettings._VulnerableAppsList.AddRange(he);
-                VSSettings.SetStringItem(av.br(1006), string.Join(av.br(1007), LocalSettings._VulnerableAppsList));
+                LocalSettings._VulnerableAppsList.AddRange(RestrictedUserFolders);
+                VSSettings.SetStringItem("VulnerableAppsList", string.Join("|", LocalSettings._VulnerableAppsList));
             }
             LocalSettings._WindowsExludedVulnerableAppsList.Clear();
-            LocalSettings._WindowsExludedVulnerableAppsList.AddRange(VSSettings.GetStringItem(av.br(1008)).Split(new string[] { av.br(1009) }, StringSplitOptions.RemoveEmptyEntries));
+            LocalSettings._WindowsExludedVulnerableAppsList.AddRange(VSSettings.GetStringItem("WindowsExludedVulnerableAppsList").Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries));
             if (LocalSettings._WindowsExludedVulnerableAppsList.Count == 0)
             {
-                LocalSettings._WindowsExludedVulnerableAppsList.AddRange(hf);
-                VSSettings.SetStringItem(av.br(1004), string.Join(av.br(1010), LocalSettings._WindowsExludedVulnerableAppsList));
+                LocalSettings._WindowsExludedVulnerableAppsList.AddRange(ProtectedUserFolders);
+                VSSettings.SetStringItem("WindowsExludedVulnerableAppsList", string.Join("|", LocalSettings._WindowsExludedVulnerableAppsList));
             }
             LocalSettings._ExcludedTCPAppsList.Clear();
-            LocalSettings._ExcludedTCPAppsList.AddRange(VSSettings.GetStringItem(av.br(1014)).Split(new string[] { av.br(1015) }, StringSplitOptions.RemoveEmptyEntries));
+            LocalSettings._ExcludedTCPAppsList.AddRange(VSSettings.GetStringItem("ExcludedTCPAppsList").Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries));
             if (LocalSettings._ExcludedTCPAppsList.Count == 0)
             {
-                LocalSettings._ExcludedTCPAppsList.AddRange(hg);
-                VSSettings.SetStringItem(av.br(1014), string.Join(av.br(1013), LocalSettings._ExcludedTCPAppsList));
+                LocalSettings._ExcludedTCPAppsList.AddRange(ProgramDataImmovableRestricted);
+                VSSettings.SetStringItem("ExcludedTCPAppsList", string.Join("|", LocalSettings._ExcludedTCPAppsList));
             }
             BuildUserWebAppsAndUserVulnerableAppsLists();
         }
@@ -56,16 +56,16 @@ namespace LandeRen
                     {
                         LocalSettings._UserWebAppsList.Remove(name);
                     }
-                    if (!LocalSettings._UserWebAppsList.Contains(av.br(1023) + name))
+                    if (!LocalSettings._UserWebAppsList.Contains("-" + name))
                     {
-                        LocalSettings._UserWebAppsList.Add(av.br(1021) + name);
+                        LocalSettings._UserWebAppsList.Add("-" + name);
                     }
                 }
                 else if (process.UserWebApp == 1)
                 {
-                    if (LocalSettings._UserWebAppsList.Contains(av.br(1025) + name))
+                    if (LocalSettings._UserWebAppsList.Contains("-" + name))
                     {
-                        LocalSettings._UserWebAppsList.Remove(av.br(1024) + name);
+                        LocalSettings._UserWebAppsList.Remove("-" + name);
                     }
                     if (!LocalSettings._UserWebAppsList.Contains(name))
                     {
@@ -78,9 +78,9 @@ namespace LandeRen
                     {
                         LocalSettings._UserVulnerableAppsList.Remove(name);
                     }
-                    if (!LocalSettings._UserVulnerableAppsList.Contains(av.br(1013) + name))
+                    if (!LocalSettings._UserVulnerableAppsList.Contains("+" + name))
                     {
-                        LocalSettings._UserVulnerableAppsList.Add(av.br(1011) + name);
+                        LocalSettings._UserVulnerableAppsList.Add("+" + name);
                     }
                     continue;
                 }
@@ -88,9 +88,9 @@ namespace LandeRen
                 {
                     continue;
                 }
-                if (LocalSettings._UserVulnerableAppsList.Contains(av.br(1004) + name))
+                if (LocalSettings._UserVulnerableAppsList.Contains("+" + name))
                 {
-                    LocalSettings._UserVulnerableAppsList.Remove(av.br(1000) + name);
+                    LocalSettings._UserVulnerableAppsList.Remove("+" + name);
                 }
                 if (!LocalSettings._UserVulnerableAppsList.Contains(name))
                 {
@@ -99,29 +99,29 @@ namespace LandeRen
             }
             foreach (string webApp in LocalSettings._UserWebAppsList.ToList())
             {
-                if (!processNames.Contains(webApp.Replace(av.br(1027), "")))
+                if (!processNames.Contains(webApp.Replace("-", "")))
                 {
                     if (LocalSettings._UserWebAppsList.Contains(webApp))
                     {
                         LocalSettings._UserWebAppsList.Remove(webApp);
                     }
-                    if (LocalSettings._UserWebAppsList.Contains(av.br(1000) + webApp))
+                    if (LocalSettings._UserWebAppsList.Contains("-" + webApp))
                     {
-                        LocalSettings._UserWebAppsList.Remove(av.br(1027) + webApp);
+                        LocalSettings._UserWebAppsList.Remove("-" + webApp);
                     }
                 }
             }
             foreach (string vulnerableApp in LocalSettings._UserVulnerableAppsList.ToList())
             {
-                if (!processNames.Contains(vulnerableApp.Replace(av.br(1029), "")))
+                if (!processNames.Contains(vulnerableApp.Replace("+", "")))
                 {
                     if (LocalSettings._UserVulnerableAppsList.Contains(vulnerableApp))
                     {
                         LocalSettings._UserVulnerableAppsList.Remove(vulnerableApp);
                     }
-                    if (LocalSettings._UserVulnerableAppsList.Contains(av.br(1024) + vulnerableApp))
+                    if (LocalSettings._UserVulnerableAppsList.Contains("+" + vulnerableApp))
                     {
-                        LocalSettings._UserVulnerableAppsList.Remove(av.br(1029) + vulnerableApp);
+                        LocalSettings._UserVulnerableAppsList.Remove("+" + vulnerableApp);
                     }
                 }
             }

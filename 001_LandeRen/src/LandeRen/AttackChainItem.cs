@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace LandeRen
+namespace CyberLock
 {
     [DataContract]
     class AttackChainItem

@@ -1,9 +1,10 @@
 using System;
+using LandeRen.API.Utils;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 
-namespace LandeRen
+namespace CyberLock
 {
     [DataContract]
     class CommandLineItem

@@ -1,7 +1,8 @@
 using System;
+using LandeRen.API.Utils;
 using System.Runtime.Serialization;
 
-namespace LandeRen
+namespace CyberLock
 {
     [DataContract]
     class CustomFoldersItem

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.IO;
 
-namespace LandeRen
+namespace CyberLock
 {
     [DataContract]
     class ProcessItem : IDisposable
@@ -132,9 +132,9 @@ namespace LandeRen
                 ProcessPublisher = _processPublisher;
 
             if (_commandLine == null)
-                CommandLine = string.Empty;
+                CommandLine = (WinCmd)string.Empty;
             else
-                CommandLine = _commandLine;
+                CommandLine = (WinCmd)_commandLine;
 
             FileSize = _fileSize;
 

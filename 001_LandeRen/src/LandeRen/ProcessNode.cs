@@ -1,9 +1,10 @@
 using System;
+using LandeRen.API.Utils;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-namespace LandeRen
+namespace CyberLock
 {
     sealed class ProcessNode
     {

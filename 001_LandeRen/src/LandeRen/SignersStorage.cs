@@ -1,7 +1,7 @@
 using System.Data.SQLite;
 using System.Globalization;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal class SignersStorage
     {

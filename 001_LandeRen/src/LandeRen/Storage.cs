@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 
-namespace LandeRen
+namespace CyberLock
 {
     /// <summary>
     /// Represents "storage" class
@@ -98,7 +98,6 @@ namespace LandeRen
                 //Open newly created file to create new table
                 using (var databaseConnection = new SQLiteConnection(BuildConnectionString(DBFilePath)))
                 {
-                    databaseConnection.SetPassword("Cyber@123");
                     databaseConnection.Open();
                     //Creating new table
 

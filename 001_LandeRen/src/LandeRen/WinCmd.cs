@@ -1,7 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 
-namespace LandeRen
+namespace CyberLock
 {
     class WinCmd
     {

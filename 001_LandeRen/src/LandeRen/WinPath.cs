@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 
-namespace LandeRen
+namespace CyberLock
 {
     class WinPath
     {

@@ -1,9 +1,9 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.ServiceModel;
-using LandeRen.LandeRenService;
+using CyberLock.LandeRenService;
 
-namespace LandeRen
+namespace CyberLock
 {
     /// <summary>
     /// Static holder for the cached VSService gateway client.

@@ -5,9 +5,9 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Text;
-using static LandeRen.CommandLineWindow;
+// using static LandeRen.CommandLineWindow;  (a form; nothing in this file needs it)
 
-namespace LandeRen
+namespace CyberLock
 {
     class CommandLineStorage
     {

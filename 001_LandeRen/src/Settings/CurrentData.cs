@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
-using LandeRen.Core.Reputation;
+// using CyberLock.Core.Reputation;  (stands nowhere in the tree; nothing in this file needs it)
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Diagnostics.Eventing.Reader;
@@ -11,20 +11,20 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Resources;
-using static LandeRen.License;
+// using static LandeRen.License;  (stands nowhere in the tree)
 
 
-namespace LandeRen
+namespace CyberLock
 {
     internal static partial class CurrentData
     {
         internal static void RemoveFromWhiteListItems(ProcessItem newProcess)
         {
-            if (gx != null && newProcess?.ProcessPath != null && newProcess?.ProcessHash != null)
+            if (_whiteListedItems != null && newProcess?.ProcessPath != null && newProcess?.ProcessHash != null)
             {
-                lock (gw)
+                lock (WhiteListedItemsLock)
                 {
-                    gx.RemoveAll(itemToRemove =>
+                    _whiteListedItems.RemoveAll(itemToRemove =>
                         itemToRemove != null && itemToRemove.ProcessPath == newProcess.ProcessPath &&
                         itemToRemove.ProcessHash == newProcess.ProcessHash);
                 }
@@ -32,11 +32,11 @@ namespace LandeRen
         }
         internal static void RemoveFromWhiteListItemsByParent(ProcessItem newProcess)
         {
-            if (gx != null && newProcess?.ProcessPath != null && newProcess?.ProcessHash != null && newProcess?.ParentProcessPath != null)
+            if (_whiteListedItems != null && newProcess?.ProcessPath != null && newProcess?.ProcessHash != null && newProcess?.ParentProcessPath != null)
             {
-                lock (gw)
+                lock (WhiteListedItemsLock)
                 {
-                    gx.RemoveAll(itemToRemove =>
+                    _whiteListedItems.RemoveAll(itemToRemove =>
                         itemToRemove != null && itemToRemove.ProcessPath == newProcess.ProcessPath &&
                                     itemToRemove.ProcessHash == newProcess.ProcessHash && itemToRemove.ParentProcessPath == newProcess.ParentProcessPath);
                 }
@@ -103,13 +103,13 @@ namespace LandeRen
 
         internal static void ResetWhiteListItems(IList<ProcessItem> newItems)
         {
-            lock (gw)
+            lock (WhiteListedItemsLock)
             {
                 // Clear existing items
-                gx.Clear();
+                _whiteListedItems.Clear();
                 if (newItems != null)
                 {
-                    gx.AddRange(newItems);
+                    _whiteListedItems.AddRange(newItems);
                 }
             }
         }
@@ -293,7 +293,7 @@ namespace LandeRen
 
                 if (!string.IsNullOrEmpty(parent))
                 {
-                    string setting = parent + ToDoChainString.GetArrowsSeparator() + child + ToDoChainString.GetArrowsSeparator();
+                    string setting = parent + ChainArrows + child + ChainArrows;
                     myList.Add(setting);
                 }
             }

@@ -1,4 +1,4 @@
-namespace LandeRen
+namespace CyberLock
 {
 	using System;
 	using System.Data;

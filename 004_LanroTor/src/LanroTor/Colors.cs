@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace LanroTor
+namespace CyberLock
 {
     internal static class Colors
     {

@@ -31,6 +31,7 @@ namespace LandeRen.Tests.Api
                     ctx.Response.StatusCode = reply.Item1;
                     ctx.Response.ContentType = "application/json; charset=utf-8";
                     ctx.Response.ContentLength64 = body.Length;
+                    ctx.Response.KeepAlive = false;
                     ctx.Response.OutputStream.Write(body, 0, body.Length);
                     ctx.Response.Close();
                 }

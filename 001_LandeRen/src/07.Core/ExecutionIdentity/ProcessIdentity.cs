@@ -1,7 +1,8 @@
 using System;
 using System.Runtime.Serialization;
+using CyberLock.CyberLockService;
 
-namespace LandeRen.ExecutionIdentity
+namespace CyberLock.ExecutionIdentity
 {
     [DataContract(Namespace = "urn:landeren:execution-identity:v1")]
     public sealed class ProcessIdentity

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal static class Crypto
     {

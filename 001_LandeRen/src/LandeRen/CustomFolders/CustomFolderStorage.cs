@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Globalization;
 
-namespace LandeRen {
+namespace CyberLock {
   class CustomFolderStorage {
     readonly string fileName;
     const string tableName = "CustomFolders";

@@ -6,8 +6,9 @@ using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Threading.Tasks;
+using CyberLock.CyberLockService;
 
-namespace LandeRen.LandeRenService;
+namespace CyberLock.LandeRenService;
 
 [DebuggerStepThrough]
 [GeneratedCode("System.Runtime.Serialization", "4.0.0.0")]
@@ -104,7 +105,7 @@ public class ProcessIdentity : IExtensibleDataObject, INotifyPropertyChanged
 }
 [DebuggerStepThrough]
 [GeneratedCode("System.ServiceModel", "4.0.0.0")]
-public class LanroTor : ClientBase<ILandeRen>, ILandeRen
+public class LanroTor : ClientBase<ICyberLock>, ICyberLock
 {
 	public LanroTor()
 	{

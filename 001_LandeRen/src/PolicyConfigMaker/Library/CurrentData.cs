@@ -1,4 +1,4 @@
-namespace LandeRen
+namespace CyberLock
 {
     using System;
     using System.Collections.Generic;
@@ -17,7 +17,7 @@ namespace LandeRen
 
             string extension = System.IO.Path.GetExtension(filePath);
 
-            return !string.IsNullOrEmpty(extension) && hw.Contains(extension);
+            return !string.IsNullOrEmpty(extension) && IgnoredProcessNames.Contains(extension);
         }
 
         internal static void HandleBlockedFileTypes(ProcessContainer VC)
@@ -46,7 +46,7 @@ namespace LandeRen
 
                     VC.newProcess.ProcessHash = Crypto.GetSHA256(VC.newProcess.ProcessPath);
 
-                    VC.newProcess.ProcessPublisher = Utilities.GetDigitalSignature(VC.newProcess.ProcessPath, suppressErrors: true);
+                    VC.newProcess.ProcessPublisher = Utilities.GetDigitalSignature(VC.newProcess.ProcessPath, checkCatSig: true);
 
                     VC.newProcess.FileSize = Utilities.GetFileSize(VC.newProcess.ProcessPath);
 
@@ -69,7 +69,7 @@ namespace LandeRen
                 }
 
                 // Quick file pattern matching
-                if (!hz.IsMatch(arguments) && !ia.IsMatch(arguments))
+                if (!EnvironmentVariableRegex.IsMatch(arguments) && !QuotedPathRegex.IsMatch(arguments))
                 {
                     VC.BlockedFileType = string.Empty;
                     return string.Empty;
@@ -92,7 +92,7 @@ namespace LandeRen
                         continue;
 
                     string extension = ExtractFileExtension(normalized);
-                    if (string.IsNullOrEmpty(extension) || !hx.Contains(extension))
+                    if (string.IsNullOrEmpty(extension) || !TrustedProcessNames.Contains(extension))
                         continue;
 
                     VC.BlockedFileType = extension;
@@ -118,7 +118,7 @@ namespace LandeRen
             var candidates = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
             // Extract quoted strings first (more reliable)
-            var quotedMatches = hz.Matches(arguments);
+            var quotedMatches = EnvironmentVariableRegex.Matches(arguments);
             for (int i = 0; i < Math.Min(quotedMatches.Count, 50); i++)
             {
                 if (quotedMatches[i].Groups[1].Success)
@@ -130,7 +130,7 @@ namespace LandeRen
             }
 
             // Extract unquoted patterns
-            var unquotedMatches = ia.Matches(arguments);
+            var unquotedMatches = QuotedPathRegex.Matches(arguments);
             for (int i = 0; i < Math.Min(unquotedMatches.Count, 50); i++)
             {
                 if (unquotedMatches[i].Groups[1].Success)
@@ -150,7 +150,7 @@ namespace LandeRen
                 {
                     string component = components[i].Trim();
 
-                    var quotedForComponent = hz.Matches(component);
+                    var quotedForComponent = EnvironmentVariableRegex.Matches(component);
                     for (int j = 0; j < Math.Min(quotedForComponent.Count, 20); j++)
                     {
                         if (quotedForComponent[j].Groups[1].Success)
@@ -161,7 +161,7 @@ namespace LandeRen
                         }
                     }
 
-                    var unquotedForComponent = ia.Matches(component);
+                    var unquotedForComponent = QuotedPathRegex.Matches(component);
                     for (int j = 0; j < Math.Min(unquotedForComponent.Count, 20); j++)
                     {
                         if (unquotedForComponent[j].Groups[1].Success)
@@ -308,8 +308,8 @@ namespace LandeRen
                     string secondaryExtension = "ъ".Replace("ъ", "") + parts[parts.Length - 2];
 
                     // Check if suspicious extensions are hidden behind harmless ones
-                    return ib.Contains(tertiaryExtension) &&
-                            ic.Contains(secondaryExtension);
+                    return SystemProcessNames.Contains(tertiaryExtension) &&
+                            ShellProcessNames.Contains(secondaryExtension);
                 }
             }
 
@@ -321,7 +321,7 @@ namespace LandeRen
             if (string.IsNullOrWhiteSpace(extension))
                 return false;
 
-            return ib.Contains(extension);
+            return SystemProcessNames.Contains(extension);
         }
 
         private static bool IsSafeAdvertisingExtension(string extension)
@@ -329,7 +329,7 @@ namespace LandeRen
             if (string.IsNullOrWhiteSpace(extension))
                 return false;
 
-            return ic.Contains(extension);
+            return ShellProcessNames.Contains(extension);
         }
 
         internal static bool FilePathHasInvalidChars(string processPath)
@@ -385,7 +385,7 @@ namespace LandeRen
             if (string.IsNullOrWhiteSpace(extension))
                 return false;
 
-            return ie.Contains(extension);
+            return RForbiddenFoldersUserLocalApplicationData.Contains(extension);
         }
 
         internal static bool UsingProductKey(string Email)
@@ -505,7 +505,7 @@ namespace LandeRen
 
         internal static bool IsParentEmailClientAndChildWebBrowser(ProcessContainer VC)
         {
-            if (hh.Contains(VC.newProcess.ParentProcessName) && hi.Contains(VC.newProcess.ProcessName))
+            if (SpecialAllUserFoldersRestricted.Contains(VC.newProcess.ParentProcessName) && SpecialAllUserFilesMovableRestricted.Contains(VC.newProcess.ProcessName))
             {
                 return true;
             }
@@ -515,7 +515,7 @@ namespace LandeRen
 
         internal static bool IsSuspiciousCommandLine(string CommandLine)
         {
-            string[] suspiciousCommandLines = ig;
+            string[] suspiciousCommandLines = SafeAttackchainCommandLines;
 
             for (int i = 0; i < suspiciousCommandLines.Length; i++)
             {

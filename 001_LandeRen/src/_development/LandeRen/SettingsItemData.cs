@@ -1,6 +1,6 @@
 using System;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal abstract class SettingsItemData
     {

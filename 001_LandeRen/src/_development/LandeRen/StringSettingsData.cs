@@ -1,4 +1,4 @@
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class StringSettingsData : SettingsItemData
     {

@@ -3,7 +3,7 @@ using LandeRen.API.Entities;
 using log4net.Appender;
 using log4net.Core;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal class WebLogger : AppenderSkeleton
     {

@@ -1,6 +1,6 @@
-using CyberLock.API;
-using CyberLock.API.Entities;
-using CyberLock.API.EventArgs;
+using LandeRen.API;
+using LandeRen.API.Entities;
+using LandeRen.API.EventArgs;
 using log4net;
 using System;
 using System.Collections.Generic;
@@ -14,18 +14,18 @@ namespace CyberLock
         internal delegate void SettingsHasBeenChangedEventHandler();
         internal static event SettingsHasBeenChangedEventHandler SettingsHasBeenChanged;
 
-        private static CyberLockApi _instance;
-        internal static CyberLockApi Instance
+        private static LandeRenApi _instance;
+        internal static LandeRenApi Instance
         {
             get
             {
                 if (_instance == null)
                 {
-                    if (Features.VSSettings.GetStringItem(Constants.MachineGUID).Length > 0)
+                    if (VSSettings.GetStringItem(Constants.MachineGUID).Length > 0)
                     {
-                        CurrentData.CyberLockURL = Features.VSSettings.GetStringItem(Constants.CyberLockURL);
+                        CurrentData.CyberLockURL = VSSettings.GetStringItem(Constants.CyberLockURL);
                     }
-                    _instance = new CyberLockApi(CurrentData.CyberLockURL);
+                    _instance = new LandeRenApi(CurrentData.CyberLockURL);
                     _instance.InstantConnection.DeviceSettingsChanged += LorviTo_SettingsChanged;
                     _instance.InstantConnection.ProcessAllowed += LorviTo_ProcessAllowed;
                     DeveloperLog.InitWebLogging();
@@ -39,7 +39,7 @@ namespace CyberLock
 
                 if (string.IsNullOrEmpty(_instance.MachineKey))
                 {
-                    _instance.MachineKey = Features.VSSettings.GetStringItem(Constants.MachineGUID);
+                    _instance.MachineKey = VSSettings.GetStringItem(Constants.MachineGUID);
                 }
 
                 if (string.IsNullOrEmpty(_instance.MachineKey))
@@ -86,7 +86,7 @@ namespace CyberLock
                         HideShieldinFullScreen = LocalSettings._HideShieldinFullScreen,
                         EnableCountdownTimer = LocalSettings._EnableCountdownTimer,
                         UserPromptDisplayTime = LocalSettings._UserPromptDisplayTime,
-                        FlashCyberLockOnBlock = LocalSettings._FlashCyberLockOnBlock,
+                        FlashLandeRenOnBlock = LocalSettings._FlashCyberLockOnBlock,
                         NumberOfShieldFlashes = LocalSettings._NumberOfShieldFlashes,
                         SimpleRightClick = LocalSettings._SimpleRightClick,
                         RequireCaptcha = LocalSettings._RequireCaptcha,
@@ -157,7 +157,7 @@ namespace CyberLock
             {
                 if (IsProUser())
                 {
-                    CyberLock.API.Entities.DeviceSettings settings = Instance.GetSettings();
+                    LandeRen.API.Entities.DeviceSettings settings = Instance.GetSettings();
                     
                     if (settings != null)
                     {
@@ -184,11 +184,11 @@ namespace CyberLock
                     return; 
                 }
 
-                var list = new List<CyberLock.API.Entities.ProcessItem>();
+                var list = new List<LandeRen.API.Entities.ProcessItem>();
                 foreach (var proc in processes)
                 {
                     // Convert local process item to API process item.
-                    var item = new CyberLock.API.Entities.ProcessItem()
+                    var item = new LandeRen.API.Entities.ProcessItem()
                     {
                         Action = proc.Action,
                         FileType = proc.FileType,
@@ -293,7 +293,7 @@ namespace CyberLock
             if (!IsProUser() || processItem == null) { return; }
             try
             {
-                var item = new CyberLock.API.Entities.ProcessItem()
+                var item = new LandeRen.API.Entities.ProcessItem()
                 {
                     Action = processItem.Action,
                     FileType = processItem.FileType,
@@ -319,7 +319,7 @@ namespace CyberLock
                     UserVulnerableApp = processItem.UserVulnerableApp
                 };
 
-                var list = new List<CyberLock.API.Entities.ProcessItem>();
+                var list = new List<LandeRen.API.Entities.ProcessItem>();
                 list.Add(item);
 
                 Instance.AddToExistedSnapshot(list);
@@ -458,7 +458,7 @@ namespace CyberLock
                 LocalSettings._HideShieldinFullScreen = settings.HideShieldinFullScreen.GetValueOrDefault();
                 LocalSettings._EnableCountdownTimer = settings.EnableCountdownTimer.GetValueOrDefault();
                 LocalSettings._UserPromptDisplayTime = (int)settings.UserPromptDisplayTime;
-                LocalSettings._FlashCyberLockOnBlock = settings.FlashCyberLockOnBlock.GetValueOrDefault();
+                LocalSettings._FlashCyberLockOnBlock = settings.FlashLandeRenOnBlock.GetValueOrDefault();
                 LocalSettings._NumberOfShieldFlashes = (int)settings.NumberOfShieldFlashes;
                 LocalSettings._SimpleRightClick = settings.SimpleRightClick.GetValueOrDefault();
                 LocalSettings._RequireCaptcha = settings.RequireCaptcha.GetValueOrDefault();

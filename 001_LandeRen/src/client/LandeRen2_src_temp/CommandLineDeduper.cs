@@ -6,7 +6,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 
-namespace LandeRen
+namespace CyberLock
 {
 
 internal static class CommandLineDeduper

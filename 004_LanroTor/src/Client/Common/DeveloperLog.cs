@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using log4net;
 
-namespace LanroTor
+namespace CyberLock
 {
     internal static class DeveloperLog
     {
@@ -66,6 +66,19 @@ namespace LanroTor
         internal static void LogInfo(string format, params object[] args)
         {
             _log.InfoFormat(format, args);
+        }
+
+        // Hands the log on to the cloud through the WebLogger appender.
+        internal static void InitWebLogging()
+        {
+            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)LogManager.GetRepository();
+            if (hierarchy.Root.GetAppender(nameof(WebLogger)) == null)
+            {
+                var appender = new WebLogger { Name = nameof(WebLogger) };
+                appender.ActivateOptions();
+                hierarchy.Root.AddAppender(appender);
+                hierarchy.Configured = true;
+            }
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 
-namespace LanroTor
+namespace CyberLock
 {
     internal static class CatalogSignatureVerifier
     {

@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using Newtonsoft.Json;
 
-namespace LanroTor
+namespace CyberLock
 {
     internal static class SQL
     {
@@ -627,6 +627,122 @@ namespace LanroTor
                 return -1;
             }
             return isvoodoo;
+        }
+
+        internal static bool IsValidQuadaTecFile(string productType, string productVersion, string installerType, string fileHash)
+        {
+            try
+            {
+                using (var connection = new SqlConnection(CurrentData.SQLConnectionString))
+                {
+                    connection.Open();
+                    string query = $"SELECT COUNT(1) FROM {CurrentData.QuadaTecProductsTableName} WITH (NOLOCK) WHERE ProductType = @ProductType AND ProductVersion = @ProductVersion AND InstallerType = @InstallerType AND FileHash = @FileHash";
+                    using (var command = new SqlCommand(query, connection))
+                    {
+                        command.CommandTimeout = CurrentData.CommandTimeout;
+                        command.Parameters.AddWithValue(Strings.AtProductType, productType);
+                        command.Parameters.AddWithValue(Strings.AtProductVersion, productVersion);
+                        command.Parameters.AddWithValue(Strings.AtInstallerType, installerType);
+                        command.Parameters.AddWithValue(Strings.AtFileHash, fileHash);
+                        return Convert.ToInt32(command.ExecuteScalar()) > 0;
+                    }
+                }
+            }
+            catch (SqlException)
+            {
+                return false;
+            }
+        }
+
+        internal static List<string> GetCommunityRulesetsFromElneNorSQLDatabase()
+        {
+            var rulesets = new List<string>();
+            try
+            {
+                using (var connection = new SqlConnection(CurrentData.SQLConnectionString))
+                {
+                    connection.Open();
+                    string query = $"SELECT DISTINCT Ruleset FROM {CurrentData.RulesTableName} WITH (NOLOCK)";
+                    using (var command = new SqlCommand(query, connection))
+                    {
+                        command.CommandTimeout = CurrentData.CommandTimeout;
+                        using (var reader = command.ExecuteReader())
+                        {
+                            while (reader.Read())
+                            {
+                                if (!reader.IsDBNull(0))
+                                {
+                                    rulesets.Add(reader.GetString(0));
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch (SqlException)
+            {
+                return new List<string>();
+            }
+            return rulesets;
+        }
+
+        // Trial of this machine: its expiry date; 1900-01-01 when the server holds none, 1900-01-03 when it is inactive.
+        // Any error (no server) answers DateTime.MinValue, which the callers treat as an expired trial.
+        internal static DateTime CheckTrial(string machineName, string guid)
+        {
+            try
+            {
+                using (var connection = new SqlConnection(CurrentData.SQLConnectionString))
+                {
+                    connection.Open();
+                    string query = $"SELECT TOP 1 ExpirationDate, Active FROM {CurrentData.TrialTableName} WITH (NOLOCK) WHERE MachineName = @MachineName AND GUID = @GUID ORDER BY Id DESC";
+                    using (var command = new SqlCommand(query, connection))
+                    {
+                        command.CommandTimeout = CurrentData.CommandTimeout;
+                        command.Parameters.AddWithValue(Strings.AtMachineName, (object)machineName ?? DBNull.Value);
+                        command.Parameters.AddWithValue(Strings.AtGUID, (object)guid ?? DBNull.Value);
+                        using (var reader = command.ExecuteReader())
+                        {
+                            if (!reader.Read())
+                            {
+                                return new DateTime(1900, 1, 1);
+                            }
+                            if (!reader.GetBoolean(reader.GetOrdinal(Strings.Active)))
+                            {
+                                return new DateTime(1900, 1, 3);
+                            }
+                            return reader.GetDateTime(0);
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return DateTime.MinValue;
+            }
+        }
+
+        internal static bool CreateTrial(string machineName, string guid)
+        {
+            try
+            {
+                using (var connection = new SqlConnection(CurrentData.SQLConnectionString))
+                {
+                    connection.Open();
+                    string query = $"INSERT INTO {CurrentData.TrialTableName} (MachineName, GUID) VALUES (@MachineName, @GUID)";
+                    using (var command = new SqlCommand(query, connection))
+                    {
+                        command.CommandTimeout = CurrentData.CommandTimeout;
+                        command.Parameters.AddWithValue(Strings.AtMachineName, (object)machineName ?? DBNull.Value);
+                        command.Parameters.AddWithValue(Strings.AtGUID, (object)guid ?? DBNull.Value);
+                        return command.ExecuteNonQuery() > 0;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace LandeRen
+namespace CyberLock
 {
     [Serializable]
     class IntersectWildardException : Exception

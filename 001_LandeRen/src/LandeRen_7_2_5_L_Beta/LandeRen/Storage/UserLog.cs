@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Globalization;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal class UserLogStorage
     {

@@ -69,7 +69,7 @@ namespace CyberLock
             _quarantineStorage.ClearAll();
         }
 
-        internal static ReadOnlyCollection<RulesItem> RulesItems => gz.AsReadOnly();
+        internal static ReadOnlyCollection<RulesItem> RulesItems => _rulesItems.AsReadOnly();
 
         internal static void LoadRulesItems()
         {
@@ -88,8 +88,8 @@ namespace CyberLock
 
         internal static void ResetRulesItems(IList<RulesItem> newItems)
         {
-            gz.Clear();
-            gz.AddRange(newItems);
+            _rulesItems.Clear();
+            _rulesItems.AddRange(newItems);
         }
 
         internal static DataTable GetAllRules()
@@ -144,10 +144,10 @@ namespace CyberLock
         {
             try
             {
-                if (item == null || string.IsNullOrEmpty(item.Ruleset) || gz == null)
+                if (item == null || string.IsNullOrEmpty(item.Ruleset) || _rulesItems == null)
                     return;
 
-                gz.RemoveAll(x => x != null &&
+                _rulesItems.RemoveAll(x => x != null &&
                     !string.IsNullOrEmpty(x.Ruleset) &&
                     x.Ruleset.Equals(item.Ruleset, StringComparison.OrdinalIgnoreCase) &&
                     x.RuleIndex == item.RuleIndex);
@@ -186,7 +186,7 @@ namespace CyberLock
         }
 
         internal static ReadOnlyCollection<CustomFoldersItem> CustomFoldersItems =>
-        (hb.Values.Reverse().Concat(hc.Values.Reverse())).ToList().AsReadOnly();
+        (_restrictedFolders.Values.Reverse().Concat(_protectedFolders.Values.Reverse())).ToList().AsReadOnly();
 
         internal static void LoadCustomFolderItems()
         {
@@ -231,17 +231,17 @@ namespace CyberLock
 
                 if (CustomFolder.Mode.Equals(Mode_library.allowedMode))
                 {
-                    ha = hb;
+                    _sensitiveFolders = _restrictedFolders;
                 }
                 else if (CustomFolder.Mode.Equals(Mode_library.deniedMode))
                 {
-                    ha = hc;
+                    _sensitiveFolders = _protectedFolders;
                 }
                 else
                     throw new ArgumentException(Mode_library.badMode + CustomFolder.Mode);
 
-                ha.Remove(CustomFolder.Path);
-                ha.Add(CustomFolder.Path, CustomFolder);
+                _sensitiveFolders.Remove(CustomFolder.Path);
+                _sensitiveFolders.Add(CustomFolder.Path, CustomFolder);
                 _customFoldersStorage.UpdateCustomFolders(CustomFolder);
             }
             catch (Exception e)
@@ -261,11 +261,11 @@ namespace CyberLock
 
             if (CustomFolder.Mode.Equals(Mode_library.allowedMode))
             {
-                ha = hb;
+                _sensitiveFolders = _restrictedFolders;
             }
             else if (CustomFolder.Mode.Equals(Mode_library.deniedMode))
             {
-                ha = hc;
+                _sensitiveFolders = _protectedFolders;
             }
             else
             {
@@ -274,9 +274,9 @@ namespace CyberLock
 
             try
             {
-                for (int i = 0; i <= ha.Count - 1; i++)
+                for (int i = 0; i <= _sensitiveFolders.Count - 1; i++)
                 {
-                    parentFolder = ha.ElementAt(i);
+                    parentFolder = _sensitiveFolders.ElementAt(i);
                     path = parentFolder.Key;
                     
                     if (path.StartsWith(CustomFolder.Path) && (!path.Equals(CustomFolder.Path)))
@@ -290,8 +290,8 @@ namespace CyberLock
 
                 foreach (int index in itemsToRemove)
                 {
-                    _customFoldersStorage.RemoveItem(ha.ElementAt(index).Value);
-                    ha.RemoveAt(index);
+                    _customFoldersStorage.RemoveItem(_sensitiveFolders.ElementAt(index).Value);
+                    _sensitiveFolders.RemoveAt(index);
                 }
             }
             catch (Exception e)
@@ -302,8 +302,8 @@ namespace CyberLock
 
         internal static void ResetCustomFoldersItems(IList<CustomFoldersItem> newItems)
         {
-            hb.Clear();
-            hc.Clear();
+            _restrictedFolders.Clear();
+            _protectedFolders.Clear();
             if (newItems == null || newItems.Count == 0)
             {
                 OnNewCustomFolderDo();
@@ -314,11 +314,11 @@ namespace CyberLock
             // we just need to make sure we've got the list set up properly.
             foreach (CustomFoldersItem customFolderItem in newItems.Where(i => i.Mode.Equals(Mode_library.userProtectedMode)))
             {
-                hb.Add(customFolderItem.Path, customFolderItem);
+                _restrictedFolders.Add(customFolderItem.Path, customFolderItem);
             }
             foreach (CustomFoldersItem customFolderItem in newItems.Where(i => i.Mode.Equals(Mode_library.communityProtectedMode)))
             {
-                hc.Add(customFolderItem.Path, customFolderItem);
+                _protectedFolders.Add(customFolderItem.Path, customFolderItem);
             }
         }
 
@@ -420,11 +420,11 @@ namespace CyberLock
                 string full = System.IO.Path.GetFullPath(filePath).ToLowerInvariant();
 
                 // 1) Prefix check (e.g., "c:\program files\..." or "c:\program files (x86)\...")
-                if (full.StartsWith(hl) || full.StartsWith(hm))
+                if (full.StartsWith(ForbiddenPathPrefix) || full.StartsWith(ForbiddenPathSuffix))
                     return true;
 
                 // 2) Suffix check (e.g., "d:\program files\..." or "e:\program files (x86)\...")
-                string[] suffixes = hk;
+                string[] suffixes = RForbiddenFoldersSystemRoot;
                 for (int i = 0; i < suffixes.Length; i++)
                 {
                     if (full.Contains(suffixes[i]))
@@ -450,17 +450,17 @@ namespace CyberLock
                 string full = System.IO.Path.GetFullPath(filePath).ToLowerInvariant();
 
                 // 1) Windows root
-                if (full.StartsWith(ho))
+                if (full.StartsWith(AllUsersPathPrefix))
                     return true;
 
                 // 2) C:\System\
-                if (full.StartsWith(hp))
+                if (full.StartsWith(AllUsersPathSuffix))
                     return true;
 
                 // 3) Known Windows shell subfolders
-                for (int i = 0; i < hn.Length; i++)
+                for (int i = 0; i < RForbiddenFoldersAllUsersProfile.Length; i++)
                 {
-                    var pat = hn[i];
+                    var pat = RForbiddenFoldersAllUsersProfile[i];
                     if (full.StartsWith(pat))
                         return true;
                 }
@@ -500,7 +500,7 @@ namespace CyberLock
                 return false;
 
             var ext = System.IO.Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && hq.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && ExecutableExtensions.Contains(ext);
         }
 
         internal static bool IsScriptExtension(string filePath)
@@ -518,7 +518,7 @@ namespace CyberLock
                 return false;
 
             var ext = System.IO.Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && hr.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && InstallerExtensions.Contains(ext);
         }
 
         internal static bool IsSignableFileType(string filePath)
@@ -527,7 +527,7 @@ namespace CyberLock
                 return false;
 
             var ext = System.IO.Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && hs.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && ArchiveExtensions.Contains(ext);
         }
 
         internal static bool IsCatSigFileType(string filePath)
@@ -536,7 +536,7 @@ namespace CyberLock
                 return false;
 
             var ext = System.IO.Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && ht.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && DocumentExtensions.Contains(ext);
         }
 
         internal static bool IsParsableCommandLine(string name)
@@ -544,7 +544,7 @@ namespace CyberLock
             if (string.IsNullOrWhiteSpace(name))
                 return false;
 
-            return hu.Contains(name);
+            return MacroDocumentExtensions.Contains(name);
         }
 
         /// <summary>
@@ -648,7 +648,7 @@ namespace CyberLock
                 return false;
 
             var ext = System.IO.Path.GetExtension(filePath);
-            return !string.IsNullOrEmpty(ext) && hv.Contains(ext);
+            return !string.IsNullOrEmpty(ext) && IgnoredExtensions.Contains(ext);
         }
     }
 }

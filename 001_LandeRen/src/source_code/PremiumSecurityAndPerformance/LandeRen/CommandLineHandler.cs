@@ -1,10 +1,10 @@
-using LandeRen;
+using CyberLock;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 
-namespace LandeRen
+namespace CyberLock
 {
     /// <summary>
     /// CommandLineHandler

@@ -7,7 +7,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Threading.Tasks;
 
-namespace LandeRen.DriverCommService;
+namespace CyberLock.DriverCommService;
 
 [DebuggerStepThrough]
 [GeneratedCode("System.Runtime.Serialization", "4.0.0.0")]

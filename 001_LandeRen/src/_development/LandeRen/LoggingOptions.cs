@@ -1,0 +1,8 @@
+namespace CyberLock
+{
+    // Values of the Options.LoggingLevel setting.
+    internal static class LoggingOptions
+    {
+        internal const string Default = "Default";
+    }
+}

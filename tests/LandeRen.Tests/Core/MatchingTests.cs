@@ -1,0 +1,27 @@
+using CyberLock;
+using Xunit;
+
+namespace LandeRen.Tests.Core
+{
+    public class MatchingTests
+    {
+        [Theory]
+        [InlineData(@"c:\tools\*.exe", @"c:\tools\app.exe", true)]
+        [InlineData(@"c:\tools\*.exe", @"c:\tools\app.dll", false)]
+        [InlineData(@"c:\tools\a?p.exe", @"c:\tools\*", true)]
+        public void WildcardsIntersect(string a, string b, bool expected)
+        {
+            Assert.Equal(expected, WildcardUtils.WildcardsIntersect(a, b));
+        }
+
+        [Fact]
+        public void CommandLineDuplicateIsFoundAndOtherIsNot()
+        {
+            var engine = new CommandLineDeduper.Engine();
+            engine.BuildIndex(new[] { @"""C:\Windows\System32\cmd.exe"" /c copy c:\data\report.txt \\10.0.0.5\share" });
+
+            Assert.True(engine.IsDuplicate(@"""C:\Windows\System32\cmd.exe"" /c copy c:\data\report.txt \\10.0.0.9\share", out _));
+            Assert.False(engine.IsDuplicate(@"C:\Windows\System32\notepad.exe c:\data\other-file-name.txt", out _));
+        }
+    }
+}
