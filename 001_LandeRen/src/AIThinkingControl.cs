@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal class AIThinkingControl : Control
     {

@@ -1,4 +1,3 @@
-using Features;
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -5,7 +5,7 @@ using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     static class Program
     {

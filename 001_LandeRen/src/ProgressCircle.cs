@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using static LandeRen.Utilities;
+using static CyberLock.Utilities;
 
-namespace LandeRen
+namespace CyberLock
 {
 	public class ProgressCircle : UserControl
 	{

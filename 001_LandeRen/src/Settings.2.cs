@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using Features;
 using System.IO;
 using System.Net.NetworkInformation;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
-using CyberLock.API;
+using LandeRen.API;
 
 namespace CyberLock
 {

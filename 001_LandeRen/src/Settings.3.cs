@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class Settings : Form
     {

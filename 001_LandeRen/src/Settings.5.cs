@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
 	internal partial class Settings : Form
 	{

@@ -1,7 +1,5 @@
 namespace CyberLock
 {
-    using CyberLock.GlobalCode;
-    using CyberLockDNF;
     using System;
 
     internal partial class Settings : System.Windows.Forms.Form

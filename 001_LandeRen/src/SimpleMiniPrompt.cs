@@ -9,16 +9,6 @@ namespace CyberLock
 {
 	internal partial class SimpleMiniPrompt : Form
 	{
-		private void Prompt_MouseLeave(object sender, System.EventArgs e)
-		{
-			Rectangle drawRectangle;
-			drawRectangle = this.ClientRectangle;
-			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
-			{
-				this.blf = false;
-			}
-		}
-
 		private void DetailArea1_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.blf = true;

@@ -30,4 +30,18 @@ namespace CyberLock
         internal static string fw => df.cfj(string.Empty, 8);
         internal static string fy => df.cfj(string.Empty, 9);
     }
+
+    // scrubbed constants of the rules wizard
+    internal static class Protection
+    {
+        internal const string sym = "";
+        internal const string buank = "";
+        internal const string map = "";
+        internal const string skim = "";
+        internal const string board = "";
+        internal const string str = "";
+        internal const string pre = "";
+        internal const string book = "";
+        internal const string bac = "";
+    }
 }

@@ -4,10 +4,9 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using common;
-using LandeRen.Properties;
+using CyberLock.Properties;
 
-namespace LandeRen
+namespace CyberLock
 {
 /// <summary>
 /// Setting Options
@@ -25,7 +24,7 @@ internal partial class Settings : Form
         }
         catch (Exception ex)
         {
-            DeveloperLog.LogError(global::LandeRen.crypto.i6jLZDhCUtndF889(-617766394) + ex.Message + global::LandeRen.crypto.i6jLZDhCUtndF889(-617766394) + ex.StackTrace);
+            DeveloperLog.LogError(crypto.i6jLZDhCUtndF889(-617766394) + ex.Message + crypto.i6jLZDhCUtndF889(-617766394) + ex.StackTrace);
         }
     }
 
@@ -104,13 +103,13 @@ internal partial class Settings : Form
             {
                 if (dgvAttackChains.Rows[aym.RowIndex].Cells[1].Value != null && Convert.ToString(dgvAttackChains.Rows[aym.RowIndex].Cells[1].Value) != null)
                 {
-                    if (Convert.ToString(dgvAttackChains.Rows[aym.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621818))))
+                    if (Convert.ToString(dgvAttackChains.Rows[aym.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621818))))
                     {
                         CellAllowAttackChainToolStripMenuItem.Visible = false;
                         CellBlockAttackChainToolStripMenuItem.Visible = false;
                         mnuAttackChainCellToolStripSeparator.Visible = false;
                     }
-                    else if (Convert.ToString(dgvAttackChains.Rows[aym.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621814))))
+                    else if (Convert.ToString(dgvAttackChains.Rows[aym.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621814))))
                     {
                         CellAllowAttackChainToolStripMenuItem.Visible = false;
                         CellBlockAttackChainToolStripMenuItem.Visible = false;
@@ -138,7 +137,7 @@ internal partial class Settings : Form
     private void CASCellToolStripMenuItem_Click(object sender, ToolStripItemClickedEventArgs e)
     {
         string data = e.ClickedItem.Text;
-        if (data == CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354)))
+        if (data == CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621354)))
         {
             return;
         }
@@ -153,7 +152,7 @@ internal partial class Settings : Form
         }
         try
         {
-            if (MessageBox.Show(CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354)) + Environment.NewLine + Environment.NewLine + ayn.Remove(ayn.LastIndexOf(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354))), CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621350)), MessageBoxButtons.YesNo) == DialogResult.Yes)
+            if (MessageBox.Show(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621354)) + Environment.NewLine + Environment.NewLine + ayn.Remove(ayn.LastIndexOf(crypto.i6jLZDhCUtndF889(-554621354))), CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621350)), MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 ayr = false;
                 CurrentData.RemoveAttackChainItem(new AttackChainItem(DateTime.Now, null, null, ayn, null));
@@ -164,17 +163,17 @@ internal partial class Settings : Form
         }
         catch (Exception ex)
         {
-            DeveloperLog.LogError(global::LandeRen.crypto.i6jLZDhCUtndF889(-617766392) + ex.Message + crypto.i6jLZDhCUtndF889(-617766394) + ex.StackTrace);
+            DeveloperLog.LogError(crypto.i6jLZDhCUtndF889(-617766392) + ex.Message + crypto.i6jLZDhCUtndF889(-617766394) + ex.StackTrace);
         }
     }
 
     private void btnClearThreatBlockedCount_Click(object sender, EventArgs e)
     {
-        if (MessageBox.Show(CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354)), CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621306)), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+        if (MessageBox.Show(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621354)), CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621306)), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
         {
             LocalSettings._ThreatsBlocked = 0;
-            VSSettings.SetIntegerItem(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621313), 0);
-            lbThreatsBlocked.Text = CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621339)) + global::LandeRen.crypto.i6jLZDhCUtndF889(-617766402) + LocalSettings._ThreatsBlocked.ToString();
+            VSSettings.SetIntegerItem(crypto.i6jLZDhCUtndF889(-554621313), 0);
+            lbThreatsBlocked.Text = CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621339)) + crypto.i6jLZDhCUtndF889(-617766402) + LocalSettings._ThreatsBlocked.ToString();
             btnClearThreatBlockedCount.Visible = false;
         }
     }
@@ -191,12 +190,12 @@ internal partial class Settings : Form
             for (int i = 0; i < drives.Length; i++)
             {
                 drive = drives[i];
-                if (drive.IsReady && (drive.DriveFormat.ToString().Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621357)) || drive.DriveFormat.ToString().Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621361)) || drive.DriveFormat.ToString().Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621361)) || drive.DriveFormat.ToString().Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621361))))
+                if (drive.IsReady && (drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621357)) || drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621361)) || drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621361)) || drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621361))))
                 {
                     tvParentNode = new TreeNode(drive.Name);
                     tvDGNode = new TreeNode(drive.Name);
-                    tvParentNode.Nodes.Add(new TreeNode(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621357)));
-                    tvDGNode.Nodes.Add(new TreeNode(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621359)));
+                    tvParentNode.Nodes.Add(new TreeNode(crypto.i6jLZDhCUtndF889(-554621357)));
+                    tvDGNode.Nodes.Add(new TreeNode(crypto.i6jLZDhCUtndF889(-554621359)));
                     tvParentNode.Checked = true;
                     tvVSON.Nodes.Add(tvParentNode);
                     tvVSOFF.Nodes.Add(tvDGNode);
@@ -209,7 +208,7 @@ internal partial class Settings : Form
         }
         catch (Exception ex)
         {
-            DeveloperLog.LogError(global::LandeRen.crypto.i6jLZDhCUtndF889(-617766394) + ex.Message + global::LandeRen.crypto.i6jLZDhCUtndF889(-617766394) + ex.StackTrace);
+            DeveloperLog.LogError(crypto.i6jLZDhCUtndF889(-617766394) + ex.Message + crypto.i6jLZDhCUtndF889(-617766394) + ex.StackTrace);
         }
     }
 
@@ -240,10 +239,10 @@ internal partial class Settings : Form
 
                 if (directories != null && directories.Length != 0)
                 {
-                    dgParentNode.Nodes.Add(new TreeNode(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621411)));
+                    dgParentNode.Nodes.Add(new TreeNode(crypto.i6jLZDhCUtndF889(-554621411)));
                 }
 
-                if (!dI.Name.Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621367)) && !dI.Name.Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621416)) && !dI.Name.Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621369)))
+                if (!dI.Name.Equals(crypto.i6jLZDhCUtndF889(-554621367)) && !dI.Name.Equals(crypto.i6jLZDhCUtndF889(-554621416)) && !dI.Name.Equals(crypto.i6jLZDhCUtndF889(-554621369)))
                 {
                     list.Add(dgParentNode);
                 }
@@ -266,9 +265,9 @@ internal partial class Settings : Form
         {
             foreach (CustomFoldersItem customFoldersItems in CurrentData.CustomFoldersItems)
             {
-                if (customFoldersItems.Mode.Equals(_mode) && item.FullPath.Replace(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621406), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621411)).ToLower().Equals(customFoldersItems.Path.ToLower()))
+                if (customFoldersItems.Mode.Equals(_mode) && item.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621406), crypto.i6jLZDhCUtndF889(-554621411)).ToLower().Equals(customFoldersItems.Path.ToLower()))
                 {
-                    if (customFoldersItems.Action.Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621367)))
+                    if (customFoldersItems.Action.Equals(crypto.i6jLZDhCUtndF889(-554621367)))
                     {
                         item.Checked = false;
                     }
@@ -288,9 +287,9 @@ internal partial class Settings : Form
             {
                 foreach (CustomFoldersItem customFoldersItems2 in CurrentData.CustomFoldersItems)
                 {
-                    if (customFoldersItems2.Mode.Equals(_mode) && treeNode.FullPath.Replace(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621392), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621357)).ToLower().Equals(customFoldersItems2.Path.ToLower()))
+                    if (customFoldersItems2.Mode.Equals(_mode) && treeNode.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621392), crypto.i6jLZDhCUtndF889(-554621357)).ToLower().Equals(customFoldersItems2.Path.ToLower()))
                     {
-                        if (customFoldersItems2.Action.Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621411)))
+                        if (customFoldersItems2.Action.Equals(crypto.i6jLZDhCUtndF889(-554621411)))
                         {
                             treeNode.Checked = false;
                         }
@@ -309,9 +308,9 @@ internal partial class Settings : Form
             {
                 foreach (CustomFoldersItem customFoldersItems3 in CurrentData.CustomFoldersItems)
                 {
-                    if (customFoldersItems3.Mode.Equals(_mode) && treeNode2.FullPath.Replace(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621348), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621369)).ToLower().Equals(customFoldersItems3.Path.ToLower()))
+                    if (customFoldersItems3.Mode.Equals(_mode) && treeNode2.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621348), crypto.i6jLZDhCUtndF889(-554621369)).ToLower().Equals(customFoldersItems3.Path.ToLower()))
                     {
-                        if (customFoldersItems3.Action.Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621377)))
+                        if (customFoldersItems3.Action.Equals(crypto.i6jLZDhCUtndF889(-554621377)))
                         {
                             treeNode2.Checked = false;
                         }
@@ -327,12 +326,12 @@ internal partial class Settings : Form
 
     private void VolumeShadowEnabled(TreeNode node, bool _isVolumeShadowEnabled)
     {
-        CheckCustomPath(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621374), node, _isVolumeShadowEnabled);
+        CheckCustomPath(crypto.i6jLZDhCUtndF889(-554621374), node, _isVolumeShadowEnabled);
     }
 
     private void VolumeShadowDisabled(TreeNode node, bool _isVolumeShadowEnabled)
     {
-        CheckCustomPath(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621380), node, _isVolumeShadowEnabled);
+        CheckCustomPath(crypto.i6jLZDhCUtndF889(-554621380), node, _isVolumeShadowEnabled);
     }
 
     private void CheckAllChildNodes(TreeNode treeNode, bool nodeChecked)
@@ -366,14 +365,14 @@ internal partial class Settings : Form
     {
         if (e.Action != TreeViewAction.Unknown)
         {
-            if (e.Node == GetRootNode(e.Node) & e.Node.ToString().Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621392)))
+            if (e.Node == GetRootNode(e.Node) & e.Node.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621392)))
             {
                 e.Node.Checked = true;
-                MessageBox.Show(CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621350)), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621306), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621350)), crypto.i6jLZDhCUtndF889(-554621306), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
-            tvVSON.Tag = e.Node.FullPath.Replace(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354)).ToLower();
+            tvVSON.Tag = e.Node.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621354), crypto.i6jLZDhCUtndF889(-554621354)).ToLower();
 
             if (e.Node.Nodes.Count > 0)
             {
@@ -382,14 +381,14 @@ internal partial class Settings : Form
 
             if (e.Node.Checked)
             {
-                CurrentData.UpdateCustomFolder(new CustomFoldersItem(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621374), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSON.Tag), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621318), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621324)));
+                CurrentData.UpdateCustomFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621374), crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSON.Tag), crypto.i6jLZDhCUtndF889(-554621318), crypto.i6jLZDhCUtndF889(-554621324)));
             }
             else
             {
-                CurrentData.UpdateCustomFolder(new CustomFoldersItem(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621380), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSON.Tag), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621318), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621374)));
+                CurrentData.UpdateCustomFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621380), crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSON.Tag), crypto.i6jLZDhCUtndF889(-554621318), crypto.i6jLZDhCUtndF889(-554621374)));
             }
 
-            CurrentData.RemoveCustomSubFolder(new CustomFoldersItem(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621318), "", Convert.ToString(tvVSON.Tag), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621324), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621349)));
+            CurrentData.RemoveCustomSubFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621318), "", Convert.ToString(tvVSON.Tag), crypto.i6jLZDhCUtndF889(-554621324), crypto.i6jLZDhCUtndF889(-554621349)));
         }
     }
 
@@ -397,14 +396,14 @@ internal partial class Settings : Form
     {
         if (e.Action != TreeViewAction.Unknown)
         {
-            if (e.Node == GetRootNode(e.Node) & e.Node.ToString().Equals(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621357)))
+            if (e.Node == GetRootNode(e.Node) & e.Node.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621357)))
             {
                 e.Node.Checked = false;
-                MessageBox.Show(CurrentData.RM.GetString(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621307)), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621349), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621307)), crypto.i6jLZDhCUtndF889(-554621349), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
-            tvVSOFF.Tag = e.Node.FullPath.Replace(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621363), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354)).ToLower();
+            tvVSOFF.Tag = e.Node.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621363), crypto.i6jLZDhCUtndF889(-554621354)).ToLower();
 
             if (e.Node.Nodes.Count > 0)
             {
@@ -413,14 +412,14 @@ internal partial class Settings : Form
 
             if (e.Node.Checked)
             {
-                CurrentData.UpdateCustomFolder(new CustomFoldersItem(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621363), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSOFF.Tag), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621324), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621350)));
+                CurrentData.UpdateCustomFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621363), crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSOFF.Tag), crypto.i6jLZDhCUtndF889(-554621324), crypto.i6jLZDhCUtndF889(-554621350)));
             }
             else
             {
-                CurrentData.UpdateCustomFolder(new CustomFoldersItem(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621348), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSOFF.Tag), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621350), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621377)));
+                CurrentData.UpdateCustomFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621348), crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSOFF.Tag), crypto.i6jLZDhCUtndF889(-554621350), crypto.i6jLZDhCUtndF889(-554621377)));
             }
 
-            CurrentData.RemoveCustomSubFolder(new CustomFoldersItem(global::LandeRen.crypto.i6jLZDhCUtndF889(-554621377), "", Convert.ToString(tvVSOFF.Tag), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621348), global::LandeRen.crypto.i6jLZDhCUtndF889(-554621307)));
+            CurrentData.RemoveCustomSubFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621377), "", Convert.ToString(tvVSOFF.Tag), crypto.i6jLZDhCUtndF889(-554621348), crypto.i6jLZDhCUtndF889(-554621307)));
         }
     }
 

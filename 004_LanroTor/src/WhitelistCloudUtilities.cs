@@ -6,7 +6,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace LanroTor
+namespace CyberLock
 {
     internal partial class WhitelistCloudUtilities
     {

@@ -1,4 +1,4 @@
-using CyberLock.API.Entities;
+using LandeRen.API.Entities;
 using CyberLock.Properties;
 using System;
 using System.ComponentModel;

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using Features;
 using Microsoft.Win32;
 
 namespace CyberLock
@@ -140,7 +139,7 @@ namespace CyberLock
 		}
 
 		[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
-		protected override void WndProc(ref Message m)
+		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
 			VSMode mode = CurrentData.GetMode();
 			if (m.Msg == this.apl)

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Data.SQLite;
-using Features;
 using System.Security.Cryptography;
 
 namespace CyberLock

@@ -1,4 +1,3 @@
-using Features;
 using Microsoft.Win32;
 using System;
 using System.Collections.Concurrent;
@@ -9,11 +8,8 @@ using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
-using Windows_Defender;
-using static LandeRen.Enum;
-using static LandeRen.InvisibleChar;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal class AnalysisService
     {
@@ -82,7 +78,7 @@ namespace LandeRen
                                                double llmResultThreshold)
             {
                 string commandLineCanonicalHash = string.Empty;
-                if (instructionType == Enum.InstructionType.commandLine)
+                if (instructionType == 2) // a command line
                 {
                     try
                     {

@@ -1,6 +1,6 @@
-namespace LandeRen
+namespace CyberLock
 {
-    using LandeRen.Properties;
+    using CyberLock.Properties;
     using System;
     using System.ComponentModel;
     using System.Drawing;

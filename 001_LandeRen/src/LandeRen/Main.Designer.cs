@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class Main : Form
     {
@@ -256,8 +256,8 @@ namespace LandeRen
             this.BackgroundWorkerAfterVSLoads.DoWork += new DoWorkEventHandler(this.BackgroundWorkerAfterVSLoads_DoWork);
             this.BackgroundWorkerAfterVSLoads.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.BackgroundWorkerAfterVSLoads_RunWorkerCompleted);
             this.pbFlash.BackgroundImageLayout = ImageLayout.None;
-            this.pbFlash.ErrorImage = global::LandeRen.Properties.Resources.gadgetgrey;
-            this.pbFlash.Image = global::LandeRen.Properties.Resources.gadgetwhite;
+            this.pbFlash.ErrorImage = global::CyberLock.Properties.Resources.gadgetgrey;
+            this.pbFlash.Image = global::CyberLock.Properties.Resources.gadgetwhite;
             this.pbFlash.InitialImage = null;
             this.pbFlash.Location = new Point(0, 0);
             this.pbFlash.Name = StringTable.Get("", 0);
@@ -267,7 +267,7 @@ namespace LandeRen
             this.pbFlash.Visible = false;
             this.pbShieldProgressBar.BackColor = Color.Transparent;
             this.pbShieldProgressBar.BackgroundImageLayout = ImageLayout.Center;
-            this.pbShieldProgressBar.Image = global::LandeRen.Properties.Resources.shieldprogressbar;
+            this.pbShieldProgressBar.Image = global::CyberLock.Properties.Resources.shieldprogressbar;
             this.pbShieldProgressBar.Location = new Point(42, 22);
             this.pbShieldProgressBar.Margin = new Padding(2);
             this.pbShieldProgressBar.Name = StringTable.Get("", 4);
@@ -285,8 +285,8 @@ namespace LandeRen
             this.SiriusGPTTrayIcon.Text = StringTable.Get("", 4);
             this.SiriusGPTTrayIcon.DoubleClick += new EventHandler(this.SiriusGPTTrayIcon_DoubleClick);
             this.pbShield.BackgroundImageLayout = ImageLayout.None;
-            this.pbShield.ErrorImage = global::LandeRen.Properties.Resources.gadgetgrey;
-            this.pbShield.Image = global::LandeRen.Properties.Resources.gadgetred;
+            this.pbShield.ErrorImage = global::CyberLock.Properties.Resources.gadgetgrey;
+            this.pbShield.Image = global::CyberLock.Properties.Resources.gadgetred;
             this.pbShield.InitialImage = null;
             this.pbShield.Location = new Point(0, 0);
             this.pbShield.Name = StringTable.Get("", 3);

@@ -1,6 +1,5 @@
-namespace LandeRen
+namespace CyberLock
 {
-    using Properties;
     using System;
     using System.ComponentModel;
     using System.Drawing;

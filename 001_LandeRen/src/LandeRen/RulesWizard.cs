@@ -4,7 +4,7 @@ using System.Data.SQLite;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class RulesWizard : Form
     {

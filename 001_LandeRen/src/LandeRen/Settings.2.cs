@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class Settings : Form
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
 	internal partial class Settings : Form
 	{

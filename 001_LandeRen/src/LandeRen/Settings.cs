@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-namespace LandeRen {
+namespace CyberLock {
   internal partial class Settings : Form {
 
     private void UpdateWindowRestoreControl() {

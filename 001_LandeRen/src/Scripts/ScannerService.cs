@@ -1,4 +1,3 @@
-using LandeRen.DatabaseHandler;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -16,9 +15,9 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static LandeRen.AnalysisService;
+using static CyberLock.AnalysisService;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal static class ScannerService
     {
@@ -90,7 +89,7 @@ namespace LandeRen
                 VSSettings.SetDateTimeItem("LastSnapshotScanTime", LocalSettings._LastSnapshotScanTime);
                 MainWin.Invoke(new MethodInvoker(() =>
                 {
-                    MainWin.SiriusGPTTrayIcon.Icon = LandeRen.Properties.Resources.siriusicongreen;
+                    MainWin.SiriusGPTTrayIcon.Icon = CyberLock.Properties.Resources.siriusicongreen;
                     MainWin.SiriusGPTTrayIcon.Text = CurrentData.RM.GetString("snapshotscanning");
                 }));
                 var scanTask = Task.Run(() => ProcessAllWhitelistItems(cancellationToken, isManualScan), cancellationToken);
@@ -115,7 +114,7 @@ namespace LandeRen
                 {
                     MainWin.Invoke(new MethodInvoker(() =>
                     {
-                        MainWin.SiriusGPTTrayIcon.Icon = LandeRen.Properties.Resources.siriusiconblue;
+                        MainWin.SiriusGPTTrayIcon.Icon = CyberLock.Properties.Resources.siriusiconblue;
                         MainWin.SiriusGPTTrayIcon.Text = CurrentData.RM.GetString("appname");
                     }));
                 }
@@ -123,7 +122,7 @@ namespace LandeRen
                 {
                     MainWin.Invoke(new MethodInvoker(() =>
                     {
-                        MainWin.SiriusGPTTrayIcon.Icon = LandeRen.Properties.Resources.siriusiconred;
+                        MainWin.SiriusGPTTrayIcon.Icon = CyberLock.Properties.Resources.siriusiconred;
                         MainWin.SiriusGPTTrayIcon.Text = CurrentData.RM.GetString("notsafeitems");
                     }));
                 }

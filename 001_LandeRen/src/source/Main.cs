@@ -5,10 +5,9 @@ using System.Net.NetworkInformation;
 using System.IO;
 using System.Security.Cryptography;
 using System.Timers;
-using CyberLock.API.Models.JSON;
 using System.Drawing.Drawing2D;
 using System.Linq;
-using CyberLock.API.EventArgs;
+using LandeRen.API.EventArgs;
 using Microsoft.Win32;
 using System.Windows.Forms.VisualStyles;
 

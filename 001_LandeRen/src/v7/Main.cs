@@ -1,6 +1,3 @@
-using CyberLock.My;
-using CyberLock.My.Resources;
-using CyberLock.Win32;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;

@@ -7,29 +7,14 @@ using System.Management;
 using System.Security.Principal;
 using System.Security.AccessControl;
 using System.Windows.Forms;
-using LandeRen.Core.Engine.Antivirus;
-using LandeRen.UI;
-using LandeRen.HostsFile;
-using WindowsFirewall.WinFirewall;
 using LandeRen;
-using LandeRen.Core.IO;
-using LandeRen.UI.Classes;
-using LandeRen.SettingsManager;
-using LandeRen.Core.Engine;
-using LandeRen.Core.IO.Network;
-using LandeRen.Core;
-using LandeRen.UI.ToolTips;
 using NetFwTypeLib;
-using WindowsFirewallHelper;
-using LandeRen.UI.MessageBox;
-using LandeRen.UI.Components;
-using LandeRen.Core.Engine.Attack;
 using System.IO.Compression;
 using System.Security.Policy;
 using System.Text;
 using System.CodeDom.Compiler;
 using LandeRen.API;
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class Main : Form
     {
@@ -197,38 +182,38 @@ namespace LandeRen
                 if(currentMode == VSMode.Expired)
                 {
                     this.apn.Text = CurrentData.RM.GetString(df.cfj("{'~w{v~ v2=e\u00178:\u0014t",3));
-                    this.pbShield.Image = LandeRen.Properties.Resources.gadgetgrey;
-                    this.TrayIcon.Icon = LandeRen.Properties.Resources.expiredtrayicon;
+                    this.pbShield.Image = CyberLock.Properties.Resources.gadgetgrey;
+                    this.TrayIcon.Icon = CyberLock.Properties.Resources.expiredtrayicon;
                 }
                 else if(currentMode == VSMode.Disabled)
                 {
                     this.apn.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f04}x\u007f",5));
-                    this.pbShield.Image = LandeRen.Properties.Resources.gadgetgrey;
-                    this.TrayIcon.Icon = LandeRen.Properties.Resources.expiredtrayicon;
+                    this.pbShield.Image = CyberLock.Properties.Resources.gadgetgrey;
+                    this.TrayIcon.Icon = CyberLock.Properties.Resources.expiredtrayicon;
                 }
                 else if(currentMode == VSMode.AutoPilot)
                 {
                     this.apn.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f\u0005v\u007fk8c~2&\"",7));
-                    this.pbShield.Image = LandeRen.Properties.Resources.gadgetblue;
-                    this.TrayIcon.Icon = LandeRen.Properties.Resources.ontrayicon;
+                    this.pbShield.Image = CyberLock.Properties.Resources.gadgetblue;
+                    this.TrayIcon.Icon = CyberLock.Properties.Resources.ontrayicon;
                 }
                 else if(currentMode == VSMode.SmartON || currentMode == VSMode.AlwaysON)
                 {
                     this.apn.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f\u0005v\u007fk8c~2&\"",7));
-                    this.pbShield.Image = LandeRen.Properties.Resources.gadgetblue;
-                    this.TrayIcon.Icon = LandeRen.Properties.Resources.ontrayicon;
+                    this.pbShield.Image = CyberLock.Properties.Resources.gadgetblue;
+                    this.TrayIcon.Icon = CyberLock.Properties.Resources.ontrayicon;
                 }
                 else if(currentMode == VSMode.Training)
                 {
                     this.apn.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f04}x\u007f",5));
-                    this.pbShield.Image = LandeRen.Properties.Resources.gadgetred;
-                    this.TrayIcon.Icon = LandeRen.Properties.Resources.offtrayicon;
+                    this.pbShield.Image = CyberLock.Properties.Resources.gadgetred;
+                    this.TrayIcon.Icon = CyberLock.Properties.Resources.offtrayicon;
                 }
                 else
                 {
                     this.apn.Text = CurrentData.RM.GetString(df.cfj("{'~w{v~ v2=e\u00178:\u0014t",2));
-                    this.pbShield.Image = LandeRen.Properties.Resources.gadgetred;
-                    this.TrayIcon.Icon = LandeRen.Properties.Resources.offtrayicon;
+                    this.pbShield.Image = CyberLock.Properties.Resources.gadgetred;
+                    this.TrayIcon.Icon = CyberLock.Properties.Resources.offtrayicon;
                 }
                 if(this.apn.Text.Length < 10)
                 {

@@ -7,7 +7,7 @@ using System.Diagnostics;
 using System.Drawing;
 #pragma warning disable IDE1006, IDE0044, IDE0017, IDE0049, IDE0051, IDE0000, IDE0018, IDE0011, IDE0060, IDE0063
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class Settings
     {

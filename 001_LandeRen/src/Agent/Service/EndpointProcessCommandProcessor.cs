@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading;
 using LandeRen.API.Entities;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal sealed class EndpointProcessCommandLocalResult
     {

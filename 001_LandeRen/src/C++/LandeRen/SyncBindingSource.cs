@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
 
-namespace LandeRen
+namespace CyberLock
 {
     class SyncBindingSource : BindingSource
     {

@@ -1,4 +1,4 @@
-using LandeRen.Properties;
+using CyberLock.Properties;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -6,7 +6,7 @@ using System.Security;
 using System.Security.Policy;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal class WindowsSandbox
     {

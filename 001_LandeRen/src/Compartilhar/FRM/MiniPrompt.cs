@@ -9,10 +9,10 @@ using System.Threading;
 
 using System.Windows.Forms;
 
-using LandeRen.Properties;
+using CyberLock.Properties;
 
 
-namespace LandeRen
+namespace CyberLock
 {
 	internal class MiniPrompt : Form
 	{
@@ -48,7 +48,7 @@ namespace LandeRen
 				{
 					this.BackColor = Colors.SmallPanelColor;
 					this.lbAutoCloseMiniPrompt.ForeColor = Colors.RedTextColor;
-					this.btnXminiform.BackgroundImage = LandeRen.Properties.Resources.closedark;
+					this.btnXminiform.BackgroundImage = CyberLock.Properties.Resources.closedark;
 					this.lbMessage.BackColor = Colors.SmallPanelColor;
 					this.lbMessage.ForeColor = Colors.LabelColor;
 				}
@@ -252,11 +252,11 @@ namespace LandeRen
 			{
 				if (LocalSettings._DarkMode)
 				{
-					this.btnXminiform.BackgroundImage = LandeRen.Properties.Resources.closegrey;
+					this.btnXminiform.BackgroundImage = CyberLock.Properties.Resources.closegrey;
 				}
 				else
 				{
-					this.btnXminiform.BackgroundImage = LandeRen.Properties.Resources.closedark;
+					this.btnXminiform.BackgroundImage = CyberLock.Properties.Resources.closedark;
 				}
 				flag = true;
 			}
@@ -274,11 +274,11 @@ namespace LandeRen
 				}
 				if (LocalSettings._DarkMode)
 				{
-					this.btnXminiform.BackgroundImage = LandeRen.Properties.Resources.closelight;
+					this.btnXminiform.BackgroundImage = CyberLock.Properties.Resources.closelight;
 				}
 				else
 				{
-					this.btnXminiform.BackgroundImage = LandeRen.Properties.Resources.closegrey;
+					this.btnXminiform.BackgroundImage = CyberLock.Properties.Resources.closegrey;
 				}
 				flag = true;
 			}
@@ -385,7 +385,7 @@ namespace LandeRen
 				((ISupportInitialize)this.pbShield).BeginInit();
 				this.SuspendLayout();
 				this.pbShield.BackColor = Color.Transparent;
-				this.pbShield.BackgroundImage = LandeRen.Properties.Resources.minipromptlogo;
+				this.pbShield.BackgroundImage = CyberLock.Properties.Resources.minipromptlogo;
 				this.pbShield.BackgroundImageLayout = ImageLayout.None;
 				this.pbShield.Location = new Point(10, 10);
 				this.pbShield.Name = df.cfj("𝻍", 0);
@@ -408,7 +408,7 @@ namespace LandeRen
 				this.lbAutoCloseMiniPrompt.MouseEnter += new EventHandler(this.lbAutoCloseMiniPrompt_MouseEnter);
 				this.lbAutoCloseMiniPrompt.MouseLeave += new EventHandler(this.lbAutoCloseMiniPrompt_MouseLeave);
 				this.btnXminiform.BackColor = Color.Transparent;
-				this.btnXminiform.BackgroundImage = LandeRen.Properties.Resources.closelight;
+				this.btnXminiform.BackgroundImage = CyberLock.Properties.Resources.closelight;
 				this.btnXminiform.BackgroundImageLayout = ImageLayout.Center;
 				this.btnXminiform.DialogResult = DialogResult.Cancel;
 				this.btnXminiform.FlatAppearance.BorderSize = 0;

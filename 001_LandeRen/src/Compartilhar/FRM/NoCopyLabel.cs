@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-namespace LandeRen
+namespace CyberLock
 {
 	internal class NoCopyLabel : Label
 	{
@@ -19,7 +19,7 @@ namespace LandeRen
 			}
 		}
 
-		protected override void WndProc(ref Message m)
+		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
 			Point point = default(Point);
 			if (m.Msg != 515)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using LandeRen.API.Entities;
-namespace LandeRen
+namespace CyberLock
 {
     internal sealed class EndpointProcessCommandLocalActions
     {

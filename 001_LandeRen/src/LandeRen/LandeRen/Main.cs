@@ -13,7 +13,6 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 using LandeRen.API;
-using Features;
 using Microsoft.Win32;
 using Mono.Cecil;
 using Mono.Cecil.Cil;
@@ -22,7 +21,7 @@ using Newtonsoft.Json.Linq;
 using File = System.IO.File;
 using Timer = System.Timers.Timer;
 
-namespace LandeRen
+namespace CyberLock
 {
 	internal partial class Main : Form
 	{

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
 	internal partial class Settings : Form
 	{

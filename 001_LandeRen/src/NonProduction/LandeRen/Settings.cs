@@ -4,10 +4,9 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Features;
 using LandeRen.API;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class Settings : Form
     {

@@ -181,7 +181,7 @@ internal partial class Main : Form
         }
     }
 
-    private static EndpointProcessCommandLocalResult ExecuteCommand(EndpointProcessCommandLocalActions actions, CyberLock.API.Entities.EndpointProcessCommand endpointCommand)
+    private static EndpointProcessCommandLocalResult ExecuteCommand(EndpointProcessCommandLocalActions actions, LandeRen.API.Entities.EndpointProcessCommand endpointCommand)
     {
         var localActions = actions;
         var command = endpointCommand;
@@ -193,7 +193,7 @@ internal partial class Main : Form
         return localActions.ApplyCommand(command);
     }
 
-    private static bool RequiresWhitelistSyncLock(CyberLock.API.Entities.EndpointProcessCommand command)
+    private static bool RequiresWhitelistSyncLock(LandeRen.API.Entities.EndpointProcessCommand command)
     {
         return command == null || !string.Equals(command.ActionType, df.cfj("", 0), StringComparison.OrdinalIgnoreCase);
     }
@@ -229,7 +229,7 @@ internal partial class Main : Form
         }
     }
 
-    private void OnConnectionStateChanged(object sender, CyberLock.API.EventArgs.ConnectionStateChangedEventArgs e)
+    private void OnConnectionStateChanged(object sender, LandeRen.API.EventArgs.ConnectionStateChangedEventArgs e)
     {
     }
 

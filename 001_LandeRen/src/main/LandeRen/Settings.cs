@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class Settings : Form
     {

@@ -5,16 +5,10 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using LandeRen.Updater;
-using LandeRen.Properties;
+using CyberLock.Properties;
 using LandeRen.API;
-using LandeRen.API.Commands;
-using LandeRen.API.Responses;
-using LandeRen.API.Subcommands;
-using LandeRen.ConsoleApp;
-using LandeRen.ConsoleApp.Subcommands;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class Main : Form
     {
@@ -71,7 +65,7 @@ namespace LandeRen
             USBDriveToolStripMenuItem.ForeColor = Colors.ContextMenuForeColor;
             CloseToolStripMenuItem.ForeColor = Colors.ContextMenuForeColor;
         }
-        private void Main_Load(object sender, EventArgs e)
+        private void Main_Shown(object sender, EventArgs e)
         {
             try
             {

@@ -1,5 +1,4 @@
-using CyberLock.API;
-using CyberLock.DataAccess;
+using LandeRen.API;
 using CyberLock.Properties;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal class DoubleBufferedPanel : Panel
     {

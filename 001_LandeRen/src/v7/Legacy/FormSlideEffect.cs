@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal static class FormSlideEffect
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
-namespace LandeRen
+namespace CyberLock
 {
     internal sealed class FormUpload
     {

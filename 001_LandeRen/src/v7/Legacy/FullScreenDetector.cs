@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal static class FullScreenDetector
     {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using Mono.Cecil;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal static class GetDotNetImports
     {

@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal sealed class WmcMaintenanceCoordinator
     {

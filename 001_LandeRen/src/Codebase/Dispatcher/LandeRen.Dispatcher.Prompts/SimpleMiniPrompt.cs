@@ -1,18 +1,11 @@
-using LandeRen.Enums;
-using LandeRen.Modules.PromptHandler;
-using LandeRen.Native;
-using LandeRen.Structs;
-using LandeRen.Utilities;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using LandeRen.API.Structs;
-using HashAlgorithm = LandeRen.Utilities.HashAlgorithm;
 
-namespace LandeRen
+namespace CyberLock
 {
 	internal partial class SimpleMiniPrompt : Form
 	{
@@ -147,7 +140,7 @@ namespace LandeRen
 			btnClose.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
 			btnClose.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
 			btnClose.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			btnClose.Image = global::LandeRen.Properties.Resources.closelight;
+			btnClose.Image = global::CyberLock.Properties.Resources.closelight;
 			btnClose.Location = new System.Drawing.Point(876, 6);
 			btnClose.Name = df.cfj("\u0009", 5);
 			btnClose.Size = new System.Drawing.Size(16, 16);
@@ -503,7 +496,7 @@ namespace LandeRen
 			// 
 			// pbSandbox
 			// 
-			pbSandbox.Image = global::LandeRen.Properties.Resources.sandbox;
+			pbSandbox.Image = global::CyberLock.Properties.Resources.sandbox;
 			pbSandbox.Location = new System.Drawing.Point(827, 7);
 			pbSandbox.Name = df.cfj("\u0009", 3);
 			pbSandbox.Size = new System.Drawing.Size(16, 16);
@@ -523,7 +516,7 @@ namespace LandeRen
 			// pbLogo
 			// 
 			pbLogo.BackColor = System.Drawing.Color.Transparent;
-			pbLogo.Image = global::LandeRen.Properties.Resources.logo24;
+			pbLogo.Image = global::CyberLock.Properties.Resources.logo24;
 			pbLogo.Location = new System.Drawing.Point(7, 7);
 			pbLogo.Name = df.cfj("\u0009", 0);
 			pbLogo.Size = new System.Drawing.Size(24, 24);
@@ -539,7 +532,7 @@ namespace LandeRen
 			btnMaximize.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
 			btnMaximize.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
 			btnMaximize.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			btnMaximize.Image = global::LandeRen.Properties.Resources.maximizelight;
+			btnMaximize.Image = global::CyberLock.Properties.Resources.maximizelight;
 			btnMaximize.Location = new System.Drawing.Point(805, 6);
 			btnMaximize.Name = df.cfj("\u0009", 4);
 			btnMaximize.Size = new System.Drawing.Size(16, 16);
@@ -553,7 +546,7 @@ namespace LandeRen
 			// 
 			// pbLogoSmall
 			// 
-			pbLogoSmall.Image = global::LandeRen.Properties.Resources.logo16;
+			pbLogoSmall.Image = global::CyberLock.Properties.Resources.logo16;
 			pbLogoSmall.Location = new System.Drawing.Point(853, 7);
 			pbLogoSmall.Name = df.cfj("\u0009", 8);
 			pbLogoSmall.Size = new System.Drawing.Size(16, 16);
@@ -602,7 +595,7 @@ namespace LandeRen
 			btnThumbsDown.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
 			btnThumbsDown.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
 			btnThumbsDown.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			btnThumbsDown.Image = global::LandeRen.Properties.Resources.thumbsdownlight;
+			btnThumbsDown.Image = global::CyberLock.Properties.Resources.thumbsdownlight;
 			btnThumbsDown.Location = new System.Drawing.Point(837, 229);
 			btnThumbsDown.Name = df.cfj("\u0009", 1);
 			btnThumbsDown.Size = new System.Drawing.Size(22, 22);
@@ -623,7 +616,7 @@ namespace LandeRen
 			btnThumbsUp.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
 			btnThumbsUp.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
 			btnThumbsUp.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			btnThumbsUp.Image = global::LandeRen.Properties.Resources.thumbsuplight;
+			btnThumbsUp.Image = global::CyberLock.Properties.Resources.thumbsuplight;
 			btnThumbsUp.Location = new System.Drawing.Point(809, 229);
 			btnThumbsUp.Name = df.cfj("\u0009", 6);
 			btnThumbsUp.Size = new System.Drawing.Size(22, 22);
@@ -644,7 +637,7 @@ namespace LandeRen
 			btnCopy.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
 			btnCopy.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
 			btnCopy.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			btnCopy.Image = global::LandeRen.Properties.Resources.copylight;
+			btnCopy.Image = global::CyberLock.Properties.Resources.copylight;
 			btnCopy.Location = new System.Drawing.Point(781, 229);
 			btnCopy.Name = df.cfj("\u0009", 1);
 			btnCopy.Size = new System.Drawing.Size(22, 22);

@@ -279,11 +279,6 @@ namespace CyberLock
         /// </summary>
         /// <param name="sender">The object invoking this event.</param>
         /// <param name="e">System.Event.EventArgs managed information about the event.</param>
-        private void cbbAction_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            ProcessRuleWizardEdits();
-        }
-
         /// <summary>
         /// Event handler for when the digital signature check control is changed.  Load and update the wizard display appropriately.
         /// </summary>

@@ -9,9 +9,8 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Features;
-using LandeRen.Properties;
-namespace LandeRen;
+using CyberLock.Properties;
+namespace CyberLock;
 
 internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 {

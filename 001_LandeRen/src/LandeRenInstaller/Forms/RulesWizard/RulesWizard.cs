@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Forms;
-using LandeRen.Properties;
-using Features;
+using CyberLock.Properties;
 
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class RulesWizard : Form
     {
@@ -277,7 +276,7 @@ namespace LandeRen
 
                 else
                 {
-                    pnRulesWizard.BackgroundImage = (System.Drawing.Image)LandeRen.Properties.Resources.bluerules;
+                    pnRulesWizard.BackgroundImage = (System.Drawing.Image)CyberLock.Properties.Resources.bluerules;
                     lbElneNorLessMoreThan.Text = CurrentData.RM.GetString(_skim) + _buank;
                     cbOverrideElneNor.Visible = true;
                     cbbAction.Text = CurrentData.RM.GetString(_bac);

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace LandeRen.InstallerDetector;
+namespace CyberLock.InstallerDetector;
 
 internal sealed class Detector
 {

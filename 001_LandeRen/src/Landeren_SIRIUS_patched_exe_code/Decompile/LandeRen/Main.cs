@@ -1,10 +1,10 @@
 using LandeRen.API;
-using LandeRen.Properties;
+using CyberLock.Properties;
 using NetFwTypeLib;
 using System;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
 	internal partial class Main : Form
 	{

@@ -1,5 +1,5 @@
 using System;
-using CyberLock.API;
+using LandeRen.API;
 using System.Text;
 using System.Security;
 using System.Drawing;
@@ -24,7 +24,6 @@ using System.Net.NetworkInformation;
 using System.Data;
 using System.Data.SQLite;
 
-using Features;
 
 using log4net;
 namespace CyberLock

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class RulesWizard : System.Windows.Forms.Form
     {
@@ -237,12 +237,6 @@ namespace LandeRen
         }
 
         private void btnClose_Click(object sender, EventArgs e)
-        {
-            this.Opacity = 0;
-            this.Close();
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
         {
             this.Opacity = 0;
             this.Close();

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-namespace LandeRen.InstallerDetector;
+namespace CyberLock.InstallerDetector;
 
 internal class ByteSequenceSignature : Signature
 {

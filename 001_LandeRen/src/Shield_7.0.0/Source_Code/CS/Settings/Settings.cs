@@ -8,11 +8,11 @@ using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
 using LandeRen;
-using LandeRen.Properties;
+using CyberLock.Properties;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 
-namespace LandeRen
+namespace CyberLock
 {
     internal partial class Settings : Form
     {

@@ -1,9 +1,9 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using CA = LandeRen.CurrentData;
+using CA = CyberLock.CurrentData;
 
-namespace LandeRen
+namespace CyberLock
 {
 	internal class HowItWorks : Form
 	{
@@ -757,7 +757,7 @@ namespace LandeRen
 			// pbFlag
 			// 
 			this.pbFlag.BackColor = System.Drawing.Color.White;
-			this.pbFlag.BackgroundImage = global::LandeRen.Properties.Resources.flag_en_US;
+			this.pbFlag.BackgroundImage = global::CyberLock.Properties.Resources.flag_en_US;
 			this.pbFlag.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.pbFlag.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.pbFlag.Location = new System.Drawing.Point(455, 18);
@@ -910,7 +910,7 @@ namespace LandeRen
 			// 
 			// pnWelcome
 			// 
-			this.pnWelcome.BackgroundImage = global::LandeRen.Properties.Resources.welcome;
+			this.pnWelcome.BackgroundImage = global::CyberLock.Properties.Resources.welcome;
 			this.pnWelcome.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 			this.pnWelcome.Controls.Add(this.lbWelcomeParagraph3);
 			this.pnWelcome.Controls.Add(this.lbWelcomeParagraph2);
@@ -998,7 +998,7 @@ namespace LandeRen
 			// pnHowItWorks1
 			// 
 			this.pnHowItWorks1.BackColor = System.Drawing.Color.Transparent;
-			this.pnHowItWorks1.BackgroundImage = global::LandeRen.Properties.Resources.howitworks1;
+			this.pnHowItWorks1.BackgroundImage = global::CyberLock.Properties.Resources.howitworks1;
 			this.pnHowItWorks1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 			this.pnHowItWorks1.Controls.Add(this.lbWelcome2);
 			this.pnHowItWorks1.Controls.Add(this.lbBullet3);
@@ -1112,7 +1112,7 @@ namespace LandeRen
 			// 
 			// pnHowItWorks2
 			// 
-			this.pnHowItWorks2.BackgroundImage = global::LandeRen.Properties.Resources.howitworks2;
+			this.pnHowItWorks2.BackgroundImage = global::CyberLock.Properties.Resources.howitworks2;
 			this.pnHowItWorks2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 			this.pnHowItWorks2.Controls.Add(this.lbHowItWorks2Paragraph2);
 			this.pnHowItWorks2.Controls.Add(this.lbHowItWorks2Paragraph4);
