@@ -1,4 +1,4 @@
-using Features;
+using CyberLock.Features;
 
 using System;
 using System.Collections.Generic;
@@ -10,8 +10,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Diagnostics;
 
-using static Features.Constants;
-using static Features.Structures;
+using static CyberLock.Features.Constants;
+using static CyberLock.Features.Structures;
 
 namespace CyberLock
 {

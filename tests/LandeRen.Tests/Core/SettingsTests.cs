@@ -8,16 +8,25 @@ namespace LandeRen.Tests.Core
     public class SettingsTests
     {
         [Fact]
-        public void SettingsAreSavedAndLoadedAgain()
+        public void LocalSettingsAreSavedAndLoadedAgain()
         {
-            // Paths.SettingsPath is settable; VSSettings reads it once, when first used.
+            // Paths.SettingsPath is settable; VSSettings reads it once, when first used, and creates the missing file.
             Paths.SettingsPath = Path.Combine(Path.GetTempPath(), "lr-settings-" + Guid.NewGuid().ToString("N"));
-            VSSettings.SetStringItem("Setup.Language", "en-US");
-            VSSettings.SetIntegerItem("DX.NumTimesConnected", 7);
+            LocalSettings._AlwaysOnTop = true;
+            LocalSettings._Opacity = 80;
+            LocalSettings._Email = "ann@example.org";
+            LocalSettings.SaveSettingsToFile();
 
-            Assert.Equal("en-US", VSSettings.GetStringItem("Setup.Language"));
-            Assert.Equal(7, VSSettings.GetIntegerItem("DX.NumTimesConnected"));
+            LocalSettings._AlwaysOnTop = false;
+            LocalSettings._Opacity = 0;
+            LocalSettings._Email = null;
+            LocalSettings.LoadSettingsIntoVariables();
+
+            Assert.True(LocalSettings._AlwaysOnTop);
+            Assert.Equal(80, LocalSettings._Opacity);
+            Assert.Equal("ann@example.org", LocalSettings._Email);
             Assert.Equal(0, VSSettings.GetIntegerItem("Connection.PingResult"));   // not stored: the declared default
+            Assert.Throws<ArgumentException>(() => VSSettings.GetStringItem("NoSuchSetting"));
         }
     }
 }

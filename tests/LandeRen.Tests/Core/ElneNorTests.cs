@@ -1,0 +1,44 @@
+using System.IO;
+using CyberLock;
+using Xunit;
+
+namespace LandeRen.Tests.Core
+{
+    public class ElneNorTests
+    {
+        // The app's call (AnalysisService): new ElneNor(path, hash, size, skill, analysis, verdict), then ExtractionSuccessful and ReturnLines().
+        static ElneNor Scan(string path) => new ElneNor(path, "hash", new FileInfo(path).Length, 1, 1, 1);
+
+        [Fact]
+        public void DotNetExecutableIsReadAsPE32WithItsImports()
+        {
+            // mcs.exe: a PE32 .NET executable that Mono ships beside mscorlib.dll
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "mcs.exe");
+            using (var scan = Scan(exe))
+            {
+                Assert.True(scan.ExtractionSuccessful);
+                var lines = scan.ReturnLines();
+                Assert.Contains("PE Type: PE32", lines);
+                Assert.Contains("CLRRuntimeHeaderSize: 72", lines);
+                // the import hash of mscoree._CorExeMain, the one import of every .NET executable
+                Assert.Contains("ImpHash: f34d5f2d4577ed6d9ceec516c1f5a744", lines);
+            }
+        }
+
+        [Fact]
+        public void TextFileIsNotExtracted()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "MZ is not enough: this is text, not a PE file.");
+            try
+            {
+                using (var scan = Scan(file))
+                {
+                    Assert.False(scan.ExtractionSuccessful);
+                    Assert.Empty(scan.ReturnLines());
+                }
+            }
+            finally { File.Delete(file); }
+        }
+    }
+}
