@@ -18,21 +18,21 @@ namespace CyberLock
         internal static string _CurrentUser = Environment.UserName;
         public static string CurrentUser { get { return _CurrentUser; } set { _CurrentUser = value; } }
         public static string MachineName = Environment.MachineName;
-        static string _whitelistFileName = Paths.WhitelistPath;
+        internal static string _whitelistFileName = Paths.WhitelistPath;
         internal static WhitelistStorage _whitelistStorage = new WhitelistStorage(_whitelistFileName);
-        static string _attackchainFileName = Paths.AttackChainPath;
+        internal static string _attackchainFileName = Paths.AttackChainPath;
         static AttackChainStorage _attackchainStorage = new AttackChainStorage(_attackchainFileName);
-        static string _userLogFileName = Paths.UserLogPath;
-        static UserLogStorage _userLogStorage = new UserLogStorage(_userLogFileName);
-        static string _commandlineFileName = Paths.CommandLinePath;
-        static CommandLineStorage _commandlineStorage = new CommandLineStorage(_commandlineFileName);
-        static string _quarantineFileName = Paths.QuarantinePath;
-        static QuarantineStorage _quarantineStorage = new QuarantineStorage(_quarantineFileName);
-        static string _customFoldersFileName = Paths.CustomFoldersPath;
+        internal static string _userLogFileName = Paths.UserLogPath;
+        internal static UserLogStorage _userLogStorage = new UserLogStorage(_userLogFileName);
+        internal static string _commandlineFileName = Paths.CommandLinePath;
+        internal static CommandLineStorage _commandlineStorage = new CommandLineStorage(_commandlineFileName);
+        internal static string _quarantineFileName = Paths.QuarantinePath;
+        internal static QuarantineStorage _quarantineStorage = new QuarantineStorage(_quarantineFileName);
+        internal static string _customFoldersFileName = Paths.CustomFoldersPath;
         static CustomFolderStorage _customFoldersStorage = new CustomFolderStorage(_customFoldersFileName);
-        static string _rulesFileName = Paths.RulesPath;
-        static RulesStorage _rulesStorage = new RulesStorage(_rulesFileName);
-        static string _signersFileName = Paths.SignersPath;
+        internal static string _rulesFileName = Paths.RulesPath;
+        internal static RulesStorage _rulesStorage = new RulesStorage(_rulesFileName);
+        internal static string _signersFileName = Paths.SignersPath;
         static SignersStorage _signersStorage = new SignersStorage(_signersFileName);
 
         // Private variables
@@ -47,7 +47,7 @@ namespace CyberLock
         static CurrentData()
         {
             systemRootDrive = Path.GetPathRoot(Environment.GetEnvironmentVariable("SystemRoot")).ToLower();
-            windrive = Path.GetPathRoot(Environment.GetEnvironmentVariable("SystemRoot")).ToLower() + df.cfj("", 5);
+            windrive = Path.GetPathRoot(Environment.GetEnvironmentVariable("SystemRoot")).ToLower() + @"\"; // as the other copy of this line (004 Constants.cs) has it
 
             // Are we 64 bit?
             SystemArchitecture = Utilities.GetSystemArchitecture();

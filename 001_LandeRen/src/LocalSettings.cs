@@ -4,7 +4,7 @@ using CyberLock.Features;
 
 namespace CyberLock
 {
-    internal static class LocalSettings
+    internal static partial class LocalSettings
     {
         internal static bool _SilentInstall = false;
         internal static string _SilentInstallRegisterFile = "";

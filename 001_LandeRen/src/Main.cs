@@ -71,7 +71,7 @@ namespace CyberLock
 						{
 							this.PromptForDroppedFile(processContainer.newProcess);
 						}
-						else if (Main.OpenPassword(CyberLock.df.cfj("", 7)))
+						else if (this.OpenPassword(CyberLock.df.cfj("", 7)))
 						{
 							this.PromptForDroppedFile(processContainer.newProcess);
 						}
@@ -139,7 +139,7 @@ namespace CyberLock
 					this.PromptForDroppedFile(processContainer.newProcess);
 					return;
 				}
-				if (Main.OpenPassword(CyberLock.df.cfj("", 7)))
+				if (this.OpenPassword(CyberLock.df.cfj("", 7)))
 				{
 					this.PromptForDroppedFile(processContainer.newProcess);
 					return;
@@ -196,11 +196,11 @@ namespace CyberLock
 				}
 				if (base.InvokeRequired)
 				{
-					base.Invoke(new Action(() => Main.OpenSimpleMiniPrompt(fileInfo)));
+					base.Invoke(new Action(() => this.OpenSimpleMiniPrompt(fileInfo)));
 				}
 				else
 				{
-					Main.OpenSimpleMiniPrompt(fileInfo);
+					this.OpenSimpleMiniPrompt(fileInfo);
 				}
 			}
 			finally
@@ -218,15 +218,15 @@ namespace CyberLock
 			{
 				if (e.Button == MouseButtons.Left)
 				{
-					if (this.aoy)
+					if (this._stateFlag9)
 					{
-						this.aoy = false;
-						this.apj.Start();
+						this._stateFlag9 = false;
+						this._tertiaryTimer.Start();
 					}
-					else if (this.apa < SystemInformation.DoubleClickTime)
+					else if (this._stateCounter3 < SystemInformation.DoubleClickTime)
 					{
-						this.aoz = true;
-						this.aoy = true;
+						this._stateFlag10 = true;
+						this._stateFlag9 = true;
 					}
 				}
 			}
@@ -240,7 +240,7 @@ namespace CyberLock
 		{
 			try
 			{
-				Main.OpenSettings(13);
+				this.OpenSettings(13);
 			}
 			catch (Exception ex)
 			{
@@ -257,12 +257,12 @@ namespace CyberLock
 					if (MessageBox.Show(CurrentData.RM.GetString(CyberLock.df.cfj("", 8)) + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString(CyberLock.df.cfj("", 2)) + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString(CyberLock.df.cfj("", 1)), CurrentData.RM.GetString(CyberLock.df.cfj("", 7)), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 					{
 						Process.Start(CyberLock.df.cfj("", 4));
-						Main.OpenSettings(15);
+						this.OpenSettings(15);
 					}
 				}
 				else if (!CurrentData.UsingProductKey(LocalSettings._Email) && (LocalSettings._ManagementConsolePassword || !string.IsNullOrEmpty(LocalSettings._Password)))
 				{
-					if (Main.OpenPassword(CyberLock.df.cfj("", 5)))
+					if (this.OpenPassword(CyberLock.df.cfj("", 5)))
 					{
 						Process.Start(LorviTo.Instance.ManagementConsoleUrl);
 					}
@@ -280,17 +280,17 @@ namespace CyberLock
 
 		private void OpenSettingsPage12_Click(object c, EventArgs e)
 		{
-			Main.OpenSettings(12);
+			this.OpenSettings(12);
 		}
 
 		private void OpenSettingsPage1_Click(object c, EventArgs e)
 		{
-			Main.OpenSettings(1);
+			this.OpenSettings(1);
 		}
 
 		private void OpenSettingsPage15_Click(object c, EventArgs e)
 		{
-			Main.OpenSettings(15);
+			this.OpenSettings(15);
 		}
 
 		private void OpenLink_Click(object c, EventArgs e)
@@ -307,42 +307,42 @@ namespace CyberLock
 
 		private void RunAction2_Click(object c, EventArgs e)
 		{
-			this.apo(2);
+			this.OpenHowItWorks(2);
 		}
 
 		private bool IsSameOrStricterMode(VSMode c)
 		{
 			if (c == VSMode.DisableProtection)
 			{
-				c = VSMode.Disabled;
+				c = VSMode.DisableProtection;
 			}
 			VSMode mode = CurrentData.GetMode();
-			if (mode == VSMode.Disabled || mode == VSMode.Expired)
+			if (mode == VSMode.DisableProtection || mode == VSMode.Expired)
 			{
 				return true;
 			}
 			if (mode == VSMode.Training)
 			{
-				if (c == VSMode.Disabled || c == VSMode.Expired)
+				if (c == VSMode.DisableProtection || c == VSMode.Expired)
 				{
 					return false;
 				}
 			}
 			else if (mode == VSMode.SmartOFF || mode == VSMode.SmartON)
 			{
-				if (c == VSMode.Disabled || c == VSMode.Expired || c == VSMode.Training || c == VSMode.AutoPilot)
+				if (c == VSMode.DisableProtection || c == VSMode.Expired || c == VSMode.Training || c == VSMode.AutoPilot)
 				{
 					return false;
 				}
 			}
 			else if (mode == VSMode.AlwaysOFF || mode == VSMode.AlwaysON)
 			{
-				if (c == VSMode.Disabled || c == VSMode.Expired || c == VSMode.Training || c == VSMode.AutoPilot || c == VSMode.SmartOFF || c == VSMode.SmartON)
+				if (c == VSMode.DisableProtection || c == VSMode.Expired || c == VSMode.Training || c == VSMode.AutoPilot || c == VSMode.SmartOFF || c == VSMode.SmartON)
 				{
 					return false;
 				}
 			}
-			else if (mode == VSMode.AutoPilot && (c == VSMode.Disabled || c == VSMode.Expired || c == VSMode.Training))
+			else if (mode == VSMode.AutoPilot && (c == VSMode.DisableProtection || c == VSMode.Expired || c == VSMode.Training))
 			{
 				return false;
 			}
@@ -353,11 +353,11 @@ namespace CyberLock
 		{
 			if (string.IsNullOrEmpty(LocalSettings._Password) || this.IsSameOrStricterMode(VSMode.AutoPilot))
 			{
-				Main.SetMode(VSMode.AutoPilot);
+				this.SetMode(VSMode.AutoPilot);
 			}
-			else if (Main.OpenPassword(CyberLock.df.cfj("", 8)))
+			else if (this.OpenPassword(CyberLock.df.cfj("", 8)))
 			{
-				Main.SetMode(VSMode.AutoPilot);
+				this.SetMode(VSMode.AutoPilot);
 			}
 			if (LocalSettings._BackupSettings)
 			{
@@ -370,11 +370,11 @@ namespace CyberLock
 		{
 			if (string.IsNullOrEmpty(LocalSettings._Password) || this.IsSameOrStricterMode(VSMode.Training))
 			{
-				Main.SetMode(VSMode.Training);
+				this.SetMode(VSMode.Training);
 			}
-			else if (Main.OpenPassword(CyberLock.df.cfj("", 2)))
+			else if (this.OpenPassword(CyberLock.df.cfj("", 2)))
 			{
-				Main.SetMode(VSMode.Training);
+				this.SetMode(VSMode.Training);
 			}
 			if (LocalSettings._BackupSettings)
 			{
@@ -388,12 +388,12 @@ namespace CyberLock
 			if (string.IsNullOrEmpty(LocalSettings._Password) || this.IsSameOrStricterMode(VSMode.SmartON))
 			{
 				LocalSettings._ManuallyDeactivatedShieldClicked = false;
-				Main.SetMode(VSMode.SmartON);
+				this.SetMode(VSMode.SmartON);
 			}
-			else if (Main.OpenPassword(CyberLock.df.cfj("", 7)))
+			else if (this.OpenPassword(CyberLock.df.cfj("", 7)))
 			{
 				LocalSettings._ManuallyDeactivatedShieldClicked = false;
-				Main.SetMode(VSMode.SmartON);
+				this.SetMode(VSMode.SmartON);
 			}
 			if (LocalSettings._BackupSettings)
 			{
@@ -407,12 +407,12 @@ namespace CyberLock
 			if (string.IsNullOrEmpty(LocalSettings._Password) || this.IsSameOrStricterMode(VSMode.AlwaysON))
 			{
 				LocalSettings._ManuallyDeactivatedShieldClicked = false;
-				Main.SetMode(VSMode.AlwaysON);
+				this.SetMode(VSMode.AlwaysON);
 			}
-			else if (Main.OpenPassword(CyberLock.df.cfj("", 8)))
+			else if (this.OpenPassword(CyberLock.df.cfj("", 8)))
 			{
 				LocalSettings._ManuallyDeactivatedShieldClicked = false;
-				Main.SetMode(VSMode.AlwaysON);
+				this.SetMode(VSMode.AlwaysON);
 			}
 			if (LocalSettings._BackupSettings)
 			{
@@ -425,11 +425,11 @@ namespace CyberLock
 		{
 			if (string.IsNullOrEmpty(LocalSettings._Password) || this.IsSameOrStricterMode(VSMode.DisableProtection))
 			{
-				Main.SetMode(VSMode.DisableProtection);
+				this.SetMode(VSMode.DisableProtection);
 			}
-			else if (Main.OpenPassword(CyberLock.df.cfj("", 5)))
+			else if (this.OpenPassword(CyberLock.df.cfj("", 5)))
 			{
-				Main.SetMode(VSMode.DisableProtection);
+				this.SetMode(VSMode.DisableProtection);
 			}
 			if (LocalSettings._BackupSettings)
 			{

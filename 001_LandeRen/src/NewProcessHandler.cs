@@ -13,7 +13,7 @@ namespace CyberLock
     using static CurrentData;
     using static Utilities;
 
-    internal class NewProcessHandler : IDisposable
+    internal partial class NewProcessHandler : IDisposable
     {
         internal Main _Main;
         private List<string> ParentWhitelist;
@@ -29,7 +29,7 @@ namespace CyberLock
 
         internal NewProcessHandler(int threadCount)
         {
-            _Main = (Main)Application.OpenForms["Cyberlock"];
+            _Main = (Main)Application.OpenForms["Main"];
             try { ParentWhitelist = new List<string>(); objNewProcessHandler = new object(); }
             catch (Exception) { }
         }
@@ -1442,7 +1442,7 @@ namespace CyberLock
                 rulePath = item.RulePath.ToLower();
 
                 if (!VC.possibleExploit && item.EnableRule == 1 && item.Action.Equals(CyberLockRuleAction.Allow_) && item.Ruleset.Equals(LocalSettings._CurrentRuleset)
-                    && CurrentData.RuleModeMatches(VC.currentMode, item.CyberLockMode))
+                    && CurrentData.RuleModeMatches(VC.currentMode, item.LandeRenMode))
                 {
                     if (item.RuleType.Equals(CyberLockRuleType.Signer))
                     {
@@ -1567,7 +1567,7 @@ namespace CyberLock
 
 
                 else if (item.EnableRule == 1 && item.Action.Contains(CyberLockRuleAction.Block_Silently) && item.Ruleset.Equals(LocalSettings._CurrentRuleset) &&
-                    CurrentData.RuleModeMatches(VC.currentMode, item.CyberLockMode))
+                    CurrentData.RuleModeMatches(VC.currentMode, item.LandeRenMode))
                 {
                     if (item.Action.Equals(CyberLockRuleAction.Block_Silently)) { VC.BlockSilently = true; }
                     if (item.RuleType.Equals(CyberLockRuleType.BlockSigner))

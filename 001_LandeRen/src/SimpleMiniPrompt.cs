@@ -11,7 +11,7 @@ namespace CyberLock
 	{
 		private void DetailArea1_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea1_MouseLeave(object sender, System.EventArgs e)
@@ -20,13 +20,13 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void BlockedItem_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 			this.lbBlockedItem.Font = new Font(this.lbBlockedItem.Font, FontStyle.Underline);
 		}
 
@@ -36,19 +36,19 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 			this.lbBlockedItem.Font = new Font(this.lbBlockedItem.Font, FontStyle.Regular);
 		}
 
 		private void BlockedItem_Click(object sender, System.EventArgs e)
 		{
-			Utilities.OpenPathInWindowsExplorer(this.blg.newProcess.ProcessPath, true);
+			Utilities.OpenPathInWindowsExplorer(this.processContainer.newProcess.ProcessPath, true);
 		}
 
 		private void MoreInfo_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 			this.lbMoreInfo.Font = new Font(this.lbMoreInfo.Font, FontStyle.Underline);
 		}
 
@@ -58,7 +58,7 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 			this.lbMoreInfo.Font = new Font(this.lbMoreInfo.Font, FontStyle.Regular);
 		}
@@ -67,25 +67,25 @@ namespace CyberLock
 		{
 			try
 			{
-				if (this.ble)
+				if (this.showingMoreInfo)
 				{
 					this.lbMoreInfo.Text = CurrentData.RM.GetString("More_Info");
 					this.Height = 105;
-					this.blf = false;
-					this.bmb.Image = global::CyberLock.Properties.Resources.maximizelight;
+					this.countdownPaused = false;
+					this.btnMaximize.Image = global::CyberLock.Properties.Resources.maximizelight;
 				}
 				else
 				{
-					if (CurrentData.IsSiriusFileType(this.blg.newProcess.ProcessPath))
+					if (CurrentData.IsSiriusFileType(this.processContainer.newProcess.ProcessPath))
 					{
-						this.blx.Visible = false;
+						this.pnlDetails.Visible = false;
 					}
 					this.lbMoreInfo.Text = CurrentData.RM.GetString("More_Info");
 					this.Height = 370;
-					this.bmb.Image = global::CyberLock.Properties.Resources.restorelight;
+					this.btnMaximize.Image = global::CyberLock.Properties.Resources.restorelight;
 				}
-				this.ble = (this.ble == false);
-				this.bmj();
+				this.showingMoreInfo = (this.showingMoreInfo == false);
+				this.PositionWindow();
 			}
 			catch (System.Exception exc)
 			{
@@ -95,7 +95,7 @@ namespace CyberLock
 
 		private void Allow_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 			this.lbAllow.Font = new Font(this.lbAllow.Font, FontStyle.Underline);
 		}
 
@@ -105,14 +105,14 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 			this.lbAllow.Font = new Font(this.lbAllow.Font, FontStyle.Regular);
 		}
 
 		private void Block_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 			this.lbBlock.Font = new Font(this.lbBlock.Font, FontStyle.Underline);
 		}
 
@@ -122,14 +122,14 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 			this.lbBlock.Font = new Font(this.lbBlock.Font, FontStyle.Regular);
 		}
 
 		private void Quarantine_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 			this.lbQuarantine.Font = new Font(this.lbQuarantine.Font, FontStyle.Underline);
 		}
 
@@ -139,14 +139,14 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 			this.lbQuarantine.Font = new Font(this.lbQuarantine.Font, FontStyle.Regular);
 		}
 
 		private void DetailArea2_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea2_MouseLeave(object sender, System.EventArgs e)
@@ -155,13 +155,13 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void DetailArea3_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea3_MouseLeave(object sender, System.EventArgs e)
@@ -170,13 +170,13 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void ProcessPathInfo_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 			this.lbProcessPathInfo.Font = new Font(this.lbProcessPathInfo.Font, FontStyle.Underline);
 		}
 
@@ -186,19 +186,19 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 			this.lbProcessPathInfo.Font = new Font(this.lbProcessPathInfo.Font, FontStyle.Regular);
 		}
 
 		private void ProcessPathInfo_Click(object sender, System.EventArgs e)
 		{
-			Utilities.OpenPathInWindowsExplorer(this.blg.newProcess.ProcessPath, true);
+			Utilities.OpenPathInWindowsExplorer(this.processContainer.newProcess.ProcessPath, true);
 		}
 
 		private void DetailArea4_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea4_MouseLeave(object sender, System.EventArgs e)
@@ -207,14 +207,14 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void ProcessHashInfo_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
-			if (this.blg.InternetIsActive)
+			this.countdownPaused = true;
+			if (this.processContainer.InternetIsActive)
 			{
 				this.lbProcessHashInfo.Font = new Font(this.lbProcessHashInfo.Font, FontStyle.Underline);
 			}
@@ -226,19 +226,19 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 			this.lbProcessHashInfo.Font = new Font(this.lbProcessHashInfo.Font, FontStyle.Regular);
 		}
 
 		private void ProcessHashInfo_Click(object sender, System.EventArgs e)
 		{
-			Process.Start(("https://www.virustotal.com/gui/file/" + (this.blg.newProcess.ProcessHash + "/details")));
+			Process.Start(("https://www.virustotal.com/gui/file/" + (this.processContainer.newProcess.ProcessHash + "/details")));
 		}
 
 		private void DetailArea5_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea5_MouseLeave(object sender, System.EventArgs e)
@@ -247,13 +247,13 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void DetailArea6_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea6_MouseLeave(object sender, System.EventArgs e)
@@ -262,13 +262,13 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void DetailArea7_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea7_MouseLeave(object sender, System.EventArgs e)
@@ -277,13 +277,13 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void DetailArea8_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea8_MouseLeave(object sender, System.EventArgs e)
@@ -292,13 +292,13 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void ParentProcessPathInfo_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 			this.lbParentProcessPathInfo.Font = new Font(this.lbParentProcessPathInfo.Font, FontStyle.Underline);
 		}
 
@@ -308,19 +308,19 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 			this.lbParentProcessPathInfo.Font = new Font(this.lbParentProcessPathInfo.Font, FontStyle.Regular);
 		}
 
 		private void ParentProcessPathInfo_Click(object sender, System.EventArgs e)
 		{
-			Utilities.OpenPathInWindowsExplorer(this.blg.newProcess.ParentProcessPath, true);
+			Utilities.OpenPathInWindowsExplorer(this.processContainer.newProcess.ParentProcessPath, true);
 		}
 
 		private void DetailArea9_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea9_MouseLeave(object sender, System.EventArgs e)
@@ -329,13 +329,13 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void DetailArea10_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea10_MouseLeave(object sender, System.EventArgs e)
@@ -344,13 +344,13 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void DetailArea11_MouseEnter(object sender, System.EventArgs e)
 		{
-			this.blf = true;
+			this.countdownPaused = true;
 		}
 
 		private void DetailArea11_MouseLeave(object sender, System.EventArgs e)
@@ -359,24 +359,24 @@ namespace CyberLock
 			drawRectangle = this.ClientRectangle;
 			if (!drawRectangle.Contains(this.PointToClient(Control.MousePosition)))
 			{
-				this.blf = false;
+				this.countdownPaused = false;
 			}
 		}
 
 		private void CopyButton_MouseLeave(object sender, System.EventArgs e)
 		{
-			this.bmh.Image = global::CyberLock.Properties.Resources.copygrey;
+			this.btnCopy.Image = global::CyberLock.Properties.Resources.copygrey;
 		}
 
 		private void CopyButton_MouseEnter(object sender, System.EventArgs e)
 		{
 			if (LocalSettings._DarkMode)
 			{
-				this.bmh.Image = global::CyberLock.Properties.Resources.copylight;
+				this.btnCopy.Image = global::CyberLock.Properties.Resources.copylight;
 			}
 			else
 			{
-				this.bmh.Image = global::CyberLock.Properties.Resources.copydark;
+				this.btnCopy.Image = global::CyberLock.Properties.Resources.copydark;
 			}
 		}
 
@@ -384,83 +384,83 @@ namespace CyberLock
 		{
 			if (LocalSettings._DarkMode)
 			{
-				this.bmh.Image = global::CyberLock.Properties.Resources.copylight;
+				this.btnCopy.Image = global::CyberLock.Properties.Resources.copylight;
 			}
 			else
 			{
-				this.bmh.Image = global::CyberLock.Properties.Resources.copydark;
+				this.btnCopy.Image = global::CyberLock.Properties.Resources.copydark;
 			}
-			if (!string.IsNullOrEmpty(this.bmd.Text))
+			if (!string.IsNullOrEmpty(this.rtbDetails.Text))
 			{
 				Clipboard.Clear();
-				Clipboard.SetData(DataFormats.Text, this.bmd.Text);
+				Clipboard.SetData(DataFormats.Text, this.rtbDetails.Text);
 			}
 		}
 
 		private void ThumbsUp_MouseLeave(object sender, System.EventArgs e)
 		{
-			this.bmg.Image = global::CyberLock.Properties.Resources.thumbsupgrey;
+			this.btnThumbsUp.Image = global::CyberLock.Properties.Resources.thumbsupgrey;
 		}
 
 		private void ThumbsUp_MouseEnter(object sender, System.EventArgs e)
 		{
-			if (this.bll)
+			if (this.siriusEvaluated)
 			{
 				return;
 			}
 			if (LocalSettings._DarkMode)
 			{
-				this.bmg.Image = global::CyberLock.Properties.Resources.thumbsuplight;
+				this.btnThumbsUp.Image = global::CyberLock.Properties.Resources.thumbsuplight;
 			}
 			else
 			{
-				this.bmg.Image = global::CyberLock.Properties.Resources.thumbsupdark;
+				this.btnThumbsUp.Image = global::CyberLock.Properties.Resources.thumbsupdark;
 			}
 		}
 
 		private void ThumbsUp_Click(object sender, System.EventArgs e)
 		{
-			if (this.bll)
+			if (this.siriusEvaluated)
 			{
 				return;
 			}
-			this.bll = true;
-			this.bmg.Image = global::CyberLock.Properties.Resources.thumbsupgrey;
-			this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdowngrey;
-			SQL.UpdateThumbs(CurrentData.SiriusAnalysisTableName, this.blg.newProcess.ProcessHash, this.blg.newProcess.FileSize, true);
+			this.siriusEvaluated = true;
+			this.btnThumbsUp.Image = global::CyberLock.Properties.Resources.thumbsupgrey;
+			this.btnThumbsDown.Image = global::CyberLock.Properties.Resources.thumbsdowngrey;
+			SQL.UpdateThumbs(CurrentData.SiriusAnalysisTableName, this.processContainer.newProcess.ProcessHash, this.processContainer.newProcess.FileSize, true);
 		}
 
 		private void ThumbsDown_MouseLeave(object sender, System.EventArgs e)
 		{
-			this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdowngrey;
+			this.btnThumbsDown.Image = global::CyberLock.Properties.Resources.thumbsdowngrey;
 		}
 
 		private void ThumbsDown_MouseEnter(object sender, System.EventArgs e)
 		{
-			if (this.bll)
+			if (this.siriusEvaluated)
 			{
 				return;
 			}
 			if (LocalSettings._DarkMode)
 			{
-				this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdownlight;
+				this.btnThumbsDown.Image = global::CyberLock.Properties.Resources.thumbsdownlight;
 			}
 			else
 			{
-				this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdowndark;
+				this.btnThumbsDown.Image = global::CyberLock.Properties.Resources.thumbsdowndark;
 			}
 		}
 
 		private void ThumbsDown_Click(object sender, System.EventArgs e)
 		{
-			if (this.bll)
+			if (this.siriusEvaluated)
 			{
 				return;
 			}
-			this.bll = true;
-			this.bmg.Image = global::CyberLock.Properties.Resources.thumbsupgrey;
-			this.bmf.Image = global::CyberLock.Properties.Resources.thumbsdowngrey;
-			SQL.UpdateThumbs(CurrentData.SiriusAnalysisTableName, this.blg.newProcess.ProcessHash, this.blg.newProcess.FileSize, false);
+			this.siriusEvaluated = true;
+			this.btnThumbsUp.Image = global::CyberLock.Properties.Resources.thumbsupgrey;
+			this.btnThumbsDown.Image = global::CyberLock.Properties.Resources.thumbsdowngrey;
+			SQL.UpdateThumbs(CurrentData.SiriusAnalysisTableName, this.processContainer.newProcess.ProcessHash, this.processContainer.newProcess.FileSize, false);
 		}
 
 		private void SetText()
@@ -484,7 +484,7 @@ namespace CyberLock
 					this.lbParentProcessPath.Text = CurrentData.RM.GetString("Parent");
 					this.lbPublisher.Text = CurrentData.RM.GetString("Publisher");
 					this.lbDigitalSignatureVerified.Text = CurrentData.RM.GetString("App_Hash");
-					this.lbAutoCloseMiniPrompt.Text = (CurrentData.RM.GetString("Allow") + (": " + this.bld.ToString()));
+					this.lbAutoCloseMiniPrompt.Text = (CurrentData.RM.GetString("Allow") + (": " + this.remainingSeconds.ToString()));
 				}
 			}
 			catch (System.Exception exc)
@@ -495,9 +495,9 @@ namespace CyberLock
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && (this.blt != null))
+			if (disposing && (this.components != null))
 			{
-				this.blt.Dispose();
+				this.components.Dispose();
 			}
 			base.Dispose(disposing);
 		}

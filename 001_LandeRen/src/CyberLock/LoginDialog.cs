@@ -327,9 +327,9 @@ internal class LoginDialog : Form
 	{
 		if (MessageBox.Show(CurrentData.RM.GetString("CLOSE_CYBERLOCK_CONFIRM") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("CYBERLOCK_PRODUCT_NOTICE") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("EXIT_MESSAGE_NOTICE"), CurrentData.RM.GetString("CYBERLOCK_PRODUCT_NOTICE"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
 		{
-			if (File.Exists(CurrentData.SilentConfigFile))
+			if (File.Exists(LocalSettings._SilentInstallRegisterFile))
 			{
-				File.Delete(CurrentData.SilentConfigFile);
+				File.Delete(LocalSettings._SilentInstallRegisterFile);
 			}
 			DialogResult = DialogResult.Cancel;
 			Close();

@@ -142,11 +142,11 @@ namespace CyberLock
 		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
 			VSMode mode = CurrentData.GetMode();
-			if (m.Msg == this.apl)
+			if (m.Msg == this._numericSetting)
 			{
 				if (LocalSettings._USBSupport && m.WParam == new IntPtr(32768))
 				{
-					this.aoq++;
+					this._stateCounter1++;
 					LocalSettings._ManuallyDeactivatedUSB = false;
 					LocalSettings._StayActive = true;
 					if (mode == VSMode.SmartOFF)
@@ -160,11 +160,11 @@ namespace CyberLock
 				}
 				else if (m.WParam == new IntPtr(32772))
 				{
-					if (this.aoq > 0)
+					if (this._stateCounter1 > 0)
 					{
-						this.aoq--;
+						this._stateCounter1--;
 					}
-					if (this.aoq == 0)
+					if (this._stateCounter1 == 0)
 					{
 						LocalSettings._ManuallyDeactivatedUSB = true;
 						LocalSettings._StayActive = false;
@@ -177,52 +177,52 @@ namespace CyberLock
 
 		private void ContextMenuStrip1_MouseUp(object sender, MouseEventArgs e)
 		{
-			this.apo(sender, e);
+			this.pbShield_MouseUp(sender, e);
 		}
 
 		private void ContextMenuStrip1_MouseDown(object sender, MouseEventArgs e)
 		{
-			this.app(sender, e);
+			this.pbShield_MouseDown(sender, e);
 		}
 
 		private void ContextMenuStrip1_MouseLeave(object sender, MouseEventArgs e)
 		{
-			this.apq(sender, e);
+			this.pbShield_MouseMove(sender, e);
 		}
 
 		private void ContextMenuStrip1_DragEnter(object sender, DragEventArgs e)
 		{
-			this.app(sender, e);
+			this.Main_DragEnter(sender, e);
 		}
 
 		private void ContextMenuStrip1_DragOver(object sender, DragEventArgs e)
 		{
-			this.apo(sender, e);
+			this.Main_DragDrop(sender, e);
 		}
 
 		private void ContextMenuStrip1_DoubleClick(object sender, MouseEventArgs e)
 		{
-			this.apo(sender, e);
+			this.pbShield_MouseUp(sender, e);
 		}
 
 		private void ContextMenuStrip1_MouseClick(object sender, MouseEventArgs e)
 		{
-			this.app(sender, e);
+			this.pbShield_MouseDown(sender, e);
 		}
 
 		private void ContextMenuStrip1_MouseMove(object sender, MouseEventArgs e)
 		{
-			this.apq(sender, e);
+			this.pbShield_MouseMove(sender, e);
 		}
 
 		private void ContextMenuStrip1_MouseUp(object sender, DragEventArgs e)
 		{
-			this.app(sender, e);
+			this.Main_DragEnter(sender, e);
 		}
 
 		private void ContextMenuStrip1_MouseDown(object sender, DragEventArgs e)
 		{
-			this.apo(sender, e);
+			this.Main_DragDrop(sender, e);
 		}
 
 		private void AggressiveToolStripMenuItem_MouseUp(object sender, MouseEventArgs e)
@@ -230,12 +230,12 @@ namespace CyberLock
 			if (string.IsNullOrEmpty(LocalSettings._Password) || LocalSettings._SecurityPosture > 0)
 			{
 				LocalSettings._SecurityPosture = 0;
-				VSSettings.SetIntegerItem("securityposture", LocalSettings._SecurityPosture);
+				VSSettings.SetIntegerItem("SecurityPosture", LocalSettings._SecurityPosture);
 			}
 			else if (this.OpenPassword("securityposture"))
 			{
 				LocalSettings._SecurityPosture = 0;
-				VSSettings.SetIntegerItem("securityposture", LocalSettings._SecurityPosture);
+				VSSettings.SetIntegerItem("SecurityPosture", LocalSettings._SecurityPosture);
 			}
 			if (LocalSettings._BackupSettings)
 			{
@@ -248,12 +248,12 @@ namespace CyberLock
 			if (string.IsNullOrEmpty(LocalSettings._Password) || LocalSettings._SecurityPosture > 1)
 			{
 				LocalSettings._SecurityPosture = 1;
-				VSSettings.SetIntegerItem("securityposture", LocalSettings._SecurityPosture);
+				VSSettings.SetIntegerItem("SecurityPosture", LocalSettings._SecurityPosture);
 			}
 			else if (this.OpenPassword("moderate"))
 			{
 				LocalSettings._SecurityPosture = 1;
-				VSSettings.SetIntegerItem("securityposture", LocalSettings._SecurityPosture);
+				VSSettings.SetIntegerItem("SecurityPosture", LocalSettings._SecurityPosture);
 			}
 			if (LocalSettings._BackupSettings)
 			{
@@ -266,12 +266,12 @@ namespace CyberLock
 			if (string.IsNullOrEmpty(LocalSettings._Password) || LocalSettings._SecurityPosture > 2)
 			{
 				LocalSettings._SecurityPosture = 2;
-				VSSettings.SetIntegerItem("securityposture", LocalSettings._SecurityPosture);
+				VSSettings.SetIntegerItem("SecurityPosture", LocalSettings._SecurityPosture);
 			}
 			else if (this.OpenPassword("relaxed"))
 			{
 				LocalSettings._SecurityPosture = 2;
-				VSSettings.SetIntegerItem("securityposture", LocalSettings._SecurityPosture);
+				VSSettings.SetIntegerItem("SecurityPosture", LocalSettings._SecurityPosture);
 			}
 			if (LocalSettings._BackupSettings)
 			{
@@ -284,12 +284,12 @@ namespace CyberLock
 			if (string.IsNullOrEmpty(LocalSettings._Password) || LocalSettings._SecurityPosture > 3)
 			{
 				LocalSettings._SecurityPosture = 3;
-				VSSettings.SetIntegerItem("securityposture", LocalSettings._SecurityPosture);
+				VSSettings.SetIntegerItem("SecurityPosture", LocalSettings._SecurityPosture);
 			}
 			else if (this.OpenPassword("silent"))
 			{
 				LocalSettings._SecurityPosture = 3;
-				VSSettings.SetIntegerItem("securityposture", LocalSettings._SecurityPosture);
+				VSSettings.SetIntegerItem("SecurityPosture", LocalSettings._SecurityPosture);
 			}
 			if (LocalSettings._BackupSettings)
 			{
@@ -317,7 +317,7 @@ namespace CyberLock
 		private void ExpandingToolStripMenuItem_MouseUp(object sender, MouseEventArgs e)
 		{
 			this.ContextMenuStrip1.Opacity = 0.0;
-			this.apc = false;
+			this._stateFlag12 = false;
 			this.ExpandingToolStripMenuItem.Visible = false;
 			this.ModeToolStripMenuItem.Visible = true;
 			this.ALWAYSONModeToolStripMenuItem.Visible = true;

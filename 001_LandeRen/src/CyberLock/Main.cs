@@ -129,7 +129,7 @@ namespace CyberLock
                 {
                     if (!LocalSettings._OfflineMode)
                     {
-                        WmcMaintenanceCoordinator coordinator = apf;
+                        WmcMaintenanceCoordinator coordinator = _maintenanceCoordinator;
                         if (coordinator != null)
                             coordinator.RunNow(true, "");
                     }
@@ -144,13 +144,13 @@ namespace CyberLock
                     }
                 }
 
-                if (apb)
+                if (_stateFlag11)
                 {
                     if (MessageBox.Show(new Form { TopMost = true },
                             CurrentData.RM.GetString("") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString(""),
                             CurrentData.RM.GetString(""), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
                     {
-                        this.apo(false);
+                        this.DownloadAndInstallUpdate(false);
                     }
 
                     if (InvokeRequired)
@@ -189,7 +189,7 @@ namespace CyberLock
 
         private void BackgroundWorkerUpdateCheck_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.apo(true);
+            this.DownloadAndInstallUpdate(true);
         }
 
         private void BackgroundWorkerUpdateCheck_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -202,10 +202,16 @@ namespace CyberLock
                 Close();
         }
 
+        // Wired in Main_Load, unwired in Main_FormClosing: a changed display may leave the shield off screen.
+        private void SystemEvents_DisplaySettingsChanged(object sender, EventArgs e)
+        {
+            PositionShield();
+        }
+
         private bool StartRequestDispatcher()
         {
-            if (aok == null)
-                aok = SrvRequestDispatcher.GetInstance();
+            if (_srvRequestDispatcher == null)
+                _srvRequestDispatcher = SrvRequestDispatcher.GetInstance();
 
             return false;
         }
@@ -214,8 +220,8 @@ namespace CyberLock
         {
             try
             {
-                if (aok != null)
-                    aok.Dispose();
+                if (_srvRequestDispatcher != null)
+                    _srvRequestDispatcher.Dispose();
             }
             catch (Exception ex)
             {
@@ -228,12 +234,12 @@ namespace CyberLock
             try
             {
                 int counter = 0;
-                while (!apd)
+                while (!_stateFlag13)
                 {
                     Thread.Sleep(500);
                     VSMode mode = CurrentData.GetMode();
 
-                    if (mode != VSMode.Expired && mode != VSMode.None && mode != VSMode.Training)
+                    if (mode != VSMode.Expired && mode != VSMode.DisableProtection && mode != VSMode.Training)
                     {
                         if (LocalSettings._ToggleVSMode)
                         {
@@ -259,7 +265,7 @@ namespace CyberLock
                         else
                             AutoToggle(mode);
 
-                        if (counter % 5 == 0 && !LocalSettings._FirstRun && !LocalSettings._DisableMainOnTop && CurrentData.RecentBlockedProcesses.Count == 0 && !aov)
+                        if (counter % 5 == 0 && !LocalSettings._FirstRun && !LocalSettings._DisableMainOnTop && CurrentData.RecentBlockedProcesses.Count == 0 && !_stateFlag6)
                         {
                             if (InvokeRequired)
                                 BeginInvoke(new MainOnTopDelegate(MainOnTop));
@@ -268,7 +274,7 @@ namespace CyberLock
                         }
 
                         if (counter % 10 == 0)
-                            aon.DetectTCPApps();
+                            _utilities.DetectTCPApps();
                     }
 
                     counter++;
@@ -290,13 +296,13 @@ namespace CyberLock
                 int ticks = 0;
                 int intervals = 0;
 
-                while (!apd)
+                while (!_stateFlag13)
                 {
                     Thread.Sleep(5000);
 
                     try
                     {
-                        apf?.RunIfDue();
+                        _maintenanceCoordinator?.RunIfDue();
                     }
                     catch (Exception ex)
                     {
@@ -322,7 +328,7 @@ namespace CyberLock
 
                         if (intervals % 48 == 0 && Utilities.GetRandom(1, 4) == 1)
                         {
-                            SQL.UpdateCyberLockVariablesFromSQLDatabase();
+                            SQL.UpdateLandeRenVariablesFromSQLDatabase();
                             DeveloperLog.LogInfo("" + DateTime.Now.ToString());
                             LocalSettings._TCPPIDList.Clear();
                         }
@@ -334,9 +340,9 @@ namespace CyberLock
                     if (!LocalSettings._CyberLockPro && ticks == 36 && intervals == 0)
                     {
                         if (InvokeRequired)
-                            BeginInvoke(new MethodInvoker(apr));
+                            BeginInvoke(new MethodInvoker(CheckTrialStatus));
                         else
-                            apr();
+                            CheckTrialStatus();
                     }
 
                     ticks++;
@@ -361,7 +367,7 @@ namespace CyberLock
                 {
                     if (mode == VSMode.SmartOFF)
                     {
-                        if (LocalSettings._USBSupport && aoq > 0 && !LocalSettings._ManuallyDeactivatedUSB)
+                        if (LocalSettings._USBSupport && _stateCounter1 > 0 && !LocalSettings._ManuallyDeactivatedUSB)
                         {
                             SetMode(VSMode.SmartON);
                         }
@@ -378,7 +384,7 @@ namespace CyberLock
                     {
                         if (!LocalSettings._StayActive & !Utilities.BrowserProcessIsRunning())
                             SetMode(VSMode.SmartOFF);
-                        else if (LocalSettings._USBSupport && aoq > 0 && !pbShieldProgressBar.Visible)
+                        else if (LocalSettings._USBSupport && _stateCounter1 > 0 && !pbShieldProgressBar.Visible)
                             lbUSB.Visible = true;
                     }
                     else if (mode == VSMode.AlwaysOFF)
@@ -387,9 +393,9 @@ namespace CyberLock
                             SetMode(VSMode.AlwaysON);
                     }
                 }
-                else if (LocalSettings._BrowserFocus & !LocalSettings._UserClickedNo & !aox)
+                else if (LocalSettings._BrowserFocus & !LocalSettings._UserClickedNo & !_stateFlag8)
                 {
-                    aox = true;
+                    _stateFlag8 = true;
 
                     if (CurrentData.IsATogglingWebApp(Utilities.GetForegroundProcessName().ToLower()))
                     {
@@ -416,7 +422,7 @@ namespace CyberLock
                         }
                     }
 
-                    aox = false;
+                    _stateFlag8 = false;
                 }
             }
             catch (Exception ex)

@@ -5,7 +5,7 @@ using System.Text;
 namespace CyberLock
 {
     // The Win32 calls that the app makes.
-    internal static class NativeMethods
+    internal static partial class NativeMethods
     {
         [StructLayout(LayoutKind.Sequential)]
         internal struct LASTINPUTINFO

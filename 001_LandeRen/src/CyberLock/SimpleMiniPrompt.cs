@@ -19,7 +19,7 @@ namespace CyberLock
                 this.lbBlock.Text = CurrentData.RM.GetString("11");
                 clientSize = base.ClientSize;
                 this.lbBlock.Left = clientSize.Width / 2 - this.lbBlock.Width / 2;
-                if (this.blg.newProcess.SiriusLLMResult > 0)
+                if (this.processContainer.newProcess.SiriusLLMResult > 0)
                 {
                     this.lbBlock.ForeColor = Colors.BlueTextColor;
                 }
@@ -29,12 +29,12 @@ namespace CyberLock
                 return;
             }
 
-            if (!this.blg.SiriusFileType && !this.blg.AllowedBySignatureOnlyFileType && string.IsNullOrEmpty(this.blg.BlockedFileType))
+            if (!this.processContainer.SiriusFileType && !this.processContainer.AllowedBySignatureOnlyFileType && string.IsNullOrEmpty(this.processContainer.BlockedFileType))
             {
                 this.lbMessage.Visible = false;
                 return;
             }
-            if (this.blg.newProcess.FileType == 2)
+            if (this.processContainer.newProcess.FileType == 2)
             {
                 this.lbQuarantine.Visible = false;
             }
@@ -81,7 +81,7 @@ namespace CyberLock
 
         private void SimpleMiniPrompt_Load(object sender, EventArgs e)
         {
-            this.bmi(sender);
+            this.CountdownTick(sender);
         }
 
         private void tmrClosing_Tick(object sender, EventArgs e)
@@ -90,11 +90,11 @@ namespace CyberLock
             {
                 if (this.Opacity == 0.0)
                 {
-                    this.blu.Stop();
-                    this.blg.newProcess.Action = CurrentData.RM.GetString("14");
+                    this.fadeTimer.Stop();
+                    this.processContainer.newProcess.Action = CurrentData.RM.GetString("14");
                     base.DialogResult = DialogResult.Cancel;
                 }
-                else if (this.Opacity <= this.blc)
+                else if (this.Opacity <= this.currentOpacity)
                 {
                     this.Opacity -= 0.02;
                 }
@@ -107,7 +107,7 @@ namespace CyberLock
 
         private void StartClosing()
         {
-            this.blu.Start();
+            this.fadeTimer.Start();
         }
 
         private void UpdateCountdown()
@@ -120,7 +120,7 @@ namespace CyberLock
                 }
                 base.BringToFront();
             }
-            if (this.blf)
+            if (this.countdownPaused)
             {
                 this.lbAutoCloseMiniPrompt.ForeColor = Colors.GreyTextColor;
                 this.lbAutoCloseMiniPrompt.Text = CurrentData.RM.GetString("13");
@@ -128,7 +128,7 @@ namespace CyberLock
             else
             {
                 this.lbAutoCloseMiniPrompt.ForeColor = Color.White;
-                this.lbAutoCloseMiniPrompt.Text = CurrentData.RM.GetString("15") + " " + this.bld.ToString();
+                this.lbAutoCloseMiniPrompt.Text = CurrentData.RM.GetString("15") + " " + this.remainingSeconds.ToString();
             }
             if (LocalSettings._EnableCountdownTimer)
             {
@@ -143,13 +143,13 @@ namespace CyberLock
 
         private void SandboxMenu_Click(object sender, EventArgs e)
         {
-            this.bmo();
+            this.ToggleMoreInfo();
         }
 
         private void SandboxButton_Click(object sender, EventArgs e)
         {
-            this.blg.newProcess.Action = CurrentData.RM.GetString("13");
-            WindowsSandbox.RunInWindowsSandbox(this.blg, string.Empty);
+            this.processContainer.newProcess.Action = CurrentData.RM.GetString("13");
+            WindowsSandbox.RunInWindowsSandbox(this.processContainer, string.Empty);
             base.DialogResult = DialogResult.Cancel;
         }
 
@@ -165,30 +165,30 @@ namespace CyberLock
 
         private void TogglePanel()
         {
-            if (!this.ble)
+            if (!this.showingMoreInfo)
             {
-                this.blx.Visible = false;
-                this.bmo();
+                this.pnlDetails.Visible = false;
+                this.ToggleMoreInfo();
                 return;
             }
-            if (this.blx.Visible)
+            if (this.pnlDetails.Visible)
             {
-                this.blx.Visible = false;
+                this.pnlDetails.Visible = false;
                 return;
             }
-            this.blx.Visible = true;
+            this.pnlDetails.Visible = true;
         }
 
         private void Dismiss_Click(object sender, EventArgs e)
         {
-            this.blg.newProcess.Action = CurrentData.RM.GetString("15");
-            CurrentData.WriteToUserLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.blg.newProcess.Action, this.blg.newProcess.FileType, this.blg.newProcess.ProcessID, this.blg.newProcess.ProcessName, this.blg.newProcess.ProcessPath, this.blg.newProcess.ProcessHash, this.blg.newProcess.ProcessPublisher, this.blg.newProcess.CommandLine, this.blg.newProcess.FileSize, this.blg.newProcess.ParentProcessID, this.blg.newProcess.ParentProcessName, this.blg.newProcess.ParentProcessPath, this.blg.newProcess.UserManuallyAllowed, this.blg.newProcess.UserFalsePositive, this.blg.newProcess.ScanResult, this.blg.newProcess.ElneNorComposite, this.blg.newProcess.WhitelistCloudResult, this.blg.newProcess.SiriusLLMResult, this.blg.newProcess.FirewallStatus, this.blg.newProcess.ApplicationName, this.blg.newProcess.WebApp, this.blg.newProcess.UserWebApp, this.blg.newProcess.VulnerableApp, this.blg.newProcess.UserVulnerableApp));
+            this.processContainer.newProcess.Action = CurrentData.RM.GetString("15");
+            CurrentData.WriteToUserLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.processContainer.newProcess.Action, this.processContainer.newProcess.FileType, this.processContainer.newProcess.ProcessID, this.processContainer.newProcess.ProcessName, this.processContainer.newProcess.ProcessPath, this.processContainer.newProcess.ProcessHash, this.processContainer.newProcess.ProcessPublisher, this.processContainer.newProcess.CommandLine, this.processContainer.newProcess.FileSize, this.processContainer.newProcess.ParentProcessID, this.processContainer.newProcess.ParentProcessName, this.processContainer.newProcess.ParentProcessPath, this.processContainer.newProcess.UserManuallyAllowed, this.processContainer.newProcess.UserFalsePositive, this.processContainer.newProcess.ScanResult, this.processContainer.newProcess.ElneNorComposite, this.processContainer.newProcess.WhitelistCloudResult, this.processContainer.newProcess.SiriusLLMResult, this.processContainer.newProcess.FirewallStatus, this.processContainer.newProcess.ApplicationName, this.processContainer.newProcess.WebApp, this.processContainer.newProcess.UserWebApp, this.processContainer.newProcess.VulnerableApp, this.processContainer.newProcess.UserVulnerableApp));
             base.DialogResult = DialogResult.Cancel;
         }
 
         private void SandboxIcon_Click(object sender, EventArgs e)
         {
-            this.bmo();
+            this.ToggleMoreInfo();
         }
 
         private void lbAllow_Click(object sender, EventArgs e)
@@ -210,8 +210,8 @@ namespace CyberLock
                     try
                     {
                         this.Hide();
-                        this.blg.newProcess.Action = CurrentData.RM.GetString("15");
-                        LorviTo.Instance.RequestProcess(CurrentData.ConvertProcessItemToWMC(this.blg.newProcess));
+                        this.processContainer.newProcess.Action = CurrentData.RM.GetString("15");
+                        LorviTo.Instance.RequestProcess(CurrentData.ConvertProcessItemToWMC(this.processContainer.newProcess));
                     }
                     catch
                     {
@@ -224,29 +224,29 @@ namespace CyberLock
                 }
                 this.Hide();
                 this.Visible = false;
-                this.blh = true;
-                this.bli = 1;
-                this.blg.newProcess.Action = CurrentData.RM.GetString("12");
-                if (this.blg.newProcess.FileType == 0 || this.blg.newProcess.FileType == 1)
+                this.allows = true;
+                this.userManuallyAllowed = 1;
+                this.processContainer.newProcess.Action = CurrentData.RM.GetString("12");
+                if (this.processContainer.newProcess.FileType == 0 || this.processContainer.newProcess.FileType == 1)
                 {
-                    if (this.blg.dropped)
+                    if (this.processContainer.dropped)
                     {
-                        CurrentData.AddItemToWhiteList(this.blg.newProcess, true);
+                        CurrentData.AddItemToWhiteList(this.processContainer.newProcess, true);
                     }
                     else
                     {
-                        CurrentData.AddItemToWhiteList(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.blg.newProcess.Action, this.blg.newProcess.FileType, this.blg.newProcess.ProcessID, this.blg.newProcess.ProcessName, this.blg.newProcess.ProcessPath, this.blg.newProcess.ProcessHash, this.blg.newProcess.ProcessPublisher, this.blg.newProcess.CommandLine, this.blg.newProcess.FileSize, this.blg.newProcess.ParentProcessID, this.blg.newProcess.ParentProcessName, this.blg.newProcess.ParentProcessPath, 1, 0, this.blg.newProcess.ScanResult, this.blg.newProcess.ElneNorComposite, this.blg.newProcess.WhitelistCloudResult, this.blg.newProcess.SiriusLLMResult, this.blg.newProcess.FirewallStatus, this.blg.newProcess.ApplicationName, this.blg.newProcess.WebApp, this.blg.newProcess.UserWebApp, this.blg.newProcess.VulnerableApp, this.blg.newProcess.UserVulnerableApp), true);
+                        CurrentData.AddItemToWhiteList(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.processContainer.newProcess.Action, this.processContainer.newProcess.FileType, this.processContainer.newProcess.ProcessID, this.processContainer.newProcess.ProcessName, this.processContainer.newProcess.ProcessPath, this.processContainer.newProcess.ProcessHash, this.processContainer.newProcess.ProcessPublisher, this.processContainer.newProcess.CommandLine, this.processContainer.newProcess.FileSize, this.processContainer.newProcess.ParentProcessID, this.processContainer.newProcess.ParentProcessName, this.processContainer.newProcess.ParentProcessPath, 1, 0, this.processContainer.newProcess.ScanResult, this.processContainer.newProcess.ElneNorComposite, this.processContainer.newProcess.WhitelistCloudResult, this.processContainer.newProcess.SiriusLLMResult, this.processContainer.newProcess.FirewallStatus, this.processContainer.newProcess.ApplicationName, this.processContainer.newProcess.WebApp, this.processContainer.newProcess.UserWebApp, this.processContainer.newProcess.VulnerableApp, this.processContainer.newProcess.UserVulnerableApp), true);
                     }
                 }
-                else if (this.blg.newProcess.FileType == 2)
+                else if (this.processContainer.newProcess.FileType == 2)
                 {
-                    CurrentData.UpdateCommandLine(this.blg.newProcess.CommandLine, "13", this.blg.newProcess.ProcessPath, this.blg.newProcess.ParentProcessPath, this.blg.newProcess.SiriusLLMResult);
+                    CurrentData.UpdateCommandLine(this.processContainer.newProcess.CommandLine, "13", this.processContainer.newProcess.ProcessPath, this.processContainer.newProcess.ParentProcessPath, this.processContainer.newProcess.SiriusLLMResult);
                 }
-                else if (this.blg.newProcess.FileType == 3)
+                else if (this.processContainer.newProcess.FileType == 3)
                 {
-                    CurrentData.AddItemToWhiteList(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.blg.newProcess.Action, 0, this.blg.newProcess.ParentProcessID, this.blg.newProcess.ParentProcessName, this.blg.newProcess.ParentProcessPath, CSM.Get().GetGUIProcessHash(this.blg.newProcess.ParentProcessPath), Utilities.GetDigitalSignature(this.blg.newProcess.ParentProcessPath, true), null, Utilities.GetFileSize(this.blg.newProcess.ParentProcessPath), 0U, null, null, 1, 0, -1, -1.0, -1, 0, 0, null, -1, -1, -1, -1), true);
+                    CurrentData.AddItemToWhiteList(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.processContainer.newProcess.Action, 0, this.processContainer.newProcess.ParentProcessID, this.processContainer.newProcess.ParentProcessName, this.processContainer.newProcess.ParentProcessPath, CSM.Get().GetGUIProcessHash(this.processContainer.newProcess.ParentProcessPath), Utilities.GetDigitalSignature(this.processContainer.newProcess.ParentProcessPath, true), null, Utilities.GetFileSize(this.processContainer.newProcess.ParentProcessPath), 0U, null, null, 1, 0, -1, -1.0, -1, 0, 0, null, -1, -1, -1, -1), true);
                 }
-                CurrentData.WriteToUserLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.blg.newProcess.Action, this.blg.newProcess.FileType, this.blg.newProcess.ProcessID, this.blg.newProcess.ProcessName, this.blg.newProcess.ProcessPath, this.blg.newProcess.ProcessHash, this.blg.newProcess.ProcessPublisher, this.blg.newProcess.CommandLine, this.blg.newProcess.FileSize, this.blg.newProcess.ParentProcessID, this.blg.newProcess.ParentProcessName, this.blg.newProcess.ParentProcessPath, this.blg.newProcess.UserManuallyAllowed, this.blg.newProcess.UserFalsePositive, this.blg.newProcess.ScanResult, this.blg.newProcess.ElneNorComposite, this.blg.newProcess.WhitelistCloudResult, this.blg.newProcess.SiriusLLMResult, this.blg.newProcess.FirewallStatus, this.blg.newProcess.ApplicationName, this.blg.newProcess.WebApp, this.blg.newProcess.UserWebApp, this.blg.newProcess.VulnerableApp, this.blg.newProcess.UserVulnerableApp));
+                CurrentData.WriteToUserLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.processContainer.newProcess.Action, this.processContainer.newProcess.FileType, this.processContainer.newProcess.ProcessID, this.processContainer.newProcess.ProcessName, this.processContainer.newProcess.ProcessPath, this.processContainer.newProcess.ProcessHash, this.processContainer.newProcess.ProcessPublisher, this.processContainer.newProcess.CommandLine, this.processContainer.newProcess.FileSize, this.processContainer.newProcess.ParentProcessID, this.processContainer.newProcess.ParentProcessName, this.processContainer.newProcess.ParentProcessPath, this.processContainer.newProcess.UserManuallyAllowed, this.processContainer.newProcess.UserFalsePositive, this.processContainer.newProcess.ScanResult, this.processContainer.newProcess.ElneNorComposite, this.processContainer.newProcess.WhitelistCloudResult, this.processContainer.newProcess.SiriusLLMResult, this.processContainer.newProcess.FirewallStatus, this.processContainer.newProcess.ApplicationName, this.processContainer.newProcess.WebApp, this.processContainer.newProcess.UserWebApp, this.processContainer.newProcess.VulnerableApp, this.processContainer.newProcess.UserVulnerableApp));
                 base.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
@@ -257,14 +257,14 @@ namespace CyberLock
 
         private void lbBlock_Click(object sender, EventArgs e)
         {
-            this.blg.newProcess.Action = CurrentData.RM.GetString("13");
-            CurrentData.WriteToUserLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.blg.newProcess.Action, this.blg.newProcess.FileType, this.blg.newProcess.ProcessID, this.blg.newProcess.ProcessName, this.blg.newProcess.ProcessPath, this.blg.newProcess.ProcessHash, this.blg.newProcess.ProcessPublisher, this.blg.newProcess.CommandLine, this.blg.newProcess.FileSize, this.blg.newProcess.ParentProcessID, this.blg.newProcess.ParentProcessName, this.blg.newProcess.ParentProcessPath, this.blg.newProcess.UserManuallyAllowed, this.blg.newProcess.UserFalsePositive, this.blg.newProcess.ScanResult, this.blg.newProcess.ElneNorComposite, this.blg.newProcess.WhitelistCloudResult, this.blg.newProcess.SiriusLLMResult, this.blg.newProcess.FirewallStatus, this.blg.newProcess.ApplicationName, this.blg.newProcess.WebApp, this.blg.newProcess.UserWebApp, this.blg.newProcess.VulnerableApp, this.blg.newProcess.UserVulnerableApp));
+            this.processContainer.newProcess.Action = CurrentData.RM.GetString("13");
+            CurrentData.WriteToUserLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.processContainer.newProcess.Action, this.processContainer.newProcess.FileType, this.processContainer.newProcess.ProcessID, this.processContainer.newProcess.ProcessName, this.processContainer.newProcess.ProcessPath, this.processContainer.newProcess.ProcessHash, this.processContainer.newProcess.ProcessPublisher, this.processContainer.newProcess.CommandLine, this.processContainer.newProcess.FileSize, this.processContainer.newProcess.ParentProcessID, this.processContainer.newProcess.ParentProcessName, this.processContainer.newProcess.ParentProcessPath, this.processContainer.newProcess.UserManuallyAllowed, this.processContainer.newProcess.UserFalsePositive, this.processContainer.newProcess.ScanResult, this.processContainer.newProcess.ElneNorComposite, this.processContainer.newProcess.WhitelistCloudResult, this.processContainer.newProcess.SiriusLLMResult, this.processContainer.newProcess.FirewallStatus, this.processContainer.newProcess.ApplicationName, this.processContainer.newProcess.WebApp, this.processContainer.newProcess.UserWebApp, this.processContainer.newProcess.VulnerableApp, this.processContainer.newProcess.UserVulnerableApp));
             base.DialogResult = DialogResult.Cancel;
         }
 
         private void lbQuarantine_Click(object sender, EventArgs e)
         {
-            this.blg.newProcess.Action = CurrentData.RM.GetString("16");
+            this.processContainer.newProcess.Action = CurrentData.RM.GetString("16");
             this.QuarantineProcess();
         }
 
@@ -272,10 +272,10 @@ namespace CyberLock
         {
             try
             {
-                this.blh = false;
-                CurrentData.WriteToUserLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.blg.newProcess.Action, this.blg.newProcess.FileType, this.blg.newProcess.ProcessID, this.blg.newProcess.ProcessName, this.blg.newProcess.ProcessPath, this.blg.newProcess.ProcessHash, this.blg.newProcess.ProcessPublisher, this.blg.newProcess.CommandLine, this.blg.newProcess.FileSize, this.blg.newProcess.ParentProcessID, this.blg.newProcess.ParentProcessName, this.blg.newProcess.ParentProcessPath, this.blg.newProcess.UserManuallyAllowed, this.blg.newProcess.UserFalsePositive, this.blg.newProcess.ScanResult, this.blg.newProcess.ElneNorComposite, this.blg.newProcess.WhitelistCloudResult, this.blg.newProcess.SiriusLLMResult, this.blg.newProcess.FirewallStatus, this.blg.newProcess.ApplicationName, this.blg.newProcess.WebApp, this.blg.newProcess.UserWebApp, this.blg.newProcess.VulnerableApp, this.blg.newProcess.UserVulnerableApp));
-                CurrentData.WriteToQuarantineLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.blg.newProcess.Action, this.blg.newProcess.FileType, this.blg.newProcess.ProcessID, this.blg.newProcess.ProcessName, this.blg.newProcess.ProcessPath, this.blg.newProcess.ProcessHash, this.blg.newProcess.ProcessPublisher, this.blg.newProcess.CommandLine, this.blg.newProcess.FileSize, this.blg.newProcess.ParentProcessID, this.blg.newProcess.ParentProcessName, this.blg.newProcess.ParentProcessPath, this.blg.newProcess.UserManuallyAllowed, this.blg.newProcess.UserFalsePositive, this.blg.newProcess.ScanResult, this.blg.newProcess.ElneNorComposite, this.blg.newProcess.WhitelistCloudResult, this.blg.newProcess.SiriusLLMResult, this.blg.newProcess.FirewallStatus, this.blg.newProcess.ApplicationName, this.blg.newProcess.WebApp, this.blg.newProcess.UserWebApp, this.blg.newProcess.VulnerableApp, this.blg.newProcess.UserVulnerableApp));
-                Thread thread = new Thread(new ThreadStart(this.bmr));
+                this.allows = false;
+                CurrentData.WriteToUserLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.processContainer.newProcess.Action, this.processContainer.newProcess.FileType, this.processContainer.newProcess.ProcessID, this.processContainer.newProcess.ProcessName, this.processContainer.newProcess.ProcessPath, this.processContainer.newProcess.ProcessHash, this.processContainer.newProcess.ProcessPublisher, this.processContainer.newProcess.CommandLine, this.processContainer.newProcess.FileSize, this.processContainer.newProcess.ParentProcessID, this.processContainer.newProcess.ParentProcessName, this.processContainer.newProcess.ParentProcessPath, this.processContainer.newProcess.UserManuallyAllowed, this.processContainer.newProcess.UserFalsePositive, this.processContainer.newProcess.ScanResult, this.processContainer.newProcess.ElneNorComposite, this.processContainer.newProcess.WhitelistCloudResult, this.processContainer.newProcess.SiriusLLMResult, this.processContainer.newProcess.FirewallStatus, this.processContainer.newProcess.ApplicationName, this.processContainer.newProcess.WebApp, this.processContainer.newProcess.UserWebApp, this.processContainer.newProcess.VulnerableApp, this.processContainer.newProcess.UserVulnerableApp));
+                CurrentData.WriteToQuarantineLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, this.processContainer.newProcess.Action, this.processContainer.newProcess.FileType, this.processContainer.newProcess.ProcessID, this.processContainer.newProcess.ProcessName, this.processContainer.newProcess.ProcessPath, this.processContainer.newProcess.ProcessHash, this.processContainer.newProcess.ProcessPublisher, this.processContainer.newProcess.CommandLine, this.processContainer.newProcess.FileSize, this.processContainer.newProcess.ParentProcessID, this.processContainer.newProcess.ParentProcessName, this.processContainer.newProcess.ParentProcessPath, this.processContainer.newProcess.UserManuallyAllowed, this.processContainer.newProcess.UserFalsePositive, this.processContainer.newProcess.ScanResult, this.processContainer.newProcess.ElneNorComposite, this.processContainer.newProcess.WhitelistCloudResult, this.processContainer.newProcess.SiriusLLMResult, this.processContainer.newProcess.FirewallStatus, this.processContainer.newProcess.ApplicationName, this.processContainer.newProcess.WebApp, this.processContainer.newProcess.UserWebApp, this.processContainer.newProcess.VulnerableApp, this.processContainer.newProcess.UserVulnerableApp));
+                Thread thread = new Thread(() => this.QuarantineFile(this.processContainer.newProcess));
                 thread.Start();
                 base.DialogResult = DialogResult.Cancel;
             }
@@ -329,13 +329,13 @@ namespace CyberLock
 
         private void Prompt_MouseEnter(object sender, EventArgs e)
         {
-            this.blf = true;
-            base.Opacity = this.blc;
-            this.blu.Stop();
-            this.bld = LocalSettings._UserPromptDisplayTime;
+            this.countdownPaused = true;
+            base.Opacity = this.currentOpacity;
+            this.fadeTimer.Stop();
+            this.remainingSeconds = LocalSettings._UserPromptDisplayTime;
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new SimpleMiniPrompt.cr(this.UpdateCountdown));
+                this.BeginInvoke(new SimpleMiniPrompt.ShowMessageDelegate(this.UpdateCountdown));
                 return;
             }
             this.UpdateCountdown();
@@ -345,47 +345,47 @@ namespace CyberLock
         {
             if (!base.ClientRectangle.Contains(base.PointToClient(Control.MousePosition)))
             {
-                this.blf = false;
+                this.countdownPaused = false;
             }
         }
 
         private void Content_MouseEnter(object sender, EventArgs e)
         {
-            this.bld = LocalSettings._UserPromptDisplayTime;
-            this.blf = true;
+            this.remainingSeconds = LocalSettings._UserPromptDisplayTime;
+            this.countdownPaused = true;
         }
 
         private void Content_MouseLeave(object sender, EventArgs e)
         {
             if (!base.ClientRectangle.Contains(base.PointToClient(Control.MousePosition)))
             {
-                this.blf = false;
+                this.countdownPaused = false;
             }
         }
 
         private void Footer_MouseEnter(object sender, EventArgs e)
         {
-            this.bld = LocalSettings._UserPromptDisplayTime;
-            this.blf = true;
+            this.remainingSeconds = LocalSettings._UserPromptDisplayTime;
+            this.countdownPaused = true;
         }
 
         private void Footer_MouseLeave(object sender, EventArgs e)
         {
             if (!base.ClientRectangle.Contains(base.PointToClient(Control.MousePosition)))
             {
-                this.blf = false;
+                this.countdownPaused = false;
             }
         }
 
         private void MaximizeButton_MouseEnter(object sender, EventArgs e)
         {
-            this.blf = true;
-            if (this.ble)
+            this.countdownPaused = true;
+            if (this.showingMoreInfo)
             {
-                this.bmb.Image = Resources.restoregrey;
+                this.btnMaximize.Image = Resources.restoregrey;
                 return;
             }
-            this.bmb.Image = Resources.maximizegrey;
+            this.btnMaximize.Image = Resources.maximizegrey;
         }
 
         private void MaximizeButton_MouseLeave(object sender, EventArgs e)
@@ -393,20 +393,20 @@ namespace CyberLock
             Rectangle clientRectangle = base.ClientRectangle;
             if (!clientRectangle.Contains(base.PointToClient(Control.MousePosition)))
             {
-                this.blf = false;
+                this.countdownPaused = false;
             }
-            if (this.ble)
+            if (this.showingMoreInfo)
             {
-                this.bmb.Image = Resources.restorelight;
+                this.btnMaximize.Image = Resources.restorelight;
                 return;
             }
-            this.bmb.Image = Resources.maximizelight;
+            this.btnMaximize.Image = Resources.maximizelight;
         }
 
         private void CloseButton_MouseEnter(object sender, EventArgs e)
         {
-            this.blf = true;
-            this.blv.Image = Resources.closegrey;
+            this.countdownPaused = true;
+            this.btnClose.Image = Resources.closegrey;
         }
 
         private void CloseButton_MouseLeave(object sender, EventArgs e)
@@ -414,15 +414,15 @@ namespace CyberLock
             Rectangle clientRectangle = base.ClientRectangle;
             if (!clientRectangle.Contains(base.PointToClient(Control.MousePosition)))
             {
-                this.blf = false;
+                this.countdownPaused = false;
             }
-            this.blv.Image = Resources.closelight;
+            this.btnClose.Image = Resources.closelight;
         }
 
         private void SandboxIcon_MouseEnter(object sender, EventArgs e)
         {
-            this.blf = true;
-            this.bly.Image = Resources.sandboxgrey;
+            this.countdownPaused = true;
+            this.pbSandbox.Image = Resources.sandboxgrey;
         }
 
         private void SandboxIcon_MouseLeave(object sender, EventArgs e)
@@ -430,15 +430,15 @@ namespace CyberLock
             Rectangle clientRectangle = base.ClientRectangle;
             if (!clientRectangle.Contains(base.PointToClient(Control.MousePosition)))
             {
-                this.blf = false;
+                this.countdownPaused = false;
             }
-            this.bly.Image = Resources.sandbox;
+            this.pbSandbox.Image = Resources.sandbox;
         }
 
         private void Logo_MouseEnter(object sender, EventArgs e)
         {
-            this.blf = true;
-            this.bmc.Image = Resources.logo16grey;
+            this.countdownPaused = true;
+            this.pbLogoSmall.Image = Resources.logo16grey;
         }
 
         private void Logo_MouseLeave(object sender, EventArgs e)
@@ -446,14 +446,14 @@ namespace CyberLock
             Rectangle clientRectangle = base.ClientRectangle;
             if (!clientRectangle.Contains(base.PointToClient(Control.MousePosition)))
             {
-                this.blf = false;
+                this.countdownPaused = false;
             }
-            this.bmc.Image = Resources.logo16;
+            this.pbLogoSmall.Image = Resources.logo16;
         }
 
         private void Prompt_Activity(object sender, EventArgs e)
         {
-            this.blf = true;
+            this.countdownPaused = true;
         }
     }
 }

@@ -1,3 +1,4 @@
+using CyberLock.Features;
 using Microsoft.Win32;
 using System;
 using System.Collections.Concurrent;

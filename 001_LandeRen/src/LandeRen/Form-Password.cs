@@ -48,7 +48,7 @@ namespace CyberLock
                         LocalSettings._RegCode = df.cfj("", 0);
                         VSSettings.SetStringItem(df.cfj("", 2), LocalSettings._RegCode);
                     }
-                    else if (LocalSettings._LandeRenPro)
+                    else if (LocalSettings._CyberLockPro)
                     {
                         if (MessageBox.Show(CurrentData.RM.GetString(df.cfj("", 4))
                             + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString(df.cfj("", 4)), CurrentData.RM.GetString(df.cfj("", 3)), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
@@ -359,7 +359,7 @@ namespace CyberLock
             this.Controls.Add(this.btnOK);
             this.DoubleBuffered = true;
             this.FormBorderStyle = FormBorderStyle.None;
-            this.Icon = (Icon) manager.GetObject(df.cfj("", 4));
+            this.Icon = (Icon) manager.GetObject("$this.Icon");
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = df.cfj("", 0);

@@ -6,6 +6,7 @@ namespace CyberLock
     using System.IO;
     using System.Linq;
     using System.Windows.Forms;
+    using CyberLock.Properties;
 
     internal class MicroPrompt : Form
     {

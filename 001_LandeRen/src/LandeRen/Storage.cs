@@ -128,7 +128,9 @@ namespace CyberLock
         /// </summary>
         internal static string BuildConnectionString(string fullFilePath)
         {
-            return "Data Source=" + fullFilePath + ";";
+            // Enlist=False: the storages use their own transactions; under Mono a WCF call to the service leaves an
+            // ambient System.Transactions transaction on the calling thread, which would hold every database locked.
+            return "Data Source=" + fullFilePath + ";Enlist=False;";
         }
 
         /// <summary>

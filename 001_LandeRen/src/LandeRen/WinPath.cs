@@ -53,7 +53,7 @@ namespace CyberLock
         internal static string UtilityPath { get { return utilityPath; } set { utilityPath = value; } }
     }
 
-    class ProcessContainer : IDisposable
+    partial class ProcessContainer : IDisposable
     {
         bool disposed; internal VSMode currentMode; internal ProcessItem newProcess; internal string ExecutablePath, title;
         internal bool CanAccessFile; internal string RuleID; internal bool allows, ScanAndAllow;

@@ -139,12 +139,12 @@ namespace CyberLock
                 }
                 else
                 {
-                    if (LocalSettings._NotifyNotSafeItems && NS > 0 && !Utilities.IsLandeRenSettingsOpen() && !FullScreenDetector.IsAnotherAppFullScreen())
+                    if (LocalSettings._NotifyNotSafeItems && NS > 0 && !Utilities.IsCyberLockSettingsOpen() && !FullScreenDetector.IsAnotherAppFullScreen())
                     {
                         LocalSettings._DisableMainOnTop = true;
                         MainWin.Invoke(new MethodInvoker(() =>
                         {
-                            MainWin.OpenMiniPrompt(Name: CurrentData.RM.GetString("notsafe"));
+                            MainWin.OpenMiniPrompt(miniPromptMessage: CurrentData.RM.GetString("notsafe"));
                         }));
                     }
                 }

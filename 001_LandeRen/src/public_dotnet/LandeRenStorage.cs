@@ -101,7 +101,7 @@ namespace CyberLock
 			);
 
 
-		static readonly string SIRIUSEXTENSIONS = string.Join(" OR ", CurrentData.SiriusExtensions.Select((string e, int i) =>
+		static string SIRIUSEXTENSIONS => string.Join(" OR ", CurrentData.SiriusExtensions.Select((string e, int i) => // read when a query runs: CurrentData sets SiriusExtensions in its static constructor, after it creates this storage
         {
              return string.Format(System.Globalization.CultureInfo.InvariantCulture, @"{0} LIKE @extension{1}", PROCESSPATH, i);
         }));

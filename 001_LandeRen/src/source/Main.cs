@@ -55,7 +55,7 @@ namespace CyberLock
 
             //this is for our expired demo version
             if (CurrentData.NISTTime > new DateTime(2027, 12, 31, 11, 11, 11) || DateTime.Now > new DateTime(2027, 12, 31, 11, 11, 11))
-                _IfNISTDown = true;
+                _stateFlag11 = true;
 
             //this code is here to support silent install to allow for Voodoo Interface to show up over the auto accepted prompts
             if (File.Exists(LocalSettings._SilentInstallRegisterFile) == true)
@@ -70,7 +70,7 @@ namespace CyberLock
                 {
                     if (string.IsNullOrEmpty(VSSettings.GetStringItem("UserId")) || string.IsNullOrEmpty(VSSettings.GetStringItem("AuthToken")))
                     {
-                        LogOut();
+                        LorviTo.Instance.Logout();
                     }
 
                     LocalSettings._DisableMainOnTop = true;
@@ -90,8 +90,8 @@ namespace CyberLock
                         LocalSettings._RegCode = login.Password();
 
                         //if we are in safe mode, mode is still 0, so set it to default value
-                        if (LocalSettings._SavedMode == (int)VSMode.Safe)
-                            LocalSettings._SavedMode = (int)VSMode.Active;
+                        if (LocalSettings._SavedMode == (int)VSMode.DisableProtection)
+                            LocalSettings._SavedMode = (int)VSMode.SmartON;
 
                         //initialize the mode
                         SetMode((VSMode)LocalSettings._SavedMode);
@@ -126,6 +126,10 @@ namespace CyberLock
                         cl.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, TimeSpan.FromMinutes(2));
                     }
                 }
+            }
+            catch (NotImplementedException)
+            {
+                //Mono has no service control manager (ServiceController is not implemented there): the service stand-in (stubs/ServiceHost) is started by hand
             }
             catch (Exception ex)
             {
@@ -258,14 +262,14 @@ namespace CyberLock
 
                 if(string.IsNullOrEmpty(LocalSettings._MachineName) || string.IsNullOrEmpty(LocalSettings._GUID))
                 {
-                    LogOut();
+                    LorviTo.Instance.Logout();
                 }
 
                 //calculate Unique ID for local computer
                 CurrentData.MachineId = Utilities.GetMachineGUID();
 
                 //try to make sure local user is in the system or store current rank
-                SQL.CheckOrRegisterUser(CurrentData.MachineId, string.Empty, out CurrentData.CurrentTokens, out var rank);
+                SQL.GetCurrentTokens(CurrentData.MachineId, out CurrentData.CurrentTokens, out var rank);
 
                 //this will backup settings if set to do so
                 if (LocalSettings._BackupSettings)
@@ -282,7 +286,7 @@ namespace CyberLock
                     TakeAdvancedSnapshot();
 
                     //let's try to update our rules from the voodoo cloud servers
-                    SQL.GetCommunityRulesFromElneNorSQLDatabase("#");
+                    CurrentData.LoadCommunityRulesets();
                 }
                 else if (!LocalSettings._VersionNumber.Equals(LocalSettings._CurrentVersionNumber))
                 {
@@ -320,7 +324,7 @@ namespace CyberLock
                             (MessageBox.Show("Would you like to save your current configuration?" + Environment.NewLine + Environment.NewLine + "The software has been updated since it was last run." + Environment.NewLine + Environment.NewLine + "The saved configuration can be restored later.", CurrentData.RM.GetString("SAVE_CONFIG_01"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes))
                         {
                             //let's save and zip the current configuration
-                            SaveCurrentConfigAndZip();
+                            DeveloperLog.LogInfo("SaveCurrentConfigAndZip is defined nowhere: configuration not saved"); // SaveCurrentConfigAndZip();
                         }
                     }
 
@@ -354,33 +358,34 @@ namespace CyberLock
                 pbShield.AllowDrop = true;
 
                 //set drag events data parent control
-                pbUSBDragEvents.Parent = (Control)pbShield;
+                _noCopyLabel.Parent = (Control)pbShield;
                 lbUSB.Parent = (Control)pbShield;
                 //set all the events here so they don't get fired before main windows is fully loaded
 
-                LorviTo.Instance.InstantConnection.ConnectionStateChange += InstantConnection_ConnectionStateChange;
-                LorviTo.SettingsHasBeenChanged += LorviTo_SettingsHasBeenChanged;
-                SystemEvents.PowerModeChanged += SystemEvents_PowerModeChanged;
+                LorviTo.Instance.InstantConnection.ConnectionStateChange += OnConnectionStateChanged;
+                LorviTo.SettingsHasBeenChanged += RefreshModeDisplay;
+                SystemEvents.PowerModeChanged += OnPowerModeChanged;
                 SystemEvents.SessionEnding += SystemEvents_SessionEnding;
                 SystemEvents.DisplaySettingsChanged += SystemEvents_DisplaySettingsChanged;
-                ReactivateTimer.Elapsed += ReactivateTimerElapsed;
-                MainTimer.Elapsed += MainTimerElapsed;
-                MiniPromptTimer.Elapsed += MiniPromptTimerElapsed;
-                MiniPromptTimer.Interval = 100;
+                _primaryTimer.Elapsed += ReactivateTimerElapsed;
+                _secondaryTimer.Elapsed += NotifyTimerElapsed;
+                _tertiaryTimer.Elapsed += SingleMouseClickTimeTick;
+                _tertiaryTimer.Interval = 100;
 
                 //This is a security fix, we does not want user to be in Safe Mode on start
 
-                if ((LocalSettings._SavedMode == (int)VSMode.Safe) || (LocalSettings._SavedMode == (int)VSMode.Demo) || (LocalSettings._SavedMode == (int)VSMode.Kiosk))
+                // VSMode now has DisableProtection (0) for Safe, SmartON for Active, and no Demo, Kiosk, Silent or Locked
+                if (LocalSettings._SavedMode == (int)VSMode.DisableProtection)
                 {
-                    LocalSettings._SavedMode = (int)VSMode.Active;
-                    VSSettings.SetIntegerItem("SavedMode", (int)VSMode.Active);
+                    LocalSettings._SavedMode = (int)VSMode.SmartON;
+                    VSSettings.SetIntegerItem("SavedMode", (int)VSMode.SmartON);
                 }
                 //This is a security fix, SILENT should never start, but Locked is cool if SILENT is enabled
-                else if (LocalSettings._SavedMode == (int)VSMode.Silent)
-                {
-                    LocalSettings._SavedMode = (int)VSMode.Locked;
-                    VSSettings.SetIntegerItem("SavedMode", (int)VSMode.Locked);
-                }
+                //else if (LocalSettings._SavedMode == (int)VSMode.Silent)
+                //{
+                //    LocalSettings._SavedMode = (int)VSMode.Locked;
+                //    VSSettings.SetIntegerItem("SavedMode", (int)VSMode.Locked);
+                //}
 
                 SetMode((VSMode)LocalSettings._SavedMode);
 
@@ -406,7 +411,7 @@ namespace CyberLock
             try
             {
                 //start filters/watchers
-                initialiseFilters();
+                StartRequestDispatcher(); // initialiseFilters: the request dispatcher connects to the service that owns the filter driver
             }
             catch(Exception ex)
             {

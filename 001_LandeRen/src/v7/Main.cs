@@ -95,7 +95,7 @@ namespace CyberLock
 			{
 				LorviTo.SaveSettingsToTheCloud();
 			}
-			this.apf?.RequestImmediateRun(true, df.cfj("", 1));
+			this._maintenanceCoordinator?.RequestImmediateRun(true, df.cfj("", 1));
 		}
 
 		private void USBDriveToolStripMenuItem_Click(object c, EventArgs e)
@@ -103,19 +103,19 @@ namespace CyberLock
 			string text = Utilities.ReadHKLMRegistryValue(df.cfj("", 3), df.cfj("", 8));
 			if (text.Equals(df.cfj("", 3)))
 			{
-				CSM.Get().AllowUSBAccess(UseUSB: false);
+				CSM.Get().AllowUSBAccess(bAllowAccess: false);
 				USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 4));
 			}
 			else if (text.Equals(df.cfj("", 1)))
 			{
 				if (string.IsNullOrEmpty(LocalSettings._Password))
 				{
-					CSM.Get().AllowUSBAccess(UseUSB: true);
+					CSM.Get().AllowUSBAccess(bAllowAccess: true);
 					USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 6));
 				}
 				else if (OpenPassword(df.cfj("", 1)))
 				{
-					CSM.Get().AllowUSBAccess(UseUSB: true);
+					CSM.Get().AllowUSBAccess(bAllowAccess: true);
 					USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 8));
 				}
 			}
@@ -144,7 +144,7 @@ namespace CyberLock
 
 		private void ExitToolStripMenuItem_Click(object c, EventArgs e)
 		{
-			aov = true;
+			_stateFlag6 = true;
 			if (string.IsNullOrEmpty(LocalSettings._Password))
 			{
 				if (LocalSettings._RequireCaptcha)
@@ -163,7 +163,7 @@ namespace CyberLock
 					Close();
 					return;
 				}
-				aov = false;
+				_stateFlag6 = false;
 			}
 			else if (OpenPassword(df.cfj("", 6)))
 			{
@@ -175,7 +175,7 @@ namespace CyberLock
 		{
 			Rectangle workingArea = default(Rectangle);
 			LocalSettings._DisableMainOnTop = true;
-			aqm();
+			SetContextMenuLayout();
 			ManagementConsoleSettingsToolStripMenuItem.Visible = true;
 			RegisterToolStripMenuItem.Visible = false;
 			HIWToolStripMenuItem.Visible = false;
@@ -216,8 +216,8 @@ namespace CyberLock
 
 		private void ContextMenuStrip1_Closing(object c, ToolStripDropDownClosingEventArgs e)
 		{
-			e.Cancel = !apc;
-			apc = true;
+			e.Cancel = !_stateFlag12;
+			_stateFlag12 = true;
 		}
 
 		private void ContextMenuStrip1_Closed(object c, ToolStripDropDownClosedEventArgs e)
@@ -292,12 +292,12 @@ namespace CyberLock
 						if (Password.SavePassword())
 						{
 							LocalSettings._ManagementConsolePassword = false;
-							VSSettings.SetBooleanItem(df.cfj("", 6), boolean: false);
+							VSSettings.SetBooleanItem(df.cfj("", 6), value: false);
 						}
 						else if (string.IsNullOrEmpty(LocalSettings._Password))
 						{
 							LocalSettings._ManagementConsolePassword = true;
-							VSSettings.SetBooleanItem(df.cfj("", 7), boolean: true);
+							VSSettings.SetBooleanItem(df.cfj("", 7), value: true);
 						}
 						LocalSettings._DisableMainOnTop = false;
 						return true;
@@ -359,7 +359,7 @@ namespace CyberLock
 						Settings2.ShowDialog();
 					}
 				}
-				aqp();
+				SetLanguageStrings();
 			}
 			catch (Exception ex)
 			{
@@ -377,7 +377,7 @@ namespace CyberLock
 				}
 				if (!VC.dropped && LocalSettings._FlashCyberLockOnBlock)
 				{
-					aqh();
+					StartBlinkTimer();
 				}
 				using (SimpleMiniPrompt SimpleMiniPrompt = new SimpleMiniPrompt(VC))
 				{
@@ -388,7 +388,7 @@ namespace CyberLock
 				}
 				if (!VC.dropped && !VC.BlockSilently)
 				{
-					aqj();
+					StopBlinkTimer();
 				}
 				if (pbFlash.Visible)
 				{

@@ -25,9 +25,9 @@ namespace CyberLock
                 if(Convert.ToInt32(LocalSettings._OSVersion) < 10)
                 {
                     int num = (int)NativeMethods.FindWindow(null, df.cfj("QJ>v\u0003c\n\u0015|\bQJ>v\u0017QJ>v?/Q\u0015|\nc%\u000fvv2&.,%60{n1!QJ>v\u0003c\b'\"8?Y/?>$tv{,8,>b~g+*%y~",3));
-                    if((num != 0) & !this.aow)
+                    if((num != 0) & !this._stateFlag7)
                     {
-                        this.aow = true;
+                        this._stateFlag7 = true;
                         if(mode == VSMode.SmartON || mode == VSMode.AlwaysON)
                         {
                             if(MessageBox.Show(new Form
@@ -49,15 +49,15 @@ namespace CyberLock
                     }
                     if(num == 0)
                     {
-                        this.aow = false;
+                        this._stateFlag7 = false;
                     }
                 }
                 else
                 {
                     int num2 = (int)NativeMethods.FindWindow(null, df.cfj("QJ>v\u0003c\n\u0015|\bQJ>v\u0017QJ>v?/Q\u0015|\nc%\u000fvv2&.,%60{n1!QJ>v\u0003c\b'\"8?Y/?>$tv{,8,>b~g+*%y|;{2k+\"2%G.g%$4*4lz<&${c}r?&)}K0018=~$68",5));
-                    if((num2 != 0) & !this.aow)
+                    if((num2 != 0) & !this._stateFlag7)
                     {
-                        this.aow = true;
+                        this._stateFlag7 = true;
                         if(mode == VSMode.SmartON || mode == VSMode.AlwaysON)
                         {
                             if(MessageBox.Show(new Form
@@ -79,7 +79,7 @@ namespace CyberLock
                     }
                     if(num2 == 0)
                     {
-                        this.aow = false;
+                        this._stateFlag7 = false;
                     }
                 }
             }
@@ -163,13 +163,13 @@ namespace CyberLock
             if(CurrentData.OnMode(currentMode))
             {
                 LocalSettings._SavedMode = (int)currentMode;
-                VSSettings.SetIntegerItem(df.cfj("g4|eg\u000b\u0013~\u0014\u0011*\u0003c~eg", 0), (int)currentMode);
+                VSSettings.SetIntegerItem("SavedMode", (int)currentMode); // the key LocalSettings keeps _SavedMode under
             }
         }
 
         internal void UpdateUIForModeChange(VSMode currentMode)
         {
-            if(this.apd)
+            if(this._stateFlag13)
             {
                 return;
             }
@@ -181,51 +181,51 @@ namespace CyberLock
                 }
                 if(currentMode == VSMode.Expired)
                 {
-                    this.apn.Text = CurrentData.RM.GetString(df.cfj("{'~w{v~ v2=e\u00178:\u0014t",3));
+                    this._noCopyLabel.Text = CurrentData.RM.GetString(df.cfj("{'~w{v~ v2=e\u00178:\u0014t",3));
                     this.pbShield.Image = CyberLock.Properties.Resources.gadgetgrey;
                     this.TrayIcon.Icon = CyberLock.Properties.Resources.expiredtrayicon;
                 }
-                else if(currentMode == VSMode.Disabled)
+                else if(currentMode == VSMode.DisableProtection)
                 {
-                    this.apn.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f04}x\u007f",5));
+                    this._noCopyLabel.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f04}x\u007f",5));
                     this.pbShield.Image = CyberLock.Properties.Resources.gadgetgrey;
                     this.TrayIcon.Icon = CyberLock.Properties.Resources.expiredtrayicon;
                 }
                 else if(currentMode == VSMode.AutoPilot)
                 {
-                    this.apn.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f\u0005v\u007fk8c~2&\"",7));
+                    this._noCopyLabel.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f\u0005v\u007fk8c~2&\"",7));
                     this.pbShield.Image = CyberLock.Properties.Resources.gadgetblue;
                     this.TrayIcon.Icon = CyberLock.Properties.Resources.ontrayicon;
                 }
                 else if(currentMode == VSMode.SmartON || currentMode == VSMode.AlwaysON)
                 {
-                    this.apn.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f\u0005v\u007fk8c~2&\"",7));
+                    this._noCopyLabel.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f\u0005v\u007fk8c~2&\"",7));
                     this.pbShield.Image = CyberLock.Properties.Resources.gadgetblue;
                     this.TrayIcon.Icon = CyberLock.Properties.Resources.ontrayicon;
                 }
                 else if(currentMode == VSMode.Training)
                 {
-                    this.apn.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f04}x\u007f",5));
+                    this._noCopyLabel.Text = CurrentData.RM.GetString(df.cfj("4}x\u007f04}x\u007f",5));
                     this.pbShield.Image = CyberLock.Properties.Resources.gadgetred;
                     this.TrayIcon.Icon = CyberLock.Properties.Resources.offtrayicon;
                 }
                 else
                 {
-                    this.apn.Text = CurrentData.RM.GetString(df.cfj("{'~w{v~ v2=e\u00178:\u0014t",2));
+                    this._noCopyLabel.Text = CurrentData.RM.GetString(df.cfj("{'~w{v~ v2=e\u00178:\u0014t",2));
                     this.pbShield.Image = CyberLock.Properties.Resources.gadgetred;
                     this.TrayIcon.Icon = CyberLock.Properties.Resources.offtrayicon;
                 }
-                if(this.apn.Text.Length < 10)
+                if(this._noCopyLabel.Text.Length < 10)
                 {
-                    this.apn.Font = new System.Drawing.Font(df.cfj("~~{hyv",8), 8.25f, System.Drawing.FontStyle.Bold);
+                    this._noCopyLabel.Font = new System.Drawing.Font(df.cfj("~~{hyv",8), 8.25f, System.Drawing.FontStyle.Bold);
                 }
-                else if(this.apn.Text.Length < 12)
+                else if(this._noCopyLabel.Text.Length < 12)
                 {
-                    this.apn.Font = new System.Drawing.Font(df.cfj("~~{hyv",8), 6.75f, System.Drawing.FontStyle.Bold);
+                    this._noCopyLabel.Font = new System.Drawing.Font(df.cfj("~~{hyv",8), 6.75f, System.Drawing.FontStyle.Bold);
                 }
                 else
                 {
-                    this.apn.Font = new System.Drawing.Font(df.cfj("~~{hyv",8), 5.25f, System.Drawing.FontStyle.Bold);
+                    this._noCopyLabel.Font = new System.Drawing.Font(df.cfj("~~{hyv",8), 5.25f, System.Drawing.FontStyle.Bold);
                 }
                 this.UpdateMenuItem(currentMode);
             }

@@ -453,7 +453,7 @@ namespace CyberLock
 				base.Controls.Add(this.lbMessage);
 				this.DoubleBuffered = true;
 				base.FormBorderStyle = FormBorderStyle.None;
-				base.Icon = (Icon)componentResourceManager.GetObject(df.cfj("𝻉", 4));
+				base.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
 				base.Name = df.cfj("𝻍", 0);
 				base.ShowIcon = false;
 				base.ShowInTaskbar = false;

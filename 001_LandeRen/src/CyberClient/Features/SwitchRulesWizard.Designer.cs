@@ -129,7 +129,7 @@ namespace CyberLock
             this.cbOverrideElneNor.TabIndex = 69;
             this.cbOverrideElneNor.Text = "Override default ElneNor Risk Level";
             this.cbOverrideElneNor.UseVisualStyleBackColor = true;
-            this.cbOverrideElneNor.CheckedChanged += new System.EventHandler(this.cbOverrideElneNor_CheckedChanged);
+            this.cbOverrideElneNor.CheckedChanged += new System.EventHandler(this.cbElneNor_CheckedChanged);
             // 
             // lbElneNorFileInsight
             // 
@@ -174,7 +174,7 @@ namespace CyberLock
             this.btnXRules.TabIndex = 60;
             this.btnXRules.TabStop = false;
             this.btnXRules.UseVisualStyleBackColor = false;
-            this.btnXRules.Click += new System.EventHandler(this.btnXRules_Click);
+            this.btnXRules.Click += new System.EventHandler(this.btnClose_Click);
             this.btnXRules.MouseEnter += new System.EventHandler(this.btnXRules_MouseEnter);
             this.btnXRules.MouseLeave += new System.EventHandler(this.btnXRules_MouseLeave);
             // 
@@ -272,7 +272,7 @@ namespace CyberLock
             this.cbbRuleType.Size = new System.Drawing.Size(168, 21);
             this.cbbRuleType.TabIndex = 6;
             this.cbbRuleType.Text = "Exact Match on \"File\"";
-            this.cbbRuleType.SelectedValueChanged += new System.EventHandler(this.cbbRuleType_SelectedValueChanged);
+            this.cbbRuleType.SelectedValueChanged += new System.EventHandler(this.cbbRuleType_SelectedIndexChanged);
             this.cbbRuleType.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cbbRuleType_KeyPress);
             // 
             // cbbAction
@@ -342,7 +342,7 @@ namespace CyberLock
             this.cbDigitalSignature.TabIndex = 3;
             this.cbDigitalSignature.Text = "Digital Signature";
             this.cbDigitalSignature.UseVisualStyleBackColor = true;
-            this.cbDigitalSignature.Click += new System.EventHandler(this.cbDigitalSignature_Click);
+            this.cbDigitalSignature.Click += new System.EventHandler(this.cbDigitalSignature_CheckedChanged);
             // 
             // lbInclude
             // 
@@ -366,8 +366,8 @@ namespace CyberLock
             this.cbbCyberLockMode.Size = new System.Drawing.Size(251, 21);
             this.cbbCyberLockMode.TabIndex = 13;
             this.cbbCyberLockMode.Text = "CyberLock Green Mode (Normal Mode)";
-            this.cbbCyberLockMode.TextChanged += new System.EventHandler(this.cbbCyberLockMode_TextChanged);
-            this.cbbCyberLockMode.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cbbCyberLockMode_KeyPress);
+            this.cbbCyberLockMode.TextChanged += new System.EventHandler(this.txtRulePath_TextChanged);
+            this.cbbCyberLockMode.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cbbLandeRenMode_KeyPress);
             // 
             // lbParentProcessPathRules
             // 
@@ -419,7 +419,7 @@ namespace CyberLock
             this.cbbWhitelistCloudResult.Size = new System.Drawing.Size(150, 21);
             this.cbbWhitelistCloudResult.TabIndex = 71;
             this.cbbWhitelistCloudResult.Text = "Trusted";
-            this.cbbWhitelistCloudResult.TextChanged += new System.EventHandler(this.cbbWhitelistCloudResult_TextChanged);
+            this.cbbWhitelistCloudResult.TextChanged += new System.EventHandler(this.cbbWhitelistCloudResult_SelectedIndexChanged);
             this.cbbWhitelistCloudResult.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cbbWhitelistCloudResult_KeyPress);
             // 
             // lbWhitelistCloudResultEqualTo
@@ -502,7 +502,7 @@ namespace CyberLock
             this.cbDigitalSignatureVerified.TabIndex = 13;
             this.cbDigitalSignatureVerified.Text = "Signature \"Verified\"";
             this.cbDigitalSignatureVerified.UseVisualStyleBackColor = true;
-            this.cbDigitalSignatureVerified.CheckedChanged += new System.EventHandler(this.cbDigitalSignatureVerified_CheckedChanged);
+            this.cbDigitalSignatureVerified.CheckedChanged += new System.EventHandler(this.cbDigitalSignatureValid_CheckedChanged);
             // 
             // cbDigitalSignatureValid
             // 
@@ -529,7 +529,7 @@ namespace CyberLock
             this.txtSignerThumbprint.Name = "txtSignerThumbprint";
             this.txtSignerThumbprint.Size = new System.Drawing.Size(348, 18);
             this.txtSignerThumbprint.TabIndex = 11;
-            this.txtSignerThumbprint.TextChanged += new System.EventHandler(this.txtSignerThumbprint_TextChanged);
+            this.txtSignerThumbprint.TextChanged += new System.EventHandler(this.txtSignerName_TextChanged);
             // 
             // txtSignerName
             // 
@@ -594,8 +594,8 @@ namespace CyberLock
             this.tbElneNor.TabIndex = 15;
             this.tbElneNor.TickStyle = System.Windows.Forms.TickStyle.None;
             this.tbElneNor.Value = 33;
-            this.tbElneNor.Scroll += new System.EventHandler(this.tbElneNor_Scroll);
-            this.tbElneNor.MouseUp += new System.Windows.Forms.MouseEventHandler(this.tbElneNor_MouseUp);
+            this.tbElneNor.Scroll += new System.EventHandler(this.tbFileInsight_Scroll);
+            this.tbElneNor.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lbScoreFileInsight_MouseUp);
             // 
             // cbAutoForward
             // 
@@ -699,9 +699,9 @@ namespace CyberLock
             this.pnNext.Name = "pnNext";
             this.pnNext.Size = new System.Drawing.Size(184, 67);
             this.pnNext.TabIndex = 95;
-            this.pnNext.Click += new System.EventHandler(this.pnNext_Click);
-            this.pnNext.MouseEnter += new System.EventHandler(this.pnNext_MouseEnter);
-            this.pnNext.MouseLeave += new System.EventHandler(this.pnNext_MouseLeave);
+            this.pnNext.Click += new System.EventHandler(this.btnNext_Click);
+            this.pnNext.MouseEnter += new System.EventHandler(this.ButtonPanel3_MouseEnter);
+            this.pnNext.MouseLeave += new System.EventHandler(this.ButtonPanel3_MouseLeave);
             // 
             // lbNext
             // 
@@ -715,8 +715,8 @@ namespace CyberLock
             this.lbNext.TabIndex = 93;
             this.lbNext.Text = "Next";
             this.lbNext.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lbNext.Click += new System.EventHandler(this.pnNext_Click);
-            this.lbNext.MouseEnter += new System.EventHandler(this.pnNext_MouseEnter);
+            this.lbNext.Click += new System.EventHandler(this.btnNext_Click);
+            this.lbNext.MouseEnter += new System.EventHandler(this.ButtonPanel3_MouseEnter);
             // 
             // pbNext
             // 
@@ -728,8 +728,8 @@ namespace CyberLock
             this.pbNext.Size = new System.Drawing.Size(40, 40);
             this.pbNext.TabIndex = 91;
             this.pbNext.TabStop = false;
-            this.pbNext.Click += new System.EventHandler(this.pnNext_Click);
-            this.pbNext.MouseEnter += new System.EventHandler(this.pnNext_MouseEnter);
+            this.pbNext.Click += new System.EventHandler(this.btnNext_Click);
+            this.pbNext.MouseEnter += new System.EventHandler(this.ButtonPanel3_MouseEnter);
             // 
             // pnDone
             // 
@@ -742,8 +742,8 @@ namespace CyberLock
             this.pnDone.Size = new System.Drawing.Size(184, 67);
             this.pnDone.TabIndex = 96;
             this.pnDone.Click += new System.EventHandler(this.pnDone_Click);
-            this.pnDone.MouseEnter += new System.EventHandler(this.pnDone_MouseEnter);
-            this.pnDone.MouseLeave += new System.EventHandler(this.pnDone_MouseLeave);
+            this.pnDone.MouseEnter += new System.EventHandler(this.ButtonPanel1_MouseEnter);
+            this.pnDone.MouseLeave += new System.EventHandler(this.ButtonPanel1_MouseLeave);
             // 
             // lbDone
             // 
@@ -758,7 +758,7 @@ namespace CyberLock
             this.lbDone.Text = "Done";
             this.lbDone.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lbDone.Click += new System.EventHandler(this.pnDone_Click);
-            this.lbDone.MouseEnter += new System.EventHandler(this.pnDone_MouseEnter);
+            this.lbDone.MouseEnter += new System.EventHandler(this.ButtonPanel1_MouseEnter);
             // 
             // pbDone
             // 
@@ -771,7 +771,7 @@ namespace CyberLock
             this.pbDone.TabIndex = 91;
             this.pbDone.TabStop = false;
             this.pbDone.Click += new System.EventHandler(this.pnDone_Click);
-            this.pbDone.MouseEnter += new System.EventHandler(this.pnDone_MouseEnter);
+            this.pbDone.MouseEnter += new System.EventHandler(this.ButtonPanel1_MouseEnter);
             // 
             // pnDenyWrite
             // 
@@ -783,9 +783,9 @@ namespace CyberLock
             this.pnDenyWrite.Name = "pnDenyWrite";
             this.pnDenyWrite.Size = new System.Drawing.Size(184, 67);
             this.pnDenyWrite.TabIndex = 94;
-            this.pnDenyWrite.Click += new System.EventHandler(this.pnDenyWrite_Click);
-            this.pnDenyWrite.MouseEnter += new System.EventHandler(this.pnDenyWrite_MouseEnter);
-            this.pnDenyWrite.MouseLeave += new System.EventHandler(this.pnDenyWrite_MouseLeave);
+            this.pnDenyWrite.Click += new System.EventHandler(this.btnCancel_Click);
+            this.pnDenyWrite.MouseEnter += new System.EventHandler(this.ButtonPanel4_MouseEnter);
+            this.pnDenyWrite.MouseLeave += new System.EventHandler(this.ButtonPanel4_MouseLeave);
             // 
             // lbDenyWrite
             // 
@@ -799,8 +799,8 @@ namespace CyberLock
             this.lbDenyWrite.TabIndex = 93;
             this.lbDenyWrite.Text = "Deny Write";
             this.lbDenyWrite.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lbDenyWrite.Click += new System.EventHandler(this.pnDenyWrite_Click);
-            this.lbDenyWrite.MouseEnter += new System.EventHandler(this.pnDenyWrite_MouseEnter);
+            this.lbDenyWrite.Click += new System.EventHandler(this.btnCancel_Click);
+            this.lbDenyWrite.MouseEnter += new System.EventHandler(this.ButtonPanel4_MouseEnter);
             // 
             // pbDenyWrite
             // 
@@ -812,8 +812,8 @@ namespace CyberLock
             this.pbDenyWrite.Size = new System.Drawing.Size(40, 40);
             this.pbDenyWrite.TabIndex = 91;
             this.pbDenyWrite.TabStop = false;
-            this.pbDenyWrite.Click += new System.EventHandler(this.pnDenyWrite_Click);
-            this.pbDenyWrite.MouseEnter += new System.EventHandler(this.pnDenyWrite_MouseEnter);
+            this.pbDenyWrite.Click += new System.EventHandler(this.btnCancel_Click);
+            this.pbDenyWrite.MouseEnter += new System.EventHandler(this.ButtonPanel4_MouseEnter);
             // 
             // pnPrevious
             // 
@@ -826,9 +826,9 @@ namespace CyberLock
             this.pnPrevious.Size = new System.Drawing.Size(184, 67);
             this.pnPrevious.TabIndex = 95;
             this.pnPrevious.Visible = false;
-            this.pnPrevious.Click += new System.EventHandler(this.pnPrevious_Click);
-            this.pnPrevious.MouseEnter += new System.EventHandler(this.pnPrevious_MouseEnter);
-            this.pnPrevious.MouseLeave += new System.EventHandler(this.pnPrevious_MouseLeave);
+            this.pnPrevious.Click += new System.EventHandler(this.btnFinish_Click);
+            this.pnPrevious.MouseEnter += new System.EventHandler(this.ButtonPanel2_MouseEnter);
+            this.pnPrevious.MouseLeave += new System.EventHandler(this.ButtonPanel2_MouseLeave);
             // 
             // lbPrevious
             // 
@@ -842,8 +842,8 @@ namespace CyberLock
             this.lbPrevious.TabIndex = 93;
             this.lbPrevious.Text = "Previous";
             this.lbPrevious.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lbPrevious.Click += new System.EventHandler(this.pnPrevious_Click);
-            this.lbPrevious.MouseEnter += new System.EventHandler(this.pnPrevious_MouseEnter);
+            this.lbPrevious.Click += new System.EventHandler(this.btnFinish_Click);
+            this.lbPrevious.MouseEnter += new System.EventHandler(this.ButtonPanel2_MouseEnter);
             // 
             // pbPrevious
             // 
@@ -855,8 +855,8 @@ namespace CyberLock
             this.pbPrevious.Size = new System.Drawing.Size(40, 40);
             this.pbPrevious.TabIndex = 91;
             this.pbPrevious.TabStop = false;
-            this.pbPrevious.Click += new System.EventHandler(this.pnPrevious_Click);
-            this.pbPrevious.MouseEnter += new System.EventHandler(this.pnPrevious_MouseEnter);
+            this.pbPrevious.Click += new System.EventHandler(this.btnFinish_Click);
+            this.pbPrevious.MouseEnter += new System.EventHandler(this.ButtonPanel2_MouseEnter);
             // 
             // pnPreviousPlaceholder
             // 
@@ -877,7 +877,7 @@ namespace CyberLock
             this.txtRulePath.Name = "txtRulePath";
             this.txtRulePath.Size = new System.Drawing.Size(524, 18);
             this.txtRulePath.TabIndex = 36;
-            this.txtRulePath.DoubleClick += new System.EventHandler(this.txtRulePath_DoubleClick);
+            this.txtRulePath.DoubleClick += new System.EventHandler(this.btnBrowsePath_Click);
             // 
             // txtRulePathFinal
             // 
@@ -913,9 +913,9 @@ namespace CyberLock
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "CyberLock";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.RulesWizard_FormClosing);
-            this.Load += new System.EventHandler(this.RulesWizard_Load);
-            this.Shown += new System.EventHandler(this.RulesWizard_Shown);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormClosing);
+            this.Load += new System.EventHandler(this.Load_RulesWizard);
+            this.Shown += new System.EventHandler(this.Shown_RulesWizard);
             ((System.ComponentModel.ISupportInitialize)(this.pbFolderRules)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbFolderParentRules)).EndInit();
             this.pnElement1.ResumeLayout(false);

@@ -91,15 +91,15 @@ namespace CyberLock
                     txtRulePath.BackColor = Colors.PromptButtonColor;
                     txtRulePathFinal.BackColor = Colors.PromptButtonColor;
                     tbElneNor.BackColor = Colors.WhiteColor;
-                    awr.BackColor = Colors.PromptButtonColor;
-                    awu.BackColor = Colors.PromptButtonColor;
-                    awx.BackColor = Colors.PromptButtonColor;
-                    axa.BackColor = Colors.PromptButtonColor;
-                    axd.BackColor = Colors.PromptButtonColor;
-                    aws.ForeColor = Colors.LabelColor;
-                    awv.ForeColor = Colors.LabelColor;
-                    awy.ForeColor = Colors.LabelColor;
-                    axb.ForeColor = Colors.LabelColor;
+                    pnDone.BackColor = Colors.PromptButtonColor;
+                    pnPrevious.BackColor = Colors.PromptButtonColor;
+                    pnNext.BackColor = Colors.PromptButtonColor;
+                    pnDenyWrite.BackColor = Colors.PromptButtonColor;
+                    pnPreviousPlaceholder.BackColor = Colors.PromptButtonColor;
+                    lbDone.ForeColor = Colors.LabelColor;
+                    lbPrevious.ForeColor = Colors.LabelColor;
+                    lbNext.ForeColor = Colors.LabelColor;
+                    lbDenyWrite.ForeColor = Colors.LabelColor;
                 }
 
                 if (LocalSettings._ScreenDPI < 1.5 && LocalSettings._ScreenDPI >= 1.25)
@@ -134,30 +134,30 @@ namespace CyberLock
                     return;
                 }
 
-                if (awe == 1)
+                if (ruleId == 1)
                 {
                 // Digital Signature
 
-                    awu.Visible = false;
+                    pnPrevious.Visible = false;
 
-                    awx.Visible = true;
+                    pnNext.Visible = true;
 
                 // Show that we can use all digital signatures
                     cbAllDigitalSignatures.Visible = true;
                 }
-                else if (awe == 4)
+                else if (ruleId == 4)
                 {
-                    awx.Visible = true;
+                    pnNext.Visible = true;
 
                     lbFinish.Text = CurrentData.RM.GetString("UI716") + Environment.NewLine + CurrentData.RM.GetString("UI715");
                 }
 
-                awg = false;
+                ruleEnabled = false;
 
             // Scroll back panels around
-                awe--;
+                ruleId--;
 
-                Scroll_Back_Wizard();
+                UpdateRule();
 
             // Scroll
                 ScrollPanelTimer.Enabled = true;
@@ -203,10 +203,10 @@ namespace CyberLock
                     return;
                 }
 
-                if (awe == 0)
+                if (ruleId == 0)
                 {
                 // Rules Wizard >> Rule Type / Path / Action Check
-                    Scroll_Back_Wizard();
+                    UpdateRule();
 
                     if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI22B0")))
                     {
@@ -218,7 +218,7 @@ namespace CyberLock
                         return;
                     }
 
-                    Scroll_Back_Wizard();
+                    UpdateRule();
 
                     if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6048")) && txtRulePath.Text.Length < 3)
                     {
@@ -230,7 +230,7 @@ namespace CyberLock
                         return;
                     }
 
-                    Scroll_Back_Wizard();
+                    UpdateRule();
 
                     if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6104")) && !Directory.Exists(txtRulePath.Text))
                     {
@@ -242,7 +242,7 @@ namespace CyberLock
                         return;
                     }
 
-                    Scroll_Back_Wizard();
+                    UpdateRule();
 
                 // Rules Wizard >> Action
                     if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("UI22B0")))
@@ -255,9 +255,9 @@ namespace CyberLock
                         return;
                     }
 
-                    Scroll_Back_Wizard();
+                    UpdateRule();
 
-                    awu.Visible = true;
+                    pnPrevious.Visible = true;
 
                     if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6046")))
                     {
@@ -266,27 +266,27 @@ namespace CyberLock
 
                         cbAllDigitalSignatures.Visible = false;
 
-                        txtSignerName.Text = avr;
-                        txtSignerThumbprint.Text = avs;
+                        txtSignerName.Text = signerName;
+                        txtSignerThumbprint.Text = signerThumbprint;
                     }
                     else if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6047")))
                     {
-                        awx.Visible = false;
+                        pnNext.Visible = false;
 
                         cbAllDigitalSignatures.Visible = false;
 
-                        txtSignerName.Text = avr;
-                        txtSignerThumbprint.Text = avs;
+                        txtSignerName.Text = signerName;
+                        txtSignerThumbprint.Text = signerThumbprint;
                     }
                     else if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("UI6104")))
                     {
                     // Directory rule skips ahead
-                        awx.Visible = false;
+                        pnNext.Visible = false;
 
-                        awe = 3;
+                        ruleId = 3;
                     }
                 }
-                else if (awe == 1)
+                else if (ruleId == 1)
                 {
                 // Digital Signature
                     if (cbDigitalSignature.Checked)
@@ -299,24 +299,24 @@ namespace CyberLock
                             return;
                         }
 
-                        Scroll_Back_Wizard();
+                        UpdateRule();
                     }
                 }
-                else if (awe == 3)
+                else if (ruleId == 3)
                 {
                 // Finish
-                    awx.Visible = false;
+                    pnNext.Visible = false;
 
                     txtRulePathFinal.Text = txtRulePath.Text;
                 }
 
                 // Scroll Normally
-                awg = true;
+                ruleEnabled = true;
 
                 // Scroll Forward
-                awe++;
+                ruleId++;
 
-                Scroll_Back_Wizard();
+                UpdateRule();
 
                 Prevent_Flicker();
 

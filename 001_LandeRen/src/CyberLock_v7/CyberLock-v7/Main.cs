@@ -35,12 +35,12 @@ namespace CyberLock
 
         private bool aqr()
         {
-            return apd;
+            return _stateFlag13;
         }
 
         private bool aqs()
         {
-            return apd;
+            return _stateFlag13;
         }
 
         private void aqt()

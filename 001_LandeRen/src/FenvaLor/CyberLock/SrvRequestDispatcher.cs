@@ -93,11 +93,12 @@ namespace CyberLock
                         ctx.Info.FileSize,
                         ctx.Info.ParentProcessID,
                         ctx.Info.ParentProcessName,
-                        ctx.Info.ParentProcessPath);
+                        ctx.Info.ParentProcessPath,
+                        0, 0, -1, -1.0, -1, 0, 0, null, -1, -1, -1, -1);
 
                     try
                     {
-                        if (currentMode == VSMode.Expired || currentMode == VSMode.Disabled)
+                        if (currentMode == VSMode.Expired || currentMode == VSMode.DisableProtection)
                         {
                             authOutcome = AuthorizationOutcome.Final(true, DecisionReason.ModeBypass, processContainer.RuleID);
                             CompleteProcess(ctx, authOutcome.GetFinalAllow(), ref contextCompleted);
@@ -311,7 +312,7 @@ namespace CyberLock
                         string lowerPath = rule.RulePath.ToLower();
 
                         if (!processContainer.possibleExploit && rule.EnableRule == 1 && rule.Action.Equals("2") && rule.Ruleset.Equals(LocalSettings._CurrentRuleset) && 
-                            CurrentData.RuleModeMatches(processContainer.currentMode, rule.CyberLockMode) &&
+                            CurrentData.RuleModeMatches(processContainer.currentMode, rule.LandeRenMode) &&
                             rule.RuleType.Equals("3") && rule.RulePath.Length > 2 && processContainer.newProcess.ProcessPath.ToLower().EndsWith(rule.RulePath.ToLower()))
                         {
                             processContainer.newProcess.Action = CurrentData.RM.GetString("2");
@@ -340,7 +341,7 @@ namespace CyberLock
 
         private void EvaluateProcessAccess(ProcessContainer processContainer, ProcessCreationCtx ctx, ProcessIdentity processIdentity, VSMode currentMode, bool userForLogEnriched)
         {
-            if (ctx.Info != null && !processContainer.allows && currentMode != VSMode.Expired && currentMode != VSMode.Disabled)
+            if (ctx.Info != null && !processContainer.allows && currentMode != VSMode.Expired && currentMode != VSMode.DisableProtection)
             {
                 try
                 {

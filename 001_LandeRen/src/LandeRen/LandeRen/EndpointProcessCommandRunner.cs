@@ -58,15 +58,15 @@ namespace CyberLock
             {
                 return CreateFailure(df.cfj("", 7), df.cfj("", 3));
             }
-            if (string.Equals(command.ActionType, df.cfj("", 1), StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(command.ActionType, AllowProcessActionType, StringComparison.OrdinalIgnoreCase))
             {
                 return ApplyAllowProcess(command);
             }
-            if (string.Equals(command.ActionType, df.cfj("", 7), StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(command.ActionType, DeleteProcessActionType, StringComparison.OrdinalIgnoreCase))
             {
                 return ApplyDeleteProcess(command);
             }
-            if (string.Equals(command.ActionType, df.cfj("", 7), StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(command.ActionType, AnalyzeWithSiriusActionType, StringComparison.OrdinalIgnoreCase))
             {
                 return ApplyAnalyzeWithSirius(command);
             }

@@ -125,7 +125,7 @@ namespace CyberLock
 				{
 					this.OfflineModeToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 1));
 				}
-				if (!LocalSettings._USBSupport || this.aoq <= 0 || this.pbShieldProgressBar.Visible)
+				if (!LocalSettings._USBSupport || this._stateCounter1 <= 0 || this.pbShieldProgressBar.Visible)
 				{
 					this.lbUSB.Visible = false;
 				}
@@ -198,9 +198,9 @@ namespace CyberLock
 		{
 			checked
 			{
-				if (this.aoo)
+				if (this._stateFlag1)
 				{
-					this.aop = true;
+					this._stateFlag2 = true;
 					this.Left = Cursor.Position.X - LocalSettings._FormLeft;
 					this.Top = Cursor.Position.Y - LocalSettings._FormTop;
 				}
@@ -209,7 +209,7 @@ namespace CyberLock
 
 		private void pbShield_MouseUp(object c, MouseEventArgs e)
 		{
-			this.aoo = false;
+			this._stateFlag1 = false;
 			LocalSettings._FormLeft = this.Left;
 			LocalSettings._FormTop = this.Top;
 			VSSettings.SetIntegerItem(df.cfj("", 7), LocalSettings._FormLeft);
@@ -228,20 +228,20 @@ namespace CyberLock
 				{
 					if (LocalSettings._MoveMe)
 					{
-						this.aoo = true;
-						this.aop = false;
+						this._stateFlag1 = true;
+						this._stateFlag2 = false;
 						LocalSettings._FormLeft = checked(Cursor.Position.X - this.Left);
 						LocalSettings._FormTop = checked(Cursor.Position.Y - this.Top);
 					}
-					if (this.aoy)
+					if (this._stateFlag9)
 					{
-						this.aoy = false;
-						this.apj.Start();
+						this._stateFlag9 = false;
+						this._tertiaryTimer.Start();
 					}
-					else if (this.apa < SystemInformation.DoubleClickTime)
+					else if (this._stateCounter3 < SystemInformation.DoubleClickTime)
 					{
-						this.aoz = true;
-						this.aoy = true;
+						this._stateFlag10 = true;
+						this._stateFlag9 = true;
 					}
 				}
 			}
@@ -255,14 +255,14 @@ namespace CyberLock
 		{
 			try
 			{
-				if (LocalSettings._DisableLeftClick && !this.aop)
+				if (LocalSettings._DisableLeftClick && !this._stateFlag2)
 				{
 					this.OpenMiniPrompt(CurrentData.RM.GetString(df.cfj("", 7)));
 					return;
 				}
-				if (this.aop)
+				if (this._stateFlag2)
 				{
-					this.aop = false;
+					this._stateFlag2 = false;
 					return;
 				}
 				VSMode mode = CurrentData.GetMode();

@@ -143,7 +143,7 @@ internal partial class Main : Form
         _tertiaryTimer = new System.Timers.Timer();
         _stopwatch = new Stopwatch();
         _numericSetting = 537;
-        aqq();
+        InitializeComponent();
         _commandProcessor = CreateCommandProcessor();
         _maintenanceCoordinator = CreateMaintenanceCoordinator();
     }
@@ -154,23 +154,20 @@ internal partial class Main : Form
         {
             var localActions = new EndpointProcessCommandLocalActions(
                 whitelistStorage: CurrentData._whitelistStorage,
-                getVisibleWhitelistRows: CurrentData.VisibleList,
-                refreshWhitelistDisplay: CurrentData.GUIListRefresh,
-                addToWhitelist: CurrentData.AddToWhitelist,
-                markWhitelistCloudSyncPending: CurrentData.MarkWhitelistCloudSyncPending,
-                hideProcess: CurrentData.HideProcess,
-                stopProcess: CurrentData.StopProcess,
-                logPrefix: df.cfj("", 4));
+                loadSnapshotItems: CurrentData.GetWhiteListItemsSnapshotCopy,
+                replaceSnapshotItems: CurrentData.ResetWhiteListItems,
+                removeFirewallRule: path => CSM.Get().CheckRemoveFirewallRule(df.cfj("", 4), path),
+                markWhitelistPendingSync: CurrentData.MarkWhitelistCloudSyncPending);
 
             return new EndpointProcessCommandProcessor(
-                fetchPendingCommands: pageSize => LorviTo.FetchPendingProcessCommands(pageSize),
-                acknowledgeCommand: commandId => LorviTo.AcknowledgeProcessCommand(commandId),
-                reportCommandResult: (commandId, executed, status, message, pid) =>
+                pullCommands: pageSize => LorviTo.FetchPendingProcessCommands(pageSize),
+                markCommandStarted: commandId => LorviTo.AcknowledgeProcessCommand(commandId),
+                acknowledgeCommand: (commandId, executed, status, message, pid) =>
                     LorviTo.ReportProcessCommandResult(commandId, executed, status, message, pid),
-                executeCommand: command => ExecuteCommand(localActions, command),
-                isEnabled: () => LocalSettings.CommandPollingEnabled,
-                isDeviceEligible: aqr,
-                nowUtc: () => DateTime.UtcNow,
+                applyLocalCommand: command => ExecuteCommand(localActions, command),
+                isEligible: () => LocalSettings.CommandPollingEnabled,
+                isShuttingDown: aqr,
+                utcNow: () => DateTime.UtcNow,
                 logInfo: message => DeveloperLog.LogInfo(message),
                 logError: message => DeveloperLog.LogError(message));
         }
@@ -205,17 +202,17 @@ internal partial class Main : Form
             if (_commandProcessor is not null)
             {
                 return new WmcMaintenanceCoordinator(
-                    commandProcessor: _commandProcessor,
-                    registerDeviceIfNeeded: () => LorviTo.RegisterDevice(),
-                    hasReconnectContext: () => LorviTo.Instance.InstantConnection.HasReconnectContext,
-                    ensureRealtimeConnection: () => LorviTo.Instance.InstantConnection.EnsureConnectionHealthyAsync(default(CancellationToken)),
-                    isCloudAuthenticated: () => !string.IsNullOrWhiteSpace(LorviTo.Instance.MachineKey)
+                    endpointProcessCommandProcessor: _commandProcessor,
+                    registerDevice: () => LorviTo.RegisterDevice(),
+                    hasSignalRReconnectContext: () => LorviTo.Instance.InstantConnection.HasReconnectContext,
+                    ensureSignalRHealthyAsync: () => LorviTo.Instance.InstantConnection.EnsureConnectionHealthyAsync(default(CancellationToken)),
+                    isEligible: () => !string.IsNullOrWhiteSpace(LorviTo.Instance.MachineKey)
                         && LorviTo.Instance.IsUserLoggedIn
                         && LorviTo.IsProUser(),
-                    isOfflineMode: () => LocalSettings._OfflineMode,
-                    isUserSignedIn: () => LorviTo.Instance.IsUserLoggedIn,
-                    isBlocklistSyncDue: aqs,
-                    nowUtc: () => DateTime.UtcNow,
+                    isOffline: () => LocalSettings._OfflineMode,
+                    isLoggedIn: () => LorviTo.Instance.IsUserLoggedIn,
+                    isShuttingDown: aqs,
+                    utcNow: () => DateTime.UtcNow,
                     logInfo: message => DeveloperLog.LogInfo(message),
                     logError: message => DeveloperLog.LogError(message));
             }

@@ -192,6 +192,21 @@ namespace CyberLock
                 { "VulnerableAppsList", new StringSettingsData(string.Empty) },
                 { "WindowsExludedVulnerableAppsList", new StringSettingsData(string.Empty) },
                 { "ExcludedTCPAppsList", new StringSettingsData(string.Empty) },
+                { "AuthToken", new StringSettingsData(string.Empty) },
+                { "CachedVersionNumber", new StringSettingsData(string.Empty) },
+                { "UserId", new StringSettingsData(string.Empty) },
+                { "FirstRunError", new BooleanSettingsData(false) },
+                { "FirstRunFirewallNotOn", new BooleanSettingsData(false) },
+                { "FirstRunFirewallOn", new BooleanSettingsData(false) },
+                { "ActivationKey", new StringSettingsData(string.Empty) },
+                { "ExpiryDate", new DateSettingsData(DateTime.MinValue) },
+                { "FullyActivated", new BooleanSettingsData(false) },
+                { "Str60", new StringSettingsData(string.Empty) },
+                { "_AppLeft", new IntegerSettingsData(0) },
+                { "_AppTop", new IntegerSettingsData(0) },
+                { "49547C434C5F454E47494E45", new StringSettingsData(string.Empty) },
+                { "4954964B4F5277417A7A443F756B7946627A6370", new StringSettingsData(string.Empty) },
+                { "4954964C434B5F4C4F474F", new StringSettingsData(string.Empty) },
             };
             if (!File.Exists(_path) && !Storage.InitializeSettingsFileSchema(_path))
             {

@@ -151,6 +151,22 @@ namespace CyberLock
             }
         }
 
+        // Endpoint process commands (EndpointProcessCommandProcessor): pull, started mark, acknowledgement.
+        internal static IList<EndpointProcessCommand> FetchPendingProcessCommands(int take)
+        {
+            return Instance.GetPendingProcessCommands(take);
+        }
+
+        internal static EndpointProcessCommandAckResponse AcknowledgeProcessCommand(long commandId)
+        {
+            return Instance.MarkProcessCommandStarted(commandId);
+        }
+
+        internal static EndpointProcessCommandAckResponse ReportProcessCommandResult(long commandId, bool success, string errorMessage, string errorCode, int? resultScore)
+        {
+            return Instance.AckProcessCommand(commandId, success, errorMessage, errorCode, resultScore);
+        }
+
         internal static bool LoadSettingFromCloud()
         {
             try

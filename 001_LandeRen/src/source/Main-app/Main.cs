@@ -90,9 +90,9 @@ namespace CyberLock
                     if (CurrentData.UsingProductKey(LocalSettings._Email))
                     {
                         LocalSettings._RegCode = "product key";
-                        VSSettings.SetStringItem("Reg Code", LocalSettings._RegCode);
+                        VSSettings.SetStringItem("RegCode", LocalSettings._RegCode);
                     }
-                    else if (LocalSettings._LandeRenPro)
+                    else if (LocalSettings._CyberLockPro)
                     {
                         if (MessageBox.Show(new Form { TopMost = true }, CurrentData.RM.GetString("RegistrationInfoMissing") +
                                                                      Environment.NewLine + Environment.NewLine +
@@ -113,13 +113,13 @@ namespace CyberLock
                 {
                     if (CurrentData.InternetIsActive)
                     {
-                        if (LocalSettings._LandeRenPro)
+                        if (LocalSettings._CyberLockPro)
                         {
                             if (CurrentData.NISTTime <= LorviTo.GetExpirationDate())
                             {
-                                LocalSettings._LandeRenPro = true;
+                                LocalSettings._CyberLockPro = true;
 
-                                VSSettings.SetBooleanItem("Licensed User", true);
+                                VSSettings.SetBooleanItem("CyberLockPro", true);
 
                                 Opacity = LocalSettings._Opacity / 100.0;
                                 Visible = true;
@@ -131,22 +131,22 @@ namespace CyberLock
                             }
                             else
                             {
-                                HandleExpiredLicense();
+                                ExpireProLicense();
                                 OpenSettings(15);
                             }
                         }
                         else
                         {
-                            LocalSettings._LandeRenPro = false;
-                            VSSettings.SetBooleanItem("ProStatus", false);
+                            LocalSettings._CyberLockPro = false;
+                            VSSettings.SetBooleanItem("CyberLockPro", false);
                         }
                     }
                 }
                 catch (Exception d)
                 {
-                    LocalSettings._LandeRenPro = false;
+                    LocalSettings._CyberLockPro = false;
                 }
-                AssignContextMenu();
+                SetContextMenuLayout();
 
                 RegisterToolStripMenuItem.Visible = false;
                 HIWToolStripMenuItem.Visible = false;
@@ -182,25 +182,25 @@ namespace CyberLock
 
                 BackgroundWorkerAfterVSLoadsHandler();
 
-                if (CurrentData.InternetIsActive && !LocalSettings._FirstRun && LocalSettings._UpdateNotify && !IsExiting)
+                if (CurrentData.InternetIsActive && !LocalSettings._FirstRun && LocalSettings._UpdateNotify && !_stateFlag6)
                 {
-                    DownLoadConfigAndCheckForDotNetFiveUpdate();
+                    CheckForVSUpdate();
                 }
 
-                BackGroundThreadManageVSStatus = new Thread(ThreadBgVSStatusHandler)
+                _primaryThread = new Thread(ModeMonitorLoop)
                 {
                     IsBackground = true,
                     Priority = ThreadPriority.Highest
                 };
-                BackGroundThreadManageVSStatus.Start();
+                _primaryThread.Start();
 
-                BackGroundThreadAutoPause = new Thread(ThreadAutoPause)
+                _secondaryThread = new Thread(MaintenanceLoop)
                 {
                     IsBackground = true,
                 };
-                BackGroundThreadAutoPause.Start();
+                _secondaryThread.Start();
                 
-                if (IsExiting) return;
+                if (_stateFlag6) return;
                 if (LocalSettings._EnableSiriusGPT == true)
                 {
                     if (CurrentData.InternetIsActive == true &&
@@ -217,22 +217,22 @@ namespace CyberLock
                         SiriusGPTTrayIcon.Visible = true;
                     }
 
-                    StartSiriusGPT();
+                    // StartSiriusGPT(); is defined nowhere: the first SiriusGPT scan is started by MaintenanceLoop (tick 12)
                 }
 
                 if (CurrentData.WindowsSandboxIsInstalled == false)
                 {
                     LocalSettings._EnableSandboxButton = false;
-                    VSSettings.SetBooleanItem("Lvt5Qq", LocalSettings._EnableSandboxButton);
+                    VSSettings.SetBooleanItem("EnableSandboxButton", LocalSettings._EnableSandboxButton);
                     LocalSettings._EmailClientLinks = 0;
-                    VSSettings.SetIntegerItem("dI8hQh", LocalSettings._EmailClientLinks);
+                    VSSettings.SetIntegerItem("EmailClientLinks", LocalSettings._EmailClientLinks);
                 }
 
                 if (LocalSettings._FirstRun)
                 {
                     if (!LocalSettings._SilentInstall)
                     {
-                        Show_WelcomeToHS(1);
+                        OpenHowItWorks(1);
                     }
                     else
                     {
@@ -244,7 +244,7 @@ namespace CyberLock
                     LocalSettings._DisableMainOnTop = false;
                 }
 
-                CleanUpUtility();
+                // CleanUpUtility(); is defined nowhere: MaintenanceLoop does the periodic cleanups
 
                 Opacity = LocalSettings._Opacity / 100.0;
                 BringToFront();
@@ -275,7 +275,7 @@ namespace CyberLock
 
             if (string.IsNullOrEmpty(LocalSettings._MachineName) || string.IsNullOrEmpty(LocalSettings._GUID))
             {
-                LoadDefaultsOrRecover();
+                SaveMachineIdentity();
             }
 
             LocalSettings._DisableMainOnTop = true;
@@ -285,7 +285,7 @@ namespace CyberLock
                 {
                     LocalSettings.LoadSettingsIntoVariables();
 
-                    LocalSettings._LandeRenPro = true;
+                    LocalSettings._CyberLockPro = true;
                     LocalSettings._Email = loginForm.Username();
                     LocalSettings._RegCode = loginForm.Password();
                     LocalSettings._EnableSiriusGPT = true;
@@ -312,13 +312,13 @@ namespace CyberLock
             LocalSettings._DisableMainOnTop = false;
             LocalSettings._FirstRun = false;
             
-            VSSettings.SetBooleanItem("Q9761001", LocalSettings._FirstRun);
+            VSSettings.SetBooleanItem("FirstRun", LocalSettings._FirstRun);
             
         }
 
         private void CheckTrialStatus()
         {
-            DateTime trialTime = SQL.CheckTrial(VSSettings.GetStringItem("Q9761001"), VSSettings.GetStringItem("9167compare"));
+            DateTime trialTime = SQL.CheckTrial(VSSettings.GetStringItem("MachineName"), VSSettings.GetStringItem("GUID"));
 
             if (trialTime == DateTime.Parse(@"1900-01-01", CultureInfo.InvariantCulture))
             {
@@ -338,7 +338,7 @@ namespace CyberLock
 
                     if (string.IsNullOrEmpty(LocalSettings._MachineName) || string.IsNullOrEmpty(LocalSettings._GUID))
                     {
-                        LoadDefaultsOrRecover();
+                        SaveMachineIdentity();
                     }
                     LocalSettings._DisableMainOnTop = true;
 
@@ -348,7 +348,7 @@ namespace CyberLock
                         {
                             LocalSettings.LoadSettingsIntoVariables();
 
-                            LocalSettings._LandeRenPro = LorviTo.IsProUser();
+                            LocalSettings._CyberLockPro = LorviTo.IsProUser();
                             LocalSettings._Email = loginForm.Username();
                             LocalSettings._RegCode = loginForm.Password();
                             if (LocalSettings._SavedMode == 0)
@@ -377,7 +377,7 @@ namespace CyberLock
             {
                 if (trialTime < Utilities.GetNistTime())
                 {
-                    HandleExpiredLicense();
+                    ExpireProLicense();
 
                     var newTrialForm = new Form() { TopMost = true };
                     if (MessageBox.Show(newTrialForm, CurrentData.RM.GetString("TrialExpiredMessage") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("VisitWorldwideSite"),
@@ -396,19 +396,19 @@ namespace CyberLock
         {
             try
             {
-                IsClosing = true;
+                _stateFlag13 = true;
 
                 CurrentData.Mode = VSMode.DisableProtection;
 
                 CSM.Get().UserExited(true);
 
-                RemoveMouseHook();
+                StopRequestDispatcher(); // RemoveMouseHook: no mouse hook in this version; the teardown that stands uncalled
 
-                LorviTo.Instance.InstantConnection.ConnectionStateChange -= new EventHandler<LandeRen.API.EventArgs.ConnectionStateChangedEventArgs>(ConnectionStateChange);
-                LorviTo.SettingsHasBeenChanged -= new LorviTo.SettingsHasBeenChangedEventHandler(LorviTo_SettingsHasBeenChanged);
-                Microsoft.Win32.SystemEvents.PowerModeChanged -= new Microsoft.Win32.PowerModeChangedEventHandler(this.SystemEvents_PowerModeChanged);
+                LorviTo.Instance.InstantConnection.ConnectionStateChange -= new EventHandler<LandeRen.API.EventArgs.ConnectionStateChangedEventArgs>(OnConnectionStateChanged);
+                LorviTo.SettingsHasBeenChanged -= new LorviTo.SettingsHasBeenChangedEventHandler(RefreshModeDisplay);
+                Microsoft.Win32.SystemEvents.PowerModeChanged -= new Microsoft.Win32.PowerModeChangedEventHandler(this.OnPowerModeChanged);
                 Microsoft.Win32.SystemEvents.SessionEnding -= new Microsoft.Win32.SessionEndingEventHandler(this.SystemEvents_SessionEnding);
-                Microsoft.Win32.SystemEvents.DisplaySettingsChanged -= new EventHandler(this.PreventMaximized);
+                Microsoft.Win32.SystemEvents.DisplaySettingsChanged -= new EventHandler(this.SystemEvents_DisplaySettingsChanged);
 
                 if (TrayIcon.Visible) { TrayIcon.Visible = false; }
                 if (SiriusGPTTrayIcon.Visible) { SiriusGPTTrayIcon.Visible = false; }

@@ -22,7 +22,7 @@ namespace CyberLock
 			this.ruleEnabled = true;
 			try
 			{
-				this.BuildRulesWizard();
+				this.InitializeComponent();
 				this.SetBackground();
 				if (!_VariableContainer.ruleAction.Equals(df.cfj("Lock", 3)))
 				{
@@ -321,31 +321,31 @@ namespace CyberLock
 
 		internal Panel pnRulesWizard;
 
-		private Panel pnStep1;
+		private Panel pnDone;
 
-		private Label lbStep1;
+		private Label lbDone;
 
-		private PictureBox pbStep1;
+		private PictureBox pbDone;
 
-		private Panel pnStep2;
+		private Panel pnPrevious;
 
-		private Label lbStep2;
+		private Label lbPrevious;
 
-		private PictureBox pbStep2;
+		private PictureBox pbPrevious;
 
-		private Panel pnStep3;
+		private Panel pnNext;
 
-		private Label lbStep3;
+		private Label lbNext;
 
-		private PictureBox pbStep3;
+		private PictureBox pbNext;
 
-		private Panel pnStep4;
+		private Panel pnDenyWrite;
 
-		private Label lbStep4;
+		private Label lbDenyWrite;
 
-		private PictureBox pbStep4;
+		private PictureBox pbDenyWrite;
 
-		private Panel pnStep5;
+		private Panel pnPreviousPlaceholder;
 
 		internal TextBox txtRulePath;
 

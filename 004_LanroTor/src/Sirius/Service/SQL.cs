@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 
 namespace CyberLock
 {
-    internal static class SQL
+    internal static partial class SQL
     {
         private static readonly ConcurrentDictionary<string, int> voodooVerifiedSigners = new ConcurrentDictionary<string, int>();
         internal static List<Tuple<int, int>> GetAllModelResults(string tableName, string fileHash, long fileSize)

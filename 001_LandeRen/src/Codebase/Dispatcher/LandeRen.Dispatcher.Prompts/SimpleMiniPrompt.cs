@@ -75,8 +75,8 @@ namespace CyberLock
 			lbAutoCloseMiniPrompt.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			lbAutoCloseMiniPrompt.Visible = false;
 			lbAutoCloseMiniPrompt.Click += new System.EventHandler(lbAutoCloseMiniPrompt_Click);
-			lbAutoCloseMiniPrompt.MouseEnter += new System.EventHandler(lbAutoCloseMiniPrompt_MouseEnter);
-			lbAutoCloseMiniPrompt.MouseLeave += new System.EventHandler(lbAutoCloseMiniPrompt_MouseLeave);
+			lbAutoCloseMiniPrompt.MouseEnter += new System.EventHandler(Footer_MouseEnter);
+			lbAutoCloseMiniPrompt.MouseLeave += new System.EventHandler(Footer_MouseLeave);
 			// 
 			// lbMessage
 			// 
@@ -92,12 +92,12 @@ namespace CyberLock
 			lbMessage.TabIndex = 49;
 			lbMessage.Text = df.cfj("\u0009", 6);
 			lbMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			lbMessage.MouseEnter += new System.EventHandler(lbMessage_MouseEnter);
-			lbMessage.MouseLeave += new System.EventHandler(lbMessage_MouseLeave);
+			lbMessage.MouseEnter += new System.EventHandler(DetailArea1_MouseEnter);
+			lbMessage.MouseLeave += new System.EventHandler(DetailArea1_MouseLeave);
 			// 
 			// fadeTimer
 			// 
-			fadeTimer.Tick += new System.EventHandler(fadeTimer_Tick);
+			fadeTimer.Tick += new System.EventHandler(tmrClosing_Tick);
 			// 
 			// lbAllow
 			// 
@@ -114,8 +114,8 @@ namespace CyberLock
 			lbAllow.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			lbAllow.Visible = false;
 			lbAllow.Click += new System.EventHandler(lbAllow_Click);
-			lbAllow.MouseEnter += new System.EventHandler(lbAllow_MouseEnter);
-			lbAllow.MouseLeave += new System.EventHandler(lbAllow_MouseLeave);
+			lbAllow.MouseEnter += new System.EventHandler(Allow_MouseEnter);
+			lbAllow.MouseLeave += new System.EventHandler(Allow_MouseLeave);
 			// 
 			// lbMoreInfo
 			// 
@@ -129,9 +129,9 @@ namespace CyberLock
 			lbMoreInfo.TabIndex = 52;
 			lbMoreInfo.Text = df.cfj("\u0009", 8);
 			lbMoreInfo.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-			lbMoreInfo.Click += new System.EventHandler(lbMoreInfo_Click);
-			lbMoreInfo.MouseEnter += new System.EventHandler(lbMoreInfo_MouseEnter);
-			lbMoreInfo.MouseLeave += new System.EventHandler(lbMoreInfo_MouseLeave);
+			lbMoreInfo.Click += new System.EventHandler(MoreOptions_Click);
+			lbMoreInfo.MouseEnter += new System.EventHandler(MoreInfo_MouseEnter);
+			lbMoreInfo.MouseLeave += new System.EventHandler(MoreInfo_MouseLeave);
 			// 
 			// btnClose
 			// 
@@ -147,9 +147,9 @@ namespace CyberLock
 			btnClose.TabIndex = 53;
 			btnClose.TabStop = false;
 			btnClose.UseVisualStyleBackColor = false;
-			btnClose.Click += new System.EventHandler(btnClose_Click);
-			btnClose.MouseEnter += new System.EventHandler(btnClose_MouseEnter);
-			btnClose.MouseLeave += new System.EventHandler(btnClose_MouseLeave);
+			btnClose.Click += new System.EventHandler(Dismiss_Click);
+			btnClose.MouseEnter += new System.EventHandler(CloseButton_MouseEnter);
+			btnClose.MouseLeave += new System.EventHandler(CloseButton_MouseLeave);
 			// 
 			// pbBlockedItemIcon
 			// 
@@ -158,8 +158,8 @@ namespace CyberLock
 			pbBlockedItemIcon.Size = new System.Drawing.Size(16, 16);
 			pbBlockedItemIcon.TabIndex = 54;
 			pbBlockedItemIcon.TabStop = false;
-			pbBlockedItemIcon.MouseEnter += new System.EventHandler(pbBlockedItemIcon_MouseEnter);
-			pbBlockedItemIcon.MouseLeave += new System.EventHandler(pbBlockedItemIcon_MouseLeave);
+			pbBlockedItemIcon.MouseEnter += new System.EventHandler(DetailArea2_MouseEnter);
+			pbBlockedItemIcon.MouseLeave += new System.EventHandler(DetailArea2_MouseLeave);
 			// 
 			// lbBlockedItem
 			// 
@@ -176,9 +176,9 @@ namespace CyberLock
 			lbBlockedItem.TabIndex = 55;
 			lbBlockedItem.Text = df.cfj("\u0009", 0);
 			lbBlockedItem.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			lbBlockedItem.Click += new System.EventHandler(lbBlockedItem_Click);
-			lbBlockedItem.MouseEnter += new System.EventHandler(lbBlockedItem_MouseEnter);
-			lbBlockedItem.MouseLeave += new System.EventHandler(lbBlockedItem_MouseLeave);
+			lbBlockedItem.Click += new System.EventHandler(BlockedItem_Click);
+			lbBlockedItem.MouseEnter += new System.EventHandler(BlockedItem_MouseEnter);
+			lbBlockedItem.MouseLeave += new System.EventHandler(BlockedItem_MouseLeave);
 			// 
 			// lbProcessPath
 			// 
@@ -195,8 +195,8 @@ namespace CyberLock
 			lbProcessPath.TabIndex = 56;
 			lbProcessPath.Text = df.cfj("\u0009", 8);
 			lbProcessPath.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbProcessPath.MouseEnter += new System.EventHandler(lbProcessPath_MouseEnter);
-			lbProcessPath.MouseLeave += new System.EventHandler(lbProcessPath_MouseLeave);
+			lbProcessPath.MouseEnter += new System.EventHandler(DetailArea3_MouseEnter);
+			lbProcessPath.MouseLeave += new System.EventHandler(DetailArea3_MouseLeave);
 			// 
 			// lbProcessHash
 			// 
@@ -213,8 +213,8 @@ namespace CyberLock
 			lbProcessHash.TabIndex = 57;
 			lbProcessHash.Text = df.cfj("\u0009", 0);
 			lbProcessHash.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbProcessHash.MouseEnter += new System.EventHandler(lbProcessHash_MouseEnter);
-			lbProcessHash.MouseLeave += new System.EventHandler(lbProcessHash_MouseLeave);
+			lbProcessHash.MouseEnter += new System.EventHandler(DetailArea4_MouseEnter);
+			lbProcessHash.MouseLeave += new System.EventHandler(DetailArea4_MouseLeave);
 			// 
 			// lbFileSize
 			// 
@@ -231,8 +231,8 @@ namespace CyberLock
 			lbFileSize.TabIndex = 58;
 			lbFileSize.Text = df.cfj("\u0009", 3);
 			lbFileSize.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbFileSize.MouseEnter += new System.EventHandler(lbFileSize_MouseEnter);
-			lbFileSize.MouseLeave += new System.EventHandler(lbFileSize_MouseLeave);
+			lbFileSize.MouseEnter += new System.EventHandler(DetailArea5_MouseEnter);
+			lbFileSize.MouseLeave += new System.EventHandler(DetailArea5_MouseLeave);
 			// 
 			// lbPublisher
 			// 
@@ -249,8 +249,8 @@ namespace CyberLock
 			lbPublisher.TabIndex = 59;
 			lbPublisher.Text = df.cfj("\u0009", 8);
 			lbPublisher.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbPublisher.MouseEnter += new System.EventHandler(lbPublisher_MouseEnter);
-			lbPublisher.MouseLeave += new System.EventHandler(lbPublisher_MouseLeave);
+			lbPublisher.MouseEnter += new System.EventHandler(DetailArea6_MouseEnter);
+			lbPublisher.MouseLeave += new System.EventHandler(DetailArea6_MouseLeave);
 			// 
 			// lbDigitalSignatureVerified
 			// 
@@ -267,8 +267,8 @@ namespace CyberLock
 			lbDigitalSignatureVerified.TabIndex = 60;
 			lbDigitalSignatureVerified.Text = df.cfj("\u0009", 3);
 			lbDigitalSignatureVerified.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbDigitalSignatureVerified.MouseEnter += new System.EventHandler(lbDigitalSignatureVerified_MouseEnter);
-			lbDigitalSignatureVerified.MouseLeave += new System.EventHandler(lbDigitalSignatureVerified_MouseLeave);
+			lbDigitalSignatureVerified.MouseEnter += new System.EventHandler(DetailArea7_MouseEnter);
+			lbDigitalSignatureVerified.MouseLeave += new System.EventHandler(DetailArea7_MouseLeave);
 			// 
 			// lbParentProcess
 			// 
@@ -285,8 +285,8 @@ namespace CyberLock
 			lbParentProcess.TabIndex = 61;
 			lbParentProcess.Text = df.cfj("\u0009", 6);
 			lbParentProcess.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbParentProcess.MouseEnter += new System.EventHandler(lbParentProcess_MouseEnter);
-			lbParentProcess.MouseLeave += new System.EventHandler(lbParentProcess_MouseLeave);
+			lbParentProcess.MouseEnter += new System.EventHandler(DetailArea8_MouseEnter);
+			lbParentProcess.MouseLeave += new System.EventHandler(DetailArea8_MouseLeave);
 			// 
 			// lbParentProcessPath
 			// 
@@ -303,8 +303,8 @@ namespace CyberLock
 			lbParentProcessPath.TabIndex = 62;
 			lbParentProcessPath.Text = df.cfj("\u0009", 5);
 			lbParentProcessPath.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbParentProcessPath.MouseEnter += new System.EventHandler(lbParentProcessPath_MouseEnter);
-			lbParentProcessPath.MouseLeave += new System.EventHandler(lbParentProcessPath_MouseLeave);
+			lbParentProcessPath.MouseEnter += new System.EventHandler(DetailArea9_MouseEnter);
+			lbParentProcessPath.MouseLeave += new System.EventHandler(DetailArea9_MouseLeave);
 			// 
 			// lbCommandLine
 			// 
@@ -321,8 +321,8 @@ namespace CyberLock
 			lbCommandLine.TabIndex = 63;
 			lbCommandLine.Text = df.cfj("\u0009", 7);
 			lbCommandLine.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbCommandLine.MouseEnter += new System.EventHandler(lbCommandLine_MouseEnter);
-			lbCommandLine.MouseLeave += new System.EventHandler(lbCommandLine_MouseLeave);
+			lbCommandLine.MouseEnter += new System.EventHandler(DetailArea10_MouseEnter);
+			lbCommandLine.MouseLeave += new System.EventHandler(DetailArea10_MouseLeave);
 			// 
 			// lbProcessHashInfo
 			// 
@@ -338,9 +338,9 @@ namespace CyberLock
 			lbProcessHashInfo.TabIndex = 64;
 			lbProcessHashInfo.Text = df.cfj("\u0009", 2);
 			lbProcessHashInfo.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbProcessHashInfo.Click += new System.EventHandler(lbProcessHashInfo_Click);
-			lbProcessHashInfo.MouseEnter += new System.EventHandler(lbProcessHashInfo_MouseEnter);
-			lbProcessHashInfo.MouseLeave += new System.EventHandler(lbProcessHashInfo_MouseLeave);
+			lbProcessHashInfo.Click += new System.EventHandler(ProcessHashInfo_Click);
+			lbProcessHashInfo.MouseEnter += new System.EventHandler(ProcessHashInfo_MouseEnter);
+			lbProcessHashInfo.MouseLeave += new System.EventHandler(ProcessHashInfo_MouseLeave);
 			// 
 			// pnlDetails
 			// 
@@ -365,8 +365,8 @@ namespace CyberLock
 			pnlDetails.Name = df.cfj("\u0009", 8);
 			pnlDetails.Size = new System.Drawing.Size(898, 264);
 			pnlDetails.TabIndex = 66;
-			pnlDetails.MouseEnter += new System.EventHandler(pnlDetails_MouseEnter);
-			pnlDetails.MouseLeave += new System.EventHandler(pnlDetails_MouseLeave);
+			pnlDetails.MouseEnter += new System.EventHandler(Content_MouseEnter);
+			pnlDetails.MouseLeave += new System.EventHandler(Content_MouseLeave);
 			// 
 			// lbDigitalSignatureVerifiedInfo
 			// 
@@ -426,9 +426,9 @@ namespace CyberLock
 			lbParentProcessPathInfo.TabIndex = 68;
 			lbParentProcessPathInfo.Text = df.cfj("\u0009", 2);
 			lbParentProcessPathInfo.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbParentProcessPathInfo.Click += new System.EventHandler(lbParentProcessPathInfo_Click);
-			lbParentProcessPathInfo.MouseEnter += new System.EventHandler(lbParentProcessPathInfo_MouseEnter);
-			lbParentProcessPathInfo.MouseLeave += new System.EventHandler(lbParentProcessPathInfo_MouseLeave);
+			lbParentProcessPathInfo.Click += new System.EventHandler(ParentProcessPathInfo_Click);
+			lbParentProcessPathInfo.MouseEnter += new System.EventHandler(ParentProcessPathInfo_MouseEnter);
+			lbParentProcessPathInfo.MouseLeave += new System.EventHandler(ParentProcessPathInfo_MouseLeave);
 			// 
 			// lbProcessPathInfo
 			// 
@@ -444,9 +444,9 @@ namespace CyberLock
 			lbProcessPathInfo.TabIndex = 67;
 			lbProcessPathInfo.Text = df.cfj("\u0009", 6);
 			lbProcessPathInfo.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbProcessPathInfo.Click += new System.EventHandler(lbProcessPathInfo_Click);
-			lbProcessPathInfo.MouseEnter += new System.EventHandler(lbProcessPathInfo_MouseEnter);
-			lbProcessPathInfo.MouseLeave += new System.EventHandler(lbProcessPathInfo_MouseLeave);
+			lbProcessPathInfo.Click += new System.EventHandler(ProcessPathInfo_Click);
+			lbProcessPathInfo.MouseEnter += new System.EventHandler(ProcessPathInfo_MouseEnter);
+			lbProcessPathInfo.MouseLeave += new System.EventHandler(ProcessPathInfo_MouseLeave);
 			// 
 			// lbRuleID
 			// 
@@ -459,8 +459,8 @@ namespace CyberLock
 			lbRuleID.TabIndex = 66;
 			lbRuleID.Text = df.cfj("\u0009", 2);
 			lbRuleID.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-			lbRuleID.MouseEnter += new System.EventHandler(lbRuleID_MouseEnter);
-			lbRuleID.MouseLeave += new System.EventHandler(lbRuleID_MouseLeave);
+			lbRuleID.MouseEnter += new System.EventHandler(DetailArea11_MouseEnter);
+			lbRuleID.MouseLeave += new System.EventHandler(DetailArea11_MouseLeave);
 			// 
 			// lbMalwareType
 			// 
@@ -491,8 +491,8 @@ namespace CyberLock
 			lbQuarantine.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			lbQuarantine.Visible = false;
 			lbQuarantine.Click += new System.EventHandler(lbQuarantine_Click);
-			lbQuarantine.MouseEnter += new System.EventHandler(lbQuarantine_MouseEnter);
-			lbQuarantine.MouseLeave += new System.EventHandler(lbQuarantine_MouseLeave);
+			lbQuarantine.MouseEnter += new System.EventHandler(Quarantine_MouseEnter);
+			lbQuarantine.MouseLeave += new System.EventHandler(Quarantine_MouseLeave);
 			// 
 			// pbSandbox
 			// 
@@ -503,15 +503,15 @@ namespace CyberLock
 			pbSandbox.TabIndex = 67;
 			pbSandbox.TabStop = false;
 			pbSandbox.Visible = false;
-			pbSandbox.Click += new System.EventHandler(pbSandbox_Click);
-			pbSandbox.MouseEnter += new System.EventHandler(pbSandbox_MouseEnter);
-			pbSandbox.MouseLeave += new System.EventHandler(pbSandbox_MouseLeave);
+			pbSandbox.Click += new System.EventHandler(SandboxButton_Click);
+			pbSandbox.MouseEnter += new System.EventHandler(SandboxIcon_MouseEnter);
+			pbSandbox.MouseLeave += new System.EventHandler(SandboxIcon_MouseLeave);
 			// 
 			// countdownTimer
 			// 
 			countdownTimer.Enabled = true;
 			countdownTimer.Interval = 1000;
-			countdownTimer.Tick += new System.EventHandler(countdownTimer_Tick);
+			countdownTimer.Tick += new System.EventHandler(SimpleMiniPrompt_Load);
 			// 
 			// pbLogo
 			// 
@@ -522,7 +522,7 @@ namespace CyberLock
 			pbLogo.Size = new System.Drawing.Size(24, 24);
 			pbLogo.TabIndex = 209;
 			pbLogo.TabStop = false;
-			pbLogo.Click += new System.EventHandler(pbLogo_Click);
+			pbLogo.Click += new System.EventHandler(SandboxMenu_Click);
 			// 
 			// btnMaximize
 			// 
@@ -540,9 +540,9 @@ namespace CyberLock
 			btnMaximize.TabStop = false;
 			btnMaximize.UseVisualStyleBackColor = false;
 			btnMaximize.Visible = false;
-			btnMaximize.Click += new System.EventHandler(btnMaximize_Click);
-			btnMaximize.MouseEnter += new System.EventHandler(btnMaximize_MouseEnter);
-			btnMaximize.MouseLeave += new System.EventHandler(btnMaximize_MouseLeave);
+			btnMaximize.Click += new System.EventHandler(MoreOptionsIcon_Click);
+			btnMaximize.MouseEnter += new System.EventHandler(MaximizeButton_MouseEnter);
+			btnMaximize.MouseLeave += new System.EventHandler(MaximizeButton_MouseLeave);
 			// 
 			// pbLogoSmall
 			// 
@@ -552,9 +552,9 @@ namespace CyberLock
 			pbLogoSmall.Size = new System.Drawing.Size(16, 16);
 			pbLogoSmall.TabIndex = 212;
 			pbLogoSmall.TabStop = false;
-			pbLogoSmall.Click += new System.EventHandler(pbLogoSmall_Click);
-			pbLogoSmall.MouseEnter += new System.EventHandler(pbLogoSmall_MouseEnter);
-			pbLogoSmall.MouseLeave += new System.EventHandler(pbLogoSmall_MouseLeave);
+			pbLogoSmall.Click += new System.EventHandler(SandboxIcon_Click);
+			pbLogoSmall.MouseEnter += new System.EventHandler(Logo_MouseEnter);
+			pbLogoSmall.MouseLeave += new System.EventHandler(Logo_MouseLeave);
 			// 
 			// rtbDetails
 			// 
@@ -570,7 +570,7 @@ namespace CyberLock
 			rtbDetails.Size = new System.Drawing.Size(868, 240);
 			rtbDetails.TabIndex = 213;
 			rtbDetails.Text = "";
-			rtbDetails.VScroll += new System.EventHandler(rtbDetails_VScroll);
+			rtbDetails.VScroll += new System.EventHandler(UpdateActionButtonsVisibility);
 			// 
 			// pnlText
 			// 
@@ -583,8 +583,8 @@ namespace CyberLock
 			pnlText.Name = df.cfj("\u0009", 8);
 			pnlText.Size = new System.Drawing.Size(898, 264);
 			pnlText.TabIndex = 214;
-			pnlText.MouseEnter += new System.EventHandler(pnlText_MouseEnter);
-			pnlText.MouseLeave += new System.EventHandler(pnlText_MouseLeave);
+			pnlText.MouseEnter += new System.EventHandler(Prompt_Activity);
+			pnlText.MouseLeave += new System.EventHandler(Content_MouseLeave);
 			// 
 			// btnThumbsDown
 			// 
@@ -603,9 +603,9 @@ namespace CyberLock
 			btnThumbsDown.TabStop = false;
 			btnThumbsDown.UseVisualStyleBackColor = false;
 			btnThumbsDown.Visible = false;
-			btnThumbsDown.Click += new System.EventHandler(btnThumbsDown_Click);
-			btnThumbsDown.MouseEnter += new System.EventHandler(btnThumbsDown_MouseEnter);
-			btnThumbsDown.MouseLeave += new System.EventHandler(btnThumbsDown_MouseLeave);
+			btnThumbsDown.Click += new System.EventHandler(ThumbsDown_Click);
+			btnThumbsDown.MouseEnter += new System.EventHandler(ThumbsDown_MouseEnter);
+			btnThumbsDown.MouseLeave += new System.EventHandler(ThumbsDown_MouseLeave);
 			// 
 			// btnThumbsUp
 			// 
@@ -624,9 +624,9 @@ namespace CyberLock
 			btnThumbsUp.TabStop = false;
 			btnThumbsUp.UseVisualStyleBackColor = false;
 			btnThumbsUp.Visible = false;
-			btnThumbsUp.Click += new System.EventHandler(btnThumbsUp_Click);
-			btnThumbsUp.MouseEnter += new System.EventHandler(btnThumbsUp_MouseEnter);
-			btnThumbsUp.MouseLeave += new System.EventHandler(btnThumbsUp_MouseLeave);
+			btnThumbsUp.Click += new System.EventHandler(ThumbsUp_Click);
+			btnThumbsUp.MouseEnter += new System.EventHandler(ThumbsUp_MouseEnter);
+			btnThumbsUp.MouseLeave += new System.EventHandler(ThumbsUp_MouseLeave);
 			// 
 			// btnCopy
 			// 
@@ -645,9 +645,9 @@ namespace CyberLock
 			btnCopy.TabStop = false;
 			btnCopy.UseVisualStyleBackColor = false;
 			btnCopy.Visible = false;
-			btnCopy.Click += new System.EventHandler(btnCopy_Click);
-			btnCopy.MouseEnter += new System.EventHandler(btnCopy_MouseEnter);
-			btnCopy.MouseLeave += new System.EventHandler(btnCopy_MouseLeave);
+			btnCopy.Click += new System.EventHandler(CopyButton_Click);
+			btnCopy.MouseEnter += new System.EventHandler(CopyButton_MouseEnter);
+			btnCopy.MouseLeave += new System.EventHandler(CopyButton_MouseLeave);
 			// 
 			// lbBlock
 			// 
@@ -664,8 +664,8 @@ namespace CyberLock
 			lbBlock.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			lbBlock.Visible = false;
 			lbBlock.Click += new System.EventHandler(lbBlock_Click);
-			lbBlock.MouseEnter += new System.EventHandler(lbBlock_MouseEnter);
-			lbBlock.MouseLeave += new System.EventHandler(lbBlock_MouseLeave);
+			lbBlock.MouseEnter += new System.EventHandler(Block_MouseEnter);
+			lbBlock.MouseLeave += new System.EventHandler(Block_MouseLeave);
 			// 
 			// lbVerdict
 			// 
@@ -738,7 +738,7 @@ namespace CyberLock
 			Controls.Add(pnlText);
 			DoubleBuffered = true;
 			FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-			Icon = ((System.Drawing.Icon)(componentResourceManager.GetObject(df.cfj("\u0009", 3))));
+			Icon = ((System.Drawing.Icon)(componentResourceManager.GetObject("$this.Icon")));
 			MaximizeBox = false;
 			MinimizeBox = false;
 			Name = df.cfj("\u0009", 7);
@@ -751,8 +751,8 @@ namespace CyberLock
 			FormClosing += new System.Windows.Forms.FormClosingEventHandler(SimpleMiniPrompt_FormClosing);
 			Load += new System.EventHandler(SimpleMiniPrompt_Load);
 			Paint += new System.Windows.Forms.PaintEventHandler(SimpleMiniPrompt_Paint);
-			MouseEnter += new System.EventHandler(SimpleMiniPrompt_MouseEnter);
-			MouseLeave += new System.EventHandler(SimpleMiniPrompt_MouseLeave);
+			MouseEnter += new System.EventHandler(Prompt_MouseEnter);
+			MouseLeave += new System.EventHandler(Prompt_MouseLeave);
 			((System.ComponentModel.ISupportInitialize)(pbBlockedItemIcon)).EndInit();
 			pnlDetails.ResumeLayout(false);
 			pnlDetails.PerformLayout();

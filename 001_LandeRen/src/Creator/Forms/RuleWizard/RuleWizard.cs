@@ -29,7 +29,7 @@ namespace CyberLock
                     if (Opacity != 0d)
                     {
                         // set the selected rule type.
-                        avl = "1";
+                        ruleType = "1";
 
                         cbDigitalSignature.Checked = true;
                         cbDigitalSignature.Enabled = true;
@@ -55,7 +55,7 @@ namespace CyberLock
                 else if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("rule_wizard_rules_type_program_and_cmdline")))
                 {
                     // set the selected rule type.
-                    avl = "7";
+                    ruleType = "7";
 
                     cbDigitalSignature.Checked = true;
                     cbDigitalSignature.Enabled = false;
@@ -64,15 +64,15 @@ namespace CyberLock
                     cbElneNor.Checked = true;
                     cbElneNor.Enabled = true;
 
-                    if (avd != null)
+                    if (newProcess != null)
                     {
-                        txtRulePath.Text = avd.ProcessPath;
+                        txtRulePath.Text = newProcess.ProcessPath;
                     }
                 }
                 else if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("rl_cmdline")))
                 {
                     // set the selected rule type.
-                    avl = "2";
+                    ruleType = "2";
 
                     cbDigitalSignature.Checked = true;
                     cbDigitalSignature.Enabled = false;
@@ -81,9 +81,9 @@ namespace CyberLock
                     cbElneNor.Checked = false;
                     cbElneNor.Enabled = false;
 
-                    if (avd != null)
+                    if (newProcess != null)
                     {
-                        txtRulePath.Text = avd.ProcessPath;
+                        txtRulePath.Text = newProcess.ProcessPath;
                     }
 
                     // ensure path is valid.
@@ -95,7 +95,7 @@ namespace CyberLock
                 // select rule type is win32 service.
                 else if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("rule_wizard_rules_type_windows_service")))
                 {
-                    avl = "4";
+                    ruleType = "4";
 
                     cbDigitalSignature.Checked = false;
                     cbDigitalSignature.Enabled = false;
@@ -104,9 +104,9 @@ namespace CyberLock
                     cbElneNor.Checked = false;
                     cbElneNor.Enabled = false;
 
-                    if (avd != null)
+                    if (newProcess != null)
                     {
-                        txtRulePath.Text = avd.ProcessPath;
+                        txtRulePath.Text = newProcess.ProcessPath;
                     }
 
                     // define empty display for win32 service rule type.
@@ -118,7 +118,7 @@ namespace CyberLock
                 // selected rule type is any win32 service.
                 else if (cbbRuleType.Text.Equals(CurrentData.RM.GetString("rl_service_any")))
                 {
-                    avl = "5";
+                    ruleType = "5";
 
                     if (cbbAction.Text.Equals(CurrentData.RM.GetString("process_action_allow")))
                     {
@@ -139,28 +139,28 @@ namespace CyberLock
                         case var value when value.Equals(CurrentData.RM.GetString("rl_file")):
                         {
                             txtRulePath.Text = CurrentData.RM.GetString("rl_wizard_click_browse_text");
-                            avl = "6";
+                            ruleType = "6";
                             break;
                         }
                         // process rule type is a wildcard application source path.
                         case var value when value.StartsWith(CurrentData.RM.GetString("rl_parent_wild")):
                         {
                             txtRulePath.Text = value.Replace(CurrentData.RM.GetString("rl_pattern_description"), "").Trim();
-                            avl = "3" + txtRulePath.Text;
+                            ruleType = "3" + txtRulePath.Text;
                             break;
                         }
                         // process rule type is a directory.
                         case var value when value.Equals(CurrentData.RM.GetString("rl_directory")):
                         {
                             txtRulePath.Text = "*";
-                            avl = "8";
+                            ruleType = "8";
                             break;
                         }
                         // process rule type is any application.
                         case var value when value.Equals(CurrentData.RM.GetString("rl_any")):
                         {
                             txtRulePath.Text = "*.*";
-                            avl = "9";
+                            ruleType = "9";
                             break;
                         }
                     }
@@ -178,9 +178,9 @@ namespace CyberLock
                 }
 
                 // flag whether this is a new rule.
-                awb = avl == "0" ? 1 : 0;
+                ruleMode = ruleType == "0" ? 1 : 0;
 
-                ProcessRuleWizardEdits();
+                UpdateRule();
 
                 // set the focus for the combobox for fast configuration.
                 if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("rl_directory")))
@@ -189,7 +189,7 @@ namespace CyberLock
                 }
                 else
                 {
-                    awx.Focus();
+                    pnNext.Focus();
                 }
             }
             catch (Exception ex)
@@ -222,12 +222,12 @@ namespace CyberLock
                             txtRulePath.Text = openFileDialog.FileName;
 
                             // assign the digital signer
-                            SetDigitalSignature(Utilities.GetDigitalSignature(openFileDialog.FileName, true));
+                            RefreshToggleDigitalSignatureControls(Utilities.GetDigitalSignature(openFileDialog.FileName, true));
 
                             // if no file insight value is available.
-                            if (string.IsNullOrEmpty(avs))
+                            if (string.IsNullOrEmpty(signerThumbprint))
                             {
-                                ApplyFingerprint();
+                                AddAlertForDigitalSignature();
 
                                 // update information.
                                 lbRule.Text = lbRule.Text + Environment.NewLine + Environment.NewLine + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("rl_wizard_file_information");
@@ -260,7 +260,7 @@ namespace CyberLock
             }
 
             // process rule wizard edits
-            ProcessRuleWizardEdits();
+            UpdateRule();
 
             // the user is configuring for CyberLock mode edit, and has just changed the type.
             if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("rl_directory")))
@@ -270,7 +270,7 @@ namespace CyberLock
             }
             else
             {
-                awx.Focus();
+                pnNext.Focus();
             }
         }
 
@@ -318,7 +318,7 @@ namespace CyberLock
         /// <param name="e">System.Event.EventArgs managed information about the event.</param>
         private void cbDigitalSignatureValid_CheckedChanged(object sender, EventArgs e)
         {
-            ProcessRuleWizardEdits();
+            UpdateRule();
         }
 
         /// <summary>
@@ -328,7 +328,7 @@ namespace CyberLock
         /// <param name="e">System.Event.EventArgs managed information about the event.</param>
         private void txtSignerName_TextChanged(object sender, EventArgs e)
         {
-            ProcessRuleWizardEdits();
+            UpdateRule();
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace CyberLock
                     txtSignerThumbprint.Enabled = true;
                 }
 
-                ProcessRuleWizardEdits();
+                UpdateRule();
             }
             catch (Exception ex)
             {
@@ -371,7 +371,7 @@ namespace CyberLock
         /// <param name="e">System.Event.EventArgs managed information about the event.</param>
         private void cbElneNor_CheckedChanged(object sender, EventArgs e)
         {
-            ProcessRuleWizardEdits();
+            UpdateRule();
         }
 
         /// <summary>
@@ -392,7 +392,7 @@ namespace CyberLock
         /// <param name="e">System.Event.EventArgs managed information about the event.</param>
         private void lbScoreFileInsight_MouseUp(object sender, MouseEventArgs e)
         {
-            ProcessRuleWizardEdits();
+            UpdateRule();
         }
 
         /// <summary>
@@ -402,7 +402,7 @@ namespace CyberLock
         /// <param name="e">System.Event.EventArgs managed information about the event.</param>
         private void txtRulePath_TextChanged(object sender, EventArgs e)
         {
-            ProcessRuleWizardEdits();
+            UpdateRule();
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace CyberLock
         /// <param name="e">System.Event.EventArgs managed information about the event.</param>
         private void cbWhitelistCloudScan_CheckedChanged(object sender, EventArgs e)
         {
-            ProcessRuleWizardEdits();
+            UpdateRule();
         }
 
         /// <summary>
@@ -422,7 +422,7 @@ namespace CyberLock
         /// <param name="e">System.Event.EventArgs managed information about the event.</param>
         private void cbbWhitelistCloudResult_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ProcessRuleWizardEdits();
+            UpdateRule();
         }
 
         #endregion
@@ -509,7 +509,7 @@ namespace CyberLock
                 }
                 else
                 {
-                    ApplyDigitalSignature();
+                    AddAlertForDigitalSignature();
 
                     // show the signer name textbox.
                     txtSignerName.Visible = true;

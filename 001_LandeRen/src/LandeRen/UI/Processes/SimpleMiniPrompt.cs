@@ -56,7 +56,7 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 
 	internal System.Windows.Forms.Label lbMessage;
 
-	private System.Windows.Forms.Timer tmrCountdown;
+	private System.Windows.Forms.Timer fadeTimer;
 
 	internal System.Windows.Forms.Label lbAllow;
 
@@ -64,7 +64,7 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 
 	private System.Windows.Forms.Button btnClose;
 
-	private System.Windows.Forms.PictureBox pbClose;
+	private System.Windows.Forms.PictureBox pbBlockedItemIcon;
 
 	internal System.Windows.Forms.Label lbBlockedItem;
 
@@ -90,11 +90,11 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 
 	internal System.Windows.Forms.Label lbRuleID;
 
-	private System.Windows.Forms.PictureBox pbIcon;
+	private System.Windows.Forms.PictureBox pbSandbox;
 
 	internal System.Windows.Forms.Label lbProcessPathInfo;
 
-	private System.Windows.Forms.Timer tmrFade;
+	private System.Windows.Forms.Timer countdownTimer;
 
 	internal System.Windows.Forms.Label lbParentProcessPathInfo;
 
@@ -104,13 +104,13 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 
 	private System.Windows.Forms.PictureBox pbLogo;
 
-	private System.Windows.Forms.Button btnMoreInfo;
+	private System.Windows.Forms.Button btnMaximize;
 
-	private System.Windows.Forms.PictureBox pbSeparator;
+	private System.Windows.Forms.PictureBox pbLogoSmall;
 
 	private System.Windows.Forms.RichTextBox rtbDetails;
 
-	private System.Windows.Forms.Panel pnlHeader;
+	private System.Windows.Forms.Panel pnlText;
 
 	internal System.Windows.Forms.Label lbBlock;
 
@@ -124,11 +124,11 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 
 	internal System.Windows.Forms.Label lbPublisherInfo;
 
-	private System.Windows.Forms.Button btnSecondaryAction;
+	private System.Windows.Forms.Button btnThumbsDown;
 
-	private System.Windows.Forms.Button btnTertiaryAction;
+	private System.Windows.Forms.Button btnThumbsUp;
 
-	private System.Windows.Forms.Button btnPrimaryAction;
+	private System.Windows.Forms.Button btnCopy;
 
 	internal System.Windows.Forms.Label lbRecommended;
 
@@ -207,10 +207,10 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 
 	private void StartModelAnalysis(int modelSelection)
 	{
-		System.Threading.Tasks.Task<AnalysisService.AnalysisResult> analysisTask = AnalysisService.AnalyzeWithModelSelectionAsync(modelSelection, processContainer.newProcess.ProcessPath, processContainer.newProcess.ProcessHash, processContainer.newProcess.CommandLine.ToString(), processContainer.newProcess.ProcessPublisher, processContainer.newProcess.FileSize, processContainer.newProcess.ParentProcessPath, CurrentData.LLMResultThreshold);
+		System.Threading.Tasks.Task<(AnalysisService.AnalysisResult, int)> analysisTask = AnalysisService.AnalyzeWithModelSelectionAsync(modelSelection, processContainer.newProcess.ProcessPath, processContainer.newProcess.ProcessHash, processContainer.newProcess.CommandLine.ToString(), processContainer.newProcess.ProcessPublisher, processContainer.newProcess.FileSize, processContainer.newProcess.ParentProcessPath, CurrentData.LLMResultThreshold);
 		System.Threading.Tasks.Task.Run(async delegate
 		{
-			AnalysisService.AnalysisResult analysisResult = await analysisTask;
+			AnalysisService.AnalysisResult analysisResult = (await analysisTask).Item1;
 			ShowAnalysisResult(analysisResult);
 		});
 	}
@@ -227,11 +227,11 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 					{
 						if (InvokeRequired)
 						{
-							BeginInvoke(new Action(ShowAutoCloseNotice));
+							BeginInvoke(new Action(StartClosing));
 						}
 						else
 						{
-							ShowAutoCloseNotice();
+							StartClosing();
 						}
 					}
 					remainingSeconds--;
@@ -242,11 +242,11 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 				}
 				if (InvokeRequired)
 				{
-					BeginInvoke(new Action(UpdateCountdownLabel));
+					BeginInvoke(new Action(UpdateCountdown));
 				}
 				else
 				{
-					UpdateCountdownLabel();
+					UpdateCountdown();
 				}
 			}
 			if (processContainer.SiriusFileType && !analysisCompleted && processContainer.InternetIsActive)
@@ -388,10 +388,10 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 				rtbDetails.SelectionStart = 0;
 				rtbDetails.ScrollToCaret();
 			}
-			ShowAnalysisDetails();
+			ArrangeLabels();
 			if (Controls.Contains(thinkingControl))
 			{
-				thinkingControl.ToggleAnimation(on: false);
+				thinkingControl.ToggleAnimation(enable: false);
 			}
 			Invalidate();
 			Refresh();
@@ -410,15 +410,15 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 	{
 		if (IsTextFullyVisible(rtbDetails))
 		{
-			btnPrimaryAction.Visible = true;
-			btnSecondaryAction.Visible = true;
-			btnTertiaryAction.Visible = true;
+			btnCopy.Visible = true;
+			btnThumbsDown.Visible = true;
+			btnThumbsUp.Visible = true;
 		}
 		else
 		{
-			btnPrimaryAction.Visible = false;
-			btnSecondaryAction.Visible = false;
-			btnTertiaryAction.Visible = false;
+			btnCopy.Visible = false;
+			btnThumbsDown.Visible = false;
+			btnThumbsUp.Visible = false;
 		}
 	}
 
@@ -463,7 +463,7 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 		{
 			if (charIndexFromPosition >= pathLinkStart && charIndexFromPosition < pathLinkEnd)
 			{
-				Utilities.OpenPathInWindowsExplorer(processPathLink, removeLinkFirst: true);
+				Utilities.OpenPathInWindowsExplorer(processPathLink, ShowPrompt: true);
 			}
 			else if (charIndexFromPosition >= virusTotalLinkStart && charIndexFromPosition < virusTotalLinkEnd)
 			{

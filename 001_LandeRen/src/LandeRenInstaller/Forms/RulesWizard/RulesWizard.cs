@@ -27,7 +27,7 @@ namespace CyberLock
                 string DigiCertComb = (CurrentData.RM.GetString(_sym) + _buank);
                 rdcb = _pre;
 
-                if (awe == 0)
+                if (ruleId == 0)
                 {
                     lbRule.Text = cbbAction.Text;
                     if (cbbRuleType.Text.Equals(CurrentData.RM.GetString(_bac)))
@@ -38,7 +38,7 @@ namespace CyberLock
 
                     condLBRule2 = cbbRuleType.Text;
 
-                    if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(_map)))
+                    if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(_map)))
                     {
                         if (!cbbRuleType.Text.Equals(CurrentData.RM.GetString(_skim)) && cbbRuleType.Text.Equals(CurrentData.RM.GetString(_book)))
                         {
@@ -62,7 +62,7 @@ namespace CyberLock
                         }
 
                         txtRulePath.Text = txtRulePath.Text.ToLower();
-                        awh = cbbAction.Text + _map + txtRulePath.Text + _sym + cbbRuleType.Text + _pre + cbbLandeRenMode.Text + System.Environment.NewLine;
+                        processName = cbbAction.Text + _map + txtRulePath.Text + _sym + cbbRuleType.Text + _pre + cbbCyberLockMode.Text + System.Environment.NewLine;
                     }
 
                     else
@@ -78,20 +78,20 @@ namespace CyberLock
                                 condLBRule2 = CurrentData.RM.GetString(_bac) + _sym + txtRulePath.Text;
                             }
 
-                            awh = cbbAction.Text + _map + condLBRule2 + _board + cbbLandeRenMode.Text + System.Environment.NewLine;
+                            processName = cbbAction.Text + _map + condLBRule2 + _board + cbbCyberLockMode.Text + System.Environment.NewLine;
                         }
 
                         else
                         {
-                            awh = cbbAction.Text + _map + cbbRuleType.Text + _str + cbbLandeRenMode.Text + System.Environment.NewLine;
+                            processName = cbbAction.Text + _map + cbbRuleType.Text + _str + cbbCyberLockMode.Text + System.Environment.NewLine;
                         }
                     }
 
-                    lbRule.Text = awh;
+                    lbRule.Text = processName;
                     return;
                 }
 
-                if (awe == 1)
+                if (ruleId == 1)
                 {
                     if (cbbAction.Text.Equals(CurrentData.RM.GetString(_pre)))
                     {
@@ -150,14 +150,14 @@ namespace CyberLock
 
                             if (strSigner1 != null)
                             {
-                                awi = awh + DigiCertComb + mw + System.Environment.NewLine + strSigner1 + System.Environment.NewLine;
+                                processPath = processName + DigiCertComb + mw + System.Environment.NewLine + strSigner1 + System.Environment.NewLine;
                             }
                             else
                             {
-                                awi = awh + DigiCertComb + mw + System.Environment.NewLine;
+                                processPath = processName + DigiCertComb + mw + System.Environment.NewLine;
                             }
 
-                            lbRule.Text = awi;
+                            lbRule.Text = processPath;
                             return;
                         }
 
@@ -167,73 +167,73 @@ namespace CyberLock
                             {
                                 if (strSigner1 == null)
                                 {
-                                    awi = awh + DigiCertComb + CurrentData.RM.GetString(_pre) + System.Environment.NewLine;
+                                    processPath = processName + DigiCertComb + CurrentData.RM.GetString(_pre) + System.Environment.NewLine;
                                 }
                                 else
                                 {
-                                    awi = awh + DigiCertComb + CurrentData.RM.GetString(_skim) + System.Environment.NewLine + strSigner1 + System.Environment.NewLine;
+                                    processPath = processName + DigiCertComb + CurrentData.RM.GetString(_skim) + System.Environment.NewLine + strSigner1 + System.Environment.NewLine;
                                 }
                             }
                             else
                             {
-                                awi = awh;
+                                processPath = processName;
                             }
-                            lbRule.Text = awi;
+                            lbRule.Text = processPath;
                             return;
                         }
 
-                        lbRule.Text = awh;
+                        lbRule.Text = processName;
                         return;
                     }
 
-                    awi = awh;
-                    lbRule.Text = awi;
+                    processPath = processName;
+                    lbRule.Text = processPath;
                     return;
                 }
 
-                if (awe == 2)
+                if (ruleId == 2)
                 {
                     if (cbElneNor.Checked)
                     {
                         ElneNor = CurrentData.RM.GetString(_str) + _pre;
-                        if (avh == _map || avh == _bac)
+                        if (ruleAction == _map || ruleAction == _bac)
                         {
                             ElneNor = CurrentData.RM.GetString(_skim) + _pre;
                         }
 
                         if (cbOverrideElneNor.Checked)
                         {
-                            awj = awi + ElneNor + lbElneNorValue.Text + _pre + CurrentData.RM.GetString(_str) + System.Environment.NewLine;
+                            parentProcessPath = processPath + ElneNor + lbElneNorValue.Text + _pre + CurrentData.RM.GetString(_str) + System.Environment.NewLine;
                         }
                         else
                         {
-                            awj = awi + ElneNor + lbElneNorValue.Text + System.Environment.NewLine;
+                            parentProcessPath = processPath + ElneNor + lbElneNorValue.Text + System.Environment.NewLine;
                         }
-                        lbRule.Text = awj;
+                        lbRule.Text = parentProcessPath;
                     }
 
                     else
                     {
-                        awj = awi;
-                        lbRule.Text = awj;
+                        parentProcessPath = processPath;
+                        lbRule.Text = parentProcessPath;
                     }
 
                     return;
                 }
 
-                if (awe == 3)
+                if (ruleId == 3)
                 {
                     if (cbWhitelistCloudScan.Checked)
                     {
                         mwe = CurrentData.RM.GetString(_str) + _buank;
-                        awk = awj + mwe + cbbWhitelistCloudResult.Text + _sym + System.Environment.NewLine;
-                        lbRule.Text = awk;
+                        processHash = parentProcessPath + mwe + cbbWhitelistCloudResult.Text + _sym + System.Environment.NewLine;
+                        lbRule.Text = processHash;
                     }
                     else
                     {
-                        awk = awj;
+                        processHash = parentProcessPath;
 
-                        lbRule.Text = awj;
+                        lbRule.Text = parentProcessPath;
                         return;
                     }
                 }
@@ -262,14 +262,14 @@ namespace CyberLock
                     if (cbbAction.SelectedIndex == 1)
                     {
                         cbbAction.Text = CurrentData.RM.GetString(_skim);
-                        avh = _map;
+                        ruleAction = _map;
                     }
                     else
                     {
                         if (cbbAction.SelectedIndex == 2)
                         {
                             cbbAction.Text = CurrentData.RM.GetString(_book);
-                            avh = _bac;
+                            ruleAction = _bac;
                         }
                     }
                 }
@@ -280,7 +280,7 @@ namespace CyberLock
                     lbElneNorLessMoreThan.Text = CurrentData.RM.GetString(_skim) + _buank;
                     cbOverrideElneNor.Visible = true;
                     cbbAction.Text = CurrentData.RM.GetString(_bac);
-                    avh = _pre;
+                    ruleAction = _pre;
                 }
 
                 tbElneNor.Location = new System.Drawing.Point((int)(lbElneNorLessMoreThan.Left + lbElneNorLessMoreThan.Width + 5), tbElneNor.Top);
@@ -289,7 +289,7 @@ namespace CyberLock
                 lbUnSafeElneNor.Location = new System.Drawing.Point((int)(tbElneNor.Left + tbElneNor.Width - lbUnSafeElneNor.Width - 5), lbUnSafeElneNor.Top);
 
                 UpdateRule();
-                axh();
+                Prevent_Flicker();
             }
             catch (Exception ex)
             {

@@ -149,10 +149,10 @@ namespace CyberLock
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && apm != null)
+			if (disposing && components != null)
 			{
 				CSM.Shutdown();
-				apm.Dispose();
+				components.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -41,8 +41,8 @@ namespace CyberLock
                 LocalSettings._FormLeft = rightleft;
             }
             Location = new Point(LocalSettings._FormLeft, LocalSettings._FormTop);
-            VSSettings.SetIntegerItem(ValueNames.ShieldLeft, LocalSettings._FormLeft);
-            VSSettings.SetIntegerItem(ValueNames.ShieldTop, LocalSettings._FormTop);
+            VSSettings.SetIntegerItem("FormLeft", LocalSettings._FormLeft);
+            VSSettings.SetIntegerItem("FormTop", LocalSettings._FormTop);
         }
 
         [EnvironmentPermission(SecurityAction.Demand, Unrestricted = true)]
@@ -115,7 +115,7 @@ namespace CyberLock
                             DLResult = MessageBox.Show(CurrentData.RM.GetString("UpdateFailedCloseNow") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("UpdateReleaseSite") + Environment.NewLine + CurrentData.RM.GetString("TimeoutOpenSite") + Environment.NewLine + CurrentData.RM.GetString("UpdateFailedCloseNow"), CurrentData.RM.GetString("UpdateFailedCloseNow"), System.Windows.Forms.MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Hand);
                             if (DLResult == DialogResult.Abort)
                             {
-                                CloseApplication();
+                                Close();
                                 Environment.Exit(-1);
                             }
                             if (DLResult == DialogResult.Ignore)
@@ -130,7 +130,7 @@ namespace CyberLock
 
                         // updated installer
                         Process.Start(new ProcessStartInfo() { FileName = localpath, Arguments = "/VERYSILENT", RedirectStandardOutput = true, UseShellExecute = false, CreateNoWindow = true });
-                        CloseApplication();
+                        Close();
                         Application.Exit();
                     }
                 }
@@ -166,7 +166,7 @@ namespace CyberLock
                 if (pbShieldProgressBar.Visible)
                     pbShieldProgressBar.Hide();
 
-                if (aor && aoq > 0)
+                if (_stateFlag3 && _stateCounter1 > 0)
                     lbUSB.Visible = true;
             }
             catch (Exception ex)
@@ -201,7 +201,7 @@ namespace CyberLock
         {
             try
             {
-                aor = lbUSB.Visible;
+                _stateFlag3 = lbUSB.Visible;
                 //
                 lbUSB.Visible = false;
 
@@ -242,9 +242,9 @@ namespace CyberLock
                 //only start if it isn't already started
                 if (!BlinkTimer.Enabled)
                 {
-                    apg = TrayIcon.Icon;
+                    _currentIcon = TrayIcon.Icon;
                     BlinkTimer.Tag = LocalSettings._NumberOfShieldFlashes;
-                    aos = true;
+                    _stateFlag4 = true;
                     BlinkTimer.Enabled = true;
                 }
             }
@@ -279,8 +279,8 @@ namespace CyberLock
                 if (BlinkTimer.Enabled)
                 {
                     BlinkTimer.Enabled = false;
-                    TrayIcon.Icon = apg;
-                    apg = null;
+                    TrayIcon.Icon = _currentIcon;
+                    _currentIcon = null;
                 }
                 pbFlash.Visible = false;
             }
@@ -294,8 +294,8 @@ namespace CyberLock
         {
             try
             {
-                aot = Convert.ToInt32(BlinkTimer.Tag);
-                if (aos)
+                _stateCounter2 = Convert.ToInt32(BlinkTimer.Tag);
+                if (_stateFlag4)
                 {
                     pbFlash.Visible = true;
                     TrayIcon.Icon = Resources.flashtrayicon;
@@ -303,14 +303,14 @@ namespace CyberLock
                 else
                 {
                     pbFlash.Visible = false;
-                    TrayIcon.Icon = apg;
-                    aot -= 1;
-                    BlinkTimer.Tag = aot;
-                    if (aot == 0)
+                    TrayIcon.Icon = _currentIcon;
+                    _stateCounter2 -= 1;
+                    BlinkTimer.Tag = _stateCounter2;
+                    if (_stateCounter2 == 0)
                         StopBlinkTimer();
                        
                 }
-                aos = !aos;
+                _stateFlag4 = !_stateFlag4;
             }
             catch (Exception ex)
             {
@@ -325,20 +325,20 @@ namespace CyberLock
                 if (!LocalSettings._AutoDeactivate)
                     return;
 
-                if (!aou)
+                if (!_stateFlag5)
                 {
                     //user went idle: switch protection off for now
                     VSMode mode = CurrentData.GetMode();
                     if ((mode == VSMode.AlwaysON || mode == VSMode.AlwaysOFF || mode == VSMode.SmartOFF || mode == VSMode.SmartON || mode == VSMode.AutoPilot) && Utilities.GetIdleSeconds() > LocalSettings._DeactivateSeconds)
                     {
-                        aou = true;
+                        _stateFlag5 = true;
                         SetMode(VSMode.Training);
                     }
                 }
                 else if (Utilities.GetIdleSeconds() < LocalSettings._DeactivateSeconds)
                 {
                     //user is back: restore the saved mode
-                    aou = false;
+                    _stateFlag5 = false;
                     SetMode((VSMode)LocalSettings._SavedMode);
                 }
             }
@@ -353,16 +353,16 @@ namespace CyberLock
             try
             {
                 //cancel timer if on
-                if (aph.Enabled)
-                    aph.Enabled = false;
+                if (_primaryTimer.Enabled)
+                    _primaryTimer.Enabled = false;
                 //
                 if (LocalSettings._AutoReactivate)
                 {
                     //set only if in the  right mode
                     if ((currentMode) == (VSMode.SmartOFF) || (currentMode) == (VSMode.AlwaysOFF) || (currentMode) == (VSMode.AutoPilot))
                     {
-                        aph.Interval = LocalSettings._ReactivateSeconds * 1000;
-                        aph.Enabled = true;
+                        _primaryTimer.Interval = LocalSettings._ReactivateSeconds * 1000;
+                        _primaryTimer.Enabled = true;
                         LocalSettings._UserClickedNo = false;
                     }
                 }
@@ -421,18 +421,18 @@ namespace CyberLock
             try
             {
                 //cancel timer if on
-                if (api.Enabled)
-                    api.Enabled = false;
+                if (_secondaryTimer.Enabled)
+                    _secondaryTimer.Enabled = false;
                 //
-                if (LocalSettings._NotifyIfVSisOFF && !aou)
+                if (LocalSettings._NotifyIfVSisOFF && !_stateFlag5)
                 {
                     if ((currentMode) == (VSMode.SmartOFF)||(currentMode)==VSMode.Training)
                     {
-                        api.Interval = LocalSettings._NotifyIfVSisOFFMinutes * 60 * 1000;
-                        api.Enabled = true;
+                        _secondaryTimer.Interval = LocalSettings._NotifyIfVSisOFFMinutes * 60 * 1000;
+                        _secondaryTimer.Enabled = true;
                     }
                     else  
-                        api.Enabled = false;
+                        _secondaryTimer.Enabled = false;
                 }
             }
             catch (Exception ex)
@@ -457,14 +457,14 @@ namespace CyberLock
         {
             try
             {
-                if (aou)
+                if (_stateFlag5)
                     return;
 
                 //fs app
                 if (FullScreenDetector.IsAnotherAppFullScreen())
                 {
                     //full-screen app active: stop the reminder and restore protection without asking
-                    api.Enabled = false;
+                    _secondaryTimer.Enabled = false;
                     if (CurrentData.GetMode() == VSMode.Training)
                     {
                         SetMode((VSMode)LocalSettings._SavedMode);
@@ -487,7 +487,7 @@ namespace CyberLock
                     //ask to turn back ON
                     if (LocalSettings._NotifyIfVSisOFF)
                     {
-                        api.Enabled = false;
+                        _secondaryTimer.Enabled = false;
 
                         var frm = new Form() { TopMost = true };
                         if (System.Windows.Forms.MessageBox.Show(frm, CurrentData.RM.GetString("WindowState_Fullscreen") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("OffAlert_c"), CurrentData.RM.GetString("AlertTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
@@ -507,7 +507,7 @@ namespace CyberLock
                         }
                         else
                         {
-                              api.Enabled = true;
+                              _secondaryTimer.Enabled = true;
                         }
                     }
                 }
@@ -520,37 +520,37 @@ namespace CyberLock
 
         private void SingleMouseClickTimeTick(object sender, System.EventArgs e)
         {
-            apa += 100;
+            _stateCounter3 += 100;
 
-            if (apa >= SystemInformation.DoubleClickTime)
+            if (_stateCounter3 >= SystemInformation.DoubleClickTime)
             {
-                apj.Stop();
+                _tertiaryTimer.Stop();
 
-                if (aoz)
+                if (_stateFlag10)
                 {
                     if (this.InvokeRequired)
                     {
-                        this.BeginInvoke(new PerformDoubleMouseClickDelegate(PerformDoubleMouseClick));
+                        this.BeginInvoke(new PerformDoubleMouseClickDelegate(OpenSettingsPage));
                     }
                     else
                     {
-                        PerformDoubleMouseClick();
+                        OpenSettingsPage();
                     }
                 }
                 else
                 {
                     if (this.InvokeRequired)
                     {
-                        this.BeginInvoke(new PerformSingleMouseClickDelegate(PerformSingleMouseClick));
+                        this.BeginInvoke(new PerformSingleMouseClickDelegate(ShieldClicked));
                     }
                     else
                     {
-                        PerformSingleMouseClick();
+                        ShieldClicked();
                     }
                 }
-                aoy = true;
-                aoz = false;
-                apa = 0;
+                _stateFlag9 = true;
+                _stateFlag10 = false;
+                _stateCounter3 = 0;
             }
         }
 

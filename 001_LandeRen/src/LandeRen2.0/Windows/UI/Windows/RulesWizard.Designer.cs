@@ -11,149 +11,149 @@ namespace CyberLock
         {
             try
             {
-                avi = (awd ? awc.Ruleset : LocalSettings._CurrentRuleset);
+                currentRuleset = (isEditMode ? editRuleItem.Ruleset : LocalSettings._CurrentRuleset);
 
                 if (cbEnableRule.Checked)
                 {
-                    avk = 1;
+                    selectedRuleIndex = 1;
                 }
                 else
                 {
-                    avk = 0;
+                    selectedRuleIndex = 0;
                 }
-                if (avl.Equals(RulesItem.fo))
+                if (ruleType.Equals(df.cfj(string.Empty, 3)))
                 {
-                    avm = RulesItem.fk;
+                    rulePath = df.cfj(string.Empty, 1);
                 }
-                else if (avl.Equals(RulesItem.fn))
+                else if (ruleType.Equals(df.cfj(string.Empty, 2)))
                 {
-                    avm = RulesItem.fk;
+                    rulePath = df.cfj(string.Empty, 1);
                 }
-                else if (avl.Equals(RulesItem.fp))
+                else if (ruleType.Equals(df.cfj(string.Empty, 4)))
                 {
-                    avm = RulesItem.fk;
+                    rulePath = df.cfj(string.Empty, 1);
                 }
-                else if (avl.Equals(RulesItem.fq))
+                else if (ruleType.Equals(df.cfj(string.Empty, 5)))
                 {
-                    avm = RulesItem.fj;
+                    rulePath = df.cfj(string.Empty, 0);
                 }
                 else
                 {
-                    avm = txtRulePath.Text;
+                    rulePath = txtRulePath.Text;
                 }
-                if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.ft)))
+                if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.ft)))
                 {
-                    avn = 1;
+                    elementHeight = 1;
                 }
-                else if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.fv)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fv)))
                 {
-                    avn = 2;
+                    elementHeight = 2;
                 }
-                else if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.fo)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fo)))
                 {
-                    avn = 3;
+                    elementHeight = 3;
                 }
-                else if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.fp)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fp)))
                 {
-                    avn = 4;
+                    elementHeight = 4;
                 }
-                else if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.fu)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fu)))
                 {
-                    avn = 5;
+                    elementHeight = 5;
                 }
                 if (cbDigitalSignatureValid.Checked)
                 {
-                    avt = 1;
+                    elneNorMin = 1;
                 }
                 else
                 {
-                    avt = 0;
+                    elneNorMin = 0;
                 }
                 if (cbDigitalSignatureVerified.Checked)
                 {
-                    avu = 1;
+                    elneNorMax = 1;
                 }
                 else
                 {
-                    avu = 0;
+                    elneNorMax = 0;
                 }
                 if (cbAllDigitalSignatures.Checked)
                 {
-                    avv = 1;
+                    elneNorThreshold = 1;
                 }
                 else
                 {
-                    avv = 0;
+                    elneNorThreshold = 0;
                 }
-                avx = tbElneNor.Value;
+                elneNorScore = tbElneNor.Value;
                 if (cbOverrideElneNor.Checked)
                 {
-                    avy = 1;
+                    scrollStart = 1;
                 }
                 else
                 {
-                    avy = 0;
+                    scrollStart = 0;
                 }
                 if (cbbWhitelistCloudResult.Text.Equals(CurrentData.RM.GetString(Local.fw)))
                 {
-                    avz = 1;
+                    scrollEnd = 1;
                 }
                 else if (cbbWhitelistCloudResult.Text.Equals(CurrentData.RM.GetString(Local.fv)))
                 {
-                    avz = 2;
+                    scrollEnd = 2;
                 }
                 else if (cbbWhitelistCloudResult.Text.Equals(CurrentData.RM.GetString(Local.fo)))
                 {
-                    avz = 3;
+                    scrollEnd = 3;
                 }
                 else if (cbbWhitelistCloudResult.Text.Equals(CurrentData.RM.GetString(Local.ft)))
                 {
-                    avz = 4;
+                    scrollEnd = 4;
                 }
                 if (cbOverrideCustomFolders.Checked)
                 {
-                    awa = 1;
+                    scrollPosition = 1;
                 }
                 else
                 {
-                    awa = 0;
+                    scrollPosition = 0;
                 }
                 if (cbDigitalSignature.Checked)
                 {
-                    avo = 1;
+                    elementTop = 1;
 
-                    avr = (cbAllDigitalSignatures.Checked ? string.Empty : txtSignerName.Text.Trim());
-                    avs = (cbAllDigitalSignatures.Checked ? string.Empty : txtSignerThumbprint.Text.Trim());
+                    signerName = (cbAllDigitalSignatures.Checked ? string.Empty : txtSignerName.Text.Trim());
+                    signerThumbprint = (cbAllDigitalSignatures.Checked ? string.Empty : txtSignerThumbprint.Text.Trim());
                 }
                 else
                 {
-                    avo = 0;
+                    elementTop = 0;
 
-                    avr = string.Empty;
-                    avs = string.Empty;
-                    avt = -1;
-                    avu = -1;
-                    avv = 0;
+                    signerName = string.Empty;
+                    signerThumbprint = string.Empty;
+                    elneNorMin = -1;
+                    elneNorMax = -1;
+                    elneNorThreshold = 0;
                 }
                 if (cbElneNor.Checked)
                 {
-                    avp = 1;
+                    panelTop = 1;
                 }
                 else
                 {
-                    avp = 0;
+                    panelTop = 0;
 
-                    avw = -1;
-                    avx = -1;
-                    avy = -1;
+                    whitelistCloudResult = -1;
+                    elneNorScore = -1;
+                    scrollStart = -1;
                 }
                 if (cbWhitelistCloudScan.Checked)
                 {
-                    avq = 1;
+                    panelHeight = 1;
                 }
                 else
                 {
-                    avq = 0;
+                    panelHeight = 0;
                 }
             }
             catch (Exception ex)
@@ -168,65 +168,65 @@ namespace CyberLock
         {
             try
             {
-                avi = (awd ? awc.Ruleset : LocalSettings._CurrentRuleset);
+                currentRuleset = (isEditMode ? editRuleItem.Ruleset : LocalSettings._CurrentRuleset);
 
                 if (cbEnableRule.Checked)
                 {
-                    avk = 1;
+                    selectedRuleIndex = 1;
                 }
                 else
                 {
-                    avk = 0;
+                    selectedRuleIndex = 0;
                 }
-                avm = txtRulePath.Text;
-                if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.fn)))
+                rulePath = txtRulePath.Text;
+                if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fn)))
                 {
-                    avn = 1;
+                    elementHeight = 1;
                 }
-                else if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.fy)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fy)))
                 {
-                    avn = 2;
+                    elementHeight = 2;
                 }
-                else if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.fv)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fv)))
                 {
-                    avn = 3;
+                    elementHeight = 3;
                 }
-                else if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.fu)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fu)))
                 {
-                    avn = 4;
+                    elementHeight = 4;
                 }
-                else if (cbbLandeRenMode.Text.Equals(CurrentData.RM.GetString(Local.ft)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.ft)))
                 {
-                    avn = 5;
+                    elementHeight = 5;
                 }
-                avo = 1;
-                avr = txtSignerName.Text.Trim();
-                avs = txtSignerThumbprint.Text.Trim();
-                avp = -1;
-                avq = -1;
+                elementTop = 1;
+                signerName = txtSignerName.Text.Trim();
+                signerThumbprint = txtSignerThumbprint.Text.Trim();
+                panelTop = -1;
+                panelHeight = -1;
 
                 if (cbDigitalSignatureValid.Checked)
                 {
-                    avt = 1;
+                    elneNorMin = 1;
                 }
                 else
                 {
-                    avt = 0;
+                    elneNorMin = 0;
                 }
                 if (cbDigitalSignatureVerified.Checked)
                 {
-                    avu = 1;
+                    elneNorMax = 1;
                 }
                 else
                 {
-                    avu = 0;
+                    elneNorMax = 0;
                 }
-                avv = -1;
-                avw = -1;
-                avx = -1;
-                avy = -1;
-                avz = -1;
-                awa = -1;
+                elneNorThreshold = -1;
+                whitelistCloudResult = -1;
+                elneNorScore = -1;
+                scrollStart = -1;
+                scrollEnd = -1;
+                scrollPosition = -1;
             }
             catch (Exception ex)
             {
@@ -264,42 +264,42 @@ namespace CyberLock
 
         private void ButtonPanel1_MouseEnter(object sender, EventArgs e)
         {
-            awr.BackColor = Colors.PromptButtonHoverColor;
+            pnDone.BackColor = Colors.PromptButtonHoverColor;
         }
 
         private void ButtonPanel1_MouseLeave(object sender, EventArgs e)
         {
-            awr.BackColor = Colors.PromptButtonColor;
+            pnDone.BackColor = Colors.PromptButtonColor;
         }
 
         private void ButtonPanel2_MouseEnter(object sender, EventArgs e)
         {
-            awu.BackColor = Colors.PromptButtonHoverColor;
+            pnPrevious.BackColor = Colors.PromptButtonHoverColor;
         }
 
         private void ButtonPanel2_MouseLeave(object sender, EventArgs e)
         {
-            awu.BackColor = Colors.PromptButtonColor;
+            pnPrevious.BackColor = Colors.PromptButtonColor;
         }
 
         private void ButtonPanel3_MouseEnter(object sender, EventArgs e)
         {
-            awx.BackColor = Colors.PromptButtonHoverColor;
+            pnNext.BackColor = Colors.PromptButtonHoverColor;
         }
 
         private void ButtonPanel3_MouseLeave(object sender, EventArgs e)
         {
-            awx.BackColor = Colors.PromptButtonColor;
+            pnNext.BackColor = Colors.PromptButtonColor;
         }
 
         private void ButtonPanel4_MouseEnter(object sender, EventArgs e)
         {
-            axa.BackColor = Colors.PromptButtonHoverColor;
+            pnDenyWrite.BackColor = Colors.PromptButtonHoverColor;
         }
 
         private void ButtonPanel4_MouseLeave(object sender, EventArgs e)
         {
-            axa.BackColor = Colors.PromptButtonColor;
+            pnDenyWrite.BackColor = Colors.PromptButtonColor;
         }
 
         private void SetLanguage()
@@ -316,10 +316,10 @@ namespace CyberLock
                     lbElneNorFileInsight.Text = CurrentData.RM.GetString(Local.fv);
                     lbSafeElneNor.Text = CurrentData.RM.GetString(Local.ft);
                     lbToggleHeader.Text = CurrentData.RM.GetString(Local.fw);
-                    awy.Text = CurrentData.RM.GetString(Local.fu);
-                    aws.Text = CurrentData.RM.GetString(Local.fs);
-                    awv.Text = CurrentData.RM.GetString(Local.fv);
-                    axb.Text = CurrentData.RM.GetString(Local.fv);
+                    lbNext.Text = CurrentData.RM.GetString(Local.fu);
+                    lbDone.Text = CurrentData.RM.GetString(Local.fs);
+                    lbPrevious.Text = CurrentData.RM.GetString(Local.fv);
+                    lbDenyWrite.Text = CurrentData.RM.GetString(Local.fv);
                     lbRule.Text = CurrentData.RM.GetString(Local.ft);
                     lbProcessPathRules.Text = CurrentData.RM.GetString(Local.fv);
                     cbbRuleType.Text = CurrentData.RM.GetString(Local.ft);
@@ -329,7 +329,7 @@ namespace CyberLock
                     cbWhitelistCloudScan.Text = CurrentData.RM.GetString(Local.fv);
                     cbDigitalSignature.Text = CurrentData.RM.GetString(Local.ft);
                     lbInclude.Text = CurrentData.RM.GetString(Local.fv);
-                    cbbLandeRenMode.Text = CurrentData.RM.GetString(Local.fs);
+                    cbbCyberLockMode.Text = CurrentData.RM.GetString(Local.fs);
                     lbParentProcessPathRules.Text = CurrentData.RM.GetString(Local.fw);
                     lbElneNorLessMoreThan.Text = CurrentData.RM.GetString(Local.fv);
                     cbbWhitelistCloudResult.Text = CurrentData.RM.GetString(Local.fo);
@@ -357,7 +357,7 @@ namespace CyberLock
 
         private void DrawControlBorders(PaintEventArgs e, Panel panel)
         {
-            foreach (TextBox textBox in avc.GetAllPanelControls(this, typeof(TextBox), panel).OfType<TextBox>())
+            foreach (TextBox textBox in utilities.GetAllPanelControls(this, typeof(TextBox), panel).OfType<TextBox>())
             {
                 textBox.BorderStyle = BorderStyle.None;
 
@@ -366,7 +366,7 @@ namespace CyberLock
                     e.Graphics.DrawRectangle(pen, new Rectangle(textBox.Location.X - 1, textBox.Location.Y - 1, textBox.Width + 1, textBox.Height + 1));
                 }
             }
-            foreach (ComboBox comboBox in avc.GetAllPanelControls(this, typeof(ComboBox), panel).OfType<ComboBox>())
+            foreach (ComboBox comboBox in utilities.GetAllPanelControls(this, typeof(ComboBox), panel).OfType<ComboBox>())
             {
                 using (Pen pen = new Pen(Colors.ControlBorderColor))
                 {
@@ -415,9 +415,9 @@ namespace CyberLock
         }
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (awq != null))
+            if (disposing && (components != null))
             {
-                awq.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

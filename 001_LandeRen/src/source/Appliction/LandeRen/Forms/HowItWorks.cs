@@ -128,7 +128,7 @@ namespace CyberLock
 		private void HowItWorks_FormClosing(object c, FormClosingEventArgs e)
 		{
 			// Free up Main to be placed normally
-			if (!Utilities.IsLandeRenSettingsOrMiniPromptOpen())
+			if (!Utilities.IsCyberLockSettingsOrMiniPromptOpen())
 			{
 				LocalSettings._DisableMainOnTop = false;
 			}
@@ -667,24 +667,24 @@ namespace CyberLock
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(HowItWorks));
 			this.btnPrevious = new System.Windows.Forms.Button();
 			this.btnNext = new System.Windows.Forms.Button();
-			this.pnPill = new LandeRen.DoubleBufferedPanel();
+			this.pnPill = new DoubleBufferedPanel();
 			this.pbFlag = new System.Windows.Forms.PictureBox();
 			this.cbbUILanguage = new System.Windows.Forms.ComboBox();
-			this.pnRedPill = new LandeRen.DoubleBufferedPanel();
+			this.pnRedPill = new DoubleBufferedPanel();
 			this.lbRedPill = new System.Windows.Forms.Label();
 			this.btnRedPill = new System.Windows.Forms.Button();
-			this.pnBluePill = new LandeRen.DoubleBufferedPanel();
+			this.pnBluePill = new DoubleBufferedPanel();
 			this.lbBluePill = new System.Windows.Forms.Label();
 			this.btnBluePill = new System.Windows.Forms.Button();
 			this.lbChoose = new System.Windows.Forms.Label();
-			this.pnWelcome = new LandeRen.DoubleBufferedPanel();
+			this.pnWelcome = new DoubleBufferedPanel();
 			this.lbWelcomeParagraph3 = new System.Windows.Forms.Label();
 			this.lbWelcomeParagraph2 = new System.Windows.Forms.Label();
 			this.lbWelcomeParagraph1 = new System.Windows.Forms.Label();
 			this.lbWelcome1 = new System.Windows.Forms.Label();
 			this.lbComputerLock = new System.Windows.Forms.Label();
 			this.lbToggle1 = new System.Windows.Forms.Label();
-			this.pnHowItWorks1 = new LandeRen.DoubleBufferedPanel();
+			this.pnHowItWorks1 = new DoubleBufferedPanel();
 			this.lbWelcome2 = new System.Windows.Forms.Label();
 			this.lbBullet3 = new System.Windows.Forms.Label();
 			this.lbHowitWorks = new System.Windows.Forms.Label();
@@ -693,7 +693,7 @@ namespace CyberLock
 			this.lbBullet1 = new System.Windows.Forms.Label();
 			this.lbOFFMode = new System.Windows.Forms.Label();
 			this.lbONMode = new System.Windows.Forms.Label();
-			this.pnHowItWorks2 = new LandeRen.DoubleBufferedPanel();
+			this.pnHowItWorks2 = new DoubleBufferedPanel();
 			this.lbHowItWorks2Paragraph2 = new System.Windows.Forms.Label();
 			this.lbHowItWorks2Paragraph4 = new System.Windows.Forms.Label();
 			this.lbHowItWorks2Paragraph3 = new System.Windows.Forms.Label();

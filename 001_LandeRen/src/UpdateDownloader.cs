@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Threading.Tasks;
+
+namespace CyberLock
+{
+    // Written from its caller (Form1.cs: DownloadAndInstallUpdate): downloads the installer to a temporary file
+    // and answers its path, or null when the download fails (the caller then offers Abort/Retry/Ignore).
+    // The installer address is a scrubbed literal in this source (the decoder answers ""), so the download fails here.
+    internal sealed class UpdateDownloader : IDisposable
+    {
+        internal static string InstallerUrl = df.cfj("", 0);
+        private readonly WebClient _client = new WebClient();
+        private readonly string _localPath = Path.Combine(Path.GetTempPath(), "LandeRenSetup.exe");
+        private Task _download;
+
+        internal void BeginDownload()
+        {
+            _download = _client.DownloadFileTaskAsync(new Uri(InstallerUrl), _localPath);
+        }
+
+        internal string EndDownload()
+        {
+            _download.Wait();
+            return File.Exists(_localPath) ? _localPath : null;
+        }
+
+        internal string Download()
+        {
+            try
+            {
+                _client.DownloadFile(new Uri(InstallerUrl), _localPath);
+                return File.Exists(_localPath) ? _localPath : null;
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("UpdateDownloader: " + ex.Message);
+                return null;
+            }
+        }
+
+        public void Dispose()
+        {
+            _client.Dispose();
+        }
+    }
+}

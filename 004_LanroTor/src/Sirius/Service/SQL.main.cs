@@ -1,0 +1,13 @@
+namespace CyberLock
+{
+    // Written from its callers (CyberLock/Main.cs MaintenanceLoop, Decompile/LandeRen/Main.cs SettingsAndDasFixes,
+    // LandeRen/Settings.cs): refreshes what the client holds from the cloud SQL database, the community rulesets.
+    // SQL Server is not here: the reader answers an empty list.
+    internal static partial class SQL
+    {
+        internal static void UpdateLandeRenVariablesFromSQLDatabase()
+        {
+            CurrentData.ResetCommunityRulesets(GetCommunityRulesetsFromElneNorSQLDatabase());
+        }
+    }
+}
