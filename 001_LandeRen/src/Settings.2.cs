@@ -22,9 +22,9 @@ namespace CyberLock
 
             VSSettings.SetBooleanItem("MaximizeSettings", LocalSettings._MaximizeSettings);
             LorviTo.SettingsHasBeenChanged -= Settings_SettingsHasBeenChanged;
-            RulesWizard.RefreshRules -= new RulesWizard.RefreshRulesEventHandler(RulesWizard_RefreshRules);
-            RulesWizard.BuildRulesetComboBox -= RulesWizard_BuildRulesetComboBox;
-            Rule.RuleDeleted -= Rule_RuleDeleted;
+            RulesWizard.RefreshRules -= new RulesWizard.RefreshRulesEventHandler(LoadAllRules);
+            RulesWizard.BuildRulesetComboBox -= LoadRuleset;
+            Rule.RuleDeleted -= DeleteRule;
             Rule.RuleEdited -= Rule_RuleEdited;
             CurrentData.BuildWebAppsAndVulnerableAppsLists();
             if (LocalSettings._UpdateSettingsDATFilesOnExit)
@@ -43,36 +43,36 @@ namespace CyberLock
 
         private void BackgroundWorkerSyncWithManagementConsole_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            bool flushWhitelist = this.ayw || CurrentData.IsWhitelistCloudSyncPending();
-            if (flushWhitelist || this.ayx)
+            bool flushWhitelist = this._WhitelistSyncNeeded || CurrentData.IsWhitelistCloudSyncPending();
+            if (flushWhitelist || this._SettingsSyncNeeded)
             {
                 if (flushWhitelist && LocalSettings._BackupWhitelist)
                 {
                     LorviTo.ResetSnapshot();
                     CurrentData.SyncWhitelistToTheCloud();
                     CurrentData.ClearWhitelistCloudSyncPending();
-                    this.ayw = false;
+                    this._WhitelistSyncNeeded = false;
                 }
-                if (this.ayx && LocalSettings._BackupSettings)
+                if (this._SettingsSyncNeeded && LocalSettings._BackupSettings)
                 {
                     LorviTo.SaveSettingsToTheCloud();
                 }
                 return;
             }
-            if (this.ayy)
+            if (this._Flag5)
             {
                 LorviTo.ResetSnapshot();
                 CurrentData.SyncWhitelistToTheCloud();
                 CurrentData.ClearWhitelistCloudSyncPending();
-                this.ayy = false;
+                this._Flag5 = false;
                 return;
             }
-            if (!this.ayz)
+            if (!this._Flag6)
             {
                 return;
             }
             LorviTo.SaveSettingsToTheCloud();
-            this.ayz = false;
+            this._Flag6 = false;
         }
 
         private void workerThread_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
@@ -94,11 +94,11 @@ namespace CyberLock
 
                 this.pbAppLogo.Location = new Point(this.pbAppLogo.Left + num, this.pbAppLogo.Top + num);
 
-                this.LocalizeUI();
+                this.ApplyLanguage();
 
                 if (LocalSettings._SnapshotScanTimer)
                 {
-                    this.cbbSnapshotScanTimerInterval.Text = this.GetSnapshotScanTimerIntervalText(LocalSettings._SnapshotScanTimerInterval);
+                    this.cbbSnapshotScanTimerInterval.Text = this.GetIntervalText(LocalSettings._SnapshotScanTimerInterval);
                     this.cbbSnapshotScanTimerInterval.Items.AddRange(new object[]
                     {
                             CurrentData.RM.GetString("mt"),
@@ -118,7 +118,7 @@ namespace CyberLock
 
                 if (LocalSettings._CreateFirewallRules)
                 {
-                    this.cbbFirewallStatus.Text = this.GetFirewallStatusText(LocalSettings._FirewallStatus);
+                    this.cbbFirewallStatus.Text = this.GetModeText(LocalSettings._FirewallStatus);
                     this.cbbFirewallStatus.Items.AddRange(new object[]
                     {
                             CurrentData.RM.GetString("dj"),
@@ -165,7 +165,7 @@ namespace CyberLock
                 this.dgvSiriusGPT.Columns[5].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                 this.dgvSiriusGPT.Columns[9].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
                 this.pnFileInsight.Location = new Point((int)((double)this.pnBasic.Left + ((double)this.pnBasic.Width / 2.0 - (double)this.pnFileInsight.Width / 2.0)), (int)((double)this.pnBasic.Top + ((double)this.pnBasic.Height / 2.0 - (double)this.pnFileInsight.Height / 2.0)));
-                this.AdjustLayout();
+                this.ResizeSiriusGPTColumns();
                 if (!LocalSettings._ShowAllVulnerableApps)
                 {
                     this.btnShowAllVulnerableApps.Text = CurrentData.RM.GetString("he");
@@ -208,7 +208,7 @@ namespace CyberLock
                 }
 
                 string text;
-                if (SQL.CheckOrRegisterUser(CurrentData.MachineId, string.Empty, out CurrentData.CurrentTokens, out text))
+                if (SQL.GetCurrentTokens(CurrentData.MachineId, out CurrentData.CurrentTokens, out text))
                 {
                     this.lbTokens.Text = CurrentData.RM.GetString("yw") + ": " + CurrentData.CurrentTokens.ToString("#,0");
                 }
@@ -227,7 +227,7 @@ namespace CyberLock
 
                 if (!LocalSettings._DarkMode)
                 {
-                    this.ApplyLightTheme();
+                    this.SetLightMode();
                 }
 
                 this.LoadSettings();
@@ -238,24 +238,24 @@ namespace CyberLock
 
                 if (LocalSettings._EnableCustomFolders)
                 {
-                    this.bai.Enabled = false;
-                    this.bah.Enabled = false;
+                    this.tglAllowProgramFiles.Enabled = false;
+                    this.tglAllowSystem32.Enabled = false;
                 }
 
                 this.lbPasswordsDoNotMatch.Visible = false;
-                if (this.ayk == 15)
+                if (this._SettingsTabIndex == 15)
                 {
-                    this.ShowSelectedPane();
+                    this.showSettingsTab();
                     this.pnRegister.BringToFront();
                 }
-                else if (this.ayk == 13 && CurrentData._whitelistStorage.GetNotSafeItemsCount() > 0)
+                else if (this._SettingsTabIndex == 13 && CurrentData._whitelistStorage.GetNotSafeItemsCount() > 0)
                 {
-                    this.azj = true;
+                    this._Flag10 = true;
                 }
 
-                this.RulesWizard_BuildRulesetComboBox();
-                this.aze = new Size(base.Width, base.Height);
-                this.azf = new Point(base.Left, base.Top);
+                this.LoadRuleset();
+                this._Size1 = new Size(base.Width, base.Height);
+                this._Location2 = new Point(base.Left, base.Top);
                 if (LocalSettings._ScreenDPI >= 1.5)
                 {
                     this.pnBasic.Size = new Size(this.pnBasic.Width + 2, this.pnBasic.Height + 2);
@@ -267,16 +267,16 @@ namespace CyberLock
                     this.pnButtons.Width++;
                 }
 
-                this.azg = new Size(this.pnBasic.Width, this.pnBasic.Height);
-                this.azn = TextRenderer.MeasureText("erer", this.dgvAttackChains.DefaultCellStyle.Font);
-                this.azo.Alignment = StringAlignment.Near;
-                this.azo.LineAlignment = StringAlignment.Center;
-                this.ApplyMaximizeSettings();
+                this._Size2 = new Size(this.pnBasic.Width, this.pnBasic.Height);
+                this._Size3 = TextRenderer.MeasureText("erer", this.dgvAttackChains.DefaultCellStyle.Font);
+                this._StringFormat.Alignment = StringAlignment.Near;
+                this._StringFormat.LineAlignment = StringAlignment.Center;
+                this.ShowFullScreen();
 
                 LorviTo.SettingsHasBeenChanged += Settings_SettingsHasBeenChanged;
-                RulesWizard.RefreshRules += new RulesWizard.RefreshRulesEventHandler(RulesWizard_RefreshRules);
-                RulesWizard.BuildRulesetComboBox += RulesWizard_BuildRulesetComboBox;
-                Rule.RuleDeleted += Rule_RuleDeleted;
+                RulesWizard.RefreshRules += new RulesWizard.RefreshRulesEventHandler(LoadAllRules);
+                RulesWizard.BuildRulesetComboBox += LoadRuleset;
+                Rule.RuleDeleted += DeleteRule;
                 Rule.RuleEdited += Rule_RuleEdited;
                 this.pnContainer.MouseWheel += new MouseEventHandler(this.Panel3_MouseWheel);
             }
@@ -288,10 +288,10 @@ namespace CyberLock
 
         private void Settings_ClickMouseOver(object sender, EventArgs e)
         {
-            this.azk = true;
+            this._Flag11 = true;
             this.TopMost = false;
             this.cbbCyberLockMode.SelectionLength = 0;
-            this.azz.Focus();
+            this.rjToggleButton1.Focus();
         }
 
         private void Settings_ClickMouseClicked(object sender, EventArgs e)
@@ -304,7 +304,7 @@ namespace CyberLock
         {
             try
             {
-                Action method = new Action(this.RefreshSettings);
+                Action method = new Action(this.LoadSettings);
                 if (base.InvokeRequired)
                 {
                     base.BeginInvoke(method);
@@ -336,7 +336,7 @@ namespace CyberLock
                 LocalSettings._MaximizeSettings = true;
             }
 
-            this.ApplyMaximizeSettings();
+            this.ShowFullScreen();
         }
     }
 }

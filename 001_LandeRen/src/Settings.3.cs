@@ -24,7 +24,7 @@ namespace CyberLock
                         case DialogResult.Yes:
                             LocalSettings._BackupSettings = false;
                             VSSettings.SetBooleanItem("BackupSettings", LocalSettings._BackupSettings);
-                            ban.Checked = false;
+                            rjToggleButton32.Checked = false;
                             LocalSettings._PerUserSettings = true;
                             VSSettings.SetBooleanItem("PerUserSettings", LocalSettings._PerUserSettings);
                             LocalSettings._UpdateSettingsDATFilesOnExit = true;
@@ -60,7 +60,7 @@ namespace CyberLock
                 btnShareRulesetCancel.Visible = false;
                 btnCreateRule.Visible = false;
                 cbbRuleset.Text = LocalSettings._CurrentRuleset;
-                lbLandeRenRules.Text = CurrentData.RM.GetString("TEXT_LANDEREN_FIREWALL_RULES");
+                lbCyberLockRules.Text = CurrentData.RM.GetString("TEXT_LANDEREN_FIREWALL_RULES");
                 lbRulesInstructions1.Text = CurrentData.RM.GetString("TEXT_LANDEREN_RULES_INSTRUCTIONS1");
                 lbRulesInstructions2.Text = CurrentData.RM.GetString("TEXT_LANDEREN_RULES_INSTRUCTIONS2");
                 lbRulesInstructions2.Visible = true;
@@ -84,7 +84,7 @@ namespace CyberLock
                 LocalSettings._EnableRules = true;
                 VSSettings.SetBooleanItem("EnableRules", LocalSettings._EnableRules);
 
-                SetFont();
+                LoadAllRules();
             }
         }
 
@@ -99,7 +99,7 @@ namespace CyberLock
             }
             else
             {
-                if (bau.Checked)
+                if (rjToggleButton25.Checked)
                 {
                     _Main.SiriusGPTTrayIcon.Visible = true;
                 }
@@ -112,7 +112,7 @@ namespace CyberLock
                 VSSettings.SetBooleanItem("EnableSiriusGPT", LocalSettings._EnableSiriusGPT);
             }
 
-            SetButtonState();
+            UpdateUnresolvedNotSafeItemsStatus();
         }
 
         void btnClearFirewallRules_Click(object c, EventArgs e)
@@ -130,7 +130,7 @@ namespace CyberLock
                     CurrentData._whitelistStorage.UpdateSiriusGPTFirewallStatus(process);
                 }
 
-                PopulateRules(false);
+                LoadSiriusGPTList(false);
 
                 btnClearFirewallRules.Text = CurrentData.RM.GetString("TEXT_CLEAR_ALL_CUSTOM_FIREWALL_RULES");
                 btnClearFirewallRules.Enabled = true;
@@ -149,7 +149,7 @@ namespace CyberLock
                 if (e.KeyCode == Keys.Return)
                 {
                     e.SuppressKeyPress = true;
-                    Register();
+                    SubmitLogin();
                 }
             }
             else
@@ -169,13 +169,13 @@ namespace CyberLock
             if (e.KeyCode == Keys.Return)
             {
                 e.SuppressKeyPress = true;
-                Register();
+                SubmitLogin();
             }
         }
 
         void btnRegister_Click(object c, EventArgs e)
         {
-            Register();
+            SubmitLogin();
         }
 
         void btnOpenLink_Click(object c, EventArgs e)

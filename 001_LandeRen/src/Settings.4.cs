@@ -88,14 +88,14 @@ namespace CyberLock
 				if (CurrentData.UsingProductKey(txtEmail.Text))
 				{
 					//using a subscription email, so do not supply a security key
-					ayu = LorviTo.LoginPro(txtEmail.Text, "", CurrentData.CyberLockURL);
+					_PreviousText = LorviTo.LoginPro(txtEmail.Text, "", CurrentData.CyberLockURL);
 				}
 				else
 				{
-					ayu = LorviTo.LoginPro(txtEmail.Text, txtRegCode.Text, CurrentData.CyberLockURL);
+					_PreviousText = LorviTo.LoginPro(txtEmail.Text, txtRegCode.Text, CurrentData.CyberLockURL);
 				}
 
-				if (!string.IsNullOrEmpty(ayu))
+				if (!string.IsNullOrEmpty(_PreviousText))
 				{
 					//user login or registration failed
 					lbProError.Text = CurrentData.RM.GetString("Err_Login");
@@ -299,12 +299,12 @@ namespace CyberLock
 			if (e.Button == MouseButtons.Left | e.Button == MouseButtons.Right)
 			{
 				dgvQuarantine.ClearSelection();
-				aym = dgvQuarantine.HitTest(e.X, e.Y);
-				if (aym.Type != DataGridViewHitTestType.Cell)
+				_HitTestInfo = dgvQuarantine.HitTest(e.X, e.Y);
+				if (_HitTestInfo.Type != DataGridViewHitTestType.Cell)
 				{
 					return;
 				}
-				dgvQuarantine.Rows[aym.RowIndex].Selected = true;
+				dgvQuarantine.Rows[_HitTestInfo.RowIndex].Selected = true;
 				if (e.Button == MouseButtons.Right)
 				{
 					mnuQuarantine.Show(dgvQuarantine, new Point(e.X, e.Y));
@@ -354,9 +354,9 @@ namespace CyberLock
 		{
 			try
 			{
-				string Name = Convert.ToString(dgvQuarantine.Rows[aym.RowIndex].Cells["ID"].Value);
-				string temp = Convert.ToString(dgvQuarantine.Rows[aym.RowIndex].Cells["Summary"].Value);
-				string filepath = Convert.ToString(dgvQuarantine.Rows[aym.RowIndex].Cells["Summary"].Value);
+				string Name = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["ID"].Value);
+				string temp = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["Summary"].Value);
+				string filepath = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["Summary"].Value);
 				string QuarantinePath = (CurrentData.QuarantinePath + Name + ".quarantine");
 				if (MessageBox.Show(CurrentData.RM.GetString("QuarantinedFile") + Environment.NewLine + Environment.NewLine + temp, CurrentData.RM.GetString("RestoreFile"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
@@ -367,7 +367,7 @@ namespace CyberLock
 
 					CurrentData.RemoveFromQuarantineLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, "Full", 0, 0u, Name, temp, filepath, null, null, 0L, 0u, null, null, 0, 0, 0, 0.0, 0, 0, 0, null, 0, 0, 0, 0));
 
-					RefreshQuarantine();
+					RefreshQuarantineGrid();
 
 					dgvQuarantine.Sort(dgvQuarantine.Columns["Date"], ListSortDirection.Descending);
 

@@ -14,9 +14,9 @@ namespace CyberLock
 		{
 			try
 			{
-				string fileName = Convert.ToString(dgvQuarantine.Rows[aym.RowIndex].Cells["hashRow"].Value);
-				string FileName = Convert.ToString(dgvQuarantine.Rows[aym.RowIndex].Cells["itemPathRow"].Value);
-				string StartInfo = Convert.ToString(dgvQuarantine.Rows[aym.RowIndex].Cells["virusNameRow"].Value);
+				string fileName = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["hashRow"].Value);
+				string FileName = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["itemPathRow"].Value);
+				string StartInfo = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["virusNameRow"].Value);
 				string text = $"{CurrentData.QuarantinePath}{fileName}.ILLUGUARD";
 				if (MessageBox.Show(CurrentData.RM.GetString("hashRow") + Convert.ToString(Environment.NewLine) + Environment.NewLine + FileName, CurrentData.RM.GetString("quarantineTitle"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
@@ -25,7 +25,7 @@ namespace CyberLock
 						File.Delete(text);
 					}
 					CurrentData.RemoveFromQuarantineLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, "quarantineTitle", 0, 0u, fileName, FileName, StartInfo, null, null, 0L, 0u, null, null, 0, 0, 0, 0d, 0, 0, 0, null, 0, 0, 0, 0));
-					bfd();
+					RefreshQuarantineGrid();
 					dgvQuarantine.Sort(dgvQuarantine.Columns["timestampRow"], ListSortDirection.Descending);
 				}
 			}
@@ -59,7 +59,7 @@ namespace CyberLock
 						}
 					}
 					CurrentData.ClearQuarantineLog();
-					bfd();
+					RefreshQuarantineGrid();
 					dgvQuarantine.Sort(dgvQuarantine.Columns["virusNameRow"], ListSortDirection.Descending);
 				}
 			}
@@ -102,7 +102,7 @@ namespace CyberLock
 						}
 					}
 					CurrentData.ClearQuarantineLog();
-					bfd();
+					RefreshQuarantineGrid();
 				}
 			}
 			catch (Exception ex)
@@ -115,8 +115,8 @@ namespace CyberLock
 		{
 			if (e.Button == MouseButtons.Right)
 			{
-				aym = dgvCommandLines.HitTest(e.X, e.Y);
-				if (aym.Type == DataGridViewHitTestType.None)
+				_HitTestInfo = dgvCommandLines.HitTest(e.X, e.Y);
+				if (_HitTestInfo.Type == DataGridViewHitTestType.None)
 				{
 					dgvCommandLines.ClearSelection();
 					CellAllowCommandLineToolStripMenuItem.Visible = false;
@@ -136,13 +136,13 @@ namespace CyberLock
 					mnuCommandLine.Show(dgvCommandLines, new Point(e.X, e.Y));
 					return;
 				}
-				if (aym.Type == DataGridViewHitTestType.Cell)
+				if (_HitTestInfo.Type == DataGridViewHitTestType.Cell)
 				{
-					if (!dgvCommandLines.SelectedRows.Contains(dgvCommandLines.Rows[aym.RowIndex]))
+					if (!dgvCommandLines.SelectedRows.Contains(dgvCommandLines.Rows[_HitTestInfo.RowIndex]))
 					{
 						dgvCommandLines.ClearSelection();
 					}
-					dgvCommandLines.Rows[aym.RowIndex].Selected = true;
+					dgvCommandLines.Rows[_HitTestInfo.RowIndex].Selected = true;
 					if (dgvCommandLines.SelectedRows.Count > 1)
 					{
 						CellAllowCommandLineToolStripMenuItem.Visible = true;
@@ -155,15 +155,15 @@ namespace CyberLock
 						mnuCommandLine.Show(dgvCommandLines, new Point(e.X, e.Y));
 						return;
 					}
-					if (dgvCommandLines.Rows[aym.RowIndex].Cells[1].Value != null && Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[1].Value) != null)
+					if (dgvCommandLines.Rows[_HitTestInfo.RowIndex].Cells[1].Value != null && Convert.ToString(dgvCommandLines.Rows[_HitTestInfo.RowIndex].Cells[1].Value) != null)
 					{
-						if (Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString("v156")))
+						if (Convert.ToString(dgvCommandLines.Rows[_HitTestInfo.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString("v156")))
 						{
 							CellAllowCommandLineToolStripMenuItem.Visible = false;
 							CellBlockCommandLineToolStripMenuItem.Visible = true;
 							mnuCommandLineCellToolStripSeparator.Visible = true;
 						}
-						else if (Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString("scanSettingBlocked")))
+						else if (Convert.ToString(dgvCommandLines.Rows[_HitTestInfo.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString("scanSettingBlocked")))
 						{
 							CellAllowCommandLineToolStripMenuItem.Visible = true;
 							CellBlockCommandLineToolStripMenuItem.Visible = false;
@@ -187,7 +187,7 @@ namespace CyberLock
 				{
 					editCommandLineDialog.ShowDialog();
 				}
-				bfc();
+				RefreshCommandLines();
 			}
 		}
 
@@ -227,7 +227,7 @@ namespace CyberLock
 							}
 							else
 							{
-								dgvCommandLines.Columns[1].Width = dgvCommandLines.Width - dgvCommandLines.Columns[0].Width - dgvCommandLines.Columns[2].Width - dgvCommandLines.Columns[3].Width - azh - 1;
+								dgvCommandLines.Columns[1].Width = dgvCommandLines.Width - dgvCommandLines.Columns[0].Width - dgvCommandLines.Columns[2].Width - dgvCommandLines.Columns[3].Width - _ScrollBarWidth - 1;
 							}
 						}
 					}
@@ -237,7 +237,7 @@ namespace CyberLock
 					}
 					else
 					{
-						dgvCommandLines.Columns[1].Width = dgvCommandLines.Width - dgvCommandLines.Columns[0].Width - azh - 1;
+						dgvCommandLines.Columns[1].Width = dgvCommandLines.Width - dgvCommandLines.Columns[0].Width - _ScrollBarWidth - 1;
 					}
 				}
 			}
@@ -277,13 +277,13 @@ namespace CyberLock
 				}
 				if (MessageBox.Show(text, CurrentData.RM.GetString("v156"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-					ayt = false;
+					_Flag4 = false;
 					foreach (DataGridViewRow item2 in dgvCommandLines.SelectedRows)
 					{
 						CurrentData.RemoveCommandLineItem(new CommandLineItem(Convert.ToString(item2.Cells["commandRow"].Value), Convert.ToString(item2.Cells["commandRow"].Value), Convert.ToString(item2.Cells["commandActionRow"].Value), Convert.ToString(item2.Cells["isBlockedRow"].Value), 0, string.Empty, string.Empty, string.Empty));
 					}
-					ayt = true;
-					bgc();
+					_Flag4 = true;
+					RefreshCommandLines();
 					if (dgvCommandLines.RowCount > 0)
 					{
 						dgvCommandLines.ClearSelection();
@@ -299,7 +299,7 @@ namespace CyberLock
 					}
 					else
 					{
-						bfc();
+						RefreshCommandLines();
 						dgvCommandLines.Focus();
 					}
 				}
@@ -312,12 +312,12 @@ namespace CyberLock
 
 		private void CellDeleteAllCommandLine_Click(object sender, EventArgs e)
 		{
-			bfp();
+			btnUserLogClearLog_Click();
 		}
 
 		private void BlockCommandLines_Click(object sender, EventArgs e)
 		{
-			ayt = false;
+			_Flag4 = false;
 			foreach (DataGridViewRow item in dgvCommandLines.SelectedRows)
 			{
 				string a = Convert.ToString(item.Cells["isBlockedRow"].Value);
@@ -326,13 +326,13 @@ namespace CyberLock
 					CurrentData.UpdateCommandLineAction(Convert.ToString(item.Cells["commandRow"].Value), a, "1", Convert.ToString(item.Cells["userCommentRow"].Value), Convert.ToString(item.Cells["commandRow"].Value));
 				}
 			}
-			ayt = true;
-			bfc();
+			_Flag4 = true;
+			RefreshCommandLines();
 		}
 
 		private void AllowCommandLines_Click(object sender, EventArgs e)
 		{
-			ayt = false;
+			_Flag4 = false;
 			foreach (DataGridViewRow item in dgvCommandLines.SelectedRows)
 			{
 				string a = Convert.ToString(item.Cells["scanTypeRow"].Value);
@@ -341,15 +341,15 @@ namespace CyberLock
 					CurrentData.UpdateCommandLineAction(Convert.ToString(item.Cells["commandRow"].Value), a, "2", Convert.ToString(item.Cells["fullPathRow"].Value), Convert.ToString(item.Cells["commandRow"].Value));
 				}
 			}
-			ayt = true;
-			bfc();
+			_Flag4 = true;
+			RefreshCommandLines();
 		}
 
 		private void DeleteAllCommandLines_Click(object sender, EventArgs e)
 		{
 			if (dgvCommandLines.Rows.Count != 0)
 			{
-				bfp();
+				btnUserLogClearLog_Click();
 			}
 		}
 	}

@@ -21,7 +21,7 @@ namespace CyberLock
                 txtSearch.Text = CurrentData.RM.GetString(StringCipher.Decode("", 8));
                 txtVulnerableAppsSearch.Text = CurrentData.RM.GetString(StringCipher.Decode("", 3));
                 txtWebAppsSearch.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
-                txtDalrilinGPTSearch.Text = CurrentData.RM.GetString(StringCipher.Decode("", 3));
+                txtSiriusGPTSearch.Text = CurrentData.RM.GetString(StringCipher.Decode("", 3));
                 btnBasic.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
                 btnAdvanced.Text = CurrentData.RM.GetString(StringCipher.Decode("", 0));
                 btnWebApps.Text = CurrentData.RM.GetString(StringCipher.Decode("", 2));
@@ -52,7 +52,7 @@ namespace CyberLock
                 btnClearQuarantine.Text = CurrentData.RM.GetString(StringCipher.Decode("", 8));
                 btnEnableRules.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
                 btnCreateRule.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                btnEnableDalrilinGPT.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
+                btnEnableSiriusGPT.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
                 btnClearFirewallRules.Text = CurrentData.RM.GetString(StringCipher.Decode("", 5));
                 btnWebManagementConsole.Text = CurrentData.RM.GetString(StringCipher.Decode("", 8));
                 btnResetRegistration.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
@@ -85,31 +85,31 @@ namespace CyberLock
                 lbNotifyIfVSisOFF.Text = CurrentData.RM.GetString(StringCipher.Decode("", 7));
                 lbNotifyIfOffMinutes.Text = CurrentData.RM.GetString(StringCipher.Decode("", 8));
                 lbAutoCleanTempFolders.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                lbDalrilinAntiExploitSettings.Text = CurrentData.RM.GetString(StringCipher.Decode("", 3));
+                lbSiriusAntiExploitSettings.Text = CurrentData.RM.GetString(StringCipher.Decode("", 3));
                 lbScanChildProcesses.Text = CurrentData.RM.GetString(StringCipher.Decode("", 3));
                 lbAllowByParentID.Text = CurrentData.RM.GetString(StringCipher.Decode("", 8));
                 lbEnableAntiExploit.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
-                vulnerableAppsColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
-                vulnerableAppsColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                vulnerableAppsColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
-                vulnerableAppsColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 2));
-                vulnerableAppsColumn5.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
-                vulnerableAppsColumn6.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                vulnerableAppsColumn7.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
-                vulnerableAppsColumn8.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                vulnerableAppsColumn9.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
+                dataGridViewTextBoxColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
+                dataGridViewTextBoxColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
+                dataGridViewTextBoxColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
+                dataGridViewTextBoxColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 2));
+                dataGridViewTextBoxColumn5.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
+                dataGridViewTextBoxColumn6.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                dataGridViewTextBoxColumn7.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
+                dataGridViewTextBoxColumn8.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                dataGridViewTextBoxColumn9.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
                 lbWebAppsInstructions1.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
                 lbWebAppsInstructions2.Text = CurrentData.RM.GetString(StringCipher.Decode("", 7));
                 lbWebAppsInstructions3.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                webAppsColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
-                webAppsColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
-                webAppsColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                webAppsColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 2));
-                webAppsColumn5.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
-                webAppsColumn6.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 2));
-                webAppsColumn7.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                webAppsColumn8.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                webAppsColumn9.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
+                dataGridViewTextBoxColumn10.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
+                dataGridViewTextBoxColumn11.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
+                dataGridViewTextBoxColumn12.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
+                dataGridViewTextBoxColumn13.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 2));
+                dataGridViewTextBoxColumn14.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
+                dataGridViewTextBoxColumn15.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 2));
+                dataGridViewTextBoxColumn16.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                dataGridViewTextBoxColumn17.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                dataGridViewTextBoxColumn18.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
                 lbDarkMode.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
                 lbAutoPositionShield.Text = CurrentData.RM.GetString(StringCipher.Decode("", 6));
                 lbAlwaysOnTop.Text = CurrentData.RM.GetString(StringCipher.Decode("", 3));
@@ -146,43 +146,43 @@ namespace CyberLock
                 btnSetPassword.Text = CurrentData.RM.GetString(StringCipher.Decode("", 0));
                 btnClearPassword.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
                 lbPasswordsDoNotMatch.Text = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                whitelistColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
-                whitelistColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 8));
-                whitelistColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
-                whitelistColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
-                userLogColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
-                userLogColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
-                userLogColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
-                userLogColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
-                userLogColumn5.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                userLogColumn6.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                userLogColumn7.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                secondaryWhitelistColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
-                secondaryWhitelistColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
-                secondaryWhitelistColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
-                secondaryWhitelistColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                secondaryUserLogColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
-                secondaryUserLogColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                secondaryUserLogColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 8));
-                secondaryUserLogColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                secondaryUserLogColumn5.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                secondaryUserLogColumn6.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 2));
-                secondaryUserLogColumn7.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
+                dataGridViewTextBoxColumn19.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
+                dataGridViewTextBoxColumn20.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 8));
+                dataGridViewTextBoxColumn21.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
+                dataGridViewTextBoxColumn22.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
+                dataGridViewTextBoxColumn23.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
+                dataGridViewTextBoxColumn24.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
+                dataGridViewTextBoxColumn25.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
+                dataGridViewTextBoxColumn26.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
+                dataGridViewTextBoxColumn27.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                dataGridViewTextBoxColumn28.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
+                dataGridViewTextBoxColumn29.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
+                dataGridViewTextBoxColumn30.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
+                dataGridViewTextBoxColumn31.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
+                dataGridViewTextBoxColumn32.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
+                dataGridViewTextBoxColumn33.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
+                dataGridViewTextBoxColumn34.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
+                dataGridViewTextBoxColumn35.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                dataGridViewTextBoxColumn36.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 8));
+                dataGridViewTextBoxColumn37.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
+                dataGridViewTextBoxColumn38.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                dataGridViewTextBoxColumn39.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 2));
+                dataGridViewTextBoxColumn40.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
                 CommandLinesAction.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
                 CommandLinesCommandLine.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
                 CommandLinesProcessPath.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
                 CommandLinesParentProcessPath.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 8));
-                quarantineColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                quarantineColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
-                quarantineColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
-                quarantineColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
-                rulesColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
-                rulesColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                rulesColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                rulesColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
-                rulesColumn5.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                rulesColumn6.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                rulesColumn7.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
+                dataGridViewTextBoxColumn41.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
+                dataGridViewTextBoxColumn42.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
+                dataGridViewTextBoxColumn43.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 1));
+                dataGridViewTextBoxColumn44.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
+                dataGridViewTextBoxColumn45.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
+                dataGridViewTextBoxColumn46.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
+                dataGridViewTextBoxColumn47.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                dataGridViewTextBoxColumn48.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
+                dataGridViewTextBoxColumn49.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
+                dataGridViewTextBoxColumn50.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
+                dataGridViewTextBoxColumn51.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 4));
                 lbCyberLockRules.Text = CurrentData.RM.GetString(StringCipher.Decode("", 7));
                 lbRulesInstructions1.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
                 lbRulesInstructions2.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
@@ -198,10 +198,10 @@ namespace CyberLock
                 btnSaveRulesetCancel.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
                 btnShareRuleset.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
                 btnShareRulesetCancel.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                lbDalrilinGPTInstructions1.Text = CurrentData.RM.GetString(StringCipher.Decode("", 2));
-                lbDalrilinGPTInstructions2.Text = CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                lbHowDalrilinGPTWorks.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                lbShowDalrilinGPTTrayIcon.Text = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                lbSiriusGPTInstructions1.Text = CurrentData.RM.GetString(StringCipher.Decode("", 2));
+                lbSiriusGPTInstructions2.Text = CurrentData.RM.GetString(StringCipher.Decode("", 5));
+                lbHowSiriusGPTWorks.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
+                lbShowSiriusGPTTrayIcon.Text = CurrentData.RM.GetString(StringCipher.Decode("", 5));
                 lbSnapshotScanTimer.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
                 lbNotifyNotSafeItems.Text = CurrentData.RM.GetString(StringCipher.Decode("", 7));
                 lbCreateFirewallRules.Text = CurrentData.RM.GetString(StringCipher.Decode("", 0));
@@ -211,16 +211,16 @@ namespace CyberLock
                 lbWindowsFirewallStatus.Text = CurrentData.RM.GetString(StringCipher.Decode("", 0));
                 lbLastSnapshotScanTime.Text = CurrentData.RM.GetString(StringCipher.Decode("", 2)) + StringCipher.Decode("", 7) + LocalSettings._LastSnapshotScanTime.ToString();
                 lbLastSnapshotScanDuration.Text = CurrentData.RM.GetString(StringCipher.Decode("", 8)) + StringCipher.Decode("", 7) + string.Format(StringCipher.Decode("", 2), LocalSettings._LastSnapshotScanDuration) + StringCipher.Decode("", 7) + CurrentData.RM.GetString(StringCipher.Decode("", 5));
-                lbDalrilinGPTDescription.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                dalrilinGptColumn1.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                dalrilinGptColumn2.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
-                dalrilinGptColumn3.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
-                dalrilinGptColumn4.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                dalrilinGptColumn5.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 8));
-                dalrilinGptColumn6.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
-                dalrilinGptColumn7.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
-                dalrilinGptColumn8.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
-                dalrilinGptColumn9.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
+                lbSiriusGPTDescription.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
+                dataGridViewTextBoxColumn52.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
+                dataGridViewTextBoxColumn53.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
+                dataGridViewTextBoxColumn54.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 6));
+                dataGridViewTextBoxColumn55.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
+                dataGridViewTextBoxColumn56.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 8));
+                dataGridViewTextBoxColumn57.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 3));
+                dataGridViewTextBoxColumn58.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 7));
+                dataGridViewTextBoxColumn59.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
+                dataGridViewTextBoxColumn60.HeaderText = CurrentData.RM.GetString(StringCipher.Decode("", 0));
                 lbDisableLeftClick.Text = CurrentData.RM.GetString(StringCipher.Decode("", 6));
                 lbManagementConsolePassword.Text = CurrentData.RM.GetString(StringCipher.Decode("", 7));
                 lbBackupWhitelist.Text = CurrentData.RM.GetString(StringCipher.Decode("", 0));
@@ -244,7 +244,7 @@ namespace CyberLock
                 lbThankYou1.Text = CurrentData.RM.GetString(StringCipher.Decode("", 1));
                 lbWarning.Text = CurrentData.RM.GetString(StringCipher.Decode("", 8));
                 lbPatent.Text = CurrentData.RM.GetString(StringCipher.Decode("", 0));
-                lbFileInsightDalrilinGPTResult.Text = CurrentData.RM.GetString(StringCipher.Decode("", 8));
+                lbFileInsightSiriusGPTResult.Text = CurrentData.RM.GetString(StringCipher.Decode("", 8));
                 lbFileInsightFileHashCopiedToClipboard.Text = CurrentData.RM.GetString(StringCipher.Decode("", 5));
                 lbFileInsightFileName.Text = CurrentData.RM.GetString(StringCipher.Decode("", 3));
                 lbFileInsightFilePath.Text = CurrentData.RM.GetString(StringCipher.Decode("", 0));
@@ -286,7 +286,7 @@ namespace CyberLock
                 lbBlockRules.Location = new System.Drawing.Point(lbAllowRules.Left + lbAllowRules.Width + 15, lbBlockRules.Top);
                 lbSimpleDS.Location = new System.Drawing.Point(lbBlockRules.Left + lbBlockRules.Width + 15, lbSimpleDS.Top);
 
-                UpdateComboBoxSelections();
+                LoadVoodooMode();
                 if (LocalSettings._EmailClientLinks == 1)
                 {
                     cbbEmailClientLinks.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
@@ -297,14 +297,14 @@ namespace CyberLock
                 }
 
                 UpdateControlStates();
-                UpdateDalrilinGPTControls();
-                cbbDalrilinGPTAutoAllow.Text = GetDalrilinGPTAutoAllowText();
+                UpdateUnresolvedNotSafeItemsStatus();
+                cbbSiriusGPTAutoAllow.Text = GetDalrilinGPTAutoAllowText();
 
                 cbbCyberLockMode.Items.Clear();
                 cbbSecurityPosture.Items.Clear();
                 cbbSmartFirewall.Items.Clear();
                 cbbEmailClientLinks.Items.Clear();
-                cbbDalrilinGPTAutoAllow.Items.Clear();
+                cbbSiriusGPTAutoAllow.Items.Clear();
 
                 cbbCyberLockMode.Items.AddRange(new object[]{
                     CurrentData.RM.GetString(StringCipher.Decode("", 0)),
@@ -328,7 +328,7 @@ namespace CyberLock
                     CurrentData.RM.GetString(StringCipher.Decode("", 5)),
                     CurrentData.RM.GetString(StringCipher.Decode("", 5))
                 });
-                cbbDalrilinGPTAutoAllow.Items.AddRange(new object[]{
+                cbbSiriusGPTAutoAllow.Items.AddRange(new object[]{
                     CurrentData.RM.GetString(StringCipher.Decode("", 0)),
                     CurrentData.RM.GetString(StringCipher.Decode("", 5)),
                     CurrentData.RM.GetString(StringCipher.Decode("", 1))

@@ -19,7 +19,7 @@ internal partial class Settings : Form
         {
             if (e.KeyValue == 46)
             {
-                RemoveAttackChainRows();
+                CellDeleteAttackChainToolStripMenuItem_Click(sender, e);
             }
         }
         catch (Exception ex)
@@ -47,19 +47,19 @@ internal partial class Settings : Form
                 }
                 else
                 {
-                    if (bbk == null)
+                    if (toolTip1 == null)
                     {
-                        bbk = new ToolTip();
+                        toolTip1 = new ToolTip();
                     }
-                    bbk.SetToolTip(dgvAttackChains, color);
-                    bbk.Active = true;
+                    toolTip1.SetToolTip(dgvAttackChains, color);
+                    toolTip1.Active = true;
                 }
             }
         }
         else if (e.Button == MouseButtons.Right)
         {
-            aym = dgvAttackChains.HitTest(e.X, e.Y);
-            if (aym.Type == DataGridViewHitTestType.None)
+            _HitTestInfo = dgvAttackChains.HitTest(e.X, e.Y);
+            if (_HitTestInfo.Type == DataGridViewHitTestType.None)
             {
                 dgvAttackChains.ClearSelection();
                 CellAllowAttackChainToolStripMenuItem.Visible = false;
@@ -70,16 +70,16 @@ internal partial class Settings : Form
                 CellEditAttackChainToolStripMenuItem.Visible = false;
                 mnuAttackChains.Show(dgvAttackChains, new Point(e.X, e.Y));
             }
-            if (aym.Type != DataGridViewHitTestType.Cell)
+            if (_HitTestInfo.Type != DataGridViewHitTestType.Cell)
             {
                 return;
             }
-            if (!dgvAttackChains.SelectedRows.Contains(dgvAttackChains.Rows[aym.RowIndex]))
+            if (!dgvAttackChains.SelectedRows.Contains(dgvAttackChains.Rows[_HitTestInfo.RowIndex]))
             {
                 dgvAttackChains.ClearSelection();
-                dgvAttackChains.Rows[aym.RowIndex].Selected = true;
-                ayn = dgvAttackChains.Rows[aym.RowIndex].Cells[3].Value.ToString();
-                List<string> attackList = CurrentData.GetAttackChainStrings(ayn);
+                dgvAttackChains.Rows[_HitTestInfo.RowIndex].Selected = true;
+                _CurrentText = dgvAttackChains.Rows[_HitTestInfo.RowIndex].Cells[3].Value.ToString();
+                List<string> attackList = CurrentData.GetAttackChainStrings(_CurrentText);
                 mnuAttackChains.Items.Clear();
                 mnuAttackChains.Items.Add(CellDeleteAttackChainToolStripMenuItem);
                 mnuAttackChains.Items.Add(mnuAttackChainCellToolStripSeparator);
@@ -101,15 +101,15 @@ internal partial class Settings : Form
             }
             else
             {
-                if (dgvAttackChains.Rows[aym.RowIndex].Cells[1].Value != null && Convert.ToString(dgvAttackChains.Rows[aym.RowIndex].Cells[1].Value) != null)
+                if (dgvAttackChains.Rows[_HitTestInfo.RowIndex].Cells[1].Value != null && Convert.ToString(dgvAttackChains.Rows[_HitTestInfo.RowIndex].Cells[1].Value) != null)
                 {
-                    if (Convert.ToString(dgvAttackChains.Rows[aym.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621818))))
+                    if (Convert.ToString(dgvAttackChains.Rows[_HitTestInfo.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621818))))
                     {
                         CellAllowAttackChainToolStripMenuItem.Visible = false;
                         CellBlockAttackChainToolStripMenuItem.Visible = false;
                         mnuAttackChainCellToolStripSeparator.Visible = false;
                     }
-                    else if (Convert.ToString(dgvAttackChains.Rows[aym.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621814))))
+                    else if (Convert.ToString(dgvAttackChains.Rows[_HitTestInfo.RowIndex].Cells[0].Value).Equals(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621814))))
                     {
                         CellAllowAttackChainToolStripMenuItem.Visible = false;
                         CellBlockAttackChainToolStripMenuItem.Visible = false;
@@ -126,12 +126,12 @@ internal partial class Settings : Form
 
     private void DgvAttackChains_MouseLeave(object sender, EventArgs e)
     {
-        bbk.Active = false;
+        toolTip1.Active = false;
     }
 
     private void DgvAttackChains_Scroll(object sender, ScrollEventArgs e)
     {
-        bbk.Active = false;
+        toolTip1.Active = false;
     }
 
     private void CASCellToolStripMenuItem_Click(object sender, ToolStripItemClickedEventArgs e)
@@ -146,18 +146,18 @@ internal partial class Settings : Form
 
     private void CellDeleteAttackChainToolStripMenuItem_Click(object sender, EventArgs e)
     {
-        if (string.IsNullOrEmpty(ayn))
+        if (string.IsNullOrEmpty(_CurrentText))
         {
             return;
         }
         try
         {
-            if (MessageBox.Show(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621354)) + Environment.NewLine + Environment.NewLine + ayn.Remove(ayn.LastIndexOf(crypto.i6jLZDhCUtndF889(-554621354))), CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621350)), MessageBoxButtons.YesNo) == DialogResult.Yes)
+            if (MessageBox.Show(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621354)) + Environment.NewLine + Environment.NewLine + _CurrentText.Remove(_CurrentText.LastIndexOf(crypto.i6jLZDhCUtndF889(-554621354))), CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621350)), MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-                ayr = false;
-                CurrentData.RemoveAttackChainItem(new AttackChainItem(DateTime.Now, null, null, ayn, null));
-                ayr = true;
-                dgvAttackChainsShow(true);
+                _Flag2 = false;
+                CurrentData.RemoveAttackChainItem(new AttackChainItem(DateTime.Now, null, null, _CurrentText, null));
+                _Flag2 = true;
+                RefreshAttackChainsGrid();
                 dgvAttackChains.Focus();
             }
         }
@@ -172,7 +172,7 @@ internal partial class Settings : Form
         if (MessageBox.Show(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621354)), CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621306)), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
         {
             LocalSettings._ThreatsBlocked = 0;
-            VSSettings.SetIntegerItem(crypto.i6jLZDhCUtndF889(-554621313), 0);
+            VSSettings.SetIntegerItem("ThreatsBlocked", 0);
             lbThreatsBlocked.Text = CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621339)) + crypto.i6jLZDhCUtndF889(-617766402) + LocalSettings._ThreatsBlocked.ToString();
             btnClearThreatBlockedCount.Visible = false;
         }

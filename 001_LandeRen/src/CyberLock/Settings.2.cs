@@ -47,70 +47,70 @@ namespace CyberLock
             cbbUILanguage.BackColor = Colors.SmallPanelColor;
             cbbUILanguage.ForeColor = Colors.LabelColor;
 
-            tglUpdateNotify.OffBackColor = Colors.OffBackColor;
-            tglUpdateNotify.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton1.OffBackColor = Colors.OffBackColor;
+            rjToggleButton1.OffToggleColor = Colors.OffToggleColor;
             lbUpdateNotify.ForeColor = Colors.LabelColor;
 
-            tglMessages.OffBackColor = Colors.OffBackColor;
-            tglMessages.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton2.OffBackColor = Colors.OffBackColor;
+            rjToggleButton2.OffToggleColor = Colors.OffToggleColor;
             lbMessages.ForeColor = Colors.LabelColor;
 
-            tglDenybyDefault.OffBackColor = Colors.OffBackColor;
-            tglDenybyDefault.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton3.OffBackColor = Colors.OffBackColor;
+            rjToggleButton3.OffToggleColor = Colors.OffToggleColor;
             lbDenybyDefault.ForeColor = Colors.LabelColor;
 
-            tglAllowByDigitalSignatureUntilReactivation.OffBackColor = Colors.OffBackColor;
-            tglAllowByDigitalSignatureUntilReactivation.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton4.OffBackColor = Colors.OffBackColor;
+            rjToggleButton4.OffToggleColor = Colors.OffToggleColor;
             lbAllowByDigitalSignatureUntilReactivation.ForeColor = Colors.LabelColor;
 
-            tglUSBSupport.OffBackColor = Colors.OffBackColor;
-            tglUSBSupport.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton5.OffBackColor = Colors.OffBackColor;
+            rjToggleButton5.OffToggleColor = Colors.OffToggleColor;
             lbUSBSupport.ForeColor = Colors.LabelColor;
 
-            tglBrowserFocus.OffBackColor = Colors.OffBackColor;
-            tglBrowserFocus.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton6.OffBackColor = Colors.OffBackColor;
+            rjToggleButton6.OffToggleColor = Colors.OffToggleColor;
             lbBrowserFocus.ForeColor = Colors.LabelColor;
 
-            tglAutoReactivate.OffBackColor = Colors.OffBackColor;
-            tglAutoReactivate.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton7.OffBackColor = Colors.OffBackColor;
+            rjToggleButton7.OffToggleColor = Colors.OffToggleColor;
             lbAutoReactivate.ForeColor = Colors.LabelColor;
 
             nudAutoReactivate.BackColor = Colors.SmallPanelColor;
             nudAutoReactivate.ForeColor = Colors.LabelColor;
             lbAutoReactivateSeconds.ForeColor = Colors.LabelColor;
 
-            tglAutoDeactivate.OffBackColor = Colors.OffBackColor;
-            tglAutoDeactivate.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton8.OffBackColor = Colors.OffBackColor;
+            rjToggleButton8.OffToggleColor = Colors.OffToggleColor;
             lbAutoDeactivate.ForeColor = Colors.LabelColor;
 
             nudAutoDeactivate.BackColor = Colors.SmallPanelColor;
             nudAutoDeactivate.ForeColor = Colors.LabelColor;
             lbAutoDeactivateMinutes.ForeColor = Colors.LabelColor;
 
-            tglNotifyIfVSisOFF.OffBackColor = Colors.OffBackColor;
-            tglNotifyIfVSisOFF.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton9.OffBackColor = Colors.OffBackColor;
+            rjToggleButton9.OffToggleColor = Colors.OffToggleColor;
             lbNotifyIfVSisOFF.ForeColor = Colors.LabelColor;
 
             nudNotifyIfVSisOFF.BackColor = Colors.SmallPanelColor;
             nudNotifyIfVSisOFF.ForeColor = Colors.LabelColor;
             lbNotifyIfOffMinutes.ForeColor = Colors.LabelColor;
 
-            tglAutoCleanTempFolders.OffBackColor = Colors.OffBackColor;
-            tglAutoCleanTempFolders.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton10.OffBackColor = Colors.OffBackColor;
+            rjToggleButton10.OffToggleColor = Colors.OffToggleColor;
             lbAutoCleanTempFolders.ForeColor = Colors.LabelColor;
 
             // AdvancedTab
             lbSiriusAntiExploitSettings.ForeColor = Colors.LabelColor;
-            tglScanChildProcesses.OffBackColor = Colors.OffBackColor;
-            tglScanChildProcesses.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton11.OffBackColor = Colors.OffBackColor;
+            rjToggleButton11.OffToggleColor = Colors.OffToggleColor;
             lbScanChildProcesses.ForeColor = Colors.LabelColor;
 
-            tglAllowByParentID.OffBackColor = Colors.OffBackColor;
-            tglAllowByParentID.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton12.OffBackColor = Colors.OffBackColor;
+            rjToggleButton12.OffToggleColor = Colors.OffToggleColor;
             lbAllowByParentID.ForeColor = Colors.LabelColor;
 
-            tglEnableAntiExploit.OffBackColor = Colors.OffBackColor;
-            tglEnableAntiExploit.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton13.OffBackColor = Colors.OffBackColor;
+            rjToggleButton13.OffToggleColor = Colors.OffToggleColor;
             lbEnableAntiExploit.ForeColor = Colors.LabelColor;
 
             // WebAppsTabs
@@ -139,57 +139,57 @@ namespace CyberLock
             txtWebAppsSearch.ForeColor = Colors.LabelColor;
 
             // TweaksTab
-            tglDarkMode.OffBackColor = Colors.OffBackColor;
-            tglDarkMode.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton14.OffBackColor = Colors.OffBackColor;
+            rjToggleButton14.OffToggleColor = Colors.OffToggleColor;
             lbDarkMode.ForeColor = Colors.LabelColor;
 
-            tglAutoPositionShield.OffBackColor = Colors.OffBackColor;
-            tglAutoPositionShield.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton15.OffBackColor = Colors.OffBackColor;
+            rjToggleButton15.OffToggleColor = Colors.OffToggleColor;
             lbAutoPositionShield.ForeColor = Colors.LabelColor;
 
-            tglAlwaysOnTop.OffBackColor = Colors.OffBackColor;
-            tglAlwaysOnTop.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton16.OffBackColor = Colors.OffBackColor;
+            rjToggleButton16.OffToggleColor = Colors.OffToggleColor;
             lbAlwaysOnTop.ForeColor = Colors.LabelColor;
 
-            tglHideShieldinFullScreen.OffBackColor = Colors.OffBackColor;
-            tglHideShieldinFullScreen.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton17.OffBackColor = Colors.OffBackColor;
+            rjToggleButton17.OffToggleColor = Colors.OffToggleColor;
             lbHideShieldinFullScreen.ForeColor = Colors.LabelColor;
 
             lbWindowsSandboxSettings.ForeColor = Colors.LabelColor;
-            tglEnableWindowsSandbox.OffBackColor = Colors.OffBackColor;
-            tglEnableWindowsSandbox.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton18.OffBackColor = Colors.OffBackColor;
+            rjToggleButton18.OffToggleColor = Colors.OffToggleColor;
             lbEnableWindowsSandbox.ForeColor = Colors.LabelColor;
 
-            tglEnableSandboxButton.OffBackColor = Colors.OffBackColor;
-            tglEnableSandboxButton.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton19.OffBackColor = Colors.OffBackColor;
+            rjToggleButton19.OffToggleColor = Colors.OffToggleColor;
             lbEnableSandboxButton.ForeColor = Colors.LabelColor;
 
-            tglEmailClientLinks.OffBackColor = Colors.OffBackColor;
-            tglEmailClientLinks.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton20.OffBackColor = Colors.OffBackColor;
+            rjToggleButton20.OffToggleColor = Colors.OffToggleColor;
             lbEmailClientLinks.ForeColor = Colors.LabelColor;
             cbbEmailClientLinks.BackColor = Colors.SmallPanelColor;
             cbbEmailClientLinks.ForeColor = Colors.LabelColor;
 
-            tglEnableCountdownTimer.OffBackColor = Colors.OffBackColor;
-            tglEnableCountdownTimer.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton21.OffBackColor = Colors.OffBackColor;
+            rjToggleButton21.OffToggleColor = Colors.OffToggleColor;
             lbEnableCountdownTimer.ForeColor = Colors.LabelColor;
             nudUserPromptDisplayTime.BackColor = Colors.SmallPanelColor;
             nudUserPromptDisplayTime.ForeColor = Colors.LabelColor;
             lbUserPromptDisplayTime.ForeColor = Colors.LabelColor;
 
-            tglFlashCyberLockOnBlock.OffBackColor = Colors.OffBackColor;
-            tglFlashCyberLockOnBlock.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton22.OffBackColor = Colors.OffBackColor;
+            rjToggleButton22.OffToggleColor = Colors.OffToggleColor;
             lbFlashCyberLockOnBlock.ForeColor = Colors.LabelColor;
             nudNumberOfShieldFlashes.BackColor = Colors.SmallPanelColor;
             nudNumberOfShieldFlashes.ForeColor = Colors.LabelColor;
             lbNumberOfShieldFlashes.ForeColor = Colors.LabelColor;
 
-            tglSimpleRightClick.OffBackColor = Colors.OffBackColor;
-            tglSimpleRightClick.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton23.OffBackColor = Colors.OffBackColor;
+            rjToggleButton23.OffToggleColor = Colors.OffToggleColor;
             lbSimpleRightClick.ForeColor = Colors.LabelColor;
 
-            tglRequireCaptcha.OffBackColor = Colors.OffBackColor;
-            tglRequireCaptcha.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton24.OffBackColor = Colors.OffBackColor;
+            rjToggleButton24.OffToggleColor = Colors.OffToggleColor;
             lbRequireCaptcha.ForeColor = Colors.LabelColor;
             lbCyberLockTransparency.ForeColor = Colors.LabelColor;
             tbOpacity.BackColor = Colors.SmallPanelColor;
@@ -309,13 +309,13 @@ namespace CyberLock
             cbbSiriusGPTAutoAllow.ForeColor = Colors.LabelColor;
             lbUnresolvedNotSafeItems.ForeColor = Colors.LabelColor;
 
-            tglShowSiriusGPTTrayIcon.OffBackColor = Colors.OffBackColor;
-            tglShowSiriusGPTTrayIcon.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton25.OffBackColor = Colors.OffBackColor;
+            rjToggleButton25.OffToggleColor = Colors.OffToggleColor;
             lbShowSiriusGPTTrayIcon.ForeColor = Colors.LabelColor;
 
             lbWindowsFirewall.ForeColor = Colors.LabelColor;
-            tglWindowsFirewall.OffBackColor = Colors.OffBackColor;
-            tglWindowsFirewall.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton26.OffBackColor = Colors.OffBackColor;
+            rjToggleButton26.OffToggleColor = Colors.OffToggleColor;
 
             lbSnapshotScanTimer.ForeColor = Colors.LabelColor;
             cbbSnapshotScanTimerInterval.BackColor = Colors.SmallPanelColor;
@@ -323,13 +323,13 @@ namespace CyberLock
 
             lbLastSnapshotScanTime.ForeColor = Colors.LabelColor;
 
-            tglNotifyNotSafeItems.OffBackColor = Colors.OffBackColor;
-            tglNotifyNotSafeItems.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton27.OffBackColor = Colors.OffBackColor;
+            rjToggleButton27.OffToggleColor = Colors.OffToggleColor;
             lbNotifyNotSafeItems.ForeColor = Colors.LabelColor;
 
             lbLastSnapshotScanDuration.ForeColor = Colors.LabelColor;
-            tglCreateFirewallRules.OffBackColor = Colors.OffBackColor;
-            tglCreateFirewallRules.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton28.OffBackColor = Colors.OffBackColor;
+            rjToggleButton28.OffToggleColor = Colors.OffToggleColor;
             lbCreateFirewallRules.ForeColor = Colors.LabelColor;
 
             cbbFirewallStatus.BackColor = Colors.SmallPanelColor;
@@ -347,28 +347,28 @@ namespace CyberLock
             dgvSiriusGPT.DefaultCellStyle.ForeColor = Colors.LabelColor;
 
             // ManagementConsoleTab
-            tglDisableLeftClick.OffBackColor = Colors.OffBackColor;
-            tglDisableLeftClick.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton29.OffBackColor = Colors.OffBackColor;
+            rjToggleButton29.OffToggleColor = Colors.OffToggleColor;
             lbDisableLeftClick.ForeColor = Colors.LabelColor;
 
-            tglManagementConsolePassword.OffBackColor = Colors.OffBackColor;
-            tglManagementConsolePassword.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton30.OffBackColor = Colors.OffBackColor;
+            rjToggleButton30.OffToggleColor = Colors.OffToggleColor;
             lbManagementConsolePassword.ForeColor = Colors.LabelColor;
 
-            tglBackupWhitelist.OffBackColor = Colors.OffBackColor;
-            tglBackupWhitelist.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton31.OffBackColor = Colors.OffBackColor;
+            rjToggleButton31.OffToggleColor = Colors.OffToggleColor;
             lbBackupWhitelist.ForeColor = Colors.LabelColor;
 
-            tglBackupSettings.OffBackColor = Colors.OffBackColor;
-            tglBackupSettings.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton32.OffBackColor = Colors.OffBackColor;
+            rjToggleButton32.OffToggleColor = Colors.OffToggleColor;
             lbBackupSettings.ForeColor = Colors.LabelColor;
 
             lbOnPremiseWebManagementConsole.ForeColor = Colors.LabelColor;
             txtOnPremiseWMC.BackColor = Colors.SmallPanelColor;
             txtOnPremiseWMC.ForeColor = Colors.LabelColor;
 
-            tglCustomProxy.OffBackColor = Colors.OffBackColor;
-            tglCustomProxy.OffToggleColor = Colors.OffToggleColor;
+            rjToggleButton33.OffBackColor = Colors.OffBackColor;
+            rjToggleButton33.OffToggleColor = Colors.OffToggleColor;
 
             lbCustomProxy.ForeColor = Colors.LabelColor;
             lbProxy.ForeColor = Colors.LabelColor;
@@ -389,7 +389,7 @@ namespace CyberLock
 
             // FileInsight
             pnFileInsight.BackColor = Colors.SmallPanelColor;
-            pbFileInsight.BackColor = Colors.LargePanelColor;
+            pbIcon.BackColor = Colors.LargePanelColor;
             lbFileInsightSiriusGPTResult.ForeColor = Colors.RedTextColor;
             lbFileInsightFileName.ForeColor = Colors.LabelColor;
             lbFileInsightFilePath.ForeColor = Colors.LabelColor;

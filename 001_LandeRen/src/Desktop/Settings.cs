@@ -18,13 +18,13 @@ namespace CyberLock
 		}
 		private string GetDalrilinGPTAutoAllowText()
 		{
-			if (LocalSettings._DalrilinGPTAutoAllow == 0)
+			if (LocalSettings._SiriusGPTAutoAllow == 0)
 				return CurrentData.RM.GetString(df.cfj(@"", 3));
 			else
-				if (LocalSettings._DalrilinGPTAutoAllow == 1)
+				if (LocalSettings._SiriusGPTAutoAllow == 1)
 				return CurrentData.RM.GetString(df.cfj(@"", 3));
 			else
-				if (LocalSettings._DalrilinGPTAutoAllow == 2)
+				if (LocalSettings._SiriusGPTAutoAllow == 2)
 				return CurrentData.RM.GetString(df.cfj(@"", 1));
 			else
 				return CurrentData.RM.GetString(df.cfj(@"", 3));
@@ -41,7 +41,7 @@ namespace CyberLock
 		}
 		private int GetFirewallMode()
 		{
-			if (!bar.Checked)
+			if (!rjToggleButton28.Checked)
 			{
 				return 0;
 			}
@@ -151,7 +151,7 @@ namespace CyberLock
 				if (LocalSettings._OfflineMode)
 				{
 					lbUnresolvedNotSafeItemsStatus.Text = CurrentData.RM.GetString(df.cfj(@"", 4));
-					if (!azl)
+					if (!_Flag12)
 					{
 						tmSettingsOneSecondTimer.Enabled  = false;
 					}
@@ -173,8 +173,8 @@ namespace CyberLock
 				{
 					lbUnresolvedNotSafeItemsStatus.Text = CurrentData.RM.GetString(df.cfj(@"", 1));
 					pbScanning.Visible  = false;
-					bei();
-					if (!azl)
+					StopSiriusAnimation();
+					if (!_Flag12)
 					{
 						tmSettingsOneSecondTimer.Enabled  = false;
 					}
@@ -193,18 +193,18 @@ namespace CyberLock
 
 				notSafeItemsCount = CurrentData._whitelistStorage.GetNotSafeItemsCount();
 				LocalSettings._UnresolvedNotSafeItems = notSafeItemsCount;
-				VSSettings.SetIntegerItem(df.cfj(@"", 3), notSafeItemsCount);
+				VSSettings.SetIntegerItem("UnresolvedNotSafeItems", notSafeItemsCount);
 				if (notSafeItemsCount == 0)
 				{
-					_Main.DalrilinGPTTrayIcon.Icon  = CyberLock.Properties.Resources.siriusiconblue;
-					_Main.DalrilinGPTTrayIcon.Text  = CurrentData.RM.GetString(df.cfj(@"", 4));
+					_Main.SiriusGPTTrayIcon.Icon  = CyberLock.Properties.Resources.siriusiconblue;
+					_Main.SiriusGPTTrayIcon.Text  = CurrentData.RM.GetString(df.cfj(@"", 4));
 					lbUnresolvedNotSafeItemsStatus.Text = CurrentData.RM.GetString(df.cfj(@"", 0));
 					lbUnresolvedNotSafeItemsStatus.ForeColor  = Colors.BlueColor;
 				}
 				else
 				{
-					_Main.DalrilinGPTTrayIcon.Icon  = CyberLock.Properties.Resources.siriusiconred;
-					_Main.DalrilinGPTTrayIcon.Text  = CurrentData.RM.GetString(df.cfj(@"", 0));
+					_Main.SiriusGPTTrayIcon.Icon  = CyberLock.Properties.Resources.siriusiconred;
+					_Main.SiriusGPTTrayIcon.Text  = CurrentData.RM.GetString(df.cfj(@"", 0));
 					lbUnresolvedNotSafeItemsStatus.Text = notSafeItemsCount.ToString();
 					lbUnresolvedNotSafeItemsStatus.ForeColor  = Colors.RedTextColor;
 				}
@@ -225,16 +225,16 @@ namespace CyberLock
 		}
 		private void lbUnresolvedNotSafeItems_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (azj)
+			if (_Flag10)
 			{
-				azj = false;
+				_Flag10 = false;
 			}
 			else
 			{
-				azj = true;
+				_Flag10 = true;
 			}
 
-			bef(azj);
+			LoadSiriusGPTList(_Flag10);
 		}
 		private void lbWindowsFirewall_MouseEnter(object sender, System.EventArgs e)
 		{
@@ -273,9 +273,9 @@ namespace CyberLock
 			{
 				lbWindowsFirewallStatus.Text  = CurrentData.RM.GetString(df.cfj(@"", 2));
 				lbWindowsFirewallStatus.ForeColor  = Colors.RedTextColor;
-				bar.Checked  = false;
+				rjToggleButton28.Checked  = false;
 				LocalSettings._CreateFirewallRules = false;
-				VSSettings.SetBooleanItem(df.cfj(@"", 1), LocalSettings._CreateFirewallRules);
+				VSSettings.SetBooleanItem("CreateFirewallRules", LocalSettings._CreateFirewallRules);
 				return;
 			}
 
@@ -289,7 +289,7 @@ namespace CyberLock
 
 			lbWindowsFirewallStatus.Text  = CurrentData.RM.GetString(df.cfj(@"", 4));
 			lbWindowsFirewallStatus.ForeColor  = Colors.RedTextColor;
-			if (!LocalSettings._EnableDalrilinGPT || !LocalSettings._CreateFirewallRules)
+			if (!LocalSettings._EnableSiriusGPT || !LocalSettings._CreateFirewallRules)
 			{
 				return;
 			}
@@ -302,223 +302,223 @@ namespace CyberLock
 			}
 			else
 			{
-				bar.Checked  = false;
+				rjToggleButton28.Checked  = false;
 				LocalSettings._CreateFirewallRules = false;
-				VSSettings.SetBooleanItem(df.cfj(@"", 0), LocalSettings._CreateFirewallRules);
+				VSSettings.SetBooleanItem("CreateFirewallRules", LocalSettings._CreateFirewallRules);
 			}
 		}
 		private void lbHowDalrilinGPTWorks_MouseEnter(object sender, System.EventArgs e)
 		{
-			lbHowDalrilinGPTWorks.Font = new System.Drawing.Font(lbHowDalrilinGPTWorks.Font, System.Drawing.FontStyle.Underline);
+			lbHowSiriusGPTWorks.Font = new System.Drawing.Font(lbHowSiriusGPTWorks.Font, System.Drawing.FontStyle.Underline);
 		}
 		private void lbHowDalrilinGPTWorks_MouseLeave(object sender, System.EventArgs e)
 		{
-			lbHowDalrilinGPTWorks.Font = new System.Drawing.Font(lbHowDalrilinGPTWorks.Font, System.Drawing.FontStyle.Regular);
+			lbHowSiriusGPTWorks.Font = new System.Drawing.Font(lbHowSiriusGPTWorks.Font, System.Drawing.FontStyle.Regular);
 		}
 		private void lbHowDalrilinGPTWorks_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 		}
 		private void ScanNow_Click(object sender, System.EventArgs e)
 		{
-			if (!CurrentData.SnapshotScanRunning && LocalSettings._EnableDalrilinGPT)
+			if (!CurrentData.SnapshotScanRunning && LocalSettings._EnableSiriusGPT)
 			{
 				lbUnresolvedNotSafeItemsStatus.ForeColor  = Colors.RedTextColor;
 				lbUnresolvedNotSafeItemsStatus.Text  = CurrentData.RM.GetString(df.cfj(@"", 4));
-				beh();
+				StartSiriusAnimation();
 
 				ScannerService.RunManualSnapshotScan();
 			}
 		}
 		private void UpdateNotify_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._UpdateNotify = azz.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 5), LocalSettings._UpdateNotify);
+			LocalSettings._UpdateNotify = rjToggleButton1.Checked ;
+			VSSettings.SetBooleanItem("UpdateNotify", LocalSettings._UpdateNotify);
 		}
 		private void Messages_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._Messages = azy.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 6), LocalSettings._Messages);
+			LocalSettings._Messages = rjToggleButton2.Checked ;
+			VSSettings.SetBooleanItem("Messages", LocalSettings._Messages);
 		}
 		private void DenyByDefault_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._DenyByDefault = azx.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 0), LocalSettings._DenyByDefault);
+			LocalSettings._DenyByDefault = rjToggleButton3.Checked ;
+			VSSettings.SetBooleanItem("DenyByDefault", LocalSettings._DenyByDefault);
 		}
 		private void AllowByDigitalSignatureUntilReactivation_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._AllowByDigitalSignatureUntilReactivation = bag.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 6), LocalSettings._AllowByDigitalSignatureUntilReactivation);
+			LocalSettings._AllowByDigitalSignatureUntilReactivation = rjToggleButton4.Checked ;
+			VSSettings.SetBooleanItem("AllowByDigitalSignatureUntilReactivation", LocalSettings._AllowByDigitalSignatureUntilReactivation);
 		}
 		private void USBSupport_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._USBSupport = baf.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 0), LocalSettings._USBSupport);
+			LocalSettings._USBSupport = rjToggleButton5.Checked ;
+			VSSettings.SetBooleanItem("USBSupport", LocalSettings._USBSupport);
 		}
 		private void BrowserFocus_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._BrowserFocus = bae.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 2), LocalSettings._BrowserFocus);
+			LocalSettings._BrowserFocus = rjToggleButton6.Checked ;
+			VSSettings.SetBooleanItem("BrowserFocus", LocalSettings._BrowserFocus);
 		}
 		private void AutoReactivate_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._AutoReactivate = bad.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 7), LocalSettings._AutoReactivate);
+			LocalSettings._AutoReactivate = rjToggleButton7.Checked ;
+			VSSettings.SetBooleanItem("AutoReactivate", LocalSettings._AutoReactivate);
 		}
 		private void nudAutoReactivate_ValueChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
 			LocalSettings._ReactivateSeconds = (int)nudAutoReactivate.Value;
-			VSSettings.SetIntegerItem(df.cfj(@"", 6), LocalSettings._ReactivateSeconds);
+			VSSettings.SetIntegerItem("ReactivateSeconds", LocalSettings._ReactivateSeconds);
 		}
 		private void AutoDeactivate_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._AutoDeactivate = bac.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 4), LocalSettings._AutoDeactivate);
+			LocalSettings._AutoDeactivate = rjToggleButton8.Checked ;
+			VSSettings.SetBooleanItem("AutoDeactivate", LocalSettings._AutoDeactivate);
 		}
 		private void nudAutoDeactivate_ValueChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
 			LocalSettings._DeactivateSeconds = (int)(nudAutoDeactivate.Value * new decimal(60));
-			VSSettings.SetIntegerItem(df.cfj(@"", 7), LocalSettings._DeactivateSeconds);
+			VSSettings.SetIntegerItem("DeactivateSeconds", LocalSettings._DeactivateSeconds);
 		}
 		private void NotifyIfVSisOFF_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._NotifyIfVSisOFF = bab.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 1), LocalSettings._NotifyIfVSisOFF);
+			LocalSettings._NotifyIfVSisOFF = rjToggleButton9.Checked ;
+			VSSettings.SetBooleanItem("NotifyIfVSisOFF", LocalSettings._NotifyIfVSisOFF);
 		}
 		private void nudNotifyIfVSisOFF_ValueChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
 			LocalSettings._NotifyIfVSisOFFMinutes = (int)nudNotifyIfVSisOFF.Value;
-			VSSettings.SetIntegerItem(df.cfj(@"", 5), LocalSettings._NotifyIfVSisOFFMinutes);
+			VSSettings.SetIntegerItem("NotifyIfVSisOFFMinutes", LocalSettings._NotifyIfVSisOFFMinutes);
 		}
 		private void AutoCleanTempFolders_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._AutoCleanTempFolders = baa.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 3), LocalSettings._AutoCleanTempFolders);
+			LocalSettings._AutoCleanTempFolders = rjToggleButton10.Checked ;
+			VSSettings.SetBooleanItem("AutoCleanTempFolders", LocalSettings._AutoCleanTempFolders);
 		}
 		private void ScanChildProcesses_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._ScanChildProcesses = bal.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 8), LocalSettings._ScanChildProcesses);
+			LocalSettings._ScanChildProcesses = rjToggleButton11.Checked ;
+			VSSettings.SetBooleanItem("ScanChildProcesses", LocalSettings._ScanChildProcesses);
 		}
 		private void AllowByParentID_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._AllowByParentID = bak.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 7), LocalSettings._AllowByParentID);
+			LocalSettings._AllowByParentID = rjToggleButton12.Checked ;
+			VSSettings.SetBooleanItem("AllowByParentID", LocalSettings._AllowByParentID);
 		}
 		private void EnableAntiExploit_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._EnableAntiExploit = baj.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 1), LocalSettings._EnableAntiExploit);
+			LocalSettings._EnableAntiExploit = rjToggleButton13.Checked ;
+			VSSettings.SetBooleanItem("EnableAntiExploit", LocalSettings._EnableAntiExploit);
 		}
 		private void DarkMode_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._DarkMode = bbc.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 3), LocalSettings._DarkMode);
+			LocalSettings._DarkMode = rjToggleButton14.Checked ;
+			VSSettings.SetBooleanItem("DarkMode", LocalSettings._DarkMode);
 			if (LocalSettings._DarkMode)
 			{
-				bgw();
+				SetDarkMode();
 			}
 			else
 			{
-				bgx();
+				SetLightMode();
 			}
 
 			_Main.SetContextMenuColors();
-			bgh();
+			LoadAllRules();
 		}
 		private void AutoPositionShield_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 
-			LocalSettings._AutoPositionShield = bbb.Checked ;
-			VSSettings.SetBooleanItem(df.cfj(@"", 0), LocalSettings._AutoPositionShield);
+			LocalSettings._AutoPositionShield = rjToggleButton15.Checked ;
+			VSSettings.SetBooleanItem("AutoPositionShield", LocalSettings._AutoPositionShield);
 		}
 	}
 }

@@ -14,12 +14,12 @@ namespace CyberLock
 		{
 			try
 			{
-				if (!azk || cbbSecurityPosture.SelectedIndex == -1)
+				if (!_Flag11 || cbbSecurityPosture.SelectedIndex == -1)
 				{
 					return;
 				}
 				LocalSettings._SecurityPosture = cbbSecurityPosture.SelectedIndex;
-				VSSettings.SetIntegerItem(StringResources.Decode("", 8), LocalSettings._SecurityPosture);
+				VSSettings.SetIntegerItem("SecurityPosture", LocalSettings._SecurityPosture);
 				if (LocalSettings._BackupSettings)
 				{
 					LorviTo.SaveSettingsToTheCloud();

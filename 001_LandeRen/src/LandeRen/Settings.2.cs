@@ -73,7 +73,7 @@ namespace CyberLock
                 {
                     cbbRuleset.Items.Add(ri.Ruleset);
                     cbbRulesetAlt.Items.Add(ri.Ruleset);
-                    aza = true;
+                    _Flag7 = true;
                 }
             }
 
@@ -139,7 +139,7 @@ namespace CyberLock
                 thisView.Reverse();
 
                 //set the name of the selected view
-                if (ayk == 12)
+                if (_SettingsTabIndex == 12)
                 {
                     if (LocalSettings._CurrentRulesetCount == 1)
                     {
@@ -156,7 +156,7 @@ namespace CyberLock
                 {
                     if (ri.Ruleset.Equals(cbbRuleset.Text))
                     {
-                        switch (azb)
+                        switch (_Index)
                         {
                             case 1:
                                 if (ri.Action.Equals(""))

@@ -7,27 +7,27 @@ namespace CyberLock
 	{
 		private void OnTopToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._AlwaysOnTop = bba.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 7), LocalSettings._AlwaysOnTop);
+			LocalSettings._AlwaysOnTop = rjToggleButton16.Checked;
+			VSSettings.SetBooleanItem("AlwaysOnTop", LocalSettings._AlwaysOnTop);
 		}
 
 		private void HideShieldinFullScreenToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._HideShieldinFullScreen = baz.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 3), LocalSettings._HideShieldinFullScreen);
+			LocalSettings._HideShieldinFullScreen = rjToggleButton17.Checked;
+			VSSettings.SetBooleanItem("HideShieldinFullScreen", LocalSettings._HideShieldinFullScreen);
 		}
 
 		private void EnableSandboxToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
@@ -52,9 +52,9 @@ namespace CyberLock
 				}
 				else
 				{
-					azk = false;
-					bbm.Checked = true;
-					azk = true;
+					_Flag11 = false;
+					rjToggleButton18.Checked = true;
+					_Flag11 = true;
 					return;
 				}
 			}
@@ -79,119 +79,119 @@ namespace CyberLock
 				}
 				else
 				{
-					azk = false;
-					bbm.Checked = false;
-					azk = true;
+					_Flag11 = false;
+					rjToggleButton18.Checked = false;
+					_Flag11 = true;
 				}
 			}
 		}
 
 		private void EnableSandboxButtonMalice(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._EnableSandboxButton = bbe.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 2), LocalSettings._EnableSandboxButton);
+			LocalSettings._EnableSandboxButton = rjToggleButton19.Checked;
+			VSSettings.SetBooleanItem("EnableSandboxButton", LocalSettings._EnableSandboxButton);
 		}
 
 		private void EmailClientLinksToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			if (bbl.Checked)
+			if (rjToggleButton20.Checked)
 			{
 				cbbEmailClientLinks.Enabled = true;
 				if (cbbEmailClientLinks.SelectedIndex == 1)
 				{
 					cbbEmailClientLinks.Text = CurrentData.RM.GetString(df.cfj("", 8));
 					LocalSettings._EmailClientLinks = 2;
-					VSSettings.SetIntegerItem(df.cfj("", 8), 2);
+					VSSettings.SetIntegerItem("EmailClientLinks", 2);
 					return;
 				}
 				cbbEmailClientLinks.Text = CurrentData.RM.GetString(df.cfj("", 5));
 				LocalSettings._EmailClientLinks = 1;
-				VSSettings.SetIntegerItem(df.cfj("", 0), 1);
+				VSSettings.SetIntegerItem("EmailClientLinks", 1);
 				return;
 			}
 			cbbEmailClientLinks.Enabled = false;
 			cbbEmailClientLinks.Text = "";
 			LocalSettings._EmailClientLinks = 0;
-			VSSettings.SetIntegerItem(df.cfj("", 6), 0);
+			VSSettings.SetIntegerItem("EmailClientLinks", 0);
 		}
 
 		private void cbbEmailClientLinks_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 			LocalSettings._EmailClientLinks = cbbEmailClientLinks.SelectedIndex + 1;
-			VSSettings.SetIntegerItem(df.cfj("", 1), LocalSettings._EmailClientLinks);
+			VSSettings.SetIntegerItem("EmailClientLinks", LocalSettings._EmailClientLinks);
 			pnTweaks.Focus();
 		}
 
 		private void EnableCountdownTimerToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._EnableCountdownTimer = bay.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 0), LocalSettings._EnableCountdownTimer);
+			LocalSettings._EnableCountdownTimer = rjToggleButton21.Checked;
+			VSSettings.SetBooleanItem("EnableCountdownTimer", LocalSettings._EnableCountdownTimer);
 		}
 
 		private void UserPromptDisplayTimenudSeconds_ValueChanged(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 			LocalSettings._UserPromptDisplayTime = (int)nudUserPromptDisplayTime.Value;
-			VSSettings.SetIntegerItem(df.cfj("", 3), LocalSettings._UserPromptDisplayTime);
+			VSSettings.SetIntegerItem("UserPromptDisplayTime", LocalSettings._UserPromptDisplayTime);
 		}
 
 		private void MakeShieldFlashToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._FlashLandeRenOnBlock = bax.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 2), LocalSettings._FlashLandeRenOnBlock);
+			LocalSettings._FlashCyberLockOnBlock = rjToggleButton22.Checked;
+			VSSettings.SetBooleanItem("FlashCyberLockOnBlock", LocalSettings._FlashCyberLockOnBlock);
 		}
 
 		private void NumberOfShieldFlashesnudNumberOfShieldFlashes_ValueChanged(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 			LocalSettings._NumberOfShieldFlashes = (int)nudNumberOfShieldFlashes.Value;
-			VSSettings.SetIntegerItem(df.cfj("", 0), LocalSettings._NumberOfShieldFlashes);
+			VSSettings.SetIntegerItem("NumberOfShieldFlashes", LocalSettings._NumberOfShieldFlashes);
 		}
 
 		private void SimpleRightClickToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._SimpleRightClick = baw.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 7), LocalSettings._SimpleRightClick);
+			LocalSettings._SimpleRightClick = rjToggleButton23.Checked;
+			VSSettings.SetBooleanItem("SimpleRightClick", LocalSettings._SimpleRightClick);
 		}
 
 		private void RequireCaptchaToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._RequireCaptcha = bav.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 8), LocalSettings._RequireCaptcha);
+			LocalSettings._RequireCaptcha = rjToggleButton24.Checked;
+			VSSettings.SetBooleanItem("RequireCaptcha", LocalSettings._RequireCaptcha);
 		}
 
 		private void tbOpacity_Scroll(object sender, EventArgs e)
@@ -202,27 +202,27 @@ namespace CyberLock
 		private void tbOpacity_MouseUp(object sender, MouseEventArgs e)
 		{
 			LocalSettings._Opacity = tbOpacity.Value;
-			VSSettings.SetIntegerItem(df.cfj("", 1), LocalSettings._Opacity);
+			VSSettings.SetIntegerItem("Opacity", LocalSettings._Opacity);
 		}
 
 		private void cbbSiriusGPTAutoAllow_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 			LocalSettings._SiriusGPTAutoAllow = cbbSiriusGPTAutoAllow.SelectedIndex;
-			VSSettings.SetIntegerItem(df.cfj("", 1), LocalSettings._SiriusGPTAutoAllow);
+			VSSettings.SetIntegerItem("SiriusGPTAutoAllow", LocalSettings._SiriusGPTAutoAllow);
 			pnSiriusGPT.Focus();
 		}
 
 		private void ShowSiriusGPTTrayIconToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			if (bau.Checked)
+			if (rjToggleButton25.Checked)
 			{
 				_Main.SiriusGPTTrayIcon.Visible = true;
 			}
@@ -230,19 +230,19 @@ namespace CyberLock
 			{
 				_Main.SiriusGPTTrayIcon.Visible = false;
 			}
-			LocalSettings._ShowSiriusGPTTrayIcon = bau.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 2), LocalSettings._ShowSiriusGPTTrayIcon);
+			LocalSettings._ShowSiriusGPTTrayIcon = rjToggleButton25.Checked;
+			VSSettings.SetBooleanItem("ShowSiriusGPTTrayIcon", LocalSettings._ShowSiriusGPTTrayIcon);
 		}
 
 		private void SnapshotScanToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			if (bat.Checked)
+			if (rjToggleButton34.Checked)
 			{
-				cbbSnapshotScanTimerInterval.Text = beg(LocalSettings._SnapshotScanTimerInterval);
+				cbbSnapshotScanTimerInterval.Text = GetIntervalText(LocalSettings._SnapshotScanTimerInterval);
 				cbbSnapshotScanTimerInterval.Items.AddRange(new object[]
 				{
 					CurrentData.RM.GetString(df.cfj("", 4)),
@@ -259,40 +259,40 @@ namespace CyberLock
 				cbbSnapshotScanTimerInterval.Text = "";
 				cbbSnapshotScanTimerInterval.Items.Clear();
 			}
-			LocalSettings._SnapshotScanTimer = bat.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 4), LocalSettings._SnapshotScanTimer);
+			LocalSettings._SnapshotScanTimer = rjToggleButton34.Checked;
+			VSSettings.SetBooleanItem("SnapshotScanTimer", LocalSettings._SnapshotScanTimer);
 		}
 
 		private void cbbSnapshotScanTimerInterval_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._SnapshotScanTimerInterval = bef(cbbSnapshotScanTimerInterval.Text);
-			VSSettings.SetIntegerItem(df.cfj("", 0), LocalSettings._SnapshotScanTimerInterval);
+			LocalSettings._SnapshotScanTimerInterval = GetIntervalValue(cbbSnapshotScanTimerInterval.Text);
+			VSSettings.SetIntegerItem("SnapshotScanTimerInterval", LocalSettings._SnapshotScanTimerInterval);
 			pnSiriusGPT.Focus();
 		}
 
 		private void NotifyNotSafeItemsToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._NotifyNotSafeItems = bas.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 8), LocalSettings._NotifyNotSafeItems);
+			LocalSettings._NotifyNotSafeItems = rjToggleButton27.Checked;
+			VSSettings.SetBooleanItem("NotifyNotSafeItems", LocalSettings._NotifyNotSafeItems);
 		}
 
 		private void FirewallStatusToggle2(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			if (bar.Checked)
+			if (rjToggleButton28.Checked)
 			{
-				cbbFirewallStatus.Text = bef(LocalSettings._FirewallStatus);
+				cbbFirewallStatus.Text = GetModeText(LocalSettings._FirewallStatus);
 				cbbFirewallStatus.Items.AddRange(new object[]
 				{
 					CurrentData.RM.GetString(df.cfj("", 3)),
@@ -305,138 +305,138 @@ namespace CyberLock
 				cbbFirewallStatus.Text = "";
 				cbbFirewallStatus.Items.Clear();
 			}
-			LocalSettings._FirewallStatus = bgs();
-			VSSettings.SetIntegerItem(df.cfj("", 2), LocalSettings._FirewallStatus);
-			LocalSettings._CreateFirewallRules = bar.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 3), LocalSettings._CreateFirewallRules);
-			if (bar.Checked)
+			LocalSettings._FirewallStatus = GetFirewallMode();
+			VSSettings.SetIntegerItem("FirewallStatus", LocalSettings._FirewallStatus);
+			LocalSettings._CreateFirewallRules = rjToggleButton28.Checked;
+			VSSettings.SetBooleanItem("CreateFirewallRules", LocalSettings._CreateFirewallRules);
+			if (rjToggleButton28.Checked)
 			{
-				bgv();
+				CheckWindowsFirewall();
 			}
 		}
 
 		private void cbbFirewallStatus_SelectedIndexChanged2(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._FirewallStatus = bgs();
-			VSSettings.SetIntegerItem(df.cfj("", 4), LocalSettings._FirewallStatus);
+			LocalSettings._FirewallStatus = GetFirewallMode();
+			VSSettings.SetIntegerItem("FirewallStatus", LocalSettings._FirewallStatus);
 			pnSiriusGPT.Focus();
 		}
 
 		private void DisableLeftClickToggle2(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._DisableLeftClick = baq.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 1), LocalSettings._DisableLeftClick);
+			LocalSettings._DisableLeftClick = rjToggleButton29.Checked;
+			VSSettings.SetBooleanItem("DisableLeftClick", LocalSettings._DisableLeftClick);
 		}
 
 		private void ManagementConsolePasswordToggle2(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._ManagementConsolePassword = bap.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 7), LocalSettings._ManagementConsolePassword);
+			LocalSettings._ManagementConsolePassword = rjToggleButton30.Checked;
+			VSSettings.SetBooleanItem("ManagementConsolePassword", LocalSettings._ManagementConsolePassword);
 		}
 
 		private void BackupWhitelistToggle2(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._BackupWhitelist = bao.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 8), LocalSettings._BackupWhitelist);
+			LocalSettings._BackupWhitelist = rjToggleButton31.Checked;
+			VSSettings.SetBooleanItem("BackupWhitelist", LocalSettings._BackupWhitelist);
 			LorviTo.SaveSettingsToTheCloud();
 		}
 
 		private void BackupSettingsToggle2(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._BackupSettings = ban.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 8), LocalSettings._BackupSettings);
+			LocalSettings._BackupSettings = rjToggleButton32.Checked;
+			VSSettings.SetBooleanItem("BackupSettings", LocalSettings._BackupSettings);
 			LorviTo.SaveSettingsToTheCloud();
 		}
 
 		private void OnPremiseWMC_TextChanged(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			if (ayk == 14)
+			if (_SettingsTabIndex == 14)
 			{
 				if (txtOnPremiseWMC.Text.Length == 0)
 				{
-					CurrentData.LandeRenURL = df.cfj("", 7);
+					CurrentData.CyberLockURL = "http://127.0.0.1:5080";
 					LocalSettings._OnPremiseWMC = string.Empty;
-					VSSettings.SetStringItem(df.cfj("", 7), string.Empty);
+					VSSettings.SetStringItem("OnPremiseWMC", string.Empty);
 					if (MessageBox.Show(CurrentData.RM.GetString(df.cfj("", 6)) + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString(df.cfj("", 4)), CurrentData.RM.GetString(df.cfj("", 3)), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 					{
-						bfh();
-						bfj();
+						ResetSettings();
+						SubmitLogin();
 					}
 					return;
 				}
-				CurrentData.LandeRenURL = txtOnPremiseWMC.Text;
+				CurrentData.CyberLockURL = txtOnPremiseWMC.Text;
 				LocalSettings._OnPremiseWMC = txtOnPremiseWMC.Text;
-				VSSettings.SetStringItem(df.cfj("", 3), LocalSettings._OnPremiseWMC);
+				VSSettings.SetStringItem("OnPremiseWMC", LocalSettings._OnPremiseWMC);
 				if (MessageBox.Show(CurrentData.RM.GetString(df.cfj("", 4)) + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString(df.cfj("", 5)), CurrentData.RM.GetString(df.cfj("", 1)), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 				{
-					bfh();
-					bfj();
+					ResetSettings();
+					SubmitLogin();
 				}
 			}
 		}
 
 		private void CustomProxyToggle(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
-			LocalSettings._CustomProxy = bam.Checked;
-			VSSettings.SetBooleanItem(df.cfj("", 4), LocalSettings._CustomProxy);
+			LocalSettings._CustomProxy = rjToggleButton33.Checked;
+			VSSettings.SetBooleanItem("CustomProxy", LocalSettings._CustomProxy);
 		}
 
 		private void txtProxyAddress_TextChanged(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 			LocalSettings._ProxyAddress = txtProxyAddress.Text;
-			VSSettings.SetStringItem(df.cfj("", 1), LocalSettings._ProxyAddress);
+			VSSettings.SetStringItem("ProxyAddress", LocalSettings._ProxyAddress);
 		}
 
 		private void txtProxyPort_TextChanged(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 			LocalSettings._ProxyPort = txtProxyPort.Text;
-			VSSettings.SetStringItem(df.cfj("", 6), LocalSettings._ProxyPort);
+			VSSettings.SetStringItem("ProxyPort", LocalSettings._ProxyPort);
 		}
 
 		private void cbbProxyType_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!azk)
+			if (!_Flag11)
 			{
 				return;
 			}
 			LocalSettings._ProxyType = cbbProxyType.Text;
-			VSSettings.SetStringItem(df.cfj("", 2), LocalSettings._ProxyType);
+			VSSettings.SetStringItem("ProxyType", LocalSettings._ProxyType);
 			pnSiriusGPT.Focus();
 		}
 
@@ -445,7 +445,7 @@ namespace CyberLock
 			Colors.SetDarkModeColors();
 			btnPreviousRuleLarge.BackgroundImage = Properties.Resources.uparrowlight;
 			btnNextRuleLarge.BackgroundImage = Properties.Resources.downarrowlight;
-			bgy();
+			ApplyThemeColors();
 		}
 
 		private void SetLightMode()
@@ -453,7 +453,7 @@ namespace CyberLock
 			Colors.SetLightModeColors();
 			btnPreviousRuleLarge.BackgroundImage = Properties.Resources.uparrowgrey;
 			btnNextRuleLarge.BackgroundImage = Properties.Resources.downarrowgrey;
-			bgy();
+			ApplyThemeColors();
 		}
 	}
 }

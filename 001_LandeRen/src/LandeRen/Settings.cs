@@ -7,7 +7,7 @@ namespace CyberLock {
 
     private void UpdateWindowRestoreControl() {
       LocalSettings._MaximizeSettings = LocalSettings._MaximizeSettings ? false : true;
-      MaximizeWindowOrNot();
+      ShowFullScreen();
     }
 
     void TopBar_MouseDown(object sender, MouseEventArgs e) {
@@ -86,8 +86,8 @@ namespace CyberLock {
           _Main.OpenMiniPrompt(CurrentData.RM.GetString("rm181"));
           CurrentData.ResetWhiteListNow();
           CurrentData.RecentBlockedProcesses.Clear();
-          ays = false;
-          ayq = false;
+          _Flag3 = false;
+          _Flag1 = false;
           _Main.MiniPromptForm.lbMessage.Text = CurrentData.RM.GetString("rm181");
           CSM.Get().TakeSnapshot(LocalSettings._OfflineMode);
           CurrentData.InternetIsActive = Utilities.CheckForInternetConnection(3000);
@@ -96,7 +96,7 @@ namespace CyberLock {
             _Main.TakeAdvancedSnapshot();
           }
           _Main.CloseMiniPrompt();
-          ayw = true;
+          _WhitelistSyncNeeded = true;
           CurrentData.MarkWhitelistCloudSyncPending();
           CurrentData.LoadWhiteListItems();
           btnWhitelist.Text = CurrentData.RM.GetString("rm186");
@@ -114,10 +114,10 @@ namespace CyberLock {
         DeveloperLog.LogError("ResetWhitelist: " + ex.Message + " >> " + ex.StackTrace);
       }
       finally {
-        ays = true;
-        ToolStripItems();
-        ayq = true;
-        FirstContextMenuStripItemEnabling();
+        _Flag3 = true;
+        RefreshUserLog();
+        _Flag1 = true;
+        RefreshWhitelistData();
       }
     }
     void btnUpdate_Click(object sender, EventArgs e) {

@@ -211,7 +211,7 @@ namespace CyberLock
                     Enabled = 1;
                 }
 
-                ayv = true;
+                _ReloadWhitelist = true;
 
                 CurrentData._whitelistStorage.UpdateUserWebApp(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, null, 0, 0, null, ProcessPath, null, null, null, 0, 0, null, null, 0, 1, -1, -1, -1, 0, 0, null, -1, Enabled, -1, -1));
 

@@ -104,17 +104,17 @@ namespace CyberLock
 				{
 					btnFileInsightWhitelistBlacklist.Text = CurrentData.RM.GetString("l2");
 
-					ayo = new ProcessItem(DateTime.Now, CurrentData._CurrentUser, CurrentData.RM.GetString("l2"), 0, 0, processName, processPath, processHash, processPublisher, null, processSize, 0, null, null, 0, -1, -1, -1, 0, 0, 0, null, -1, -1, -1, -1);
+					_ProcessItem = new ProcessItem(DateTime.Now, CurrentData._CurrentUser, CurrentData.RM.GetString("l2"), 0, 0, processName, processPath, processHash, processPublisher, null, processSize, 0, null, null, 0, -1, -1, -1, 0, 0, 0, null, -1, -1, -1, -1);
 
-					CurrentData.RemoveFromWhiteListItems(ayo);
+					CurrentData.RemoveFromWhiteListItems(_ProcessItem);
 
-					CurrentData._whitelistStorage.RemoveProcess(ayo);
+					CurrentData._whitelistStorage.RemoveProcess(_ProcessItem);
 				}
 				else
 				{
 					btnFileInsightWhitelistBlacklist.Text = CurrentData.RM.GetString("l1");
 
-					ayo = new ProcessItem(DateTime.Now, CurrentData._CurrentUser, CurrentData.RM.GetString("l1"), 0, 0, processName, processPath, processHash, processPublisher, null, processSize, 0, null, null, 0, 1, -1, -1, 1, 0, 0, null, -1, -1, -1, -1);
+					_ProcessItem = new ProcessItem(DateTime.Now, CurrentData._CurrentUser, CurrentData.RM.GetString("l1"), 0, 0, processName, processPath, processHash, processPublisher, null, processSize, 0, null, null, 0, 1, -1, -1, 1, 0, 0, null, -1, -1, -1, -1);
 				}
 
 				pbIcon.BackgroundImage = Utilities.GetAppIcon(processPath, 32);
@@ -216,16 +216,16 @@ namespace CyberLock
         {
 			if (e.Column.Index == 5)
             {
-                if (azi)
+                if (_Flag9)
                 {
 					dgvSiriusGPT.Sort(dgvSiriusGPT.Columns[6], ListSortDirection.Descending);
-					azi = false;
+					_Flag9 = false;
 				}
 				else
                 {
 					dgvSiriusGPT.Sort(dgvSiriusGPT.Columns[6], ListSortDirection.Ascending);
 
-					azi = true;
+					_Flag9 = true;
 				}
             }
         }
@@ -242,7 +242,7 @@ namespace CyberLock
 					{
 						if (CurrentData.IsSiriusFileTypeExtensionOnly(_WListItem.ProcessPath) && Utilities.IsLocalFileAndExists(_WListItem.ProcessPath))
 						{
-							if (_WListItem.UserFalsePositive < 1 || !ayp.Contains(_WListItem.ProcessHash))
+							if (_WListItem.UserFalsePositive < 1 || !_Items.Contains(_WListItem.ProcessHash))
 							{
 								string sLLM = CurrentData.RM.GetString("l1");
 
@@ -256,14 +256,14 @@ namespace CyberLock
 
 								if (hideBlocked)
 								{
-									if (!sLLM.Equals(CurrentData.RM.GetString("l2")) && !ayp.Contains(_WListItem.ProcessHash)) { add = true; }
+									if (!sLLM.Equals(CurrentData.RM.GetString("l2")) && !_Items.Contains(_WListItem.ProcessHash)) { add = true; }
                                 }
 								else
 								{
-									if (!ayp.Contains(_WListItem.ProcessHash)) { add = true; }
+									if (!_Items.Contains(_WListItem.ProcessHash)) { add = true; }
 								}
 								
-								if (add) { ayp.Add(_WListItem.ProcessHash); }
+								if (add) { _Items.Add(_WListItem.ProcessHash); }
 
 								bool fw = false;
 								bool _fw = false;
@@ -291,7 +291,7 @@ namespace CyberLock
 					}
 				}
 
-				ayp.Clear();
+				_Items.Clear();
 
 				dgvSiriusGPT.Sort(dgvSiriusGPT.Columns[1], ListSortDirection.Ascending);
 				dgvSiriusGPT.Sort(dgvSiriusGPT.Columns[9], ListSortDirection.Ascending);
@@ -353,19 +353,19 @@ namespace CyberLock
                     {
                         if (lbFileInsightSiriusGPTResult.Text.Equals("l2"))
                         {
-							CSM.Get().CheckAddFirewallRule("n8", ayo.ProcessPath, LocalSettings._FirewallStatus);
+							CSM.Get().CheckAddFirewallRule("n8", _ProcessItem.ProcessPath, LocalSettings._FirewallStatus);
 
-							CurrentData._whitelistStorage.UpdateSiriusGPTFirewallStatus(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, null, 0, 0, ayo.ProcessName, ayo.ProcessPath, ayo.ProcessHash, null, null, ayo.FileSize, 0, null, null, 0, 1, -1, -1, -1, 0, LocalSettings._FirewallStatus, null, -1, -1, -1, -1));
+							CurrentData._whitelistStorage.UpdateSiriusGPTFirewallStatus(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, null, 0, 0, _ProcessItem.ProcessName, _ProcessItem.ProcessPath, _ProcessItem.ProcessHash, null, null, _ProcessItem.FileSize, 0, null, null, 0, 1, -1, -1, -1, 0, LocalSettings._FirewallStatus, null, -1, -1, -1, -1));
 						}
                         else if (lbFileInsightSiriusGPTResult.Text.Equals(CurrentData.RM.GetString("l2")))
                         {
-							CSM.Get().CheckRemoveFirewallRule("n9", ayo.ProcessPath);
+							CSM.Get().CheckRemoveFirewallRule("n9", _ProcessItem.ProcessPath);
 
-							CurrentData._whitelistStorage.UpdateSiriusGPTFirewallStatus(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, null, 0, 0, ayo.ProcessName, ayo.ProcessPath, ayo.ProcessHash, null, null, ayo.FileSize, 0, null, null, 0, 1, -1, -1, -1, 0, 0, null, -1, -1, -1, -1));
+							CurrentData._whitelistStorage.UpdateSiriusGPTFirewallStatus(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, null, 0, 0, _ProcessItem.ProcessName, _ProcessItem.ProcessPath, _ProcessItem.ProcessHash, null, null, _ProcessItem.FileSize, 0, null, null, 0, 1, -1, -1, -1, 0, 0, null, -1, -1, -1, -1));
 						}
 					}
 
-					CurrentData._whitelistStorage.UpdateUserFalsePositive(ayo);
+					CurrentData._whitelistStorage.UpdateUserFalsePositive(_ProcessItem);
 
 					CloseFileInsight();
 				}
@@ -380,9 +380,9 @@ namespace CyberLock
         {
             try
             {
-				CurrentData.RemoveFromWhiteListItems(ayo);
+				CurrentData.RemoveFromWhiteListItems(_ProcessItem);
 
-				CurrentData._whitelistStorage.RemoveProcess(ayo);
+				CurrentData._whitelistStorage.RemoveProcess(_ProcessItem);
 
 				CloseFileInsight();
 			}
@@ -398,9 +398,9 @@ namespace CyberLock
 			pnFileInsight.Visible = false;
 			lbFileInsightFileHashCopiedToClipboard.Visible = false;
 
-			LoadSiriusGPTList(azj);
+			LoadSiriusGPTList(_Flag10);
 
-			bgt();
+			ResizeSiriusGPTColumns();
 		}
 
 		private void lbFileInsightPath_MouseEnter(object sender, EventArgs e)

@@ -10,14 +10,14 @@ namespace CyberLock
         private async void deleteSelectedWhitelistEntryToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var processPath =
-                Convert.ToString(dgvUserLog.Rows[_rightClickCurrentRow.RowIndex]
-                    .Cells[(int) UserLogEnum.ProcessPath].Value);
+                Convert.ToString(dgvUserLog.Rows[_HitTestInfo.RowIndex]
+                    .Cells["ColumnUserLogProcessPath"].Value);
             var commandLine =
-                Convert.ToString(dgvUserLog.Rows[_rightClickCurrentRow.RowIndex]
-                    .Cells[(int) UserLogEnum.ProcessPath].Value);
+                Convert.ToString(dgvUserLog.Rows[_HitTestInfo.RowIndex]
+                    .Cells["ColumnUserLogProcessPath"].Value);
             var parentProcessPath =
-                Convert.ToString(dgvUserLog.Rows[_rightClickCurrentRow.RowIndex]
-                    .Cells[(int) UserLogEnum.ProcessPath].Value);
+                Convert.ToString(dgvUserLog.Rows[_HitTestInfo.RowIndex]
+                    .Cells["ColumnUserLogProcessPath"].Value);
 
             if (MessageBox.Show(
                 CurrentData.RM.GetString("Settings_024_003") + Environment.NewLine + Environment.NewLine +
@@ -46,7 +46,7 @@ namespace CyberLock
                                 matchingItem.ApplicationName, matchingItem.WebApp,
                                 matchingItem.UserWebApp, matchingItem.VulnerableApp,
                                 matchingItem.UserVulnerableApp), true);
-                        _needSave = true;
+                        _WhitelistSyncNeeded = true;
                         CurrentData.MarkWhitelistCloudSyncPending();
                     }
                 });

@@ -16,7 +16,7 @@ namespace CyberLock
 				if (flag)
 				{
 					CurrentData.ClearCommandLine();
-					this.btnUserLogClearLog_Show();
+					this.RefreshCommandLines();
 				}
 			}
 			catch (Exception ex)
@@ -30,17 +30,17 @@ namespace CyberLock
 			if (e.Button == MouseButtons.Left | e.Button == MouseButtons.Right)
 			{
 				dgvUserLog.ClearSelection();
-				this.aym = dgvUserLog.HitTest(e.X, e.Y);
+				this._HitTestInfo = dgvUserLog.HitTest(e.X, e.Y);
 				CellUserLogToolStripMenuItem.Text = CurrentData.RM.GetString("MnuFolderOpenFolder");
 				CellUserLogToolStripMenuItem.Enabled = true;
-				bool flag = this.aym.Type == DataGridViewHitTestType.Cell || this.aym.Type == DataGridViewHitTestType.RowHeader;
+				bool flag = this._HitTestInfo.Type == DataGridViewHitTestType.Cell || this._HitTestInfo.Type == DataGridViewHitTestType.RowHeader;
 				if (flag)
 				{
-					dgvUserLog.Rows[this.aym.RowIndex].Selected = true;
+					dgvUserLog.Rows[this._HitTestInfo.RowIndex].Selected = true;
 					bool flag2 = e.Button == MouseButtons.Right;
 					if (flag2)
 					{
-						string text = Convert.ToString(dgvUserLog.Rows[this.aym.RowIndex].Cells["ColumnUserLogActivity"].Value);
+						string text = Convert.ToString(dgvUserLog.Rows[this._HitTestInfo.RowIndex].Cells["ColumnUserLogActivity"].Value);
 						bool flag3 = text.Equals("Browse") || text.Equals("Web Document") || text.Equals(CurrentData.RM.GetString("TaskManagerSuccessFulCreation")) || text.Equals(CurrentData.RM.GetString("LogSavedSettingFile"));
 						if (flag3)
 						{
@@ -60,9 +60,9 @@ namespace CyberLock
 								bool flag5 = text.Equals(CurrentData.RM.GetString("OptionsRestoreWinMsgBox"));
 								if (flag5)
 								{
-									string processPath = Convert.ToString(dgvUserLog.Rows[this.aym.RowIndex].Cells["ColumnUserLogProcessPath"].Value);
-									string commandLine = Convert.ToString(dgvUserLog.Rows[this.aym.RowIndex].Cells["ColumnUserLogCmdLine"].Value);
-									string parentProcessPath = Convert.ToString(dgvUserLog.Rows[this.aym.RowIndex].Cells["ColumnUserLogParentProcess"].Value);
+									string processPath = Convert.ToString(dgvUserLog.Rows[this._HitTestInfo.RowIndex].Cells["ColumnUserLogProcessPath"].Value);
+									string commandLine = Convert.ToString(dgvUserLog.Rows[this._HitTestInfo.RowIndex].Cells["ColumnUserLogCmdLine"].Value);
+									string parentProcessPath = Convert.ToString(dgvUserLog.Rows[this._HitTestInfo.RowIndex].Cells["ColumnUserLogParentProcess"].Value);
 									bool flag6 = Enumerable.Any<ProcessItem>(CurrentData.WhiteListedItems, (ProcessItem wp) => wp.ProcessPath == processPath && wp.CommandLine == commandLine && wp.ParentProcessPath == parentProcessPath);
 									if (flag6)
 									{
@@ -218,8 +218,8 @@ namespace CyberLock
 				{
 					this.pnUserLog.Visible = false;
 					CurrentData.ClearUserLog();
-					this.ayk = 1;
-					this.DisplayUserLog();
+					this._SettingsTabIndex = 1;
+					this.RefreshUserLog();
 				}
 			}
 			catch (Exception ex)
@@ -235,20 +235,20 @@ namespace CyberLock
 				return;
 			}
 
-			this.aym = dgvWhitelist.HitTest(e.X, e.Y);
+			this._HitTestInfo = dgvWhitelist.HitTest(e.X, e.Y);
 			
-			if (this.aym.Type == DataGridViewHitTestType.None)
+			if (this._HitTestInfo.Type == DataGridViewHitTestType.None)
 			{
 				dgvWhitelist.ClearSelection();
 				return;
 			}
 			
-			if (this.aym.Type == DataGridViewHitTestType.Cell)
+			if (this._HitTestInfo.Type == DataGridViewHitTestType.Cell)
 			{
-				if (!dgvWhitelist.SelectedRows.Contains(dgvWhitelist.Rows[this.aym.RowIndex]))
+				if (!dgvWhitelist.SelectedRows.Contains(dgvWhitelist.Rows[this._HitTestInfo.RowIndex]))
 				{
 					dgvWhitelist.ClearSelection();
-					dgvWhitelist.Rows[this.aym.RowIndex].Selected = true;
+					dgvWhitelist.Rows[this._HitTestInfo.RowIndex].Selected = true;
 				}
 
 				this.mnuWhitelist.Show(this.dgvWhitelist, new Point(e.X, e.Y));
@@ -342,7 +342,7 @@ namespace CyberLock
 
 				if (MessageBox.Show(text, CurrentData.RM.GetString("MsgBoxCaptionConfirm"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-					this.ayq = false;
+					this._Flag1 = false;
 
 					foreach (DataGridViewRow dataGridViewRow2 in this.dgvWhitelist.SelectedRows)
 					{
@@ -355,12 +355,12 @@ namespace CyberLock
 						CurrentData.RemoveFromWhiteListItemsByParent(processItem);
 						CurrentData._whitelistStorage.RemoveProcessByParent(processItem);
 						CSM.Get().CheckRemoveFirewallRule("CommandLine", processItem.ProcessPath);
-						this.ayw = true;
+						this._WhitelistSyncNeeded = true;
 						CurrentData.MarkWhitelistCloudSyncPending();
 					}
 
-					this.ayq = true;
-					this.DisplayWhitelist();
+					this._Flag1 = true;
+					this.RefreshWhitelistData();
 
 					// Restore selection if rows exist
 					if (this.dgvWhitelist.RowCount > 0)

@@ -22,8 +22,8 @@ namespace CyberLock
 
                 btnResetCustomFolders.Visible = false;
 
-                bai.Enabled = true;
-                bah.Enabled = true;
+                tglAllowProgramFiles.Enabled = true;
+                tglAllowSystem32.Enabled = true;
 
                 pbVSON.Visible = false;
                 pbVSOFF.Visible = false;
@@ -36,7 +36,7 @@ namespace CyberLock
                 tvVSOFF.Visible = false;
 
                 LocalSettings._EnableCustomFolders = false;
-                VSSettings.SetBooleanItem(CurrentData._CustomFolders, false);
+                VSSettings.SetBooleanItem("EnableCustomFolders", false);
                 btnEnableCustomFolders.Text = CurrentData.RM.GetString("_IDisableCustomFolders");
             }
             else
@@ -47,8 +47,8 @@ namespace CyberLock
 
                 btnResetCustomFolders.Visible = true;
 
-                bai.Enabled = false;
-                bah.Enabled = false;
+                tglAllowProgramFiles.Enabled = false;
+                tglAllowSystem32.Enabled = false;
 
                 pbVSON.Visible = true;
                 pbVSOFF.Visible = true;
@@ -61,10 +61,10 @@ namespace CyberLock
                 tvVSOFF.Visible = true;
 
                 LocalSettings._EnableCustomFolders = true;
-                VSSettings.SetBooleanItem(CurrentData._CustomFolders, true);
+                VSSettings.SetBooleanItem("EnableCustomFolders", true);
                 btnEnableCustomFolders.Text = CurrentData.RM.GetString("_IEnableCustomFolders");
 
-                RefreshCustomFolders();
+                CreateTree();
             }
         }
 
@@ -73,7 +73,7 @@ namespace CyberLock
             if (MessageBox.Show(CurrentData.RM.GetString("_IResetCustomFolders"), CurrentData.RM.GetString("_Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
                 CurrentData.ClearCustomFolders();
-                RefreshCustomFolders();
+                CreateTree();
             }
         }
 
@@ -97,12 +97,12 @@ namespace CyberLock
 
         private void dgvCommandLines_CellDoubleClick(object sender, EventArgs e)
         {
-            using (EditCommandLineDialog c = new EditCommandLineDialog(Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[1].Value), Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[0].Value), Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[2].Value), Convert.ToString(dgvCommandLines.Rows[aym.RowIndex].Cells[3].Value)))
+            using (EditCommandLineDialog c = new EditCommandLineDialog(Convert.ToString(dgvCommandLines.Rows[_HitTestInfo.RowIndex].Cells[1].Value), Convert.ToString(dgvCommandLines.Rows[_HitTestInfo.RowIndex].Cells[0].Value), Convert.ToString(dgvCommandLines.Rows[_HitTestInfo.RowIndex].Cells[2].Value), Convert.ToString(dgvCommandLines.Rows[_HitTestInfo.RowIndex].Cells[3].Value)))
             {
                 c.ShowDialog();
             }
 
-            RefreshCommandLinesTabValues();
+            RefreshCommandLines();
         }
 
         private void BtnAddCommandLine_Click(object sender, EventArgs e)
@@ -112,7 +112,7 @@ namespace CyberLock
                 c.ShowDialog();
             }
 
-            RefreshCommandLinesTabValues();
+            RefreshCommandLines();
         }
 
         #endregion
@@ -121,7 +121,7 @@ namespace CyberLock
 
         private void RefreshVersionLabels()
         {
-            lbLandeRenVersion.Text = string.Format("_ITabLandeRenVersion", LocalSettings._CurrentVersionNumber);
+            lbCyberLockVersion.Text = string.Format("_ITabLandeRenVersion", LocalSettings._CurrentVersionNumber);
             this.btnAbout.Text = string.Format("_ITabVersion", LocalSettings._CurrentVersionNumber);
         }
 
@@ -202,7 +202,7 @@ namespace CyberLock
 
                             using (Brush gridBrush = new SolidBrush(e.CellStyle.ForeColor))
                             {
-                                e.Graphics.DrawString(parent, CurrentFont, gridBrush, bounds, azo);
+                                e.Graphics.DrawString(parent, CurrentFont, gridBrush, bounds, _StringFormat);
                             }
 
                             bounds.X += sz.Width + sz.Width / 100;
@@ -259,16 +259,16 @@ namespace CyberLock
 
                             using (Brush ArrowHead = Arrow)
                             {
-                                e.Graphics.DrawString("→", new Font(e.CellStyle.Font, FontStyle.Bold), ArrowHead, bounds, azo);
+                                e.Graphics.DrawString("→", new Font(e.CellStyle.Font, FontStyle.Bold), ArrowHead, bounds, _StringFormat);
                             }
 
-                            bounds.X += azn.Width;
+                            bounds.X += _Size3.Width;
 
                             if (rownum == numrows)
                             {
                                 using (Brush gridBrush = new SolidBrush(e.CellStyle.ForeColor))
                                 {
-                                    e.Graphics.DrawString(child, CurrentABColor, gridBrush, bounds, azo);
+                                    e.Graphics.DrawString(child, CurrentABColor, gridBrush, bounds, _StringFormat);
                                 }
                             }
 
@@ -287,7 +287,7 @@ namespace CyberLock
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action(RefreshAttackChainsTable));
+                BeginInvoke(new Action(RefreshAttackChainsGrid));
                 return;
             }
 
@@ -298,18 +298,18 @@ namespace CyberLock
         {
             try
             {
-                if (ayk == 4)
+                if (_SettingsTabIndex == 4)
                 {
-                    if (ayr)
+                    if (_Flag2)
                     {
                         var ratcol = dgvAttackChains.SortedColumn;
                         var ratsort = dgvAttackChains.SortOrder;
 
                         dgvAttackChains.SuspendLayout();
 
-                        azq.DataSource = CurrentData.GetAttackChainsTable();
-                        azq.ResetBindings(false);
-                        azq.CurrencyManager.Refresh();
+                        _AttackChainsBindingSource.DataSource = CurrentData.GetAttackChainsTable();
+                        _AttackChainsBindingSource.ResetBindings(false);
+                        _AttackChainsBindingSource.CurrencyManager.Refresh();
 
                         if (dgvAttackChains.RowCount > 0)
                         {
@@ -348,11 +348,11 @@ namespace CyberLock
                     {
                         pnAttackChains.Visible = false;
 
-                        CurrentData.ClearAttackChains(recreateCurrentDatabase: true);
+                        CurrentData.ClearAttackChains(ClearTransient: true);
 
-                        ayk = 1;
+                        _SettingsTabIndex = 1;
 
-                        this.RefreshValues();
+                        this.showSettingsTab();
                     }
                 }
             }
@@ -378,7 +378,7 @@ namespace CyberLock
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action(RefreshCommandLinesTable));
+                BeginInvoke(new Action(RefreshCommandLines));
                 return;
             }
 
@@ -389,16 +389,16 @@ namespace CyberLock
         {
             try
             {
-                if (ayk == 10)
+                if (_SettingsTabIndex == 10)
                 {
-                    if (ayt)
+                    if (_Flag4)
                     {
                         dgvCommandLines.SuspendLayout();
 
-                        azs.DataSource = null;
-                        azs.DataSource = CurrentData._commandlineStorage.GetAllCommandLinesTable();
-                        azs.ResetBindings(false);
-                        azs.CurrencyManager.Refresh();
+                        _CommandLinesBindingSource.DataSource = null;
+                        _CommandLinesBindingSource.DataSource = CurrentData._commandlineStorage.GetAllCommandLinesTable();
+                        _CommandLinesBindingSource.ResetBindings(false);
+                        _CommandLinesBindingSource.CurrencyManager.Refresh();
                         if (dgvCommandLines.RowCount > 0)
                         {
                             dgvCommandLines.ResumeLayout();
@@ -424,7 +424,7 @@ namespace CyberLock
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action(RefreshUserLogTable));
+                BeginInvoke(new Action(RefreshUserLog));
                 return;
             }
             PerformUserLogRefresh();
@@ -434,18 +434,18 @@ namespace CyberLock
         {
             try
             {
-                if (ayk == 9)
+                if (_SettingsTabIndex == 9)
                 {
-                    if (ays)
+                    if (_Flag3)
                     {
                         DataGridViewColumn ratcol = this.dgvUserLog.SortedColumn;
                         SortOrder ratsort = this.dgvUserLog.SortOrder;
 
                         this.dgvUserLog.SuspendLayout();
 
-                        azr.DataSource = CurrentData.GetUserLogTable();
-                        azr.ResetBindings(false);
-                        azr.CurrencyManager.Refresh();
+                        _UserLogBindingSource.DataSource = CurrentData.GetUserLogTable();
+                        _UserLogBindingSource.ResetBindings(false);
+                        _UserLogBindingSource.CurrencyManager.Refresh();
 
                         if (dgvUserLog.RowCount > 0)
                         {
@@ -492,7 +492,7 @@ namespace CyberLock
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action(RefreshQuarantineTable));
+                BeginInvoke(new Action(RefreshQuarantineGrid));
                 return;
             }
 
@@ -503,16 +503,16 @@ namespace CyberLock
         {
             try
             {
-                if (ayk == 11)
+                if (_SettingsTabIndex == 11)
                 {
                     this.dgvQuarantine.SuspendLayout();
 
                     DataGridViewColumn ratcol = this.dgvQuarantine.SortedColumn;
                     SortOrder ratsort = this.dgvQuarantine.SortOrder;
 
-                    azt.DataSource = CurrentData.GetQuarantineLogTable();
-                    azt.ResetBindings(false);
-                    azt.CurrencyManager.Refresh();
+                    _QuarantineBindingSource.DataSource = CurrentData.GetQuarantineLogTable();
+                    _QuarantineBindingSource.ResetBindings(false);
+                    _QuarantineBindingSource.CurrencyManager.Refresh();
 
                     if (dgvQuarantine.RowCount > 0)
                     {
@@ -542,7 +542,7 @@ namespace CyberLock
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action(RefreshWhitelistTable));
+                BeginInvoke(new Action(RefreshWhitelistData));
                 return;
             }
 
@@ -553,20 +553,20 @@ namespace CyberLock
         {
             try
             {
-                if (ayk == 8)
+                if (_SettingsTabIndex == 8)
                 {
-                    if (ayq)
+                    if (_Flag1)
                     {
                         var ratcol = this.dgvWhitelist.SortedColumn;
                         var ratsort = this.dgvWhitelist.SortOrder;
 
                         this.dgvWhitelist.SuspendLayout();
 
-                        azp.DataSource = null;
-                        azp.DataSource = CurrentData._whitelistStorage.GetAllProcessesTable();
+                        _WhitelistBindingSource.DataSource = null;
+                        _WhitelistBindingSource.DataSource = CurrentData._whitelistStorage.GetAllProcessesTable();
 
-                        azp.ResetBindings(false);
-                        azp.CurrencyManager.Refresh();
+                        _WhitelistBindingSource.ResetBindings(false);
+                        _WhitelistBindingSource.CurrencyManager.Refresh();
                         if (dgvWhitelist.RowCount > 0)
                         {
                             if (ratsort != SortOrder.None)
@@ -599,11 +599,11 @@ namespace CyberLock
         {
             if (string.IsNullOrEmpty(this.txtSearch.Text))
             {
-                azu.Filter = null;
+                __VulnerableAppsListBindingSource.Filter = null;
                 return;
             }
 
-            azu.Filter = string.Format(azv, this.txtSearch.Text);
+            __VulnerableAppsListBindingSource.Filter = string.Format(_Recentitems, this.txtSearch.Text);
         }
 
         /// <summary>
@@ -613,17 +613,17 @@ namespace CyberLock
         {
             try
             {
-                if (azu != null)
+                if (__VulnerableAppsListBindingSource != null)
                 {
-                    azu.RemoveFilter();
+                    __VulnerableAppsListBindingSource.RemoveFilter();
                 }
             }
             catch (Exception)
             {
             }
 
-            azv = filter;
-            azu = table;
+            _Recentitems = filter;
+            __VulnerableAppsListBindingSource = table;
         }
 
         #endregion

@@ -42,7 +42,7 @@ namespace CyberLock
                             dgvVulnerableApps[0, e.RowIndex].Value = true;
                             resultIn = 1;
                         }
-                        ayv = true;
+                        _ReloadWhitelist = true;
                         CurrentData._whitelistStorage.UpdateUserVulnerableApp(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, null, 0, 0, null, applicationPath, null, null, null, 0, 0, null, null, 0, 1, -1, -1, -1, 0, 0, null, -1, -1, -1, resultIn));
                         break;
                     }
@@ -296,30 +296,30 @@ namespace CyberLock
         {
             try
             {
-                if (!azk || cbbLandeRenMode.SelectedIndex == -1 || CurrentData.GetMode() == VSMode.Expired)
+                if (!_Flag11 || cbbCyberLockMode.SelectedIndex == -1 || CurrentData.GetMode() == VSMode.Expired)
                 {
                     return;
                 }
                 var newMode = VSMode.SmartON;
-                if (cbbLandeRenMode.SelectedIndex == 0)
+                if (cbbCyberLockMode.SelectedIndex == 0)
                 {
                     LocalSettings._ManuallyDeactivatedShieldClicked = false;
                     newMode = VSMode.AlwaysON;
                 }
-                else if (cbbLandeRenMode.SelectedIndex == 1)
+                else if (cbbCyberLockMode.SelectedIndex == 1)
                 {
                     LocalSettings._ManuallyDeactivatedShieldClicked = false;
                     newMode = VSMode.SmartON;
                 }
-                else if (cbbLandeRenMode.SelectedIndex == 2)
+                else if (cbbCyberLockMode.SelectedIndex == 2)
                 {
                     newMode = VSMode.AutoPilot;
                 }
-                else if (cbbLandeRenMode.SelectedIndex == 3)
+                else if (cbbCyberLockMode.SelectedIndex == 3)
                 {
                     newMode = VSMode.Training;
                 }
-                else if (cbbLandeRenMode.SelectedIndex == 4)
+                else if (cbbCyberLockMode.SelectedIndex == 4)
                 {
                     newMode = VSMode.DisableProtection;
                 }

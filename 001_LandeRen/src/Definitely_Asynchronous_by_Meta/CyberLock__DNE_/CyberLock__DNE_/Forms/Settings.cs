@@ -13,7 +13,7 @@ namespace CyberLock
 
 		private void DrawInnerRectangle(System.Windows.Forms.PaintEventArgs c, System.Windows.Forms.Panel e)
 		{
-			foreach (TextBox i in ayl.GetAllPanelControls(this, typeof(TextBox), e))
+			foreach (TextBox i in _Utilities.GetAllPanelControls(this, typeof(TextBox), e))
 			{
 				int s = 0;
 				while (true)
@@ -30,14 +30,14 @@ namespace CyberLock
 					c.Graphics.DrawRectangle(k, new Rectangle(i.Location.X - 1, i.Location.Y - 1, i.Width + 1, i.Height + 1));
 				}
 			}
-			foreach (System.Windows.Forms.ComboBox n in ayl.GetAllPanelControls(this, typeof(System.Windows.Forms.ComboBox), e))
+			foreach (System.Windows.Forms.ComboBox n in _Utilities.GetAllPanelControls(this, typeof(System.Windows.Forms.ComboBox), e))
 			{
 				using (var o = new System.Drawing.Pen(Colors.ControlBorderColor))
 				{
 					c.Graphics.DrawRectangle(o, new Rectangle(n.Location.X - 1, n.Location.Y - 1, n.Width + 1, n.Height + 1));
 				}
 			}
-			foreach (System.Windows.Forms.NumericUpDown p in ayl.GetAllPanelControls(this, typeof(System.Windows.Forms.NumericUpDown), e))
+			foreach (System.Windows.Forms.NumericUpDown p in _Utilities.GetAllPanelControls(this, typeof(System.Windows.Forms.NumericUpDown), e))
 			{
 				int A = 0;
 				while (true)
@@ -184,9 +184,9 @@ namespace CyberLock
 
 		private void Btn_ExportAttackChains_OnClick(object c, System.EventArgs e)
 		{
-			if (ayk == 4)
+			if (_SettingsTabIndex == 4)
 			{
-				string uText = CurrentData.userDesktop + df.cfj("", 6);
+				string uText = CurrentData.userDesktop + "\\AttackChains.txt"; // scrubbed file name; no copy gives it, named like the desktop backups of LandeRen/Settings.cs
 				if (System.IO.File.Exists(uText))
 				{
 					File.Delete(uText);
@@ -252,12 +252,12 @@ namespace CyberLock
 
 		private void Label_Copy_MID_MouseOver(object c, System.EventArgs e)
 		{
-			bbn.ForeColor = Colors.GreyTextColor;
+			lblGUID.ForeColor = Colors.GreyTextColor;
 		}
 
 		private void Label_Copy_MID_MouseLeave(object c, System.EventArgs e)
 		{
-			bbn.ForeColor = System.Drawing.Color.White;
+			lblGUID.ForeColor = System.Drawing.Color.White;
 		}
 
 		private void Label_Shortcuts_MouseOver(object c, System.EventArgs e)
@@ -269,9 +269,9 @@ namespace CyberLock
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && azw != null)
+			if (disposing && components != null)
 			{
-				azp.Dispose();
+				_WhitelistBindingSource.Dispose();
 				int z = 0;
 				while (true)
 				{
@@ -279,25 +279,25 @@ namespace CyberLock
 					{
 						case 0:
 						{
-							azq.Dispose();
+							_AttackChainsBindingSource.Dispose();
 							z = 1;
 							continue;
 						}
 						case 1:
 						{
-							azr.Dispose();
+							_UserLogBindingSource.Dispose();
 							z = 2;
 							continue;
 						}
 						case 2:
 						{
-							azs.Dispose();
+							_CommandLinesBindingSource.Dispose();
 							z = 3;
 							continue;
 						}
 						case 3:
 						{
-							azt.Dispose();
+							_QuarantineBindingSource.Dispose();
 							z = 4;
 							continue;
 						}
@@ -351,7 +351,7 @@ namespace CyberLock
 						}
 						case 12:
 						{
-							azw.Dispose();
+							components.Dispose();
 							break;
 						}
 					}

@@ -38,9 +38,9 @@ namespace CyberLock
             else //Not MaximizedMode
             {
 
-                this.Location = WindowedLocation;
-                this.Size = WindowedSize;
-                pnBasic.Size = WindowedbasicSize;
+                this.Location = _Location2;
+                this.Size = _Size1;
+                pnBasic.Size = _Size2;
 
                 btnMaximize.BackgroundImage = Resources.maximizelight;
             }
@@ -68,7 +68,7 @@ namespace CyberLock
 
             pnCommandLines.Size = pnBasic.Size;
 
-            ResizeBannedItemsPanel();
+            ResizeAltFillCommandLineColumns();
 
             pnQuarantine.Size = pnBasic.Size;
 
@@ -90,7 +90,7 @@ namespace CyberLock
 
             dgvWebApps.Height = pnBasic.Height - dgvWebApps.Top;
 
-            int heightIssub = pnBasic.Height - VSSetHeight * 4 + 7;
+            int heightIssub = pnBasic.Height - lbVSON.Height * 4 + 7;
 
 
             tvVSON.Height = heightIssub;
@@ -101,7 +101,7 @@ namespace CyberLock
 
             pnView.Height = pnBasic.Height;
 
-            switch (SModeSelected)
+            switch (_SettingsTabIndex)
             {
                 case 0: //Basic
                     break;
@@ -184,12 +184,12 @@ namespace CyberLock
 
             lbTokens.Left = this.Width - lbTokens.Width - 7;
 
-            bbGetTokens.Left = lbTokens.Left - 16;
+            label1.Left = lbTokens.Left - 16;
 
             pbScanning.Left = pnSiriusGPTOptions.Width - pbScanning.Width - 7;
 
-            if (SiriusAnimation is not null)
-                SiriusAnimation.Location = new Point(pbScanning.Left, pbScanning.Top);
+            if (_AIThinkingControl is not null)
+                _AIThinkingControl.Location = new Point(pbScanning.Left, pbScanning.Top);
 
             pnFileInsight.Location = new Point((int)(pnBasic.Left + (pnBasic.Width / 2d - pnFileInsight.Width / 2d)),
                 (int)(pnBasic.Top + (pnBasic.Height / 2d - pnFileInsight.Height / 2d)));
@@ -210,11 +210,11 @@ namespace CyberLock
             {
                 if (string.IsNullOrEmpty(txtSearch.Text))
                 {
-                    bindingSource1.Filter = null;
+                    __VulnerableAppsListBindingSource.Filter = null;
                 }
                 else
                 {
-                    bindingSource1.Filter = string.Format(WhitelistFilterFormat,
+                    __VulnerableAppsListBindingSource.Filter = string.Format(_Recentitems,
                                                                     txtSearch.Text);
                 }
 
@@ -253,9 +253,9 @@ namespace CyberLock
         #region Monitor Form Events
         private void Settings_Closing(object sender, EventArgs e)
         {
-            if (SModeSelected is 3) //Attack Chains mode
-                ResetAttackChainsView();
-            if (LoadingSiriusGPT && LocalSettings._EnableSiriusGPT)
+            if (_SettingsTabIndex is 3) //Attack Chains mode
+                RefreshAttackChainsGrid();
+            if (_Flag12 && LocalSettings._EnableSiriusGPT)
             {
                 if (CurrentData._whitelistStorage.GetAnalyzingItemsCount() > 0)
                 {
@@ -263,9 +263,9 @@ namespace CyberLock
                     {
                         StartSiriusAnimation();
                         ScannerService.RunScheduledSnapshotScan();
-                        if (SModeSelected == 13)
+                        if (_SettingsTabIndex == 13)
                         {
-                            BlankSelectedView(lastCheckedVSetting);
+                            LoadSiriusGPTList(_Flag10);
                         }
                         return;
                     }
@@ -276,7 +276,7 @@ namespace CyberLock
                     if (CurrentData.SnapshotScanRunning)
                         return;
 
-                    LoadingSiriusGPT = false;
+                    _Flag12 = false;
                     StopSiriusAnimation();
                     btnWhitelist.Text = CurrentData.RM.GetString("Whitelist"); //Default
                     lbWhitelistCount.Text = CurrentData.WhiteListedItems.Count.ToString();
@@ -287,13 +287,13 @@ namespace CyberLock
                                                       + " " + CurrentData.RM.GetString("Seconds");
 
                     //Refresh snapshot date if the SnapshotScanDetails are showing
-                    if (SModeSelected == 13)
+                    if (_SettingsTabIndex == 13)
                     {
-                        BlankSelectedView(lastCheckedVSetting);
-                        RefreshSnapshotScanDetails();
+                        LoadSiriusGPTList(_Flag10);
+                        UpdateUnresolvedNotSafeItemsStatus();
                     }
 
-                    if (SModeSelected is not 3)
+                    if (_SettingsTabIndex is not 3)
                         tmSettingsOneSecondTimer.Enabled = false;
                 }
 
@@ -303,25 +303,25 @@ namespace CyberLock
 
         private void StartSiriusAnimation()
         {
-            LoadingSiriusGPT = true;
+            _Flag12 = true;
             tmSettingsOneSecondTimer.Enabled = true;
-            if (SiriusAnimation is null || SiriusAnimation.IsDisposed)
+            if (_AIThinkingControl is null || _AIThinkingControl.IsDisposed)
             {
-                SiriusAnimation = new AIThinkingControl(24, pnSiriusGPTOptions.BackColor, CurrentData.Assistant)
+                _AIThinkingControl = new AIThinkingControl(24, pnSiriusGPTOptions.BackColor, CurrentData.Assistant)
                 { Location = new Point(pbScanning.Left, pbScanning.Top) };
 
-                pnSiriusGPTOptions.Controls.Add(SiriusAnimation);
+                pnSiriusGPTOptions.Controls.Add(_AIThinkingControl);
             }
 
-            SiriusAnimation.Location = new Point(pbScanning.Left, pbScanning.Top);
-            SiriusAnimation.BringToFront();
-            SiriusAnimation.ToggleAnimation(true);
+            _AIThinkingControl.Location = new Point(pbScanning.Left, pbScanning.Top);
+            _AIThinkingControl.BringToFront();
+            _AIThinkingControl.ToggleAnimation(true);
         }
 
         private void StopSiriusAnimation()
         {
-            if (SiriusAnimation is not null && !SiriusAnimation.IsDisposed && pnSiriusGPTOptions.Controls.Contains(SiriusAnimation))
-                SiriusAnimation.ToggleAnimation(false);
+            if (_AIThinkingControl is not null && !_AIThinkingControl.IsDisposed && pnSiriusGPTOptions.Controls.Contains(_AIThinkingControl))
+                _AIThinkingControl.ToggleAnimation(false);
 
             Invalidate();
             Refresh();
@@ -333,71 +333,71 @@ namespace CyberLock
         {
             try
             {
-                CS_IsDirty();
-                mbNotifyUpdates.Checked = LocalSettings._UpdateNotify;
-                mbNotifyMessages.Checked = LocalSettings._Messages;
-                mbDenyByDefault.Checked = LocalSettings._DenyByDefault;
-                mbAllowByDigitalSignatures.Checked = LocalSettings._AllowByDigitalSignatureUntilReactivation;
-                mbAllowDevicesOnUsbPorts.Checked = LocalSettings._USBSupport;
-                mbBrowserFocus.Checked = LocalSettings._BrowserFocus;
+                LoadVoodooMode();
+                rjToggleButton1.Checked = LocalSettings._UpdateNotify;
+                rjToggleButton2.Checked = LocalSettings._Messages;
+                rjToggleButton3.Checked = LocalSettings._DenyByDefault;
+                rjToggleButton4.Checked = LocalSettings._AllowByDigitalSignatureUntilReactivation;
+                rjToggleButton5.Checked = LocalSettings._USBSupport;
+                rjToggleButton6.Checked = LocalSettings._BrowserFocus;
 
-                mbAutoReactivate.Checked = LocalSettings._AutoReactivate;
+                rjToggleButton7.Checked = LocalSettings._AutoReactivate;
                 nudAutoReactivate.Value = (decimal)LocalSettings._ReactivateSeconds;
 
-                mbAutoDeactivate.Checked = LocalSettings._AutoDeactivate;
+                rjToggleButton8.Checked = LocalSettings._AutoDeactivate;
                 nudAutoDeactivate.Value = (decimal)(LocalSettings._DeactivateSeconds / 60.00);
 
-                mbNotifyIfVSisOFF.Checked = LocalSettings._NotifyIfVSisOFF;
+                rjToggleButton9.Checked = LocalSettings._NotifyIfVSisOFF;
                 nudNotifyIfVSisOFF.Value = (decimal)LocalSettings._NotifyIfVSisOFFMinutes;
 
-                mbAutoCleanTempFolders.Checked = LocalSettings._AutoCleanTempFolders;
+                rjToggleButton10.Checked = LocalSettings._AutoCleanTempFolders;
 
-                mbScanSubs.Checked = LocalSettings._ScanChildProcesses;
-                mbAllowByParentID.Checked = LocalSettings._AllowByParentID;
+                rjToggleButton11.Checked = LocalSettings._ScanChildProcesses;
+                rjToggleButton12.Checked = LocalSettings._AllowByParentID;
 
-                mbEnableAntiExploitRules.Checked = LocalSettings._EnableAntiExploit;
+                rjToggleButton13.Checked = LocalSettings._EnableAntiExploit;
 
-                mbDarkMode.Checked = LocalSettings._DarkMode;
+                rjToggleButton14.Checked = LocalSettings._DarkMode;
 
-                mbUpdatePosition.Checked = LocalSettings._AutoPositionShield;
-                mbAlwaysOnTop.Checked = LocalSettings._AlwaysOnTop;
-                mbHideShieldinFullscreen.Checked = LocalSettings._HideShieldinFullScreen;
+                rjToggleButton15.Checked = LocalSettings._AutoPositionShield;
+                rjToggleButton16.Checked = LocalSettings._AlwaysOnTop;
+                rjToggleButton17.Checked = LocalSettings._HideShieldinFullScreen;
 
                 // Windows Sandbox is not available on Home Edition
                 if (LocalSettings._IsWindowsHomeEdition)
                 {
                     lbWindowsSandboxSettings.Visible = false;
-                    mbEnableSandboxButton.Visible = false;
+                    rjToggleButton19.Visible = false;
                     lbEnableWindowsSandbox.Visible = false;
-                    mbEnableSandbox.Visible = false;
+                    rjToggleButton18.Visible = false;
                     lbEnableSandboxButton.Visible = false;
-                    mbEmailClientLinks.Visible = false;
+                    rjToggleButton20.Visible = false;
                     lbEmailClientLinks.Visible = false;
                     cbbEmailClientLinks.Visible = false;
                 }
                 else
                 {
-                    mbEnableSandbox.Checked = CurrentData.WindowsSandboxIsInstalled;
+                    rjToggleButton18.Checked = CurrentData.WindowsSandboxIsInstalled;
                 }
 
-                mbEnableSandboxButton.Checked = LocalSettings._EnableSandboxButton;
+                rjToggleButton19.Checked = LocalSettings._EnableSandboxButton;
 
                 if (LocalSettings._EmailClientLinks == 0)
                 {
-                    mbEmailClientLinks.Checked = false;
+                    rjToggleButton20.Checked = false;
                     cbbEmailClientLinks.Enabled = false;
                 }
                 else
                 {
                     if (LocalSettings._EmailClientLinks == 1)
                     {
-                        mbEmailClientLinks.Checked = true;
+                        rjToggleButton20.Checked = true;
                         cbbEmailClientLinks.Enabled = true;
                         cbbEmailClientLinks.SelectedIndex = 0;
                     }
                     else
                     {
-                        mbEmailClientLinks.Checked = true;
+                        rjToggleButton20.Checked = true;
                         cbbEmailClientLinks.Enabled = true;
                         cbbEmailClientLinks.SelectedIndex = 1;
                     }
@@ -406,25 +406,25 @@ namespace CyberLock
                 // Windows sandbox requires Windows support
                 if (!CurrentData.WindowsSandboxIsInstalled)
                 {
-                    mbEnableSandboxButton.Checked = false;
-                    mbEnableSandboxButton.Enabled = false;
+                    rjToggleButton19.Checked = false;
+                    rjToggleButton19.Enabled = false;
                     lbEnableSandboxButton.Enabled = false;
-                    mbEmailClientLinks.Checked = false;
-                    mbEmailClientLinks.Enabled = false;
+                    rjToggleButton20.Checked = false;
+                    rjToggleButton20.Enabled = false;
                     lbEmailClientLinks.Enabled = false;
                     cbbEmailClientLinks.Enabled = false;
                 }
 
-                mbEnableCountdownTimer.Checked = LocalSettings._EnableCountdownTimer;
+                rjToggleButton21.Checked = LocalSettings._EnableCountdownTimer;
                 nudUserPromptDisplayTime.Value = (decimal)LocalSettings._UserPromptDisplayTime;
 
                 //.Blocked Item PopUp Window
-                mbFlashLandeRenOnBlock.Checked = LocalSettings._FlashLandeRenOnBlock;
+                rjToggleButton22.Checked = LocalSettings._FlashCyberLockOnBlock;
                 nudNumberOfShieldFlashes.Value = (decimal)LocalSettings._NumberOfShieldFlashes;
 
-                mbSimpleRightClick.Checked = LocalSettings._SimpleRightClick;
+                rjToggleButton23.Checked = LocalSettings._SimpleRightClick;
 
-                mbCaptcha.Checked = LocalSettings._RequireCaptcha;
+                rjToggleButton24.Checked = LocalSettings._RequireCaptcha;
 
                 //.Opacity
                 tbOpacity.Value = LocalSettings._Opacity;
@@ -435,21 +435,21 @@ namespace CyberLock
                 txtPassHint.Text = LocalSettings._Hint;
 
                 //.SiriusGPT
-                cbbSiriusGPTAutoAllow.Text = GetAutoAllowSelectedItem(); //Load SiriusGPT AutoAllow setting
-                mbSiriusGPTTrayIcon.Checked = LocalSettings._ShowSiriusGPTTrayIcon; //Load SiriusGPT tray icon setting
-                mbSnapshotScanEnabled.Checked = LocalSettings._SnapshotScanTimer; //Load Schedule Snapshot Scan setting
-                mbNotifyNotSafeItems.Checked = LocalSettings._NotifyNotSafeItems;
-                mbCreateFirewallRules.Checked = LocalSettings._CreateFirewallRules;
-                mbDisableLeftClickLandeRen.Checked = LocalSettings._DisableLeftClick;
+                cbbSiriusGPTAutoAllow.Text = GetDalrilinGPTAutoAllowText(); //Load SiriusGPT AutoAllow setting
+                rjToggleButton25.Checked = LocalSettings._ShowSiriusGPTTrayIcon; //Load SiriusGPT tray icon setting
+                rjToggleButton34.Checked = LocalSettings._SnapshotScanTimer; //Load Schedule Snapshot Scan setting
+                rjToggleButton27.Checked = LocalSettings._NotifyNotSafeItems;
+                rjToggleButton28.Checked = LocalSettings._CreateFirewallRules;
+                rjToggleButton29.Checked = LocalSettings._DisableLeftClick;
 
                 //.ManagementConsole
-                mbManagementConsolePassword.Checked = LocalSettings._ManagementConsolePassword;
-                mbBackupWhitelist.Checked = LocalSettings._BackupWhitelist;
-                mbBackupSettings.Checked = LocalSettings._BackupSettings;
+                rjToggleButton30.Checked = LocalSettings._ManagementConsolePassword;
+                rjToggleButton31.Checked = LocalSettings._BackupWhitelist;
+                rjToggleButton32.Checked = LocalSettings._BackupSettings;
                 txtOnPremiseWMC.Text = LocalSettings._OnPremiseWMC;
 
                 //.Proxy
-                mbCustomProxy.Checked = LocalSettings._CustomProxy;
+                rjToggleButton33.Checked = LocalSettings._CustomProxy;
 
                 if (LocalSettings._CustomProxy)
                 {
@@ -490,23 +490,23 @@ namespace CyberLock
 
             if (vssMode is VSMode.AutoPilot)
             {
-                cbbLandeRenMode.Text = CurrentData.RM.GetString("AutoPilotMode");
+                cbbCyberLockMode.Text = CurrentData.RM.GetString("AutoPilotMode");
             }
             else if (vssMode is VSMode.Training)
             {
-                cbbLandeRenMode.Text = CurrentData.RM.GetString("TraningMode");
+                cbbCyberLockMode.Text = CurrentData.RM.GetString("TraningMode");
             }
             else if (vssMode is VSMode.SmartON or VSMode.SmartOFF)
             {
-                cbbLandeRenMode.Text = CurrentData.RM.GetString("SmartMode");
+                cbbCyberLockMode.Text = CurrentData.RM.GetString("SmartMode");
             }
             else if (vssMode is VSMode.AlwaysOFF or VSMode.AlwaysON)
             {
-                cbbLandeRenMode.Text = CurrentData.RM.GetString("AlwaysOnMode");
+                cbbCyberLockMode.Text = CurrentData.RM.GetString("AlwaysOnMode");
             }
-            else if (vssMode is VSMode.Off)
+            else if (vssMode is VSMode.DisableProtection)
             {
-                cbbLandeRenMode.Text = CurrentData.RM.GetString("OffMode");
+                cbbCyberLockMode.Text = CurrentData.RM.GetString("OffMode");
             }
 
             //Set SecurityPosture

@@ -1,0 +1,48 @@
+using System.Windows.Forms;
+
+// Members of the Settings form that its files call but that no Settings file defines
+// (written from their callers: ShowFullScreen in Shield_7.0.0/.../Settings.cs, ApplyLanguage in Settings_-_ResourceManager.cs).
+namespace CyberLock
+{
+    internal partial class Settings : Form
+    {
+        //Pages: each brings its page to the front
+        private void ShowPane(Panel pane)
+        {
+            pane.Visible = true;
+            pane.BringToFront();
+        }
+
+        private void ShowAdvancedOptions() { ShowPane(pnAdvanced); }
+        private void ShowWebProtection() { ShowPane(pnWebApps); }
+        private void ShowVulLinks() { ShowPane(pnAttackChains); }
+
+        private void ShowImprovisedOptions(bool focus)
+        {
+            ShowPane(pnTweaks);
+            if (focus) pnTweaks.Focus();
+        }
+
+        private void ShowCustomPolicy() { ShowPane(pnCustom); }
+        private void ShowUtilityHelpers() { ShowPane(pnUtility); }
+        private void ShowWhitelist() { ShowPane(pnWhitelist); }
+        private void ShowUserLog() { ShowPane(pnUserLog); }
+        private void ShowCommandLines() { ShowPane(pnCommandLines); }
+        // no page of its own: banned (blocked) command lines stand on the command-lines page
+        private void ShowBannedItems() { ShowPane(pnCommandLines); }
+        private void ShowQuarantinedItems() { ShowPane(pnQuarantine); }
+        private void ShowRules() { ShowPane(pnRules); }
+        private void ShowRulesAlt() { ShowPane(pnRulesAlt); }
+        private void ShowRegister() { ShowPane(pnRegister); }
+        private void ShowSiriusGPTOptions() { ShowPane(pnSiriusGPT); }
+        private void ShowManagementConsole() { ShowPane(pnManagementConsole); }
+
+        //The enabled states that follow the settings (as LoadSettings sets them)
+        private void UpdateControlStates()
+        {
+            cbbEmailClientLinks.Enabled = LocalSettings._EmailClientLinks != 0 && CurrentData.WindowsSandboxIsInstalled;
+            txtProxyAddress.Enabled = LocalSettings._CustomProxy;
+            txtProxyPort.Enabled = LocalSettings._CustomProxy;
+        }
+    }
+}
