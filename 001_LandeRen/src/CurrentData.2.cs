@@ -152,6 +152,7 @@ namespace CyberLock
 
             ResettingWhitelist = false;
             RM = new System.Resources.ResourceManager("CyberLock.Localizations.CyberLock", System.Reflection.Assembly.GetExecutingAssembly());
+            RM.IgnoreCase = true; // one .resx holds the keys that the copies spell in different cases ("Allow", "ALLOW")
 
             // Windows Sandbox detection
             WindowsSandboxIsInstalled = false;

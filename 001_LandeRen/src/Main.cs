@@ -262,7 +262,7 @@ namespace CyberLock
 				}
 				else if (!CurrentData.UsingProductKey(LocalSettings._Email) && (LocalSettings._ManagementConsolePassword || !string.IsNullOrEmpty(LocalSettings._Password)))
 				{
-					if (this.OpenPassword(CyberLock.df.cfj("", 5)))
+					if (this.OpenPassword("managementconsole"))
 					{
 						Process.Start(LorviTo.Instance.ManagementConsoleUrl);
 					}

@@ -457,7 +457,6 @@ namespace CyberLock
 			setButtonAndCounter(btnCommands, lbCommandLinesCount, 10);
 
 			_SettingsTabIndex = _SettingsTab;
-			showSettingsTab();
 
 			_WhitelistBindingSource = new SyncBindingSource();
             _AttackChainsBindingSource = new SyncBindingSource();
@@ -493,6 +492,8 @@ namespace CyberLock
 			ExtensionMethods.DoubleBuffered(dgvCommandLines, true);
 			ExtensionMethods.DoubleBuffered(dgvQuarantine, true);
 			ExtensionMethods.DoubleBuffered(dgvSiriusGPT, true);
+
+			showSettingsTab(); // after the grids' sources exist: it lists the page's items
 		}
 
 		//Form-Related

@@ -214,14 +214,14 @@ internal class LoginDialog : Form
 				txtProPassword.Focus();
 				return false;
 			}
-			if (txtProEmail.Text == null)
+			if (txtProEmail.Text == "")
 			{
 				lbProError.Text = CurrentData.RM.GetString("SEE_RESULT_WINDOW");
 				lbProError.Show();
 				txtProEmail.Focus();
 				return false;
 			}
-			if (txtProPassword.Text == null && !CurrentData.UsingProductKey(txtProEmail.Text))
+			if (txtProPassword.Text == "" && !CurrentData.UsingProductKey(txtProEmail.Text))
 			{
 				lbProError.Text = CurrentData.RM.GetString("CANT_LEAVE_PASSWORD_BLANK");
 				lbProError.Show();

@@ -823,7 +823,7 @@ namespace CyberLock
             double num;
             try
             {
-                num = (float)((int)Registry.GetValue("HKEY_CURRENT_USER\\Control Panel\\Desktop\\WindowMetrics", "AppliedDPI", 0)) / 96f;
+                num = (float)((int)Registry.GetValue("HKEY_CURRENT_USER\\Control Panel\\Desktop\\WindowMetrics", "AppliedDPI", 96)) / 96f;
             }
             catch
             {

@@ -39,7 +39,7 @@ namespace CyberLock
         {
             LocalSettings._DisableMainOnTop = true;
             this._baseHeight = this.Height + this.lbIncorrectPassword.Height * 2;
-            if (this._lastForm.Equals(df.cfj("", 2)) | this._lastForm.Equals(df.cfj("", 4)))
+            if (this._lastForm.Equals("managementconsole"))
             {
                 if (string.IsNullOrEmpty(LocalSettings._RegCode))
                 {
@@ -93,7 +93,7 @@ namespace CyberLock
         private void btnOK_Click(object c, EventArgs e)
         {
             string result = LocalSettings._Password;
-            if (this._lastForm.Equals(df.cfj("", 0)) | this._lastForm.Equals(df.cfj("", 8)))
+            if (this._lastForm.Equals("managementconsole"))
             {
                 result = LocalSettings._RegCode;
             }

@@ -335,7 +335,7 @@ namespace CyberLock
             this.MaximumSize = new Size(100, 30);
             this.MinimizeBox = false;
             this.MinimumSize = new Size(100, 30);
-            this.Name = StringTable.Get("", 1);
+            this.Name = "Main";
             this.Opacity = 0.0;
             this.ShowIcon = false;
             this.ShowInTaskbar = false;

@@ -69,8 +69,8 @@ namespace CyberLock
 			{
 				LocalSettings._MoveMe = true;
 			}
-			VSSettings.SetBooleanItem(df.cfj("", 2), LocalSettings._AutoPositionShield);
-			VSSettings.SetBooleanItem(df.cfj("", 6), LocalSettings._MoveMe);
+			VSSettings.SetBooleanItem("AutoPositionShield", LocalSettings._AutoPositionShield);
+			VSSettings.SetBooleanItem("MoveMe", LocalSettings._MoveMe);
 		}
 
 		private void OfflineModeToolStripMenuItem_Click(object c, EventArgs e)
@@ -85,7 +85,7 @@ namespace CyberLock
 				LocalSettings._OfflineMode = true;
 				DeveloperLog.LogInfo(df.cfj("", 2));
 			}
-			VSSettings.SetBooleanItem(df.cfj("", 1), LocalSettings._OfflineMode);
+			VSSettings.SetBooleanItem("OfflineMode", LocalSettings._OfflineMode);
 			if (LocalSettings._OfflineMode)
 			{
 				LorviTo.Instance.InstantConnection.Disconnect();
@@ -139,7 +139,7 @@ namespace CyberLock
 				LocalSettings._HideShield = true;
 			}
 			HideProgressBar();
-			VSSettings.SetBooleanItem(df.cfj("", 0), LocalSettings._HideShield);
+			VSSettings.SetBooleanItem("HideShield", LocalSettings._HideShield);
 		}
 
 		private void ExitToolStripMenuItem_Click(object c, EventArgs e)
@@ -171,8 +171,11 @@ namespace CyberLock
 			}
 		}
 
+		private bool _inContextMenuOpening; // Mono's ToolStripDropDown.Show raises Opening again when called from Opening; .NET ignores that nested Show
+
 		private void ShowContextMenu(object c, CancelEventArgs e)
 		{
+			if (_inContextMenuOpening) return;
 			Rectangle workingArea = default(Rectangle);
 			LocalSettings._DisableMainOnTop = true;
 			SetContextMenuLayout();
@@ -208,7 +211,9 @@ namespace CyberLock
 			}
 			ContextMenuStrip1.PerformLayout();
 			workingArea = Screen.GetWorkingArea(new Point(0, 0));
+			_inContextMenuOpening = true;
 			ContextMenuStrip1.Show(workingArea.Width - ContextMenuStrip1.Width, workingArea.Height - ContextMenuStrip1.Height);
+			_inContextMenuOpening = false;
 			ContextMenuStrip1.Opacity = 0.0;
 			Application.DoEvents();
 			FadeTimer.Start();
@@ -292,12 +297,12 @@ namespace CyberLock
 						if (Password.SavePassword())
 						{
 							LocalSettings._ManagementConsolePassword = false;
-							VSSettings.SetBooleanItem(df.cfj("", 6), value: false);
+							VSSettings.SetBooleanItem("ManagementConsolePassword", value: false);
 						}
 						else if (string.IsNullOrEmpty(LocalSettings._Password))
 						{
 							LocalSettings._ManagementConsolePassword = true;
-							VSSettings.SetBooleanItem(df.cfj("", 7), value: true);
+							VSSettings.SetBooleanItem("ManagementConsolePassword", value: true);
 						}
 						LocalSettings._DisableMainOnTop = false;
 						return true;
@@ -428,10 +433,10 @@ namespace CyberLock
 			}
 			LocalSettings._FormLeft = Left;
 			LocalSettings._FormTop = Top;
-			VSSettings.SetIntegerItem(df.cfj("", 1), LocalSettings._FormLeft);
-			VSSettings.SetIntegerItem(df.cfj("", 0), LocalSettings._FormTop);
+			VSSettings.SetIntegerItem("FormLeft", LocalSettings._FormLeft);
+			VSSettings.SetIntegerItem("FormTop", LocalSettings._FormTop);
 			LocalSettings._MoveMe = false;
-			VSSettings.SetBooleanItem(df.cfj("", 6), LocalSettings._MoveMe);
+			VSSettings.SetBooleanItem("MoveMe", LocalSettings._MoveMe);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using CyberLock;
 using Xunit;
 
@@ -7,11 +6,11 @@ namespace LandeRen.Tests.Core
 {
     public class SettingsTests
     {
+        static SettingsTests() => TestEnvironment.Use();   // VSSettings reads Paths.SettingsPath once and creates the missing file
+
         [Fact]
         public void LocalSettingsAreSavedAndLoadedAgain()
         {
-            // Paths.SettingsPath is settable; VSSettings reads it once, when first used, and creates the missing file.
-            Paths.SettingsPath = Path.Combine(Path.GetTempPath(), "lr-settings-" + Guid.NewGuid().ToString("N"));
             LocalSettings._AlwaysOnTop = true;
             LocalSettings._Opacity = 80;
             LocalSettings._Email = "ann@example.org";

@@ -9,6 +9,7 @@ namespace LandeRen.Tests.Core
     // The SQLite storages on a temp database (System.Data.SQLite 2.0.4 + e_sqlite3).
     public class StorageTests : IDisposable
     {
+        static StorageTests() => TestEnvironment.Use();   // its own databases, but WhitelistStorage's queries touch CurrentData
         readonly string _dir = Path.Combine(Path.GetTempPath(), "lr-core-" + Guid.NewGuid().ToString("N"));
         public StorageTests() { Directory.CreateDirectory(_dir); }
         public void Dispose() { try { Directory.Delete(_dir, true); } catch { } }

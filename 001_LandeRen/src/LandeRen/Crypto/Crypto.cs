@@ -26,7 +26,7 @@ namespace CyberLock
                     {
                         using (SHA256 sha = SHA256.Create())
                         {
-                            var sha256FileHash = BitConverter.ToString(sha.ComputeHash(new BufferedStream(fs))).Replace(df.cfj("repairHexString", 4), "").ToLower();
+                            var sha256FileHash = BitConverter.ToString(sha.ComputeHash(new BufferedStream(fs))).Replace("-", "").ToLower();
 
                             if (sha256FileHash == null)
                                 sha256FileHash = string.Empty;

@@ -212,8 +212,8 @@ namespace CyberLock
 			this._stateFlag1 = false;
 			LocalSettings._FormLeft = this.Left;
 			LocalSettings._FormTop = this.Top;
-			VSSettings.SetIntegerItem(df.cfj("", 7), LocalSettings._FormLeft);
-			VSSettings.SetIntegerItem(df.cfj("", 6), LocalSettings._FormTop);
+			VSSettings.SetIntegerItem("FormLeft", LocalSettings._FormLeft);
+			VSSettings.SetIntegerItem("FormTop", LocalSettings._FormTop);
 			if (LocalSettings._AutoPositionShield)
 			{
 				this.AutoPositionShield();

@@ -1,5 +1,6 @@
 // Members of SimpleMiniPrompt that the prompt's files call but no file defines,
 // written from their callers (ctor, SimpleMiniPrompt_Shown, ShowAnalysisResult) with only what they use.
+using System;
 using System.Threading.Tasks;
 
 namespace CyberLock
@@ -20,6 +21,25 @@ namespace CyberLock
                 Colors.SetLightModeColors();
                 BackColor = Colors.LargePanelColor;
             }
+        }
+
+        // The process details into the designer's labels (no built piece fills them; the captions are SetText's).
+        private void FillProcessDetails()
+        {
+            ProcessItem p = processContainer.newProcess;
+            SetText();
+            pbBlockedItemIcon.Image = Utilities.GetAppIcon(p.ProcessPath, 16);
+            lbBlockedItem.Text = p.ProcessName;
+            lbProcessPathInfo.Text = p.ProcessPath;
+            lbProcessHashInfo.Text = p.ProcessHash;
+            lbCommandLine.Text = CurrentData.RM.GetString("CommandLineAbbreviation") + ": " + p.CommandLine;
+            lbFileSize.Text = CurrentData.RM.GetString("FileSizeAbbreviation") + ": " + Math.Round(p.FileSize / 1048576.0, 2).ToString("0.00") + " MB";
+            lbParentProcess.Text = CurrentData.RM.GetString("ParentProcess") + ": " + p.ParentProcessName;
+            lbParentProcessPathInfo.Text = p.ParentProcessPath;
+            lbPublisherInfo.Text = string.IsNullOrEmpty(processContainer.SignerName) ? p.ProcessPublisher : processContainer.SignerName;
+            lbDigitalSignatureVerifiedInfo.Text = processContainer.DigitalSignatureVerified;
+            analysisCompleted = !processContainer.SiriusFileType || !processContainer.InternetIsActive;
+            ArrangeLabels();
         }
 
         private Task EvaluateWithSirius()

@@ -181,6 +181,7 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 		allows = _VC.allows;
 		userManuallyAllowed = _VC.newProcess.UserManuallyAllowed;
 		userFalsePositive = _VC.newProcess.UserFalsePositive;
+		FillProcessDetails();
 	}
 
 	private async void SimpleMiniPrompt_Shown(object sender, EventArgs e)
@@ -211,6 +212,7 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 		System.Threading.Tasks.Task.Run(async delegate
 		{
 			AnalysisService.AnalysisResult analysisResult = (await analysisTask).Item1;
+			analysisCompleted = true;
 			ShowAnalysisResult(analysisResult);
 		});
 	}

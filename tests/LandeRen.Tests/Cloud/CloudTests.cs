@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Threading.Tasks;
+using CyberLock;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace LandeRen.Tests.Cloud
+{
+    // stubs/CloudServer (built through the test project's reference) on a free port, with a Pro account "ann";
+    // the app's storages and settings in TestEnvironment's temp folder, its base URL and machine id pointed at the stand-in.
+    public sealed class CloudServerFixture : IDisposable
+    {
+        internal readonly string Url;
+        internal readonly ConcurrentQueue<string> Lines = new ConcurrentQueue<string>();
+        readonly Process _server;
+
+        static string ServerExe([CallerFilePath] string here = "")
+            => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "stubs", "CloudServer", "bin", "Debug", "net48", "CloudServer.exe"));
+
+        public CloudServerFixture()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            _server = Process.Start(new ProcessStartInfo("mono", "\"" + ServerExe() + "\" " + port + " --account ann:pw:pro")
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
+            var listening = new ManualResetEventSlim();
+            _server.OutputDataReceived += (s, e) => { if (e.Data == null) return; Lines.Enqueue(e.Data); if (e.Data.Contains("listening")) listening.Set(); };
+            _server.BeginOutputReadLine();
+            Assert.True(listening.Wait(30000), "the cloud stand-in did not start");
+
+            TestEnvironment.Use();
+            LocalSettings._OfflineMode = false;   // DecisionTests sets it for the process: the cloud jobs do nothing offline
+            Url = CurrentData.CyberLockURL = "http://127.0.0.1:" + port;
+            LocalSettings._GUID = CloudTests.MachineId;
+        }
+
+        public void Dispose()
+        {
+            try { _server.Kill(); } catch { }
+        }
+    }
+
+    // The cloud jobs through LorviTo (LorviTo.Instance is one LandeRenApi for the process) against the stand-in.
+    public class CloudTests : IClassFixture<CloudServerFixture>
+    {
+        internal const string MachineId = "cloud-test-machine";
+        readonly CloudServerFixture _cloud;
+        string Url => _cloud.Url;
+
+        public CloudTests(CloudServerFixture cloud) { _cloud = cloud; }
+
+        JToken Admin(string method, string route, object body = null)
+        {
+            using (var web = new WebClient())
+            {
+                web.Headers[HttpRequestHeader.ContentType] = "application/json";
+                string reply = method == "GET" ? web.DownloadString(Url + "/admin/" + route)
+                    : web.UploadString(Url + "/admin/" + route, method, body == null ? "null" : JToken.FromObject(body).ToString());
+                return reply.Length == 0 ? null : JToken.Parse(reply);
+            }
+        }
+
+        static void WaitFor(Func<bool> done, string what)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 15000) Thread.Sleep(100);
+            Assert.True(done(), what);
+        }
+
+        void LoginAnnAndRegister()
+        {
+            Assert.Equal("", LorviTo.LoginPro("ann", "pw", Url));
+            LorviTo.GetAccountData(true);
+            Assert.True(LorviTo.RegisterDevice());
+            WaitFor(() => LorviTo.Instance.InstantConnection.IsConnected, "the SignalR connection came up");
+        }
+
+        static ProcessItem Item(string path, string hash) => new ProcessItem(DateTime.Now, "user", "Allow", 1, 10, Path.GetFileName(path), path, hash, "pub|x|y|-",
+            path, 1234, 1, "explorer.exe", @"c:\windows\explorer.exe", 0, 0, 0, 0, 0, 0, 0, "", 0, 0, 0, 0);
+
+        [Fact]
+        public void Login_shows_pro_free_and_the_servers_error()
+        {
+            Assert.Equal("The user name or password is incorrect.", LorviTo.LoginPro("ann", "wrong", Url));
+            Assert.False(LorviTo.Instance.IsUserLoggedIn);
+
+            Assert.Equal("", LorviTo.LoginFree("bob@example.org"));
+            Assert.Equal("Free", LorviTo.GetAccountData(true).Type);
+            Assert.False(LorviTo.IsProUser());
+
+            Assert.Equal("", LorviTo.LoginPro("ann", "pw", Url));
+            LorviTo.GetAccountData(true);
+            Assert.True(LorviTo.IsProUser());
+        }
+
+        [Fact]
+        public void Registered_device_is_connected_to_the_hub()
+        {
+            LoginAnnAndRegister();
+            WaitFor(() => Admin("GET", "devices").Any(d => (string)d["MachineId"] == MachineId && (int)d["Connections"] > 0), "the hub knows the device");
+        }
+
+        [Fact]
+        public void Settings_go_up_and_changes_pushed_over_the_hub_reach_LocalSettings()
+        {
+            LoginAnnAndRegister();
+            LocalSettings._Opacity = 70;
+            LocalSettings._AlwaysOnTop = true;
+            LorviTo.SaveSettingsToTheCloud();
+            Assert.Equal(70, (int)LorviTo.Instance.GetSettings().Opacity);
+
+            Admin("POST", "devices/" + MachineId + "/settings", new { Opacity = 42 });
+            WaitFor(() => LocalSettings._Opacity == 42, "the pushed opacity reached LocalSettings");
+            Assert.True(LocalSettings._AlwaysOnTop);
+        }
+
+        [Fact]
+        public void Snapshot_uploads_and_allowed_processes_come_back_into_the_whitelist()
+        {
+            LoginAnnAndRegister();
+            LorviTo.UploadSnapshot(new List<ProcessItem> { Item(@"c:\tools\snap.exe", "aa11") });
+            Assert.Contains(LorviTo.DownloadAllowedProcesses(), p => p.ProcessPath == @"c:\tools\snap.exe");
+
+            Admin("POST", "devices/" + MachineId + "/allowed", new { ProcessPath = @"c:\tools\pushed.exe", ProcessName = "pushed.exe", ProcessHash = "bb22",
+                ProcessPublisher = "pub|x|y|-", CommandLine = @"c:\tools\pushed.exe", ParentProcessName = "", ParentProcessPath = "", TimeStamp = DateTime.Now, User = "admin" });
+            WaitFor(() => CurrentData._whitelistStorage.GetProcessesByHash("bb22").Count == 1, "the pushed process is whitelisted");
+        }
+
+        [Fact]
+        public void Endpoint_commands_are_applied_and_acknowledged_by_Mains_processor()
+        {
+            LoginAnnAndRegister();
+            CurrentData.AddItemToWhiteList(Item(@"c:\tools\allow.exe", "cc33"), false);
+            CurrentData.AddItemToWhiteList(Item(@"c:\tools\delete.exe", "dd44"), false);
+            CurrentData.LoadWhiteListItems();
+            long allow = (long)Admin("POST", "devices/" + MachineId + "/commands", new { ActionType = "AllowProcess", Path = @"c:\tools\allow.exe", Hash = "cc33" })["Id"];
+            long delete = (long)Admin("POST", "devices/" + MachineId + "/commands", new { ActionType = "DeleteProcess", Path = @"c:\tools\delete.exe", Hash = "dd44" })["Id"];
+
+            // Main builds the processor and the maintenance coordinator that runs it (MaintenanceLoop, BackgroundWorkerAfterVSLoads).
+            using (var main = new Main())
+            {
+                var coordinator = (WmcMaintenanceCoordinator)typeof(Main).GetField("_maintenanceCoordinator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                Assert.True(Task.Run(() => coordinator.RunNow(false)).Wait(60000), "the maintenance run ended");
+            }
+
+            var states = Admin("GET", "devices/" + MachineId + "/commands").ToDictionary(c => (long)c["Id"], c => (string)c["State"]);
+            Assert.Equal("Processed", states[allow]);
+            Assert.Equal("Processed", states[delete]);
+            Assert.Equal(1, CurrentData._whitelistStorage.GetProcessesByHash("cc33").Single().UserManuallyAllowed);
+            Assert.Empty(CurrentData._whitelistStorage.GetProcessesByHash("dd44"));
+        }
+
+        [Fact]
+        public void Errors_logged_by_the_app_reach_the_servers_log()
+        {
+            LoginAnnAndRegister();
+            DeveloperLog.LogError("cloud-test error line");
+            WaitFor(() => _cloud.Lines.Any(l => l.StartsWith("log: [ERROR]") && l.Contains("cloud-test error line")), "the server logged the error");
+        }
+
+        [Fact]
+        public void Update_check_reads_the_servers_answer()
+        {
+            LoginAnnAndRegister();
+            Admin("PUT", "update", new { NewVersion = "9.9", DownloadUrl = "http://127.0.0.1/setup.exe" });
+            Assert.Equal("9.9", LorviTo.GetUpdateInfo().NewVersion);
+            Admin("PUT", "update", null);
+            Assert.Null(LorviTo.GetUpdateInfo());
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CyberLock;
+using Xunit;
+
+namespace LandeRen.Tests.Forms
+{
+    // The dialogs' jobs through their own handlers (what a click on them runs).
+    public class PromptTests
+    {
+        static PromptTests() => TestEnvironment.Use();
+
+        static void Click(Form f, string handler) =>
+            f.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty });
+
+        static ProcessContainer NewProcess(string name, string path) => new ProcessContainer
+        {
+            newProcess = new ProcessItem(DateTime.Now, "user", "", 1, 10, name, path, "abcd", "-", path + " /x", 2048,
+                1, "explorer.exe", @"c:\windows\explorer.exe", 0, 0, 0, 0, 0, 0, 0, "", 0, 0, 0, 0)
+        };
+
+        [Fact]
+        public void PromptShowsTheProcessAndAllowAnswersAllow()
+        {
+            var vc = NewProcess("new.exe", "/tools/new.exe");
+            using (var f = new SimpleMiniPrompt(vc))
+            {
+                f.Show();
+                Assert.Equal("new.exe", f.lbBlockedItem.Text);
+                Assert.Equal("/tools/new.exe", f.lbProcessPathInfo.Text);
+                Click(f, "lbAllow_Click");
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+                Assert.True(f.AllowsValue);
+                Assert.Equal(1, f.UserManuallyAllowedValue);
+            }
+        }
+
+        [Fact]
+        public void PromptBlockAnswersBlock()
+        {
+            var vc = NewProcess("bad.exe", "/tools/bad.exe");
+            vc.allows = false;
+            using (var f = new SimpleMiniPrompt(vc))
+            {
+                f.Show();
+                Click(f, "lbBlock_Click");
+                Assert.Equal(DialogResult.Cancel, f.DialogResult);
+                Assert.False(f.AllowsValue);
+            }
+        }
+
+        [Fact]
+        public void PasswordRefusesAWrongOneAndAcceptsTheStoredOne()
+        {
+            LocalSettings._Password = "secret";
+            using (var f = new Password(df.cfj("", 1))) // what Main.OpenSettings passes
+            {
+                f.Show();
+                f.txtPassword.Text = "guess";
+                f.btnOK.PerformClick();
+                Assert.NotEqual(DialogResult.OK, f.DialogResult);
+                Assert.True(f.lbIncorrectPassword.Visible);
+                f.txtPassword.Text = "secret";
+                f.btnOK.PerformClick();
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void RulesWizardDoneStoresARuleThatRulesStorageFinds()
+        {
+            string folder = Path.GetTempPath() + "wizard-" + Guid.NewGuid().ToString("N");
+            var vc = NewProcess("app.exe", folder + "/app.exe");
+            vc.ruleAction = "Ignore";
+            using (var w = new RulesWizard(vc, null))
+            {
+                w.Show();
+                Click(w, "pnDone_Click");
+                Assert.Equal(DialogResult.OK, w.DialogResult);
+            }
+            Assert.Contains(CurrentData._rulesStorage.GetRules(), r => r.RulePath == folder);
+        }
+
+        [Fact]
+        public void LoginWithoutAServerReportsTheError()
+        {
+            using (var f = new LoginDialog("", ""))
+            using (var closer = new Timer { Interval = 200 })
+            {
+                // the error path also shows a message box: close it as a user would
+                closer.Tick += (s, e) => { foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList()) m.Close(); };
+                f.Show();
+                closer.Start();
+                f.txtProEmail.Text = "alice@example.com";
+                f.txtProPassword.Text = "secret";
+                f.btnRegisterPro.PerformClick();
+                Assert.True(f.lbProError.Visible);
+                Assert.NotEqual(DialogResult.OK, f.DialogResult);
+            }
+        }
+    }
+}
