@@ -97,7 +97,7 @@ namespace CyberLock
         private void ExpireProLicense()
         {
             LocalSettings._CyberLockPro = false;
-            VSSettings.SetBooleanItem("", false);
+            VSSettings.SetBooleanItem("CyberLockPro", false);
             SetMode(VSMode.Expired);
             Opacity = LocalSettings._Opacity / 100d;
             Visible = true;
@@ -107,9 +107,9 @@ namespace CyberLock
         private void SaveMachineIdentity()
         {
             LocalSettings._MachineName = Environment.MachineName;
-            VSSettings.SetStringItem("", LocalSettings._MachineName);
+            VSSettings.SetStringItem("MachineName", LocalSettings._MachineName);
             LocalSettings._GUID = CSM.Get().GetMachineGUID();
-            VSSettings.SetStringItem("", LocalSettings._GUID);
+            VSSettings.SetStringItem("GUID", LocalSettings._GUID);
         }
 
         internal void BackgroundWorkerAfterVSLoadsHandler()

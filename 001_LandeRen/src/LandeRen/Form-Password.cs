@@ -46,7 +46,7 @@ namespace CyberLock
                     if (CurrentData.UsingProductKey(LocalSettings._Email))
                     {
                         LocalSettings._RegCode = df.cfj("", 0);
-                        VSSettings.SetStringItem(df.cfj("", 2), LocalSettings._RegCode);
+                        VSSettings.SetStringItem("RegCode", LocalSettings._RegCode);
                     }
                     else if (LocalSettings._CyberLockPro)
                     {
