@@ -117,7 +117,7 @@ namespace CyberLock
             InternetIsActive = false;
 
             // SQL Connection
-            SQLConnectionString = @"Data Source=.\SQLEXPRESS;Initial Catalog=VoodooSec;User =username;Password=<password>;";
+            SQLConnectionString = @"Data Source=.\SQLEXPRESS;Initial Catalog=VoodooSec;User =username;Password=<password>;Connect Timeout=2;";
             CommandTimeout = 5;
 
             // Table names
@@ -214,7 +214,7 @@ namespace CyberLock
 
             elneNorFileTypes = new HashSet<string>(
                 [
-                    df.cfj("", 7), df.cfj("", 0), df.cfj("", 6), df.cfj("", 5),
+                    ".exe", ".dll", ".msc", ".bat", // the ElneNor types (004 client_update/Constants.cs WindowsElneNorFiles)
                 ],
                 StringComparer.OrdinalIgnoreCase);
 

@@ -356,7 +356,7 @@ namespace CyberLock
 			{
 				string Name = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["ID"].Value);
 				string temp = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["Summary"].Value);
-				string filepath = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["Summary"].Value);
+				string filepath = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["hashRow"].Value);
 				string QuarantinePath = (CurrentData.QuarantinePath + Name + ".quarantine");
 				if (MessageBox.Show(CurrentData.RM.GetString("QuarantinedFile") + Environment.NewLine + Environment.NewLine + temp, CurrentData.RM.GetString("RestoreFile"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{

@@ -280,7 +280,7 @@ namespace CyberLock
 					_Flag4 = false;
 					foreach (DataGridViewRow item2 in dgvCommandLines.SelectedRows)
 					{
-						CurrentData.RemoveCommandLineItem(new CommandLineItem(Convert.ToString(item2.Cells["commandRow"].Value), Convert.ToString(item2.Cells["commandRow"].Value), Convert.ToString(item2.Cells["commandActionRow"].Value), Convert.ToString(item2.Cells["isBlockedRow"].Value), 0, string.Empty, string.Empty, string.Empty));
+						CurrentData.RemoveCommandLineItem(new CommandLineItem(Convert.ToString(item2.Cells["commandRow"].Value), Convert.ToString(item2.Cells["commandActionRow"].Value), Convert.ToString(item2.Cells["fullPathRow"].Value), Convert.ToString(item2.Cells["userCommentRow"].Value), 0, string.Empty, string.Empty, string.Empty));
 					}
 					_Flag4 = true;
 					RefreshCommandLines();

@@ -7,10 +7,10 @@ namespace CyberLock
 {
     // Written from its caller (Form1.cs: DownloadAndInstallUpdate): downloads the installer to a temporary file
     // and answers its path, or null when the download fails (the caller then offers Abort/Retry/Ignore).
-    // The installer address is a scrubbed literal in this source (the decoder answers ""), so the download fails here.
+    // The installer address is the DownloadUrl of the cloud's update answer (LorviTo.GetUpdateInfo); without one the download fails.
     internal sealed class UpdateDownloader : IDisposable
     {
-        internal static string InstallerUrl = df.cfj("", 0);
+        internal static string InstallerUrl => LorviTo.GetUpdateInfo()?.DownloadUrl ?? df.cfj("", 0);
         private readonly WebClient _client = new WebClient();
         private readonly string _localPath = Path.Combine(Path.GetTempPath(), "LandeRenSetup.exe");
         private Task _download;

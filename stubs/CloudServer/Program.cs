@@ -151,6 +151,8 @@ namespace CloudServer
                             reply = Api(ctx, path.Substring(8).Split('/'), json);
                         else if (path.StartsWith("/admin/", StringComparison.OrdinalIgnoreCase))
                             reply = Admin(ctx.Request.Method, path.Substring(7).Split('/'), json);
+                        else if (path == "/") // the console's start page: Utilities.CheckForConnectionToVoodooURL opens the base URL
+                            reply = new Reply(200, new { Service = "LandeRen cloud stand-in" });
                         else
                             reply = Reply.Error(404, "No HTTP resource was found that matches the request URI.");
                     }

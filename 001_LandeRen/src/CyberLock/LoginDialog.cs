@@ -236,7 +236,7 @@ internal class LoginDialog : Form
 			_loginError = ((!CurrentData.UsingProductKey(txtProEmail.Text)) ? LorviTo.LoginPro(txtProEmail.Text, txtProPassword.Text, CurrentData.CyberLockURL) : LorviTo.LoginPro(txtProEmail.Text, "", CurrentData.CyberLockURL));
 			if (!string.IsNullOrEmpty(_loginError))
 			{
-				lbProError.Text = CurrentData.RM.GetString("CANT_LEAVE_PASSWORD_BLANK");
+				lbProError.Text = _loginError;
 				lbProError.Show();
 				txtProEmail.Focus();
 				MessageBox.Show(CurrentData.RM.GetString("SEE_RESULT_WINDOW") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("SEE_RESULT_WINDOW"), CurrentData.RM.GetString("CANT_CONTACT_SERVER_ACCOUNT"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -306,7 +306,7 @@ namespace CyberLock
 
         private string GetQuarantineFilePath(string name)
         {
-            string path = Path.Combine(CurrentData.QuarantinePath, name + "QUARANTINE_SUFFIX");
+            string path = Path.Combine(CurrentData.QuarantinePath, name + ".quarantine");
             string result;
             try
             {
@@ -314,7 +314,7 @@ namespace CyberLock
                 while (File.Exists(path))
                 {
                     counter++;
-                    string fileName = name + counter.ToString() + "QUARANTINE_SUFFIX";
+                    string fileName = name + counter.ToString() + ".quarantine";
                     path = Path.Combine(CurrentData.QuarantinePath, fileName);
                 }
                 result = path;

@@ -64,12 +64,12 @@ namespace CyberLock
             cbbRuleset.Items.Clear();
             cbbRulesetAlt.Items.Clear();
 
-            cbbRuleset.Items.AddRange(new object[] { CurrentData.RM.GetString(""), CurrentData.RM.GetString("") });
+            cbbRuleset.Items.AddRange(new object[] { CurrentData.RM.GetString("My_Rulesets"), CurrentData.RM.GetString("Str60") });
 
             //add each ruleset once
             foreach (RulesItem ri in CurrentData.RulesItems.ToList())
             {
-                if (!ri.Ruleset.Equals(CurrentData.RM.GetString("")) && !IsCommunityRuleset(ri.Ruleset) && !cbbRuleset.Items.Equals(ri.Ruleset) && !cbbRuleset.Items.Contains(ri.Ruleset))
+                if (!ri.Ruleset.Equals(CurrentData.RM.GetString("Str60")) && !IsCommunityRuleset(ri.Ruleset) && !cbbRuleset.Items.Equals(ri.Ruleset) && !cbbRuleset.Items.Contains(ri.Ruleset))
                 {
                     cbbRuleset.Items.Add(ri.Ruleset);
                     cbbRulesetAlt.Items.Add(ri.Ruleset);
@@ -77,7 +77,7 @@ namespace CyberLock
                 }
             }
 
-            cbbRuleset.Items.AddRange(new object[] { CurrentData.RM.GetString(""), CurrentData.RM.GetString(""), CurrentData.RM.GetString("") });
+            cbbRuleset.Items.AddRange(new object[] { CurrentData.RM.GetString("Str78"), CurrentData.RM.GetString("Create_a_new_Ruleset"), CurrentData.RM.GetString("Community_Rulesets") });
             cbbRuleset.Items.AddRange(CurrentData.CommunityRulesestList.ToArray());
 
             cbbRuleset.Text = LocalSettings._CurrentRuleset;

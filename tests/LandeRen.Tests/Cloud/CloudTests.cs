@@ -106,6 +106,23 @@ namespace LandeRen.Tests.Cloud
         }
 
         [Fact]
+        public void Wrong_password_in_LoginDialog_shows_the_servers_error()
+        {
+            using (var f = new LoginDialog("", ""))
+            using (var closer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                // the error path also shows a message box: close it as a user would
+                closer.Tick += (s, e) => { foreach (var m in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList()) m.Close(); };
+                f.Show();
+                closer.Start();
+                f.txtProEmail.Text = "ann";
+                f.txtProPassword.Text = "wrong";
+                f.btnRegisterPro.PerformClick();
+                Assert.Equal("The user name or password is incorrect.", f.lbProError.Text);
+            }
+        }
+
+        [Fact]
         public void Registered_device_is_connected_to_the_hub()
         {
             LoginAnnAndRegister();
@@ -147,6 +164,7 @@ namespace LandeRen.Tests.Cloud
             CurrentData.LoadWhiteListItems();
             long allow = (long)Admin("POST", "devices/" + MachineId + "/commands", new { ActionType = "AllowProcess", Path = @"c:\tools\allow.exe", Hash = "cc33" })["Id"];
             long delete = (long)Admin("POST", "devices/" + MachineId + "/commands", new { ActionType = "DeleteProcess", Path = @"c:\tools\delete.exe", Hash = "dd44" })["Id"];
+            long analyze = (long)Admin("POST", "devices/" + MachineId + "/commands", new { ActionType = "AnalyzeWithSirius", Path = @"c:\tools\gone.exe", Hash = "ee55" })["Id"];
 
             // Main builds the processor and the maintenance coordinator that runs it (MaintenanceLoop, BackgroundWorkerAfterVSLoads).
             using (var main = new Main())
@@ -158,6 +176,10 @@ namespace LandeRen.Tests.Cloud
             var states = Admin("GET", "devices/" + MachineId + "/commands").ToDictionary(c => (long)c["Id"], c => (string)c["State"]);
             Assert.Equal("Processed", states[allow]);
             Assert.Equal("Processed", states[delete]);
+            Assert.Equal("Failed", states[analyze]); // started mark answered AlreadyWorking: run (the file is missing) and acknowledged
+            var unknown = LorviTo.Instance.AckProcessCommand(987654, true); // 404: no such command, Success=false without a status
+            Assert.False(unknown.Success);
+            Assert.Null(unknown.Status);
             Assert.Equal(1, CurrentData._whitelistStorage.GetProcessesByHash("cc33").Single().UserManuallyAllowed);
             Assert.Empty(CurrentData._whitelistStorage.GetProcessesByHash("dd44"));
         }
@@ -174,8 +196,17 @@ namespace LandeRen.Tests.Cloud
         public void Update_check_reads_the_servers_answer()
         {
             LoginAnnAndRegister();
-            Admin("PUT", "update", new { NewVersion = "9.9", DownloadUrl = "http://127.0.0.1/setup.exe" });
+            string installer = Path.Combine(Path.GetTempPath(), "LandeRenSetup.exe");
+            File.Delete(installer);
+            Admin("PUT", "update", new { NewVersion = "9.9", DownloadUrl = Url + "/admin/devices" });
             Assert.Equal("9.9", LorviTo.GetUpdateInfo().NewVersion);
+            // Main's update worker downloads the installer the answer names (starting it then fails: it is no program)
+            using (var main = new Main())
+            {
+                var work = typeof(Main).GetMethod("BackgroundWorkerUpdateCheck_DoWork", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.True(Task.Run(() => work.Invoke(main, new object[] { null, null })).Wait(30000), "the update worker ended");
+            }
+            Assert.Contains(MachineId, File.ReadAllText(installer));
             Admin("PUT", "update", null);
             Assert.Null(LorviTo.GetUpdateInfo());
         }

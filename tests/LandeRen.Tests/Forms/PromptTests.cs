@@ -101,5 +101,56 @@ namespace LandeRen.Tests.Forms
                 Assert.NotEqual(DialogResult.OK, f.DialogResult);
             }
         }
+
+        [Fact]
+        public void MiniPromptShowsItsMessageCountsDownAndClosesOnAClick()
+        {
+            LocalSettings._EnableCountdownTimer = true;
+            var f = new MiniPrompt("Taking a snapshot");
+            f.Show();
+            Assert.Equal("Taking a snapshot", f.lbMessage.Text);
+            Assert.True(f.CountdownTimer.Enabled);   // Load starts it after the slide-in (user32 AnimateWindow)
+            f.GetType().GetMethod("lbMessage_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(f, new object[] { f.lbMessage, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+            Assert.True(f.IsDisposed);
+        }
+
+        [Fact]
+        public void MicroPromptBrowserAllowsAndTheOtherChoiceRunsInTheSandbox()
+        {
+            using (var f = new MicroPrompt(NewProcess("page.html", "/tools/page.html")))
+            {
+                f.Show();
+                Click(f, "panel2_Click");
+                Assert.True(f.allowsValue);
+                Assert.False(f.runinsandboxValue);
+            }
+            using (var f = new MicroPrompt(NewProcess("page.html", "/tools/page.html")))
+            {
+                f.Show();
+                Click(f, "panel1_Click");
+                Assert.False(f.allowsValue);
+                Assert.True(f.runinsandboxValue);
+            }
+        }
+
+        [Fact]
+        public void HowItWorksFromTheTrayPagesForwardAndEndsTheFirstRun()
+        {
+            LocalSettings._Password = null;
+            LocalSettings._FirstRun = false;
+            VSSettings.SetBooleanItem("FirstRun", true);
+            using (var main = new Main())
+            {
+                Click(main, "RunAction2_Click");   // the tray menu's How It Works (OpenHowItWorks(2))
+                var f = Application.OpenForms.OfType<HowItWorks>().Last();
+                Assert.Equal(0, f.Controls.GetChildIndex(f.btnNext));
+                f.btnNext.PerformClick();
+                Assert.Equal(0, f.Controls.GetChildIndex(f.btnPrevious));
+                Assert.True(f.Controls.GetChildIndex(f.pnHowItWorks2) < f.Controls.GetChildIndex(f.pnHowItWorks1));
+                f.Close();
+                Assert.False(VSSettings.GetBooleanItem("FirstRun"));
+            }
+        }
     }
 }

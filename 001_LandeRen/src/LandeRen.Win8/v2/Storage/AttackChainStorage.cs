@@ -45,7 +45,7 @@ namespace CyberLock
 					{
 						command.CommandText = string.Format(
 							CultureInfo.InvariantCulture,
-							@"SELECT {1} FROM {0} WHERE {1} = @Val",
+							@"SELECT {1} FROM {0} WHERE {1} = @{1}",
 							_tableName, colProcessPath);
 
 						Storage.SetStringTypeCommandParameters(command, colProcessPath, item.ProcessPath);

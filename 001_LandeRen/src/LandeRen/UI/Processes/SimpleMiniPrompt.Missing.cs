@@ -16,6 +16,8 @@ namespace CyberLock
 
         private void ApplyGlobalAestheticTheme()
         {
+            Height = 105; // starts folded: ToggleMoreInfo unfolds it to 370 (Run_Mini_Prompt.cs Shown does the same)
+            PositionWindow();
             if (!LocalSettings._DarkMode)
             {
                 Colors.SetLightModeColors();
@@ -40,11 +42,16 @@ namespace CyberLock
             lbDigitalSignatureVerifiedInfo.Text = processContainer.DigitalSignatureVerified;
             analysisCompleted = !processContainer.SiriusFileType || !processContainer.InternetIsActive;
             ArrangeLabels();
+            if (!analysisCompleted) EvaluateWithSirius();   // the analysis starts with the prompt, as the other copies do in their constructor
         }
 
         private Task EvaluateWithSirius()
         {
             siriusEvaluated = true;
+            thinkingControl = new AIThinkingControl(24, BackColor, CurrentData.Assistant) { Location = new System.Drawing.Point(7, 7) };
+            Controls.Add(thinkingControl);
+            thinkingControl.BringToFront();
+            thinkingControl.ToggleAnimation(true);
             StartModelAnalysis(processContainer.newProcess.FileType == 2 ? 2 : 0);
             return Task.CompletedTask;
         }

@@ -213,7 +213,7 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 		{
 			AnalysisService.AnalysisResult analysisResult = (await analysisTask).Item1;
 			analysisCompleted = true;
-			ShowAnalysisResult(analysisResult);
+			BeginInvoke(new Action<AnalysisService.AnalysisResult>(ShowAnalysisResult), new object[] { analysisResult });
 		});
 	}
 
