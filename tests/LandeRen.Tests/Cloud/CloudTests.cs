@@ -123,6 +123,19 @@ namespace LandeRen.Tests.Cloud
         }
 
         [Fact]
+        public void Empty_password_in_LoginDialog_is_reported_before_any_login()
+        {
+            using (var f = new LoginDialog("", ""))
+            {
+                f.Show();
+                f.txtProEmail.Text = "ann";
+                f.btnRegisterPro.PerformClick();
+                Assert.Equal(CurrentData.RM.GetString("CANT_LEAVE_PASSWORD_BLANK"), f.lbProError.Text);
+                Assert.False(string.IsNullOrEmpty(f.lbProError.Text));
+            }
+        }
+
+        [Fact]
         public void Registered_device_is_connected_to_the_hub()
         {
             LoginAnnAndRegister();
