@@ -200,6 +200,7 @@ namespace CyberLock
                                     else
                                     {
                                         VC.newProcess.Action = CurrentData.RM.GetString(ActionDeleteKey);
+                                        VC.allows = true;
                                         return true;
                                     }
                                 }

@@ -369,7 +369,7 @@ namespace CyberLock
 
 					RefreshQuarantineGrid();
 
-					dgvQuarantine.Sort(dgvQuarantine.Columns["Date"], ListSortDirection.Descending);
+					dgvQuarantine.Sort(dgvQuarantine.Columns["QuarantineDateIsolated"], ListSortDirection.Descending);
 
 					MessageBox.Show(CurrentData.RM.GetString("msgFileRestored") + Environment.NewLine + Environment.NewLine + temp, CurrentData.RM.GetString("RestoreFile"), MessageBoxButtons.OK);
 				}

@@ -415,10 +415,11 @@ namespace CyberLock
             this.pnButtons.Dock = DockStyle.Left;
             this.pnButtons.Width = 170;
             this.pnButtons.AutoScroll = true;
+            this.pnButtons.MinimumSize = new Size(170, 0);
+            this.pnButtons.MaximumSize = new Size(172, 0);
+            this.Layout += (s, e) => { if (this.Controls.GetChildIndex(this.pnButtons) != this.Controls.Count - 1) this.pnButtons.SendToBack(); };
             // the rules page lists its rule rows in pnContainer, inside pnView
-            this.pnView.Dock = DockStyle.Fill;
             this.pnView.AutoScroll = true;
-            this.pnRules.Controls.Add(this.pnView);
             this.pnContainer.SetBounds(0, 0, 760, 600);
             this.pnView.Controls.Add(this.pnContainer);
             this.btnBasic.Text = "Basic";
@@ -1237,6 +1238,8 @@ namespace CyberLock
             this.pnBasic.Controls.Add(this.tglAllowSystem32);
             this.tglAllowProgramFiles.SetBounds(10, 3434, 45, 24);
             this.pnBasic.Controls.Add(this.tglAllowProgramFiles);
+            this.pnView.SetBounds(10, 668, 780, 400);
+            this.pnRules.Controls.Add(this.pnView);
             this.CellAddCommandLineToolStripMenuItem.Text = "CellAddCommandLine";
             this.mnuCommandLine.Items.Add(this.CellAddCommandLineToolStripMenuItem);
             this.CellDeleteWhitelistToolStripMenuItem.Text = "CellDeleteWhitelist";
@@ -1394,6 +1397,13 @@ namespace CyberLock
             this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "fullPathRow", DataPropertyName = "ProcessPath", HeaderText = "ProcessPath" });
             this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "userCommentRow", DataPropertyName = "ParentProcessPath", HeaderText = "ParentProcessPath" });
             this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "scanTypeRow", DataPropertyName = "SiriusLLMResult", HeaderText = "SiriusLLMResult" });
+            foreach (DataGridView g in new DataGridView[] { this.dgvWhitelist, this.dgvUserLog, this.dgvCommandLines, this.dgvQuarantine, this.dgvAttackChains })
+            {
+                DataGridView grid = g;
+                EventHandler rebind = null;
+                rebind = (s, e) => { var bs = (BindingSource)s; if (bs.DataSource == null) return; bs.DataSourceChanged -= rebind; grid.DataSource = null; grid.DataSource = bs; };
+                grid.DataSourceChanged += (s, e) => { if (grid.DataSource is BindingSource bs && bs.DataSource == null) bs.DataSourceChanged += rebind; };
+            }
             this.rjToggleButton4.CheckedChanged += this.AllowByDigitalSignatureUntilReactivation_CheckedChanged;
             this.rjToggleButton12.CheckedChanged += this.AllowByParentID_CheckedChanged;
             this.rjToggleButton10.CheckedChanged += this.AutoCleanTempFolders_CheckedChanged;
@@ -1562,10 +1572,11 @@ namespace CyberLock
             {
                 pages[i].Visible = i + 1 == _SettingsTabIndex;
             }
-            if (_SettingsTabIndex < 1 || _SettingsTabIndex > pages.Length)
-            {
-                pages[0].Visible = true;
-            }
+            Panel shown = _SettingsTabIndex < 1 || _SettingsTabIndex > pages.Length ? pages[0] : pages[_SettingsTabIndex - 1];
+            shown.Visible = true;
+            // the shown page is drawn again (under Mono it stays blank after a switch otherwise)
+            shown.BringToFront();
+            shown.Refresh();
             // the shown page's list is read from its storage (each refresh acts only on its own page)
             RefreshAttackChainsGrid();
             RefreshWhitelistData();

@@ -1,33 +1,50 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.ServiceModel;
 using System.Threading;
+using System.Windows.Forms;
 using CyberLock;
+using CyberLock.LandeRenService;
 using Xunit;
 
 namespace LandeRen.Tests.Jobs
 {
-    // stubs/LLMServer on app.config's LLMUrl port (5095), started for the Sirius analysis.
+    // stubs/LLMServer on app.config's LLMUrl port (5095), started for the Sirius analysis, and stubs/ServiceHost on a
+    // free port, the app's ICyberLock client (CSM) pointed at it.
     public sealed class LLMServerFixture : IDisposable
     {
-        readonly Process _server;
+        readonly Process _server, _service;
 
-        static string ServerExe([CallerFilePath] string here = "")
-            => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "stubs", "LLMServer", "bin", "Debug", "net48", "LLMServer.exe"));
+        static string Stub(string name, [CallerFilePath] string here = "")
+            => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "stubs", name, "bin", "Debug", "net48", name + ".exe"));
+
+        static Process Start(string exe, string args)
+        {
+            var p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
+            var listening = new ManualResetEventSlim();
+            p.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
+            p.BeginOutputReadLine();
+            Assert.True(listening.Wait(30000), exe + " did not start");
+            return p;
+        }
 
         public LLMServerFixture()
         {
-            _server = Process.Start(new ProcessStartInfo("mono", "\"" + ServerExe() + "\" 5095") { UseShellExecute = false, RedirectStandardOutput = true });
-            var listening = new ManualResetEventSlim();
-            _server.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
-            _server.BeginOutputReadLine();
-            Assert.True(listening.Wait(30000), "the LLM stand-in did not start");
+            _server = Start(Stub("LLMServer"), "5095");
+            int port = 26000 + new Random().Next(4000);
+            _service = Start(Stub("ServiceHost"), "--port " + port);
+            typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
+                new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://127.0.0.1:" + port + "/CyberLock")));
         }
 
         public void Dispose()
         {
             try { _server.Kill(); } catch { }
+            try { _service.Kill(); } catch { }
         }
     }
 
@@ -50,6 +67,67 @@ namespace LandeRen.Tests.Jobs
             var good = AnalysisService.AnalyzeAsync(0, InstructionType.commandLine, file, "00", "notepad.exe readme.txt", null, 4, @"c:\windows\explorer.exe").Result;
             Assert.Equal("Clean", good.Verdict);
             Assert.Equal(-90, good.FinalScore);
+        }
+
+        [Fact]
+        public void An_allowed_child_of_a_parent_is_recorded_as_an_attack_chain()
+        {
+            string parent = @"c:\lr-jobs\parent.exe", child = @"c:\lr-jobs\" + Guid.NewGuid().ToString("N") + ".exe";
+            File.WriteAllText(child, "MZ");
+            var vc = new ProcessContainer
+            {
+                newProcess = new ProcessItem(DateTime.Now, "user", "", 0, 4242, "child.exe", child, Crypto.GetSHA256(child), "", child,
+                    2, 777, "parent.exe", parent, 0, 0, -1, -1.0, -1, 0, 0, null, -1, -1, -1, -1)
+            };
+            CurrentData.AddItemToWhiteList(new ProcessItem(DateTime.Now, "user", "0", 0, 1, "child.exe", child, vc.newProcess.ProcessHash, "", child,
+                2, 1, "parent.exe", parent, 1, 0, -1, -1, -1, 0, 0, "child", 0, 0, 0, 0), false);
+            vc.currentMode = CurrentData.Mode = VSMode.SmartON;
+
+            Assert.True(new NewProcessHandler(1).HandleProcess(vc));
+
+            string chain = CurrentData.GetAllAttackChains().Select(c => c.ProcessPath).Single(p => p.Contains(child));
+            Assert.True(chain.IndexOf(parent, StringComparison.OrdinalIgnoreCase) < chain.IndexOf(child, StringComparison.OrdinalIgnoreCase));
+        }
+
+        static void Click(Form f, string handler) =>
+            f.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty });
+
+        static bool WaitFor(Func<bool> done, int ms = 20000)
+        {
+            for (int i = 0; i < ms / 50 && !done(); i++) { Application.DoEvents(); Thread.Sleep(50); }
+            return done();
+        }
+
+        [Fact]
+        public void Quarantine_from_the_prompt_moves_the_file_and_Settings_restores_it()
+        {
+            string path = @"c:\lr-jobs\" + Guid.NewGuid().ToString("N") + ".exe";
+            File.WriteAllText(path, "MZ");
+            var vc = new ProcessContainer
+            {
+                newProcess = new ProcessItem(DateTime.Now, "user", "", 0, 4243, Path.GetFileName(path.Replace('\\', '/')), path, Crypto.GetSHA256(path), "", path,
+                    2, 777, "parent.exe", @"c:\lr-jobs\parent.exe", 0, 0, -1, -1.0, -1, 0, 0, null, -1, -1, -1, -1)
+            };
+            using (var f = new SimpleMiniPrompt(vc)) { f.Show(); Click(f, "lbQuarantine_Click"); }
+            Assert.True(WaitFor(() => !File.Exists(path)));
+            Assert.True(File.Exists(CurrentData.QuarantinePath + vc.newProcess.ProcessName + ".quarantine"));
+
+            var boxes = new System.Collections.Generic.HashSet<Form>();
+            var answer = new System.Windows.Forms.Timer { Interval = 200 };   // Yes to "restore?", OK to "restored"
+            answer.Tick += (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList()) { boxes.Add(box); box.DialogResult = DialogResult.Yes; } };
+            using (var settings = new Settings(11))
+            {
+                settings.Show();
+                var row = settings.dgvQuarantine.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["Summary"].Value) == path);
+                var cell = settings.dgvQuarantine.GetCellDisplayRectangle(0, row.Index, false);
+                typeof(Settings).GetField("_HitTestInfo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, settings.dgvQuarantine.HitTest(cell.X + 2, cell.Y + 2));
+                answer.Start();
+                Click(settings, "RestoreToolStripMenuItem_Click");
+                answer.Stop();
+            }
+            Assert.True(WaitFor(() => File.Exists(path)));
+            Assert.Equal(2, boxes.Count);
+            Assert.DoesNotContain(CurrentData.GetQuarantineLogTable().Rows.Cast<System.Data.DataRow>(), r => Convert.ToString(r["ProcessPath"]) == path);
         }
     }
 }
