@@ -1404,6 +1404,9 @@ namespace CyberLock
                 rebind = (s, e) => { var bs = (BindingSource)s; if (bs.DataSource == null) return; bs.DataSourceChanged -= rebind; grid.DataSource = null; grid.DataSource = bs; };
                 grid.DataSourceChanged += (s, e) => { if (grid.DataSource is BindingSource bs && bs.DataSource == null) bs.DataSourceChanged += rebind; };
             }
+            // lists of the storages, without a new-row line (the pages' "nothing to clear" checks count Rows; Mono's grid throws while rebinding onto that line)
+            foreach (DataGridView g in new DataGridView[] { this.dgvWhitelist, this.dgvUserLog, this.dgvCommandLines, this.dgvQuarantine, this.dgvAttackChains, this.dgvWebApps, this.dgvSiriusGPT, this.dgvVulnerableApps })
+                g.AllowUserToAddRows = false;
             this.rjToggleButton4.CheckedChanged += this.AllowByDigitalSignatureUntilReactivation_CheckedChanged;
             this.rjToggleButton12.CheckedChanged += this.AllowByParentID_CheckedChanged;
             this.rjToggleButton10.CheckedChanged += this.AutoCleanTempFolders_CheckedChanged;
@@ -1567,6 +1570,18 @@ namespace CyberLock
         // Shows the page of _SettingsTabIndex (the index the Settings window is opened with) and hides the others.
         private void showSettingsTab()
         {
+            ShowSettingsPage();
+            // the shown page's list is read from its storage (each refresh acts only on its own page)
+            RefreshAttackChainsGrid();
+            RefreshWhitelistData();
+            RefreshUserLog();
+            RefreshCommandLines();
+            RefreshQuarantineGrid();
+        }
+
+        // The page part of showSettingsTab, without reading the lists again (ShowFullScreen, while the window loads).
+        private void ShowSettingsPage()
+        {
             Panel[] pages = { pnBasic, pnAdvanced, pnTweaks, pnAttackChains, pnCustom, pnWebApps, pnUtility, pnWhitelist, pnUserLog, pnCommandLines, pnQuarantine, pnRules, pnSiriusGPT, pnManagementConsole, pnRegister, pnAbout };
             for (int i = 0; i < pages.Length; i++)
             {
@@ -1577,12 +1592,6 @@ namespace CyberLock
             // the shown page is drawn again (under Mono it stays blank after a switch otherwise)
             shown.BringToFront();
             shown.Refresh();
-            // the shown page's list is read from its storage (each refresh acts only on its own page)
-            RefreshAttackChainsGrid();
-            RefreshWhitelistData();
-            RefreshUserLog();
-            RefreshCommandLines();
-            RefreshQuarantineGrid();
         }
 
         // A page button: the buttons stand in the order of the pages.

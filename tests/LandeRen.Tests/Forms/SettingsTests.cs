@@ -25,15 +25,15 @@ namespace LandeRen.Tests.Forms
         [Fact]
         public void OpensOnThePageItIsGivenAndItsButtonsSwitchPages()
         {
-            using (var settings = new Settings(11))
+            using (var settings = new Settings(15))
             {
                 settings.Show();
-                Assert.True(settings.pnQuarantine.Visible);
-                Assert.False(settings.pnBasic.Visible);
+                Assert.True(settings.pnRegister.Visible);
+                Assert.False(settings.pnSiriusGPT.Visible);
 
                 settings.btnUserLog.PerformClick();
                 Assert.True(settings.pnUserLog.Visible);
-                Assert.False(settings.pnQuarantine.Visible);
+                Assert.False(settings.pnRegister.Visible);
             }
         }
 

@@ -174,6 +174,7 @@ namespace CyberLock
                     ShowManagementConsole();
                     break;
             }
+            ShowSettingsPage(); // this switch counts the pages as an older version did (14 Register, 15 SiriusGPT); the callers' index (15 Register, 13 SiriusGPT) picks the page
 
             //Center lbHeader text inside ClientSize
             lbHeader.Location = new Point((int)(ClientSize.Width / 2d - (lbHeader.Width / 2d) + 4), 19);
@@ -253,7 +254,7 @@ namespace CyberLock
         #region Monitor Form Events
         private void Settings_Closing(object sender, EventArgs e)
         {
-            if (_SettingsTabIndex is 3) //Attack Chains mode
+            if (_SettingsTabIndex is 4) //Attack Chains mode
                 RefreshAttackChainsGrid();
             if (_Flag12 && LocalSettings._EnableSiriusGPT)
             {
@@ -293,7 +294,7 @@ namespace CyberLock
                         UpdateUnresolvedNotSafeItemsStatus();
                     }
 
-                    if (_SettingsTabIndex is not 3)
+                    if (_SettingsTabIndex is not 4)
                         tmSettingsOneSecondTimer.Enabled = false;
                 }
 
