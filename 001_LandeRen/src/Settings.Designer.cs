@@ -487,6 +487,7 @@ namespace CyberLock
             this.btnAbout.Click += this.NavigationButton_Click;
             this.pnButtons.Controls.Add(this.btnAbout);
             this.pnBasic.Dock = DockStyle.Fill;
+            this.pnBasic.Size = new Size(828, 700); // what Fill gives it beside pnButtons: ShowFullScreen sizes the pages' lists (pnView) from it while it is still hidden
             this.pnBasic.AutoScroll = true;
             this.pnBasic.Visible = false;
             this.Controls.Add(this.pnBasic);
@@ -1501,6 +1502,7 @@ namespace CyberLock
             this.cbbEmailClientLinks.SelectedIndexChanged += this.cbbEmailClientLinks_SelectedIndexChanged;
             this.cbbProxyType.SelectedIndexChanged += this.cbbProxyType_SelectedIndexChanged;
             this.cbbRuleset.DrawItem += this.cbbRuleset_DrawItem;
+            this.cbbRuleset.SelectedIndexChanged += this.cbbRuleset_SelectedIndexChanged;
             this.cbbSecurityPosture.SelectedIndexChanged += this.cbbSecurityPosture_SelectedIndexChanged;
             this.cbbSiriusGPTAutoAllow.SelectedIndexChanged += this.cbbSiriusGPTAutoAllow_SelectedIndexChanged;
             this.cbbSnapshotScanTimerInterval.SelectedIndexChanged += this.cbbSnapshotScanTimerInterval_SelectedIndexChanged;

@@ -47,7 +47,7 @@ namespace CyberLock
                 if (!foundRuleset)
                 {
                     LocalSettings._CurrentRuleset = CurrentData.RM.GetString("Str60");
-                    VSSettings.SetStringItem("Str60", LocalSettings._CurrentRuleset);
+                    VSSettings.SetStringItem("CurrentRuleset", LocalSettings._CurrentRuleset);
                     cbbRuleset.Text = LocalSettings._CurrentRuleset;
                     LoadRuleset();
                 }
