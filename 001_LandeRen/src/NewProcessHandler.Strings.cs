@@ -13,7 +13,7 @@ namespace CyberLock
         private const string ActionExceptionKey = "3";
         private const string ActionDebugKey = "4";
         private const string PendingParentAction = "5";
-        private const string AttackChainAllowedLabel = " -> ";
+        private const string AttackChainAllowedLabel = CurrentData.ChainArrows; // the arrows the chain is stored with: the attack-chain page splits the chain at them
 
         // Rule actions and types as RulesItem holds them (SrvRequestDispatcher: action "2" block, type "3" path).
         internal static class CyberLockRuleAction

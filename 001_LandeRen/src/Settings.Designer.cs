@@ -792,26 +792,31 @@ namespace CyberLock
             this.lbCustomFoldersInstructions1.Text = "lbCustomFoldersInstructions1";
             this.lbCustomFoldersInstructions1.SetBounds(10, 38, 380, 24);
             this.pnCustom.Controls.Add(this.lbCustomFoldersInstructions1);
-            this.pbVSOFF.SetBounds(10, 68, 200, 24);
-            this.pnAbout.Controls.Add(this.pbVSOFF);
-            this.pbVSON.SetBounds(10, 98, 200, 24);
-            this.pnAbout.Controls.Add(this.pbVSON);
-            this.tvVSOFF.SetBounds(10, 128, 380, 160);
-            this.pnAbout.Controls.Add(this.tvVSOFF);
-            this.tvVSON.SetBounds(10, 294, 380, 160);
-            this.pnAbout.Controls.Add(this.tvVSON);
+            // the custom folders' two trees side by side (ON modes left, the others right), each under its label
+            this.pbVSOFF.SetBounds(400, 160, 24, 24);
+            this.pnCustom.Controls.Add(this.pbVSOFF);
+            this.pbVSON.SetBounds(10, 160, 24, 24);
+            this.pnCustom.Controls.Add(this.pbVSON);
+            this.tvVSOFF.SetBounds(400, 190, 380, 330);
+            this.tvVSOFF.CheckBoxes = true;
+            this.tvVSOFF.MinimumSize = new Size(380, 330);   // ShowFullScreen sizes the trees from pnBasic, not laid out while hidden
+            this.pnCustom.Controls.Add(this.tvVSOFF);
+            this.tvVSON.SetBounds(10, 190, 380, 330);
+            this.tvVSON.CheckBoxes = true;
+            this.tvVSON.MinimumSize = new Size(380, 330);   // ShowFullScreen sizes the trees from pnBasic, not laid out while hidden
+            this.pnCustom.Controls.Add(this.tvVSON);
             this.lbVSON.Text = "lbVSON";
-            this.lbVSON.SetBounds(10, 460, 380, 24);
-            this.pnAbout.Controls.Add(this.lbVSON);
+            this.lbVSON.SetBounds(40, 160, 350, 24);
+            this.pnCustom.Controls.Add(this.lbVSON);
             this.lbBlock.Text = "lbBlock";
-            this.lbBlock.SetBounds(10, 518, 380, 24);
-            this.pnBasic.Controls.Add(this.lbBlock);
+            this.lbBlock.SetBounds(400, 98, 380, 24);
+            this.pnCustom.Controls.Add(this.lbBlock);
             this.lbAllow.Text = "lbAllow";
-            this.lbAllow.SetBounds(10, 548, 380, 24);
-            this.pnBasic.Controls.Add(this.lbAllow);
+            this.lbAllow.SetBounds(400, 128, 380, 24);
+            this.pnCustom.Controls.Add(this.lbAllow);
             this.lbVSOFF.Text = "lbVSOFF";
-            this.lbVSOFF.SetBounds(10, 490, 380, 24);
-            this.pnAbout.Controls.Add(this.lbVSOFF);
+            this.lbVSOFF.SetBounds(430, 160, 350, 24);
+            this.pnCustom.Controls.Add(this.lbVSOFF);
             this.lbCustomFolders.Text = "lbCustomFolders";
             this.lbCustomFolders.SetBounds(10, 68, 380, 24);
             this.pnCustom.Controls.Add(this.lbCustomFolders);
@@ -873,8 +878,8 @@ namespace CyberLock
             this.lbWarning.SetBounds(10, 998, 380, 24);
             this.pnBasic.Controls.Add(this.lbWarning);
             this.btnResetCustomFolders.Text = "btnResetCustomFolders";
-            this.btnResetCustomFolders.SetBounds(10, 98, 200, 24);
-            this.pnUtility.Controls.Add(this.btnResetCustomFolders);
+            this.btnResetCustomFolders.SetBounds(220, 98, 170, 24);
+            this.pnCustom.Controls.Add(this.btnResetCustomFolders);
             this.btnEnableCustomFolders.Text = "btnEnableCustomFolders";
             this.btnEnableCustomFolders.SetBounds(10, 98, 200, 24);
             this.pnCustom.Controls.Add(this.btnEnableCustomFolders);
@@ -1150,16 +1155,16 @@ namespace CyberLock
             this.rjToggleButton33.SetBounds(10, 3134, 45, 24);
             this.pnBasic.Controls.Add(this.rjToggleButton33);
             this.lbProError.Text = "lbProError";
-            this.lbProError.SetBounds(10, 8, 380, 24);
+            this.lbProError.SetBounds(10, 318, 780, 24);
             this.pnRegister.Controls.Add(this.lbProError);
             this.lbRegisterInfo3.Text = "lbRegisterInfo3";
-            this.lbRegisterInfo3.SetBounds(10, 38, 380, 24);
+            this.lbRegisterInfo3.SetBounds(10, 98, 780, 24);
             this.pnRegister.Controls.Add(this.lbRegisterInfo3);
             this.lblMachineName.Text = "lblMachineName";
             this.lblMachineName.SetBounds(10, 3164, 380, 24);
             this.pnBasic.Controls.Add(this.lblMachineName);
             this.lbRegisterInfo2.Text = "lbRegisterInfo2";
-            this.lbRegisterInfo2.SetBounds(10, 68, 380, 24);
+            this.lbRegisterInfo2.SetBounds(10, 68, 780, 24);
             this.pnRegister.Controls.Add(this.lbRegisterInfo2);
             this.lblGUID.Text = "lblGUID";
             this.lblGUID.SetBounds(10, 3194, 380, 24);
@@ -1171,26 +1176,26 @@ namespace CyberLock
             this.lbMachineName.SetBounds(10, 3254, 380, 24);
             this.pnBasic.Controls.Add(this.lbMachineName);
             this.btnRenew.Text = "btnRenew";
-            this.btnRenew.SetBounds(10, 98, 200, 24);
+            this.btnRenew.SetBounds(10, 128, 200, 24);
             this.pnRegister.Controls.Add(this.btnRenew);
             this.lbRegisterInfo1.Text = "lbRegisterInfo1";
-            this.lbRegisterInfo1.SetBounds(10, 128, 380, 24);
+            this.lbRegisterInfo1.SetBounds(10, 38, 780, 24);
             this.pnRegister.Controls.Add(this.lbRegisterInfo1);
             this.lbRegCode.Text = "lbRegCode";
-            this.lbRegCode.SetBounds(10, 158, 380, 24);
+            this.lbRegCode.SetBounds(10, 228, 380, 24);
             this.pnRegister.Controls.Add(this.lbRegCode);
-            this.txtRegCode.SetBounds(10, 188, 300, 24);
+            this.txtRegCode.SetBounds(10, 258, 300, 24);
             this.pnRegister.Controls.Add(this.txtRegCode);
             this.lbRegisterStatus.Text = "lbRegisterStatus";
-            this.lbRegisterStatus.SetBounds(10, 218, 380, 24);
+            this.lbRegisterStatus.SetBounds(10, 8, 780, 24);
             this.pnRegister.Controls.Add(this.lbRegisterStatus);
             this.lbEmail.Text = "lbEmail";
-            this.lbEmail.SetBounds(10, 248, 380, 24);
+            this.lbEmail.SetBounds(10, 168, 380, 24);
             this.pnRegister.Controls.Add(this.lbEmail);
             this.btnSubmit.Text = "btnSubmit";
-            this.btnSubmit.SetBounds(10, 278, 200, 24);
+            this.btnSubmit.SetBounds(10, 288, 200, 24);
             this.pnRegister.Controls.Add(this.btnSubmit);
-            this.txtEmail.SetBounds(10, 308, 300, 24);
+            this.txtEmail.SetBounds(10, 198, 300, 24);
             this.pnRegister.Controls.Add(this.txtEmail);
             this.dgvAttackChains.SetBounds(10, 8, 780, 360);
             this.pnAttackChains.Controls.Add(this.dgvAttackChains);
@@ -1577,6 +1582,9 @@ namespace CyberLock
             RefreshUserLog();
             RefreshCommandLines();
             RefreshQuarantineGrid();
+            // the pages whose lists are read by their own loaders: SiriusGPT's items, the custom folders' drive trees
+            if (_SettingsTabIndex == 13) LoadSiriusGPTList(_Flag10);
+            if (_SettingsTabIndex == 5 && LocalSettings._EnableCustomFolders) CreateTree();
         }
 
         // The page part of showSettingsTab, without reading the lists again (ShowFullScreen, while the window loads).

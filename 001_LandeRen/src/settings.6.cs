@@ -190,7 +190,7 @@ internal partial class Settings : Form
             for (int i = 0; i < drives.Length; i++)
             {
                 drive = drives[i];
-                if (drive.IsReady && (drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621357)) || drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621361)) || drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621361)) || drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621361))))
+                if (drive.IsReady && (drive.DriveFormat.ToString().Equals("NTFS") || drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621361)) || drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621361)) || drive.DriveFormat.ToString().Equals(crypto.i6jLZDhCUtndF889(-554621361))))
                 {
                     tvParentNode = new TreeNode(drive.Name);
                     tvDGNode = new TreeNode(drive.Name);
@@ -265,9 +265,9 @@ internal partial class Settings : Form
         {
             foreach (CustomFoldersItem customFoldersItems in CurrentData.CustomFoldersItems)
             {
-                if (customFoldersItems.Mode.Equals(_mode) && item.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621406), crypto.i6jLZDhCUtndF889(-554621411)).ToLower().Equals(customFoldersItems.Path.ToLower()))
+                if (customFoldersItems.Mode.Equals(_mode) && item.FullPath.Replace(@"\\", @"\").ToLower().Equals(customFoldersItems.Path.ToLower()))
                 {
-                    if (customFoldersItems.Action.Equals(crypto.i6jLZDhCUtndF889(-554621367)))
+                    if (customFoldersItems.Action.Equals(Mode_library.allowedCustomAction))
                     {
                         item.Checked = false;
                     }
@@ -287,9 +287,9 @@ internal partial class Settings : Form
             {
                 foreach (CustomFoldersItem customFoldersItems2 in CurrentData.CustomFoldersItems)
                 {
-                    if (customFoldersItems2.Mode.Equals(_mode) && treeNode.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621392), crypto.i6jLZDhCUtndF889(-554621357)).ToLower().Equals(customFoldersItems2.Path.ToLower()))
+                    if (customFoldersItems2.Mode.Equals(_mode) && treeNode.FullPath.Replace(@"\\", @"\").ToLower().Equals(customFoldersItems2.Path.ToLower()))
                     {
-                        if (customFoldersItems2.Action.Equals(crypto.i6jLZDhCUtndF889(-554621411)))
+                        if (customFoldersItems2.Action.Equals(Mode_library.allowedCustomAction))
                         {
                             treeNode.Checked = false;
                         }
@@ -308,9 +308,9 @@ internal partial class Settings : Form
             {
                 foreach (CustomFoldersItem customFoldersItems3 in CurrentData.CustomFoldersItems)
                 {
-                    if (customFoldersItems3.Mode.Equals(_mode) && treeNode2.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621348), crypto.i6jLZDhCUtndF889(-554621369)).ToLower().Equals(customFoldersItems3.Path.ToLower()))
+                    if (customFoldersItems3.Mode.Equals(_mode) && treeNode2.FullPath.Replace(@"\\", @"\").ToLower().Equals(customFoldersItems3.Path.ToLower()))
                     {
-                        if (customFoldersItems3.Action.Equals(crypto.i6jLZDhCUtndF889(-554621377)))
+                        if (customFoldersItems3.Action.Equals(Mode_library.allowedCustomAction))
                         {
                             treeNode2.Checked = false;
                         }
@@ -326,12 +326,12 @@ internal partial class Settings : Form
 
     private void VolumeShadowEnabled(TreeNode node, bool _isVolumeShadowEnabled)
     {
-        CheckCustomPath(crypto.i6jLZDhCUtndF889(-554621374), node, _isVolumeShadowEnabled);
+        CheckCustomPath(Mode_library.allowedMode, node, _isVolumeShadowEnabled);
     }
 
     private void VolumeShadowDisabled(TreeNode node, bool _isVolumeShadowEnabled)
     {
-        CheckCustomPath(crypto.i6jLZDhCUtndF889(-554621380), node, _isVolumeShadowEnabled);
+        CheckCustomPath(Mode_library.deniedMode, node, _isVolumeShadowEnabled);
     }
 
     private void CheckAllChildNodes(TreeNode treeNode, bool nodeChecked)
@@ -372,7 +372,7 @@ internal partial class Settings : Form
                 return;
             }
 
-            tvVSON.Tag = e.Node.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621354), crypto.i6jLZDhCUtndF889(-554621354)).ToLower();
+            tvVSON.Tag = e.Node.FullPath.Replace(@"\\", @"\").ToLower();
 
             if (e.Node.Nodes.Count > 0)
             {
@@ -381,14 +381,14 @@ internal partial class Settings : Form
 
             if (e.Node.Checked)
             {
-                CurrentData.UpdateCustomFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621374), crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSON.Tag), crypto.i6jLZDhCUtndF889(-554621318), crypto.i6jLZDhCUtndF889(-554621324)));
+                CurrentData.UpdateCustomFolder(new CustomFoldersItem(Mode_library.allowedMode, Mode_library.deniedCustomAction, Convert.ToString(tvVSON.Tag), Mode_library.allExtensions, crypto.i6jLZDhCUtndF889(-554621324)));
             }
             else
             {
-                CurrentData.UpdateCustomFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621380), crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSON.Tag), crypto.i6jLZDhCUtndF889(-554621318), crypto.i6jLZDhCUtndF889(-554621374)));
+                CurrentData.UpdateCustomFolder(new CustomFoldersItem(Mode_library.allowedMode, Mode_library.allowedCustomAction, Convert.ToString(tvVSON.Tag), Mode_library.allExtensions, crypto.i6jLZDhCUtndF889(-554621374)));
             }
 
-            CurrentData.RemoveCustomSubFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621318), "", Convert.ToString(tvVSON.Tag), crypto.i6jLZDhCUtndF889(-554621324), crypto.i6jLZDhCUtndF889(-554621349)));
+            CurrentData.RemoveCustomSubFolder(new CustomFoldersItem(Mode_library.allowedMode, "", Convert.ToString(tvVSON.Tag), crypto.i6jLZDhCUtndF889(-554621324), crypto.i6jLZDhCUtndF889(-554621349)));
         }
     }
 
@@ -403,7 +403,7 @@ internal partial class Settings : Form
                 return;
             }
 
-            tvVSOFF.Tag = e.Node.FullPath.Replace(crypto.i6jLZDhCUtndF889(-554621363), crypto.i6jLZDhCUtndF889(-554621354)).ToLower();
+            tvVSOFF.Tag = e.Node.FullPath.Replace(@"\\", @"\").ToLower();
 
             if (e.Node.Nodes.Count > 0)
             {
@@ -412,14 +412,14 @@ internal partial class Settings : Form
 
             if (e.Node.Checked)
             {
-                CurrentData.UpdateCustomFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621363), crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSOFF.Tag), crypto.i6jLZDhCUtndF889(-554621324), crypto.i6jLZDhCUtndF889(-554621350)));
+                CurrentData.UpdateCustomFolder(new CustomFoldersItem(Mode_library.deniedMode, Mode_library.deniedCustomAction, Convert.ToString(tvVSOFF.Tag), Mode_library.allExtensions, crypto.i6jLZDhCUtndF889(-554621350)));
             }
             else
             {
-                CurrentData.UpdateCustomFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621348), crypto.i6jLZDhCUtndF889(-554621354), Convert.ToString(tvVSOFF.Tag), crypto.i6jLZDhCUtndF889(-554621350), crypto.i6jLZDhCUtndF889(-554621377)));
+                CurrentData.UpdateCustomFolder(new CustomFoldersItem(Mode_library.deniedMode, Mode_library.allowedCustomAction, Convert.ToString(tvVSOFF.Tag), Mode_library.allExtensions, crypto.i6jLZDhCUtndF889(-554621377)));
             }
 
-            CurrentData.RemoveCustomSubFolder(new CustomFoldersItem(crypto.i6jLZDhCUtndF889(-554621377), "", Convert.ToString(tvVSOFF.Tag), crypto.i6jLZDhCUtndF889(-554621348), crypto.i6jLZDhCUtndF889(-554621307)));
+            CurrentData.RemoveCustomSubFolder(new CustomFoldersItem(Mode_library.deniedMode, "", Convert.ToString(tvVSOFF.Tag), crypto.i6jLZDhCUtndF889(-554621348), crypto.i6jLZDhCUtndF889(-554621307)));
         }
     }
 

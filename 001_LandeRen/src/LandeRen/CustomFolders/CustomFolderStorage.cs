@@ -53,7 +53,7 @@ namespace CyberLock {
           using (SQLiteCommand command = new SQLiteCommand(con)) {
             if (DoesCustomFolderExists(item)) {
               command.CommandText = string.Format(CultureInfo.InvariantCulture,
-                                                    "UPDATE {0} " + "SET {1}=@{1},{2}=@{2},{3}=@{3}," + "{4}=@{4} WHERE {5}=@{5}",
+                                                    "UPDATE {0} " + "SET {1}=@{1},{2}=@{2},{3}=@{3}," + "{4}=@{4} WHERE {5}=@{5} and {2}=@{2}",
                                                     tableName, actionColumn, pathColumn, extensionsColumn, scanColumn, modeColumn);
               Storage.SetStringTypeCommandParameters(command, modeColumn, item.Mode);
               Storage.SetStringTypeCommandParameters(command, actionColumn, item.Action);
@@ -96,9 +96,9 @@ namespace CyberLock {
             using (var reader = command.ExecuteReader()) {
               while (reader.Read()) {
                 ret.Add(new CustomFoldersItem(
-                  reader.GetString(reader.GetOrdinal(pathColumn)),
-                  reader.GetString(reader.GetOrdinal(actionColumn)),
                   reader.GetString(reader.GetOrdinal(modeColumn)),
+                  reader.GetString(reader.GetOrdinal(actionColumn)),
+                  reader.GetString(reader.GetOrdinal(pathColumn)),
                   reader.GetString(reader.GetOrdinal(extensionsColumn)),
                   reader.GetString(reader.GetOrdinal(scanColumn))));
               }
