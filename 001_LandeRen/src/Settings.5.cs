@@ -14,10 +14,10 @@ namespace CyberLock
 		{
 			try
 			{
-				string fileName = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["hashRow"].Value);
+				string fileName = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["ID"].Value);
 				string FileName = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["itemPathRow"].Value);
-				string StartInfo = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["virusNameRow"].Value);
-				string text = $"{CurrentData.QuarantinePath}{fileName}.ILLUGUARD";
+				string StartInfo = Convert.ToString(dgvQuarantine.Rows[_HitTestInfo.RowIndex].Cells["hashRow"].Value);
+				string text = $"{CurrentData.QuarantinePath}{fileName}.quarantine";
 				if (MessageBox.Show(CurrentData.RM.GetString("hashRow") + Convert.ToString(Environment.NewLine) + Environment.NewLine + FileName, CurrentData.RM.GetString("quarantineTitle"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
 					if (File.Exists(text))
@@ -26,7 +26,7 @@ namespace CyberLock
 					}
 					CurrentData.RemoveFromQuarantineLog(new ProcessItem(DateTime.Now, CurrentData._CurrentUser, "quarantineTitle", 0, 0u, fileName, FileName, StartInfo, null, null, 0L, 0u, null, null, 0, 0, 0, 0d, 0, 0, 0, null, 0, 0, 0, 0));
 					RefreshQuarantineGrid();
-					dgvQuarantine.Sort(dgvQuarantine.Columns["timestampRow"], ListSortDirection.Descending);
+					dgvQuarantine.Sort(dgvQuarantine.Columns["QuarantineDateIsolated"], ListSortDirection.Descending);
 				}
 			}
 			catch (Exception ex)
@@ -323,7 +323,7 @@ namespace CyberLock
 				string a = Convert.ToString(item.Cells["isBlockedRow"].Value);
 				if (!string.Equals(a, "1", StringComparison.OrdinalIgnoreCase) && !string.Equals(a, CurrentData.RM.GetString("scanSettingBlocked"), StringComparison.OrdinalIgnoreCase))
 				{
-					CurrentData.UpdateCommandLineAction(Convert.ToString(item.Cells["commandRow"].Value), a, "1", Convert.ToString(item.Cells["userCommentRow"].Value), Convert.ToString(item.Cells["commandRow"].Value));
+					CurrentData.UpdateCommandLineAction(Convert.ToString(item.Cells["commandRow"].Value), a, "1", Convert.ToString(item.Cells["fullPathRow"].Value), Convert.ToString(item.Cells["userCommentRow"].Value));
 				}
 			}
 			_Flag4 = true;
@@ -335,10 +335,10 @@ namespace CyberLock
 			_Flag4 = false;
 			foreach (DataGridViewRow item in dgvCommandLines.SelectedRows)
 			{
-				string a = Convert.ToString(item.Cells["scanTypeRow"].Value);
+				string a = Convert.ToString(item.Cells["isBlockedRow"].Value);
 				if (!string.Equals(a, "2", StringComparison.OrdinalIgnoreCase) && !string.Equals(a, CurrentData.RM.GetString("v156"), StringComparison.OrdinalIgnoreCase))
 				{
-					CurrentData.UpdateCommandLineAction(Convert.ToString(item.Cells["commandRow"].Value), a, "2", Convert.ToString(item.Cells["fullPathRow"].Value), Convert.ToString(item.Cells["commandRow"].Value));
+					CurrentData.UpdateCommandLineAction(Convert.ToString(item.Cells["commandRow"].Value), a, "2", Convert.ToString(item.Cells["fullPathRow"].Value), Convert.ToString(item.Cells["userCommentRow"].Value));
 				}
 			}
 			_Flag4 = true;

@@ -621,8 +621,8 @@ namespace CyberLock
             this.lbAddRule.Text = "lbAddRule";
             this.lbAddRule.SetBounds(10, 188, 380, 24);
             this.pnRules.Controls.Add(this.lbAddRule);
-            this.txtSearch.SetBounds(10, 128, 300, 24);
-            this.pnBasic.Controls.Add(this.txtSearch);
+            this.txtSearch.SetBounds(220, 374, 300, 24);
+            this.pnWhitelist.Controls.Add(this.txtSearch);
             this.dgvWhitelist.SetBounds(10, 8, 780, 360);
             this.pnWhitelist.Controls.Add(this.dgvWhitelist);
             this.dgvUserLog.SetBounds(10, 8, 780, 360);
@@ -1305,6 +1305,7 @@ namespace CyberLock
             this.dgvWhitelist.Columns.Add(this.dataGridViewTextBoxColumn21);
             this.dataGridViewTextBoxColumn22.DataPropertyName = "ProcessHash";
             this.dataGridViewTextBoxColumn22.HeaderText = "ProcessHash";
+            this.dataGridViewTextBoxColumn22.Name = "ColumnWhitelistProcessHash";
             this.dgvWhitelist.Columns.Add(this.dataGridViewTextBoxColumn22);
             this.dataGridViewTextBoxColumn30.DataPropertyName = "ProcessPublisher";
             this.dataGridViewTextBoxColumn30.HeaderText = "ProcessPublisher";
@@ -1391,11 +1392,11 @@ namespace CyberLock
             this.dgvAttackChains.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "PID", HeaderText = "PID" });
             this.dgvAttackChains.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "ProcessPath", HeaderText = "ProcessPath" });
             this.dgvAttackChains.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = "CommandLine", HeaderText = "CommandLine" });
+            this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "commandActionRow", DataPropertyName = "Action", HeaderText = "Action" });   // the index-based readers count 0 action, 1 command line, 2 path, 3 parent
             this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "commandRow", DataPropertyName = "NormalizedCommandLine", HeaderText = "NormalizedCommandLine" });
-            this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "commandActionRow", DataPropertyName = "Action", HeaderText = "Action" });
-            this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "isBlockedRow", DataPropertyName = "Action", HeaderText = "Action" });
             this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "fullPathRow", DataPropertyName = "ProcessPath", HeaderText = "ProcessPath" });
             this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "userCommentRow", DataPropertyName = "ParentProcessPath", HeaderText = "ParentProcessPath" });
+            this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "isBlockedRow", DataPropertyName = "Action", HeaderText = "Action" });
             this.dgvCommandLines.Columns.Add(new DataGridViewTextBoxColumn { Name = "scanTypeRow", DataPropertyName = "SiriusLLMResult", HeaderText = "SiriusLLMResult" });
             foreach (DataGridView g in new DataGridView[] { this.dgvWhitelist, this.dgvUserLog, this.dgvCommandLines, this.dgvQuarantine, this.dgvAttackChains })
             {
@@ -1407,6 +1408,9 @@ namespace CyberLock
             // lists of the storages, without a new-row line (the pages' "nothing to clear" checks count Rows; Mono's grid throws while rebinding onto that line)
             foreach (DataGridView g in new DataGridView[] { this.dgvWhitelist, this.dgvUserLog, this.dgvCommandLines, this.dgvQuarantine, this.dgvAttackChains, this.dgvWebApps, this.dgvSiriusGPT, this.dgvVulnerableApps })
                 g.AllowUserToAddRows = false;
+            // the pages' menus act on SelectedRows: a click (right too, as their MouseDown handlers mean) selects the row under it
+            foreach (DataGridView g in new DataGridView[] { this.dgvWhitelist, this.dgvUserLog, this.dgvCommandLines, this.dgvQuarantine })
+                g.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.rjToggleButton4.CheckedChanged += this.AllowByDigitalSignatureUntilReactivation_CheckedChanged;
             this.rjToggleButton12.CheckedChanged += this.AllowByParentID_CheckedChanged;
             this.rjToggleButton10.CheckedChanged += this.AutoCleanTempFolders_CheckedChanged;
@@ -1440,7 +1444,8 @@ namespace CyberLock
             this.rjToggleButton34.CheckedChanged += this.SnapshotScanToggle;
             this.rjToggleButton5.CheckedChanged += this.USBSupport_CheckedChanged;
             this.rjToggleButton1.CheckedChanged += this.UpdateNotify_CheckedChanged;
-            this.CellDeleteWhitelistToolStripMenuItem.Click += this.deleteSelectedWhitelistEntryToolStripMenuItem_Click;
+            this.CellDeleteWhitelistToolStripMenuItem.Click += this.btnWhitelistDeleteSelected_Click;
+            this.CellUserLogToolStripMenuItem.Click += this.deleteSelectedWhitelistEntryToolStripMenuItem_Click;   // adds the user log's row to the whitelist
             this.btnClearUserLog.Click += this.btnUserLogClearAll_Click;
             this.btnClearQuarantine.Click += this.ClearQuarantineButton_Click;
             this.btnClearCommandLines.Click += this.DeleteAllCommandLines_Click;
@@ -1507,6 +1512,7 @@ namespace CyberLock
             this.dgvAttackChains.CellPainting += this.dgvAttackChains_CellPainting;
             this.dgvAttackChains.Sorted += this.dgvAttackChains_Sorted;
             this.dgvCommandLines.CellDoubleClick += this.dgvCommandLines_CellDoubleClick;
+            this.dgvCommandLines.MouseClick += this.CommandLinesGrid_MouseClick;
             this.dgvQuarantine.CellFormatting += this.dgvQuarantine_CellFormatting;
             this.dgvQuarantine.MouseDown += this.dgvQuarantine_MouseDown;
             this.dgvSiriusGPT.CellEnter += this.dgvSiriusGPT_CellEnter;
@@ -1516,7 +1522,7 @@ namespace CyberLock
             this.dgvSiriusGPT.SortCompare += this.dgvSiriusGPT_SortCompare;
             this.dgvUserLog.CellFormatting += this.dgvUserLog_CellFormatting;
             this.dgvUserLog.CellMouseClick += this.dgvUserLog_CellMouseClick;
-            this.dgvUserLog.CellMouseDown += this.dgvUserLog_CellMouseDown;
+            this.dgvUserLog.MouseDown += this.dgvUserLog_CellMouseDown;   // grid coordinates: the handler hit-tests them
             this.dgvUserLog.CellMouseLeave += this.dgvUserLog_CellMouseLeave;
             this.dgvUserLog.MouseDown += this.dgvUserLog_MouseDown;
             this.dgvUserLog.SelectionChanged += this.dgvUserLog_SelectionChanged;
@@ -1527,7 +1533,7 @@ namespace CyberLock
             this.dgvWebApps.MouseMove += this.dgvWebApps_MouseMove;
             this.dgvWhitelist.CellFormatting += this.dgvWhitelist_CellFormatting;
             this.dgvWhitelist.CellMouseClick += this.dgvWhitelist_CellMouseClick;
-            this.dgvWhitelist.CellMouseDown += this.dgvWhitelist_CellMouseDown;
+            this.dgvWhitelist.MouseDown += this.dgvWhitelist_CellMouseDown;   // grid coordinates: the handler hit-tests them
             this.dgvWhitelist.CellMouseLeave += this.dgvWhitelist_CellMouseLeave;
             this.dgvWhitelist.MouseDown += this.dgvWhitelist_MouseDown;
             this.lbFileInsightFileHashLink.Click += this.lbFileInsightFileHashLink_Click;
@@ -1571,6 +1577,8 @@ namespace CyberLock
         private void showSettingsTab()
         {
             ShowSettingsPage();
+            if (_SettingsTabIndex == 8)
+                ShowWhitelist();   // its search box filters the whitelist (ShowFullScreen counts it as another page)
             // the shown page's list is read from its storage (each refresh acts only on its own page)
             RefreshAttackChainsGrid();
             RefreshWhitelistData();

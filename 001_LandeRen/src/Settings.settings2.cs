@@ -25,7 +25,8 @@ namespace CyberLock
 
         private void ShowCustomPolicy() { ShowPane(pnCustom); }
         private void ShowUtilityHelpers() { ShowPane(pnUtility); }
-        private void ShowWhitelist() { ShowPane(pnWhitelist); }
+        // the search box (txtSearch_KeyUp) filters the whitelist by path, as the left-out LandeRen.UI version's whitelist view registers its list
+        private void ShowWhitelist() { ShowPane(pnWhitelist); _Search(_WhitelistBindingSource, "ProcessPath LIKE '%{0}%'"); }
         private void ShowUserLog() { ShowPane(pnUserLog); }
         private void ShowCommandLines() { ShowPane(pnCommandLines); }
         // no page of its own: banned (blocked) command lines stand on the command-lines page

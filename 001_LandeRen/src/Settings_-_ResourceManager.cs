@@ -307,31 +307,31 @@ namespace CyberLock
                 cbbSiriusGPTAutoAllow.Items.Clear();
 
                 cbbCyberLockMode.Items.AddRange(new object[]{
-                    CurrentData.RM.GetString(StringCipher.Decode("", 0)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 0)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 5)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 2)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 7))
+                    CurrentData.RM.GetString("AlwaysOnMode"),
+                    CurrentData.RM.GetString("SmartMode"),
+                    CurrentData.RM.GetString("AutoPilotMode"),
+                    CurrentData.RM.GetString("TraningMode"),
+                    CurrentData.RM.GetString("OffMode")
                 });
                 cbbSecurityPosture.Items.AddRange(new object[]{
-                    CurrentData.RM.GetString(StringCipher.Decode("", 1)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 6)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 8)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 7))
+                    CurrentData.RM.GetString("MaximumSecurity"),
+                    CurrentData.RM.GetString("BalancedMode"),
+                    CurrentData.RM.GetString("Relaxed (Allow by Default)"),
+                    CurrentData.RM.GetString("Silent__Allow_by_Default_")
                 });
                 cbbSmartFirewall.Items.AddRange(new object[]{
-                    CurrentData.RM.GetString(StringCipher.Decode("", 0)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 2)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 8))
+                    CurrentData.RM.GetString("AlwaysOffMode"),
+                    CurrentData.RM.GetString("AlwaysOnMode"),
+                    CurrentData.RM.GetString("SmartMode")
                 });
                 cbbEmailClientLinks.Items.AddRange(new object[]{
-                    CurrentData.RM.GetString(StringCipher.Decode("", 5)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 5))
+                    CurrentData.RM.GetString("Ask"),
+                    CurrentData.RM.GetString("SANDBOX")
                 });
                 cbbSiriusGPTAutoAllow.Items.AddRange(new object[]{
-                    CurrentData.RM.GetString(StringCipher.Decode("", 0)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 5)),
-                    CurrentData.RM.GetString(StringCipher.Decode("", 1))
+                    CurrentData.RM.GetString("when_CyberLock_is_OFF"),
+                    CurrentData.RM.GetString("when_CyberLock_is_AUTOPILOT"),
+                    CurrentData.RM.GetString("when_CyberLock_is_ON__OFF__AUTOPILOT")
                 });
             }
             catch (Exception ex)

@@ -56,7 +56,7 @@ namespace CyberLock
 					{6} TEXT NOT NULL,
                     {7} TEXT NOT NULL,
 					{8} TEXT NULL,
-					{9} NUMERIC,
+					{9} TEXT NULL,
 					{10} NUMERIC,
 					{11} TEXT NULL,
 					{12} TEXT NULL,

@@ -14,10 +14,10 @@ namespace CyberLock
                     .Cells["ColumnUserLogProcessPath"].Value);
             var commandLine =
                 Convert.ToString(dgvUserLog.Rows[_HitTestInfo.RowIndex]
-                    .Cells["ColumnUserLogProcessPath"].Value);
+                    .Cells["ColumnUserLogCmdLine"].Value);
             var parentProcessPath =
                 Convert.ToString(dgvUserLog.Rows[_HitTestInfo.RowIndex]
-                    .Cells["ColumnUserLogProcessPath"].Value);
+                    .Cells["ColumnUserLogParentProcess"].Value);
 
             if (MessageBox.Show(
                 CurrentData.RM.GetString("Settings_024_003") + Environment.NewLine + Environment.NewLine +

@@ -347,8 +347,8 @@ namespace CyberLock
 					foreach (DataGridViewRow dataGridViewRow2 in this.dgvWhitelist.SelectedRows)
 					{
 						string text2 = Convert.ToString(dataGridViewRow2.Cells["ColumnWhitelistProcessPath"].Value);
-						string text3 = Convert.ToString(dataGridViewRow2.Cells["ColumnWhitelistCommandLine"].Value);
-						string text4 = Convert.ToString(dataGridViewRow2.Cells["ColumnWhitelistCommandLine"].Value);
+						string text3 = Convert.ToString(dataGridViewRow2.Cells["ColumnWhitelistProcessPath"].Value);
+						string text4 = Convert.ToString(dataGridViewRow2.Cells["ColumnWhitelistProcessHash"].Value);
 						string text5 = Convert.ToString(dataGridViewRow2.Cells["ColumnWhitelistParentProcess"].Value);
 						ProcessItem processItem = new ProcessItem(DateTime.Now, CurrentData._CurrentUser, null, 0, 0u, text2, text3, text4, null, null, 0L, 0u, null, text5, 0, 0, 0, 0d, 0, 0, 0, null, 0, 0, 0, 0);
 						

@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceModel;
+using System.Windows.Forms;
+using CyberLock;
+using CyberLock.LandeRenService;
+using Xunit;
+
+namespace LandeRen.Tests.Forms
+{
+    // stubs/ServiceHost on a free port, the app's ICyberLock client (CSM) pointed at it (the whitelist's removal asks it).
+    public sealed class ServiceHostFixture : IDisposable
+    {
+        readonly Process _service;
+        readonly object _client = Client.GetValue(null);
+        static readonly FieldInfo Client = typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static);
+
+        public ServiceHostFixture()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start(); int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port; probe.Stop();
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(ServiceHostFixture).Assembly.Location), "..", "..", "..", "..", "..", "stubs", "ServiceHost", "bin", "Debug", "net48", "ServiceHost.exe");
+            _service = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --port " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
+            var listening = new System.Threading.ManualResetEventSlim();
+            _service.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
+            _service.BeginOutputReadLine();
+            Assert.True(listening.Wait(30000), "ServiceHost did not start");
+            Client.SetValue(null, new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://127.0.0.1:" + port + "/CyberLock")));
+        }
+
+        public void Dispose()
+        {
+            Client.SetValue(null, _client);
+            try { _service.Kill(); } catch { }
+        }
+    }
+
+    // The Settings pages' jobs through the real form under Xvfb: Basic (1), Whitelist (8), User log (9), Command lines (10), Quarantine (11).
+    public class SettingsPagesTests : IClassFixture<ServiceHostFixture>
+    {
+        static SettingsPagesTests() { TestEnvironment.Use(); LocalSettings.LoadSettingsIntoVariables(); LocalSettings._ScreenDPI = Utilities.GetScreenDPI(); }
+
+        // answers the message boxes the handler shows, as its user would, and keeps their texts
+        static Timer Answer(List<string> shown)
+        {
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) => { foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList()) { shown.Add(m.Text); m.DialogResult = DialogResult.Yes; } };
+            t.Start();
+            return t;
+        }
+
+        static bool WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 200 && !done(); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            return done();
+        }
+
+        // a right click on the row: the grid's own MouseDown/MouseClick, as the designer wires its handlers
+        static void RightClick(DataGridView grid, DataGridViewRow row)
+        {
+            var cell = grid.GetCellDisplayRectangle(0, row.Index, false);
+            var click = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0);
+            foreach (string raise in new[] { "OnMouseDown", "OnMouseClick" })
+                typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
+        }
+
+        static ProcessItem Item(string path) => new ProcessItem(DateTime.Now, "user", "OptionsRestoreWinMsgBox", 1, 10, Path.GetFileName(path), path, path.Substring(12, 8), "pub",
+            path + " /x", 1234, 1, "explorer.exe", @"c:\windows\explorer.exe", 1, 0, 0, 0, 0, 0, 0, "", 0, 0, 0, 0);
+
+        static string NewPath() => @"c:\tools\pg-" + Guid.NewGuid().ToString("N") + ".exe";
+
+        // the grid's rows once the window has handled its pending messages (the grid rebinds to the new list)
+        static IEnumerable<string> Listed(DataGridView grid, string column)
+        {
+            Application.DoEvents();
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToList();
+        }
+
+        [Fact]
+        public void BasicPageFillsItsDropdownsAndStoresTheChosenModeAndPosture()
+        {
+            using (var main = new Main())
+            using (var settings = new Settings(1))
+            {
+                settings.Show();
+                Assert.Equal(new[] { 5, 4, 3, 2, 3 }, new[] { settings.cbbCyberLockMode, settings.cbbSecurityPosture, settings.cbbSmartFirewall, settings.cbbEmailClientLinks, settings.cbbSiriusGPTAutoAllow }.Select(c => c.Items.Count));
+
+                settings.cbbSecurityPosture.SelectedIndex = 2;
+                Assert.Equal(2, LocalSettings._SecurityPosture);
+                Assert.Equal(2, VSSettings.GetIntegerItem("SecurityPosture"));
+
+                settings._Main = main;
+                settings.cbbCyberLockMode.SelectedIndex = 2;
+                Assert.Equal(VSMode.AutoPilot, CurrentData.GetMode());
+            }
+        }
+
+        [Fact]
+        public void WhitelistAddsTheUserLogsRowAndListsIt()
+        {
+            string path = NewPath();
+            CurrentData.WriteToUserLog(Item(path));
+            using (var settings = new Settings(9))
+            {
+                settings.Show();
+                RightClick(settings.dgvUserLog, settings.dgvUserLog.Rows.Cast<DataGridViewRow>().Single(r => path.Equals(r.Cells["ColumnUserLogProcessPath"].Value)));
+                var shown = new List<string>();
+                using (Answer(shown))
+                {
+                    settings.CellUserLogToolStripMenuItem.PerformClick();
+                    Assert.True(WaitFor(() => CurrentData._whitelistStorage.GetAllProcess(false).Any(p => p.ProcessPath == path && (string)p.CommandLine == path + " /x")));
+                }
+                settings.mnuUserLog.Close();
+                Assert.NotEmpty(shown);
+
+                settings.btnWhitelist.PerformClick();
+                Assert.Contains(path, Listed(settings.dgvWhitelist, "ColumnWhitelistProcessPath"));
+            }
+        }
+
+        [Fact]
+        public void WhitelistRemovesTheRightClickedRow()
+        {
+            string path = NewPath();
+            Assert.True(CurrentData._whitelistStorage.AddProcess(Item(path)));
+            using (var settings = new Settings(8))
+            {
+                settings.Show();
+                RightClick(settings.dgvWhitelist, settings.dgvWhitelist.Rows.Cast<DataGridViewRow>().Single(r => path.Equals(r.Cells["ColumnWhitelistProcessPath"].Value)));
+                Assert.True(settings.mnuWhitelist.Visible);
+                using (Answer(new List<string>()))
+                    settings.CellDeleteWhitelistToolStripMenuItem.PerformClick();
+                settings.mnuWhitelist.Close();
+
+                Assert.DoesNotContain(CurrentData._whitelistStorage.GetAllProcess(false), p => p.ProcessPath == path);
+                Assert.DoesNotContain(path, Listed(settings.dgvWhitelist, "ColumnWhitelistProcessPath"));
+            }
+        }
+
+        [Fact]
+        public void WhitelistRemoveWithNothingSelectedAsksNothingAndKeepsTheList()
+        {
+            string path = NewPath();
+            Assert.True(CurrentData._whitelistStorage.AddProcess(Item(path)));
+            using (var settings = new Settings(8))
+            {
+                settings.Show();
+                settings.dgvWhitelist.ClearSelection();
+                var shown = new List<string>();
+                using (Answer(shown))
+                    settings.CellDeleteWhitelistToolStripMenuItem.PerformClick();
+                Assert.Empty(shown);
+                Assert.Contains(CurrentData._whitelistStorage.GetAllProcess(false), p => p.ProcessPath == path);
+            }
+        }
+
+        [Fact]
+        public void WhitelistSearchShowsOnlyTheMatchingPaths()
+        {
+            string path = NewPath(), other = NewPath();
+            CurrentData._whitelistStorage.AddProcess(Item(path));
+            CurrentData._whitelistStorage.AddProcess(Item(other));
+            using (var settings = new Settings(8))
+            {
+                settings.Show();
+                settings.txtSearch.Text = Path.GetFileName(path.Replace('\\', '/'));
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settings.txtSearch, new object[] { new KeyEventArgs(Keys.E) });
+                Assert.Equal(new[] { path }, Listed(settings.dgvWhitelist, "ColumnWhitelistProcessPath"));
+            }
+        }
+
+        [Fact]
+        public void UserLogClearEmptiesTheLog()
+        {
+            CurrentData.WriteToUserLog(Item(NewPath()));
+            using (var settings = new Settings(9))
+            {
+                settings.Show();
+                Assert.NotEmpty(Listed(settings.dgvUserLog, "ColumnUserLogProcessPath"));
+                using (Answer(new List<string>()))
+                    settings.btnClearUserLog.PerformClick();
+                Assert.Equal(0, CurrentData.GetUserLogTable().Rows.Count);
+
+                settings.btnUserLog.PerformClick();
+                Assert.Empty(Listed(settings.dgvUserLog, "ColumnUserLogProcessPath"));
+            }
+        }
+
+        [Fact]
+        public void CommandLinesAllowAndBlockChangeTheStoredAction()
+        {
+            string blocked = NewPath(), allowed = NewPath();
+            CurrentData.UpdateCommandLine(blocked + " /c dir", "1", blocked, @"c:\windows\explorer.exe", 0);
+            CurrentData.UpdateCommandLine(allowed + " /c dir", "2", allowed, @"c:\windows\explorer.exe", 0);
+            using (var settings = new Settings(10))
+            {
+                settings.Show();
+                foreach (var (path, item) in new[] { (blocked, settings.CellAllowCommandLineToolStripMenuItem), (allowed, settings.CellBlockCommandLineToolStripMenuItem) })
+                {
+                    settings.dgvCommandLines.ClearSelection();
+                    settings.dgvCommandLines.Rows.Cast<DataGridViewRow>().Single(r => path.Equals(r.Cells["fullPathRow"].Value)).Selected = true;
+                    item.PerformClick();
+                }
+            }
+            var stored = CurrentData._commandlineStorage.GetAllCommandLines();
+            Assert.Equal("2", stored.Single(c => c.ProcessPath == blocked).Action);
+            Assert.Equal("1", stored.Single(c => c.ProcessPath == allowed).Action);
+        }
+
+        [Fact]
+        public void QuarantineDeleteRemovesTheItemAndItsFile()
+        {
+            var item = Item(NewPath());
+            CurrentData.WriteToQuarantineLog(item);
+            string file = CurrentData.QuarantinePath + item.ProcessName + ".quarantine";
+            Directory.CreateDirectory(CurrentData.QuarantinePath);
+            File.WriteAllText(file, "MZ");
+            using (var settings = new Settings(11))
+            {
+                settings.Show();
+                RightClick(settings.dgvQuarantine, settings.dgvQuarantine.Rows.Cast<DataGridViewRow>().Single(r => item.ProcessPath.Equals(r.Cells["Summary"].Value)));
+                var shown = new List<string>();
+                using (Answer(shown))
+                    settings.CellDeleteQuarantineToolStripMenuItem.PerformClick();
+                settings.mnuQuarantine.Close();
+
+                Assert.NotEmpty(shown);
+                Assert.False(File.Exists(file));
+                Assert.DoesNotContain(CurrentData.GetQuarantineLogTable().Rows.Cast<System.Data.DataRow>(), r => Convert.ToString(r["ProcessPath"]) == item.ProcessPath);
+                Assert.DoesNotContain(item.ProcessPath, Listed(settings.dgvQuarantine, "Summary"));
+            }
+        }
+    }
+}
