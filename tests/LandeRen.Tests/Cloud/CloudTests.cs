@@ -44,6 +44,8 @@ namespace LandeRen.Tests.Cloud
             LocalSettings._OfflineMode = false;   // DecisionTests sets it for the process: the cloud jobs do nothing offline
             Url = CurrentData.CyberLockURL = "http://127.0.0.1:" + port;
             LocalSettings._GUID = CloudTests.MachineId;
+            // LorviTo.Instance keeps the hub address it was first made with (another class's server): make it anew here
+            typeof(LorviTo).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         public void Dispose()

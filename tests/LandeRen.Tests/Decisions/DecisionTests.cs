@@ -47,6 +47,11 @@ namespace LandeRen.Tests.Decisions
             var host = new ServiceHost(Service);
             host.AddServiceEndpoint(typeof(IServiceSide), new NetTcpBinding(SecurityMode.None), Address);
             host.Open();
+        }
+
+        // other classes' tests change these settings of the process
+        public DecisionTests()
+        {
             LocalSettings._OfflineMode = true;
             LocalSettings._EnableRules = true;
             LocalSettings._CurrentRuleset = "Default";
