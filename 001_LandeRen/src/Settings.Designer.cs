@@ -1425,7 +1425,7 @@ namespace CyberLock
             this.rjToggleButton21.CheckedChanged += this.EnableCountdownTimerToggle;
             this.rjToggleButton19.CheckedChanged += this.EnableSandboxButtonMalice;
             this.rjToggleButton18.CheckedChanged += this.EnableSandboxToggle;
-            this.rjToggleButton26.CheckedChanged += this.FirewallStatusToggle2;
+            this.rjToggleButton28.CheckedChanged += this.FirewallStatusToggle2;
             this.rjToggleButton17.CheckedChanged += this.HideShieldinFullScreenToggle;
             this.rjToggleButton22.CheckedChanged += this.MakeShieldFlashToggle;
             this.rjToggleButton30.CheckedChanged += this.ManagementConsolePasswordToggle2;

@@ -279,7 +279,7 @@ namespace CyberLock
 				return;
 			}
 
-			var firewallManager = (NetFwTypeLib.INetFwMgr)System.Activator.CreateInstance(System.Type.GetTypeFromProgID(df.cfj(@"", 2), false));
+			var firewallManager = (NetFwTypeLib.INetFwMgr)System.Activator.CreateInstance(System.Type.GetTypeFromProgID("HNetCfg.FwMgr", false));
 			if (firewallManager.LocalPolicy.CurrentProfile.FirewallEnabled)
 			{
 				lbWindowsFirewallStatus.Text  = CurrentData.RM.GetString(df.cfj(@"", 3));

@@ -488,7 +488,7 @@ namespace CyberLock
                 if (storedScore != 0)
                 {
                     ValueTuple<string, string, string> details = SQL.GetMalwareDetails(CurrentData.SiriusAnalysisTableName, fileHash, fileSize);
-                    result.Verdict = storedScore > 0 ? V.Malware : V.Clean;
+                    result.Verdict = storedScore > 0 ? V.Clean : V.Malware;
                     result.Confidence = Math.Abs(storedScore);
                     result.AnalysisReport = details.Item3 ?? AZ.NoReport;
                     result.FilePublisher = filePublisher;
@@ -506,7 +506,7 @@ namespace CyberLock
                 if (storedScore != 0)
                 {
                     ValueTuple<string, string, string> details = SQL.GetCommandLineMalwareDetails(tableName, commandLine);
-                    result.Verdict = storedScore > 0 ? V.Malware : V.Clean;
+                    result.Verdict = storedScore > 0 ? V.Clean : V.Malware;
                     result.Confidence = Math.Abs(storedScore);
                     result.AnalysisReport = details.Item3 ?? AZ.NoReport;
                     result.FilePublisher = filePublisher;
@@ -629,7 +629,7 @@ namespace CyberLock
                     bool isMalware = string.Equals(result.Verdict, V.Malware, StringComparison.OrdinalIgnoreCase);
                     bool isClean = string.Equals(result.Verdict, V.Clean, StringComparison.OrdinalIgnoreCase);
                     result.AnalysisSuccessful = result.Confidence >= 50 && result.Confidence <= 100 && (isMalware | isClean);
-                    result.FinalScore = result.AnalysisSuccessful ? (isClean ? -result.Confidence : result.Confidence) : 0;
+                    result.FinalScore = result.AnalysisSuccessful ? (isClean ? result.Confidence : -result.Confidence) : 0; // positive trusts, as its callers read it
                 }
             }
             catch (Exception ex)

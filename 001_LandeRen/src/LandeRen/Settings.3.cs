@@ -295,9 +295,9 @@ namespace CyberLock
 				cbbFirewallStatus.Text = GetModeText(LocalSettings._FirewallStatus);
 				cbbFirewallStatus.Items.AddRange(new object[]
 				{
-					CurrentData.RM.GetString(df.cfj("", 3)),
-					CurrentData.RM.GetString(df.cfj("", 7)),
-					CurrentData.RM.GetString(df.cfj("", 0))
+					CurrentData.RM.GetString("dj"),
+					CurrentData.RM.GetString("j"),
+					CurrentData.RM.GetString("he")
 				});
 			}
 			else

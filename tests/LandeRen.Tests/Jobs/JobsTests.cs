@@ -22,11 +22,14 @@ namespace LandeRen.Tests.Jobs
         static string Stub(string name, [CallerFilePath] string here = "")
             => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "stubs", name, "bin", "Debug", "net48", name + ".exe"));
 
-        static Process Start(string exe, string args)
+        // What the stand-ins print, line by line.
+        public readonly System.Collections.Concurrent.ConcurrentQueue<string> Lines = new System.Collections.Concurrent.ConcurrentQueue<string>();
+
+        Process Start(string exe, string args)
         {
             var p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
             var listening = new ManualResetEventSlim();
-            p.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
+            p.OutputDataReceived += (s, e) => { if (e.Data != null) { Lines.Enqueue(e.Data); if (e.Data.Contains("listening")) listening.Set(); } };
             p.BeginOutputReadLine();
             Assert.True(listening.Wait(30000), exe + " did not start");
             return p;
@@ -35,11 +38,16 @@ namespace LandeRen.Tests.Jobs
         public LLMServerFixture()
         {
             _server = Start(Stub("LLMServer"), "5095");
-            int port = 26000 + new Random().Next(4000);
-            _service = Start(Stub("ServiceHost"), "--port " + port);
-            typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
-                new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://127.0.0.1:" + port + "/CyberLock")));
+            _port = 26000 + new Random().Next(4000);
+            _service = Start(Stub("ServiceHost"), "--port " + _port);
+            UseService();
         }
+
+        readonly int _port;
+
+        // CSM's client on the stand-in (again after Main's Dispose has shut it down)
+        public void UseService() => typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
+            new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://127.0.0.1:" + _port + "/CyberLock")));
 
         public void Dispose()
         {
@@ -48,7 +56,12 @@ namespace LandeRen.Tests.Jobs
         }
     }
 
-    public class JobsTests : IClassFixture<LLMServerFixture>
+    // One LLM stand-in on its fixed port for every class that needs it.
+    [CollectionDefinition("LLM stand-in")]
+    public class LLMStandIn : ICollectionFixture<LLMServerFixture> { }
+
+    [Collection("LLM stand-in")]
+    public class JobsTests
     {
         static JobsTests() => TestEnvironment.Use();
 
@@ -61,12 +74,12 @@ namespace LandeRen.Tests.Jobs
 
             var bad = AnalysisService.AnalyzeAsync(0, InstructionType.commandLine, file, "00", "powershell -EncodedCommand SQBFAFgA", null, 4, @"c:\windows\explorer.exe").Result;
             Assert.Equal("Malware", bad.Verdict);
-            Assert.Equal(95, bad.FinalScore);
+            Assert.Equal(-95, bad.FinalScore);
             Assert.Equal("Encoded PowerShell", bad.MalwareName);
 
             var good = AnalysisService.AnalyzeAsync(0, InstructionType.commandLine, file, "00", "notepad.exe readme.txt", null, 4, @"c:\windows\explorer.exe").Result;
             Assert.Equal("Clean", good.Verdict);
-            Assert.Equal(-90, good.FinalScore);
+            Assert.Equal(90, good.FinalScore);
         }
 
         [Fact]

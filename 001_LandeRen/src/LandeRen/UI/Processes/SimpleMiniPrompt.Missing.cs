@@ -18,6 +18,7 @@ namespace CyberLock
         {
             Height = 105; // starts folded: ToggleMoreInfo unfolds it to 370 (Run_Mini_Prompt.cs Shown does the same)
             PositionWindow();
+            pbSandbox.Visible = CurrentData.WindowsSandboxIsInstalled; // the other copies show the sandbox icon when it is installed
             if (!LocalSettings._DarkMode)
             {
                 Colors.SetLightModeColors();
@@ -42,7 +43,7 @@ namespace CyberLock
             lbDigitalSignatureVerifiedInfo.Text = processContainer.DigitalSignatureVerified;
             analysisCompleted = !processContainer.SiriusFileType || !processContainer.InternetIsActive;
             ArrangeLabels();
-            if (!analysisCompleted) EvaluateWithSirius();   // the analysis starts with the prompt, as the other copies do in their constructor
+            if (!analysisCompleted) Load += (s, e) => EvaluateWithSirius();   // the analysis starts with the prompt, once its window exists: StartModelAnalysis hands the result on with BeginInvoke
         }
 
         private Task EvaluateWithSirius()
@@ -52,7 +53,7 @@ namespace CyberLock
             Controls.Add(thinkingControl);
             thinkingControl.BringToFront();
             thinkingControl.ToggleAnimation(true);
-            StartModelAnalysis(processContainer.newProcess.FileType == 2 ? 2 : 0);
+            StartModelAnalysis(processContainer.newProcess.FileType == 2 ? 2 : CurrentData.IsScriptExtension(processContainer.newProcess.ProcessPath) ? 1 : 0); // command line, script or file, as the other copies
             return Task.CompletedTask;
         }
     }
