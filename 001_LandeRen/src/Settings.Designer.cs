@@ -1512,6 +1512,7 @@ namespace CyberLock
             this.cbbSiriusGPTAutoAllow.SelectedIndexChanged += this.cbbSiriusGPTAutoAllow_SelectedIndexChanged;
             this.cbbSnapshotScanTimerInterval.SelectedIndexChanged += this.cbbSnapshotScanTimerInterval_SelectedIndexChanged;
             this.dgvAttackChains.CellPainting += this.dgvAttackChains_CellPainting;
+            this.dgvAttackChains.MouseDown += this.DgvAttackChains_MouseDown;
             this.dgvAttackChains.Sorted += this.dgvAttackChains_Sorted;
             this.dgvCommandLines.CellDoubleClick += this.dgvCommandLines_CellDoubleClick;
             this.dgvQuarantine.CellFormatting += this.dgvQuarantine_CellFormatting;

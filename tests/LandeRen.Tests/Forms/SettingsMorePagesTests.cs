@@ -42,7 +42,7 @@ namespace LandeRen.Tests.Forms
             typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
                 new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://127.0.0.1:" + port + "/CyberLock")));
             port = FreePort();
-            _cloud = Start("CloudServer", port + " --account fay:pw:free --account pia:pw:pro --account rex:pw:pro");
+            _cloud = Start("CloudServer", port + " --account fay:pw:free --account pia:pw:pro --account rex:pw:pro --account mia:pw:pro");
             Url = "http://127.0.0.1:" + port;
         }
 
@@ -112,6 +112,24 @@ namespace LandeRen.Tests.Forms
             }
         }
 
+        [Fact]
+        public void AttackChainsPageDeletesTheChainRightClicked()
+        {
+            string chain = @"c:\lr-pages\p.exe" + CurrentData.ChainArrows + @"c:\lr-pages\" + Guid.NewGuid().ToString("N") + ".exe" + CurrentData.ChainArrows;
+            CurrentData.AddAttackChain(new AttackChainItem(DateTime.Now, "Allow", "1", chain, ""));
+            using (var settings = new Settings(4))
+            using (Answer(DialogResult.Yes))
+            {
+                settings.Show();
+                var g = settings.dgvAttackChains;
+                var cell = g.GetCellDisplayRectangle(3, g.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[3].Value) == chain).Index, true);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0) });
+                settings.mnuAttackChains.Items[0].PerformClick();   // the menu the right click opens: delete, then the chain's processes
+                Assert.DoesNotContain(g.Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells[3].Value) == chain);
+            }
+            Assert.DoesNotContain(CurrentData.GetAllAttackChains(), c => c.ProcessPath == chain);
+        }
+
         // ---- 5: custom folders (the drives' trees: under Mono there is no NTFS drive, so a folder of the temp folder stands as the tree's root)
 
         static TreeNode Expand(TreeView tree, string root)
@@ -179,6 +197,7 @@ namespace LandeRen.Tests.Forms
                 settings.btnResetCustomFolders.PerformClick();
             CurrentData.LoadCustomFolderItems();
             Assert.DoesNotContain(CurrentData.CustomFoldersItems, i => i.Path.StartsWith(root.ToLower()));
+            Assert.Contains(CurrentData.CustomFoldersItems, i => i.Mode == "High" && i.Action == "Allow" && i.Path == @"c:\program files\standard notes\standard notes.exe");   // the default folder
         }
 
         // ---- 13: SiriusGPT (its items are the whitelist's local files; SQL Server is absent, so the tokens line says so)
@@ -226,6 +245,29 @@ namespace LandeRen.Tests.Forms
                 Assert.Equal(true, settings.dgvSiriusGPT[8, row].Value);
             }
             Assert.Equal(3, CurrentData._whitelistStorage.GetAllProcess(false).Single(p => p.ProcessPath == path).FirewallStatus);
+        }
+
+        // ---- 14: management console (an on-premise console's address: the app logs in there again with the register page's account)
+
+        [Fact]
+        public void ManagementConsolePageLogsInAtTheOnPremiseConsoleTyped()
+        {
+            CurrentData.CyberLockURL = "http://127.0.0.1:1";
+            LocalSettings._OfflineMode = false;
+            using (var settings = new Settings(14) { _Main = new Main() })   // Main left undisposed: its Dispose shuts the fixture's service client
+            using (Answer(DialogResult.Yes))
+            {
+                settings.Show();
+                Application.DoEvents();   // Shown: the page's handlers act from here on
+                settings.txtEmail.Text = "mia";
+                settings.txtRegCode.Text = "pw";
+                settings.txtOnPremiseWMC.Text = _stubs.Url;
+                Assert.True(settings.IsDisposed);   // logged in there: the window closes
+            }
+            Assert.Equal(_stubs.Url, CurrentData.CyberLockURL);
+            LocalSettings.LoadSettingsIntoVariables();
+            Assert.Equal(_stubs.Url, LocalSettings._OnPremiseWMC);
+            Assert.Equal("mia", LocalSettings._Email);
         }
 
         // ---- 15: register (the cloud stand-in's accounts; the shield window takes the page's notices)

@@ -222,7 +222,7 @@ namespace CyberLock
 					{
 						command.CommandText = string.Format(
 							CultureInfo.InvariantCulture,
-							@"DELETE FROM {0} WHERE {1} = @Val",
+							@"DELETE FROM {0} WHERE {1} = @{1}",
 							_tableName, colProcessPath);
 
 						Storage.SetStringTypeCommandParameters(command, colProcessPath, item.ProcessPath);

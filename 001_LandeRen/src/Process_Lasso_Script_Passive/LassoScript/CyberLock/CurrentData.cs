@@ -213,11 +213,11 @@ namespace CyberLock
             foreach (string folder in defaultFolders)
             {
                 UpdateCustomFolder(new CustomFoldersItem(
-                    folder,
-                    Mode_library.allowedExtension,
-                    folder.ToLower(),
                     Mode_library.userProtectedMode,
-                    Mode_library.allowedCustomAction));
+                    Mode_library.allowedCustomAction,
+                    folder.ToLower(),
+                    Mode_library.allowedExtension,
+                    folder));
             }
 
         }
