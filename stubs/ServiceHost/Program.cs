@@ -14,10 +14,11 @@
 //   decision <ctxId> allow|block <imagepath>
 // ICyberLock is answered plainly from what it has: a machine GUID it keeps in machine-guid.txt beside the
 // program, file hash/size/version name, the USB state and firewall rules it is told (recorded and printed),
-// quarantine moves; there is no driver to install, no Authenticode or catalog signature and no snapshot to
-// take here, so those calls are printed and answered "done"/"unsigned".
+// quarantine moves, and TakeSnapshot writes the running processes into the app's whitelist (Snapshot.cs);
+// there is no driver to install and no Authenticode or catalog signature here, so those calls are printed and
+// answered "done"/"unsigned".
 //
-//   mono ServiceHost.exe [--port N] [FILE]...        (default port 5090; prints "listening ..." when ready)
+//   mono ServiceHost.exe [--port N] [--whitelist DB] [FILE]...   (default port 5090; prints "listening ..." when ready)
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -262,7 +263,11 @@ namespace ServiceHostStub
             return true;
         }
 
-        public void TakeSnapshot(bool OfflineMode) { Say("TakeSnapshot offline=" + OfflineMode + " (nothing to scan here)"); }
+        public void TakeSnapshot(bool OfflineMode)
+        {
+            try { Say("TakeSnapshot offline=" + OfflineMode + ": " + Snapshot.Take(GetApplicationName) + " processes added to " + Snapshot.WhitelistFile); }
+            catch (Exception ex) { Say("TakeSnapshot offline=" + OfflineMode + " failed: " + ex.Message); }
+        }
 
         public void CleanupWhitelist() { Say("CleanupWhitelist"); }
 
@@ -399,6 +404,7 @@ namespace ServiceHostStub
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--port" && i + 1 < args.Length) port = int.Parse(args[++i]);
+                else if (args[i] == "--whitelist" && i + 1 < args.Length) Snapshot.WhitelistFile = args[++i];
                 else files.Add(args[i]);
             }
 

@@ -172,7 +172,7 @@ namespace CyberLock
                 { "SiriusGPTAutoAllow", new IntegerSettingsData(0) },
                 { "ShowSiriusGPTTrayIcon", new BooleanSettingsData(false) },
                 { "SnapshotScanTimer", new BooleanSettingsData(false) },
-                { "SnapshotScanTimerInterval", new IntegerSettingsData(0) },
+                { "SnapshotScanTimerInterval", new IntegerSettingsData(12) }, // GetIntervalValue's default: MaintenanceLoop divides by it
                 { "NotifyNotSafeItems", new BooleanSettingsData(false) },
                 { "CreateFirewallRules", new BooleanSettingsData(false) },
                 { "FirewallStatus", new IntegerSettingsData(0) },
