@@ -55,6 +55,7 @@ namespace LandeRen.Tests.Decisions
             LocalSettings._OfflineMode = true;
             LocalSettings._EnableRules = true;
             LocalSettings._CurrentRuleset = "Default";
+            LocalSettings._EnableCustomFolders = false;
         }
 
         // The dispatcher as GetInstance builds it, its client on the test's service (the app's is in app.config).
