@@ -101,6 +101,9 @@ namespace LandeRen.Tests.Forms
                 Assert.Single(Rows(settings));
                 settings.btnEnableRules.PerformClick();
                 Assert.False(VSSettings.GetBooleanItem("EnableRules"));
+                // the page of rules off (pnRulesAlt) comes over the rules, not over the button that turns them on again
+                var button = settings.PointToClient(settings.btnEnableRules.PointToScreen(new System.Drawing.Point(5, 5)));
+                Assert.Same(settings.pnRules, settings.GetChildAtPoint(button, GetChildAtPointSkip.Invisible));
                 settings.Close();
             }
         }
