@@ -245,13 +245,13 @@ namespace CyberLock
 				cbbSnapshotScanTimerInterval.Text = GetIntervalText(LocalSettings._SnapshotScanTimerInterval);
 				cbbSnapshotScanTimerInterval.Items.AddRange(new object[]
 				{
-					CurrentData.RM.GetString(df.cfj("", 4)),
-					CurrentData.RM.GetString(df.cfj("", 4)),
-					CurrentData.RM.GetString(df.cfj("", 1)),
-					CurrentData.RM.GetString(df.cfj("", 7)),
-					CurrentData.RM.GetString(df.cfj("", 3)),
-					CurrentData.RM.GetString(df.cfj("", 8)),
-					CurrentData.RM.GetString(df.cfj("", 6))
+					CurrentData.RM.GetString("mt"),
+					CurrentData.RM.GetString("d"),
+					CurrentData.RM.GetString("he"),
+					CurrentData.RM.GetString("he"),
+					CurrentData.RM.GetString("al"),
+					CurrentData.RM.GetString("dj"),
+					CurrentData.RM.GetString("j")
 				});
 			}
 			else
