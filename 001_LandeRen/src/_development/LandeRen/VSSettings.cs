@@ -118,7 +118,7 @@ namespace CyberLock
                 { "GUID", new StringSettingsData(string.Empty) },
                 { "OSVersion", new StringSettingsData(string.Empty) },
                 { "VersionNumber", new StringSettingsData(string.Empty) },
-                { "FirstRun", new BooleanSettingsData(false) },
+                { "FirstRun", new BooleanSettingsData(true) },
                 { "MiniPromptLeft", new IntegerSettingsData(0) },
                 { "UserPromptLeft", new IntegerSettingsData(0) },
                 { "UserPromptTop", new IntegerSettingsData(0) },
