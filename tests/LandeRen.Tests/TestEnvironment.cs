@@ -1,6 +1,15 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.ServiceModel;
+using System.Threading;
 using CyberLock;
+using CyberLock.LandeRenService;
+using Xunit;
 
 namespace LandeRen.Tests
 {
@@ -34,5 +43,25 @@ namespace LandeRen.Tests
         }
 
         internal static void Use() { }
+
+        internal static int FreePort() { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }
+
+        // stubs/NAME started with ARGS, once it prints that it is listening; each line it prints goes to lines too
+        internal static Process StandIn(string name, string args, Action<string> lines = null)
+        {
+            string exe = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(ThisFile()), "..", "..", "stubs", name, "bin", "Debug", "net48", name + ".exe"));
+            var p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
+            var listening = new ManualResetEventSlim();
+            p.OutputDataReceived += (s, e) => { if (e.Data == null) return; lines?.Invoke(e.Data); if (e.Data.Contains("listening")) listening.Set(); };
+            p.BeginOutputReadLine();
+            Assert.True(listening.Wait(30000), name + " did not start");
+            return p;
+        }
+
+        static string ThisFile([CallerFilePath] string path = "") => path;
+
+        // the app's ICyberLock client (CSM) on the service stand-in at PORT (again after Main's Dispose has shut it down)
+        internal static void UseService(int port) => typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
+            new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://127.0.0.1:" + port + "/CyberLock")));
     }
 }

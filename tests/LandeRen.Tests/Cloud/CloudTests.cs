@@ -5,9 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using CyberLock;
@@ -24,21 +22,10 @@ namespace LandeRen.Tests.Cloud
         internal readonly ConcurrentQueue<string> Lines = new ConcurrentQueue<string>();
         readonly Process _server;
 
-        static string ServerExe([CallerFilePath] string here = "")
-            => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "stubs", "CloudServer", "bin", "Debug", "net48", "CloudServer.exe"));
-
         public CloudServerFixture()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _server = Process.Start(new ProcessStartInfo("mono", "\"" + ServerExe() + "\" " + port + " --account ann:pw:pro")
-            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
-            var listening = new ManualResetEventSlim();
-            _server.OutputDataReceived += (s, e) => { if (e.Data == null) return; Lines.Enqueue(e.Data); if (e.Data.Contains("listening")) listening.Set(); };
-            _server.BeginOutputReadLine();
-            Assert.True(listening.Wait(30000), "the cloud stand-in did not start");
+            int port = TestEnvironment.FreePort();
+            _server = TestEnvironment.StandIn("CloudServer", port + " --account ann:pw:pro", Lines.Enqueue);
 
             TestEnvironment.Use();
             LocalSettings._OfflineMode = false;   // DecisionTests sets it for the process: the cloud jobs do nothing offline

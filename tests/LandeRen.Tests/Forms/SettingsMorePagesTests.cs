@@ -3,15 +3,10 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
 using CyberLock;
-using CyberLock.LandeRenService;
 using Xunit;
 
 namespace LandeRen.Tests.Forms
@@ -22,27 +17,13 @@ namespace LandeRen.Tests.Forms
         internal readonly string Url;
         readonly Process _service, _cloud;
 
-        static int FreePort() { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }
-
-        static Process Start(string name, string args, [CallerFilePath] string here = "")
-        {
-            string exe = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "stubs", name, "bin", "Debug", "net48", name + ".exe"));
-            var p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
-            var listening = new ManualResetEventSlim();
-            p.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
-            p.BeginOutputReadLine();
-            Assert.True(listening.Wait(30000), name + " did not start");
-            return p;
-        }
-
         public MorePagesFixture()
         {
-            int port = FreePort();
-            _service = Start("ServiceHost", "--port " + port);
-            typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
-                new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://127.0.0.1:" + port + "/CyberLock")));
-            port = FreePort();
-            _cloud = Start("CloudServer", port + " --account fay:pw:free --account pia:pw:pro --account rex:pw:pro --account mia:pw:pro");
+            int port = TestEnvironment.FreePort();
+            _service = TestEnvironment.StandIn("ServiceHost", "--port " + port);
+            TestEnvironment.UseService(port);
+            port = TestEnvironment.FreePort();
+            _cloud = TestEnvironment.StandIn("CloudServer", port + " --account fay:pw:free --account pia:pw:pro --account rex:pw:pro --account mia:pw:pro");
             Url = "http://127.0.0.1:" + port;
         }
 
@@ -108,6 +89,8 @@ namespace LandeRen.Tests.Forms
             {
                 settings.Show();
                 var row = settings.dgvAttackChains.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[3].Value).Contains(child));
+                string chain = Convert.ToString(row.Cells[3].Value);
+                Assert.True(chain.IndexOf(parent, StringComparison.OrdinalIgnoreCase) < chain.IndexOf(child, StringComparison.OrdinalIgnoreCase));
                 Assert.True(Ink(settings.dgvAttackChains, row.Index, 3) > 0);
             }
         }

@@ -4,10 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.ServiceModel;
 using System.Windows.Forms;
 using CyberLock;
-using CyberLock.LandeRenService;
 using Xunit;
 
 namespace LandeRen.Tests.Forms
@@ -21,15 +19,9 @@ namespace LandeRen.Tests.Forms
 
         public ServiceHostFixture()
         {
-            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            probe.Start(); int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port; probe.Stop();
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(ServiceHostFixture).Assembly.Location), "..", "..", "..", "..", "..", "stubs", "ServiceHost", "bin", "Debug", "net48", "ServiceHost.exe");
-            _service = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" --port " + port) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
-            var listening = new System.Threading.ManualResetEventSlim();
-            _service.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
-            _service.BeginOutputReadLine();
-            Assert.True(listening.Wait(30000), "ServiceHost did not start");
-            Client.SetValue(null, new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://127.0.0.1:" + port + "/CyberLock")));
+            int port = TestEnvironment.FreePort();
+            _service = TestEnvironment.StandIn("ServiceHost", "--port " + port);
+            TestEnvironment.UseService(port);
         }
 
         public void Dispose()

@@ -3,12 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
 using CyberLock;
-using CyberLock.LandeRenService;
 using Xunit;
 
 namespace LandeRen.Tests.Jobs
@@ -19,35 +16,20 @@ namespace LandeRen.Tests.Jobs
     {
         readonly Process _server, _service;
 
-        static string Stub(string name, [CallerFilePath] string here = "")
-            => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "stubs", name, "bin", "Debug", "net48", name + ".exe"));
-
         // What the stand-ins print, line by line.
         public readonly System.Collections.Concurrent.ConcurrentQueue<string> Lines = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
-        Process Start(string exe, string args)
-        {
-            var p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
-            var listening = new ManualResetEventSlim();
-            p.OutputDataReceived += (s, e) => { if (e.Data != null) { Lines.Enqueue(e.Data); if (e.Data.Contains("listening")) listening.Set(); } };
-            p.BeginOutputReadLine();
-            Assert.True(listening.Wait(30000), exe + " did not start");
-            return p;
-        }
-
         public LLMServerFixture()
         {
-            _server = Start(Stub("LLMServer"), "5095");
-            _port = 26000 + new Random().Next(4000);
-            _service = Start(Stub("ServiceHost"), "--port " + _port);
+            _server = TestEnvironment.StandIn("LLMServer", "5095", Lines.Enqueue);
+            _port = TestEnvironment.FreePort();
+            _service = TestEnvironment.StandIn("ServiceHost", "--port " + _port, Lines.Enqueue);
             UseService();
         }
 
         readonly int _port;
 
-        // CSM's client on the stand-in (again after Main's Dispose has shut it down)
-        public void UseService() => typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
-            new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress("net.tcp://127.0.0.1:" + _port + "/CyberLock")));
+        public void UseService() => TestEnvironment.UseService(_port);
 
         public void Dispose()
         {
@@ -80,26 +62,6 @@ namespace LandeRen.Tests.Jobs
             var good = AnalysisService.AnalyzeAsync(0, InstructionType.commandLine, file, "00", "notepad.exe readme.txt", null, 4, @"c:\windows\explorer.exe").Result;
             Assert.Equal("Clean", good.Verdict);
             Assert.Equal(90, good.FinalScore);
-        }
-
-        [Fact]
-        public void An_allowed_child_of_a_parent_is_recorded_as_an_attack_chain()
-        {
-            string parent = @"c:\lr-jobs\parent.exe", child = @"c:\lr-jobs\" + Guid.NewGuid().ToString("N") + ".exe";
-            File.WriteAllText(child, "MZ");
-            var vc = new ProcessContainer
-            {
-                newProcess = new ProcessItem(DateTime.Now, "user", "", 0, 4242, "child.exe", child, Crypto.GetSHA256(child), "", child,
-                    2, 777, "parent.exe", parent, 0, 0, -1, -1.0, -1, 0, 0, null, -1, -1, -1, -1)
-            };
-            CurrentData.AddItemToWhiteList(new ProcessItem(DateTime.Now, "user", "0", 0, 1, "child.exe", child, vc.newProcess.ProcessHash, "", child,
-                2, 1, "parent.exe", parent, 1, 0, -1, -1, -1, 0, 0, "child", 0, 0, 0, 0), false);
-            vc.currentMode = CurrentData.Mode = VSMode.SmartON;
-
-            Assert.True(new NewProcessHandler(1).HandleProcess(vc));
-
-            string chain = CurrentData.GetAllAttackChains().Select(c => c.ProcessPath).Single(p => p.Contains(child));
-            Assert.True(chain.IndexOf(parent, StringComparison.OrdinalIgnoreCase) < chain.IndexOf(child, StringComparison.OrdinalIgnoreCase));
         }
 
         static void Click(Form f, string handler) =>

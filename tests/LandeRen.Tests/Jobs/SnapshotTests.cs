@@ -2,13 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
 using CyberLock;
-using CyberLock.LandeRenService;
 using Xunit;
 
 namespace LandeRen.Tests.Jobs
@@ -19,22 +15,11 @@ namespace LandeRen.Tests.Jobs
     {
         readonly Process _service;
 
-        static string Exe([CallerFilePath] string here = "")
-            => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "stubs", "ServiceHost", "bin", "Debug", "net48", "ServiceHost.exe"));
-
         public SnapshotServiceFixture()
         {
-            TestEnvironment.Use();
-            string exe = Exe();
-            int port = 22000 + new Random().Next(3000);
-            _service = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" --port {port} --whitelist \"{Path.GetFullPath(CurrentData._whitelistFileName)}\"")
-                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
-            var listening = new ManualResetEventSlim();
-            _service.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
-            _service.BeginOutputReadLine();
-            Assert.True(listening.Wait(30000), "ServiceHost did not start");
-            typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
-                new LanroTor(new NetTcpBinding(SecurityMode.None), new EndpointAddress($"net.tcp://127.0.0.1:{port}/CyberLock")));
+            int port = TestEnvironment.FreePort();
+            _service = TestEnvironment.StandIn("ServiceHost", $"--port {port} --whitelist \"{Path.GetFullPath(CurrentData._whitelistFileName)}\"");
+            TestEnvironment.UseService(port);
         }
 
         public void Dispose()
