@@ -60,7 +60,8 @@ namespace LandeRen.Tests.Forms
                 typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { click });
         }
 
-        static ProcessItem Item(string path) => new ProcessItem(DateTime.Now, "user", "OptionsRestoreWinMsgBox", 1, 10, Path.GetFileName(path), path, path.Substring(12, 8), "pub",
+        // a row the prompt's Block wrote (its action is RM "13")
+        static ProcessItem Item(string path) => new ProcessItem(DateTime.Now, "user", CurrentData.RM.GetString("13"), 1, 10, Path.GetFileName(path), path, path.Substring(12, 8), "pub",
             path + " /x", 1234, 1, "explorer.exe", @"c:\windows\explorer.exe", 1, 0, 0, 0, 0, 0, 0, "", 0, 0, 0, 0);
 
         static string NewPath() => @"c:\tools\pg-" + Guid.NewGuid().ToString("N") + ".exe";
