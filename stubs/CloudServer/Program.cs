@@ -218,7 +218,7 @@ namespace CloudServer
             if (method == "GET" && route == "")
                 return new Reply(200, new
                 {
-                    user.Id, user.Name, DateCreated = user.Created, DateUpdated = (DateTime?)null, DateExpires = user.Type == AccountType.Free ? (DateTime?)null : user.Created.AddYears(1),
+                    user.Id, user.Name, DateCreated = user.Created, DateUpdated = (DateTime?)null, DateExpires = (DateTime?)null,
                     Email = user.Name.Contains("@") ? user.Name : null, Type = user.Type.ToString(),
                     Quantity = Devices.Count(d => d.AccountId == user.Id), MaxQuantity = 0, TypeValue = (int)user.Type
                 });
