@@ -59,7 +59,7 @@ namespace LandeRen.Tests.Decisions
         }
 
         // The dispatcher as GetInstance builds it, its client on the test's service (the app's is in app.config).
-        static SrvRequestDispatcher Dispatcher(Main main = null)
+        internal static SrvRequestDispatcher Dispatcher(Main main = null)
         {
             var d = (SrvRequestDispatcher)FormatterServices.GetUninitializedObject(typeof(SrvRequestDispatcher));
             var handler = new NewProcessHandler(1) { _Main = main };
@@ -72,14 +72,14 @@ namespace LandeRen.Tests.Decisions
 
         // A Windows path as the driver reports it (the app keeps only such paths in the whitelist and user log);
         // under Mono it is a file of that name in the working folder.
-        static string NewFile(string name)
+        internal static string NewFile(string name)
         {
             string path = @"c:\lr-decisions\" + Guid.NewGuid().ToString("N").Substring(0, 8) + name;
             File.WriteAllText(path, "MZ " + path);
             return path;
         }
 
-        static ProcessCreationCtx Ctx(string path, string hash = null) => new ProcessCreationCtx
+        internal static ProcessCreationCtx Ctx(string path, string hash = null) => new ProcessCreationCtx
         {
             Id = (ulong)System.Threading.Interlocked.Increment(ref lastId),
             Info = new ProcessInfo
@@ -90,7 +90,7 @@ namespace LandeRen.Tests.Decisions
             }
         };
 
-        static bool Answer(SrvRequestDispatcher d, ProcessCreationCtx ctx, VSMode mode = VSMode.SmartON)
+        internal static bool Answer(SrvRequestDispatcher d, ProcessCreationCtx ctx, VSMode mode = VSMode.SmartON)
         {
             CurrentData.Mode = mode;
             d.HandleProcess(ctx);
@@ -104,7 +104,7 @@ namespace LandeRen.Tests.Decisions
             0, "", "", 0, 0, -1, -1, "Default", 0, 1, "3", rulePath, 2, 0, 0, 0, "", "", 0, 0, 0, 0, 0, 0, 0, 0, 0);
 
         // The prompt is answered as its button's handler does; the answer must reach the service.
-        static void AnswerPromptWith(string handler)
+        internal static void AnswerPromptWith(string handler)
         {
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>

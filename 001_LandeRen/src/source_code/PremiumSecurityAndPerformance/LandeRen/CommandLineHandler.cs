@@ -52,11 +52,11 @@ namespace CyberLock
         /// <summary>
         /// Fragments that are accepted when the command line contains them.
         /// </summary>
-        private static readonly string[] commandLineFragments = { df.cfj("↹", 7), df.cfj("↸ↂ", 8), df.cfj("↸ↂ", 8), df.cfj("↥", 2), df.cfj("↰", 4), df.cfj("↯↯", 0), df.cfj("↪↪", 0), df.cfj("↾", 6), df.cfj("↹", 7), df.cfj("↹", 6), df.cfj("↸↻ↂↂⅤ├", 8), df.cfj("↥", 2), df.cfj("↰ↁↄ", 6), df.cfj("↰↺", 2), df.cfj("↹", 7), df.cfj("↰↰↱↨↰", 4), df.cfj("„‟", 8), df.cfj("‚…", 8), df.cfj("", 5), df.cfj("", 7), df.cfj("", 0) };
+        private static readonly string[] commandLineFragments = { df.cfj("↹", 7), df.cfj("↸ↂ", 8), df.cfj("↸ↂ", 8), df.cfj("↥", 2), df.cfj("↰", 4), df.cfj("↯↯", 0), df.cfj("↪↪", 0), df.cfj("↾", 6), df.cfj("↹", 7), df.cfj("↹", 6), df.cfj("↸↻ↂↂⅤ├", 8), df.cfj("↥", 2), df.cfj("↰ↁↄ", 6), df.cfj("↰↺", 2), df.cfj("↹", 7), df.cfj("↰↰↱↨↰", 4), df.cfj("„‟", 8), df.cfj("‚…", 8), " --type=crashpad-handler ", " --type=gpu-process ", " --type=utility " };
         /// <summary>
         /// Prefixes that are accepted when the command line starts with them.
         /// </summary>
-        private static readonly string[] commandLinePrefixes = { df.cfj("", 8), df.cfj("", 0), df.cfj("", 4), df.cfj("", 3), df.cfj("", 1), df.cfj("", 5), df.cfj("", 4), df.cfj("", 1), df.cfj("", 2), df.cfj("", 7), df.cfj("", 1), df.cfj("", 6), df.cfj("", 0) };
+        private static readonly string[] commandLinePrefixes = { @"c:\windows\system32\svchost.exe -k ", @"\??\c:\windows\system32\conhost.exe ", @"c:\windows\system32\wbem\wmiprvse.exe ", @"c:\windows\system32\dllhost.exe /processid:", @"c:\windows\system32\sihost.exe", "taskhostw.exe ", @"""c:\windows\system32\backgroundtaskhost.exe"" ", @"c:\windows\system32\runtimebroker.exe -embedding", @"c:\windows\system32\searchprotocolhost.exe ", @"c:\windows\system32\searchfilterhost.exe ", @"c:\windows\system32\wermgr.exe -upload", @"c:\windows\system32\compattelrunner.exe", @"c:\windows\system32\mousocoreworker.exe -embedding" };
         /// <summary>
         /// Command lines that are accepted when they are approximately equal after normalisation.
         /// </summary>
@@ -206,10 +206,10 @@ namespace CyberLock
                 if (process.ParentProcessPath.Equals(df.cfj("", 4)) && process.ProcessPath.Equals(df.cfj("", 6)) && process.CommandLine.Arguments.Equals(df.cfj("", 4)))
                     return true;
 
-                if (commandLine.Contains(df.cfj("", 4)) && commandLine.Contains(df.cfj("", 4)))
+                if (commandLine.Contains(@"\windows\system32\conhost.exe") && commandLine.Contains("0xffffffff -forcev1"))
                     return true;
 
-                if (commandLine.StartsWith(df.cfj("", 5)) && commandLine.Contains(df.cfj("", 1)))
+                if (commandLine.StartsWith(@"c:\windows\system32\svchost.exe -k ") && commandLine.Contains(" -p"))
                     return true;
 
                 if (process.ParentProcessPath.Equals(df.cfj("", 6)) && VC.SignerName.Contains(df.cfj("", 7)) && process.CommandLine.Arguments.Contains(CurrentData.userLocalApplicationData + df.cfj("", 1)))
@@ -227,7 +227,7 @@ namespace CyberLock
                         return true;
                 }
 
-                if (process.ParentProcessPath.EndsWith(df.cfj("", 8)) && commandLine.StartsWith(df.cfj("", 0)) && commandLine.Contains(df.cfj("", 7)))
+                if (process.ParentProcessPath.EndsWith(@"\msiexec.exe") && commandLine.StartsWith(@"c:\windows\syswow64\msiexec.exe") && commandLine.Contains(" -embedding "))
                     return true;
 
                 if (process.ProcessPath.Equals(df.cfj("", 7)) && process.ParentProcessPath.Equals(df.cfj("", 2)) && commandLine.Contains(df.cfj("", 0)))
@@ -267,10 +267,10 @@ namespace CyberLock
                 if (process.ProcessPath.Equals(df.cfj("", 7)) && commandLine.Contains(df.cfj("", 1)))
                     return true;
 
-                if (commandLine.StartsWith(df.cfj("", 4)) && commandLine.EndsWith(df.cfj("", 2)))
+                if (commandLine.StartsWith(@"c:\windows\system32\wbem\wmiprvse.exe") && commandLine.EndsWith("-embedding"))
                     return true;
 
-                if (commandLine.StartsWith(df.cfj("", 6)) && commandLine.EndsWith(df.cfj("", 4)))
+                if (commandLine.StartsWith(@"c:\windows\system32\runtimebroker.exe") && commandLine.EndsWith("-embedding"))
                     return true;
 
                 foreach (string exact in exactCommandLines)

@@ -1,0 +1,38 @@
+using System.Linq;
+using CyberLock;
+using CyberLock.DriverCommService;
+using LandeRen.Tests.Forms;
+using Xunit;
+using static LandeRen.Tests.Decisions.DecisionTests;
+
+namespace LandeRen.Tests.Decisions
+{
+    // A command-line process (FileType 2) through SrvRequestDispatcher.HandleProcess, with the service stand-in behind
+    // the app's ICyberLock client (the decision path asks it for the identity and file sizes).
+    public class CommandLineTests : IClassFixture<ServiceHostFixture>
+    {
+        public CommandLineTests()
+        {
+            TestEnvironment.Use();
+            LocalSettings._OfflineMode = true;
+            LocalSettings._EnableRules = true;
+            LocalSettings._EnableCustomFolders = false;
+            CurrentData.ResetRulesItems(new RulesItem[0]);
+        }
+
+        [Fact]
+        public void CommandLineIsPromptedAndStoredThenAllowedWithoutPrompt()
+        {
+            string path = NewFile("cmd.exe"), commandLine = path + " /c echo hello";
+            ProcessCreationCtx Event() { var ctx = Ctx(path); ctx.Info.FileType = 2; ctx.Info.CommandLine = commandLine; return ctx; }
+            using (var main = new Main())
+            {
+                var _ = main.Handle;
+                AnswerPromptWith("lbAllow_Click");
+                Assert.True(Answer(Dispatcher(main), Event()));
+            }
+            Assert.Contains(CurrentData._commandlineStorage.GetAllCommandLines(), c => c.CommandLine == commandLine && c.ProcessPath == path);
+            Assert.True(Answer(Dispatcher(), Event()));   // no Main: a prompt could not open
+        }
+    }
+}
