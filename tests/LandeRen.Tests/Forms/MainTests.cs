@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Windows.Forms;
 using CyberLock;
 using Xunit;
 
@@ -23,6 +25,26 @@ namespace LandeRen.Tests.Forms
                 Assert.Equal(VSMode.Training, CurrentData.GetMode());
                 Assert.NotSame(shield, main.pbShield.Image);          // gadgetblue -> gadgetred
                 Assert.NotSame(tray, main.TrayIcon.Icon);              // ontrayicon -> offtrayicon
+            }
+        }
+
+        [Fact]
+        public void MenuEntriesOpenSettingsOnTheirPages()
+        {
+            LocalSettings._Password = null;
+            using (var main = new Main())
+            {
+                foreach (var (entry, page) in new (ToolStripMenuItem, System.Func<Settings, Panel>)[] {
+                    (main.SettingsToolStripMenuItem, s => s.pnBasic), (main.RulesToolStripMenuItem, s => s.pnRules), (main.RegisterToolStripMenuItem, s => s.pnRegister) })
+                {
+                    bool shown = false;
+                    var timer = new Timer { Interval = 300 };   // the window is modal: look at it and close it from inside its loop
+                    timer.Tick += (o, e) => { var open = Application.OpenForms.OfType<Settings>().FirstOrDefault(); if (open == null) return; shown = page(open).Visible; open.Close(); };
+                    timer.Start();
+                    entry.PerformClick();
+                    timer.Dispose();
+                    Assert.True(shown, entry.Name);
+                }
             }
         }
     }
