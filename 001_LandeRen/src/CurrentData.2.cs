@@ -172,29 +172,8 @@ namespace CyberLock
             // Safe Extensions
             ScriptExtensions = new HashSet<string>(
                 [
-                    df.cfj("", 4),
-                    df.cfj("", 4),
-                    df.cfj("", 7),
-                    df.cfj("", 0),
-                    df.cfj("", 5),
-                    df.cfj("", 0),
-                    df.cfj("", 5),
-                    df.cfj("", 8),
-                    df.cfj("", 4),
-                    df.cfj("", 4),
-                    df.cfj("", 3),
-                    df.cfj("", 4),
-                    df.cfj("", 8),
-                    df.cfj("", 6),
-                    df.cfj("", 6),
-                    df.cfj("", 5),
-                    df.cfj("", 8),
-                    df.cfj("", 5),
-                    df.cfj("", 5),
-                    df.cfj("", 4),
-                    df.cfj("", 1),
-                    df.cfj("", 2),
-                    df.cfj("", 6),
+                    // the script types of 004 client_update/Constants.cs WindowsScriptExts (this list's own 23 are scrubbed)
+                    ".bat", ".cmd", ".ps1", ".psd1", ".psm1", ".vbs", ".vbe", ".wsf", ".wsh", ".wsc", ".ws", ".jse", ".wsb", ".vb", ".ds",
                 ],
                 StringComparer.OrdinalIgnoreCase);
 

@@ -64,6 +64,18 @@ namespace LandeRen.Tests.Jobs
         }
 
         [Fact]
+        public void A_script_analysed_in_the_prompt_goes_to_the_LLM_as_a_script()
+        {
+            CurrentData.CurrentTokens = 100000;
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ps1");
+            using (var f = new SimpleMiniPrompt(Dropped(path, "Write-Host hello")))
+            {
+                f.Show();
+                Assert.True(WaitFor(() => _stubs.Lines.Any(l => l.Contains(" type 1 ") && l.Contains(Path.GetFileName(path)))));
+            }
+        }
+
+        [Fact]
         public void Without_a_token_balance_the_prompt_shows_the_refusal_without_asking_the_LLM()
         {
             CurrentData.CurrentTokens = 0;   // SQL.GetCurrentTokens fails here: no SQL Server
