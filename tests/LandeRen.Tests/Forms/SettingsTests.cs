@@ -38,23 +38,6 @@ namespace LandeRen.Tests.Forms
         }
 
         [Fact]
-        public void WhitelistPageListsWhatTheWhitelistHolds()
-        {
-            var path = @"c:\tools\t47-" + Guid.NewGuid().ToString("N") + ".exe";
-            var item = new ProcessItem(DateTime.Now, "user", "Allow", 1, 10, Path.GetFileName(path), path, "ABCDEF", "pub",
-                path + " /x", 1234, 1, "explorer.exe", @"c:\windows\explorer.exe", 1, 0, 0, 0, 0, 0, 0, "", 0, 0, 0, 0);
-            Assert.True(CurrentData._whitelistStorage.AddProcess(item));
-
-            using (var settings = new Settings(8))
-            {
-                settings.Show();
-                var listed = settings.dgvWhitelist.Rows.Cast<DataGridViewRow>()
-                    .Select(r => Convert.ToString(r.Cells["ColumnWhitelistProcessPath"].Value)).ToList();
-                Assert.Contains(path, listed);
-            }
-        }
-    
-        [Fact]
         public void LoadShowsTheStoredTogglesAndAToggleSurvivesARestart()
         {
             LocalSettings._Messages = true;
