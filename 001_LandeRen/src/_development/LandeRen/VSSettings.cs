@@ -201,7 +201,6 @@ namespace CyberLock
                 { "ActivationKey", new StringSettingsData(string.Empty) },
                 { "ExpiryDate", new DateSettingsData(DateTime.MinValue) },
                 { "FullyActivated", new BooleanSettingsData(false) },
-                { "Str60", new StringSettingsData(string.Empty) },
                 { "_AppLeft", new IntegerSettingsData(0) },
                 { "_AppTop", new IntegerSettingsData(0) },
                 { "49547C434C5F454E47494E45", new StringSettingsData(string.Empty) },
