@@ -181,7 +181,7 @@ namespace CyberLock
                 }
                 else
                 {
-                    this.btnShowAllTCPApps.Text = CurrentData.RM.GetString("j");
+                    this.btnShowAllTCPApps.Text = CurrentData.RM.GetString("LOCALIZED_TEXT_5");
                 }
 
                 if (File.Exists("AddInModule.dll"))

@@ -854,7 +854,7 @@ namespace CyberLock
             this.btnResetWhiteList.SetBounds(10, 374, 200, 24);
             this.pnWhitelist.Controls.Add(this.btnResetWhiteList);
             this.btnUpdate.Text = "btnUpdate";
-            this.btnUpdate.SetBounds(10, 878, 200, 24);
+            this.btnUpdate.SetBounds(10, 68, 200, 24);
             this.pnBasic.Controls.Add(this.btnUpdate);
             this.btnUploadSettingstoCloud.Text = "btnUploadSettingstoCloud";
             this.btnUploadSettingstoCloud.SetBounds(10, 8, 200, 24);
@@ -983,6 +983,7 @@ namespace CyberLock
             this.btnLargeBlank.Text = "btnLargeBlank";
             this.btnLargeBlank.SetBounds(10, 1298, 200, 24);
             this.pnBasic.Controls.Add(this.btnLargeBlank);
+            this.cbbUILanguage.Items.AddRange(new object[] { "Български BG", "中文 CN", "Čeština CZ", "Dansk DK", "Nederlands NL", "English US", "Eesti keel EE", "Suomi FI", "Français FR", "Deutsch DE", "Ελληνικά GR", "Magyar HU", "Italiano IT", "日本語 JP", "Latviešu LV", "Lietuvių LT", "Polski PL", "Português PT", "Português BR", "Română RO", "Русский RU", "Slovenčina SK", "Slovensko SI", "Español ES", "Svenska SE", "Türkçe TR", "Українська UA" });   // the order of cbbUILanguage_SelectedIndexChanged, the texts of UpdateUILanguage
             this.cbbUILanguage.SetBounds(10, 1328, 220, 24);
             this.pnBasic.Controls.Add(this.cbbUILanguage);
             this.lbUILanguage.Text = "lbUILanguage";
@@ -1282,24 +1283,9 @@ namespace CyberLock
             this.mnuAttackChains.Items.Add(this.CellEditAttackChainToolStripMenuItem);
             this.CellDeleteAttackChainToolStripMenuItem.Text = "CellDeleteAttackChain";
             this.mnuAttackChains.Items.Add(this.CellDeleteAttackChainToolStripMenuItem);
-            this.dgvVulnerableApps.Columns.Add(this.dataGridViewTextBoxColumn1);
-            this.dgvVulnerableApps.Columns.Add(this.dataGridViewTextBoxColumn2);
-            this.dgvVulnerableApps.Columns.Add(this.dataGridViewTextBoxColumn3);
-            this.dgvVulnerableApps.Columns.Add(this.dataGridViewTextBoxColumn4);
-            this.dgvVulnerableApps.Columns.Add(this.dataGridViewTextBoxColumn5);
-            this.dgvVulnerableApps.Columns.Add(this.dataGridViewTextBoxColumn6);
-            this.dgvVulnerableApps.Columns.Add(this.dataGridViewTextBoxColumn7);
-            this.dgvVulnerableApps.Columns.Add(this.dataGridViewTextBoxColumn8);
-            this.dgvVulnerableApps.Columns.Add(this.dataGridViewTextBoxColumn9);
-            this.dgvWebApps.Columns.Add(this.dataGridViewTextBoxColumn10);
-            this.dgvWebApps.Columns.Add(this.dataGridViewTextBoxColumn11);
-            this.dgvWebApps.Columns.Add(this.dataGridViewTextBoxColumn12);
-            this.dgvWebApps.Columns.Add(this.dataGridViewTextBoxColumn13);
-            this.dgvWebApps.Columns.Add(this.dataGridViewTextBoxColumn14);
-            this.dgvWebApps.Columns.Add(this.dataGridViewTextBoxColumn15);
-            this.dgvWebApps.Columns.Add(this.dataGridViewTextBoxColumn16);
-            this.dgvWebApps.Columns.Add(this.dataGridViewTextBoxColumn17);
-            this.dgvWebApps.Columns.Add(this.dataGridViewTextBoxColumn18);
+            // the cells loadVulnerableApps and dgvWebApps_rebuildList add: shown, icon, name, the two firewall choices, then six texts (path at 6)
+            this.dgvVulnerableApps.Columns.AddRange(new DataGridViewColumn[] { this.dataGridViewCheckBoxColumn1, this.dataGridViewImageColumn1, this.dataGridViewTextBoxColumn1, this.dataGridViewCheckBoxColumn2, this.dataGridViewCheckBoxColumn3, this.dataGridViewTextBoxColumn2, this.dataGridViewTextBoxColumn3, this.dataGridViewTextBoxColumn4, this.dataGridViewTextBoxColumn5, this.dataGridViewTextBoxColumn6, this.dataGridViewTextBoxColumn7 });
+            this.dgvWebApps.Columns.AddRange(new DataGridViewColumn[] { this.dataGridViewCheckBoxColumn4, this.dataGridViewImageColumn2, this.dataGridViewTextBoxColumn10, this.dataGridViewCheckBoxColumn5, this.dataGridViewCheckBoxColumn6, this.dataGridViewTextBoxColumn11, this.dataGridViewTextBoxColumn12, this.dataGridViewTextBoxColumn13, this.dataGridViewTextBoxColumn14, this.dataGridViewTextBoxColumn15, this.dataGridViewTextBoxColumn16 });
             this.dataGridViewTextBoxColumn19.DataPropertyName = "TimeStamp";
             this.dataGridViewTextBoxColumn19.HeaderText = "TimeStamp";
             this.dataGridViewTextBoxColumn19.Name = "WhitelistDateModified";
@@ -1511,6 +1497,14 @@ namespace CyberLock
             this.btnSubmit.Click += this.btnRegister_Click;
             this.btnResetCustomFolders.Click += this.btnResetCustomFolders_Click;
             this.btnUpdate.Click += this.btnUpdate_Click;
+            this.btnSetPassword.Click += this.BtnChangePassword_Click;
+            this.btnClearPassword.Click += this.BtnClearPassword_Click;
+            this.btnShowAllVulnerableApps.Click += this.BtnShowAllVulnerableApps_Click;
+            this.btnShowAllTCPApps.Click += this.BtnShowAllTcpApps_Click;
+            this.btnAddUserWebApp.Click += this.BtnAddFileToTrustedWebAppsListClick;
+            this.btnAddUserVulnerableApp.Click += this.BtnAddFileToTrustedVulnerableAppsListClick;
+            this.cbbSmartFirewall.SelectedIndexChanged += this.cbbSmartFirewall_SelectedIndexChanged;
+            this.cbbUILanguage.SelectedIndexChanged += this.cbbUILanguage_SelectedIndexChanged;
             this.cbbEmailClientLinks.SelectedIndexChanged += this.cbbEmailClientLinks_SelectedIndexChanged;
             this.cbbProxyType.SelectedIndexChanged += this.cbbProxyType_SelectedIndexChanged;
             this.cbbRuleset.DrawItem += this.cbbRuleset_DrawItem;

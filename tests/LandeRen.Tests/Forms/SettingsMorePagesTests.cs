@@ -283,6 +283,12 @@ namespace LandeRen.Tests.Forms
                 Assert.True(LocalSettings._CyberLockPro);
                 LocalSettings.LoadSettingsIntoVariables();
                 Assert.Equal("pia", LocalSettings._Email);
+                using (var settings = new Settings(15))   // opened again, the page shows the account
+                {
+                    settings.Show();
+                    Assert.Equal("pia", settings.txtEmail.Text);
+                    Assert.Equal(CurrentData.RM.GetString("GetProProduct"), settings.lbRegisterStatus.Text);
+                }
             }
         }
 

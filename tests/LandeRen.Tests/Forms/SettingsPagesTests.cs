@@ -76,7 +76,7 @@ namespace LandeRen.Tests.Forms
         [Fact]
         public void BasicPageFillsItsDropdownsAndStoresTheChosenModeAndPosture()
         {
-            using (var main = new Main())
+            var main = new Main();   // left undisposed: its Dispose shuts the fixture's service client
             using (var settings = new Settings(1))
             {
                 settings.Show();
@@ -225,6 +225,121 @@ namespace LandeRen.Tests.Forms
                 Assert.False(File.Exists(file));
                 Assert.DoesNotContain(CurrentData.GetQuarantineLogTable().Rows.Cast<System.Data.DataRow>(), r => Convert.ToString(r["ProcessPath"]) == item.ProcessPath);
                 Assert.DoesNotContain(item.ProcessPath, Listed(settings.dgvQuarantine, "Summary"));
+            }
+        }
+
+        // ---- handlers joined from the other Settings pieces (Utility 7, Basic 1, Advanced 2, Web apps 6)
+
+        [Fact]
+        public void UtilityPageSetsThePasswordThatSettingsAndExitAskForAndClearsIt()
+        {
+            using (var settings = new Settings(7))
+            {
+                settings.Show();
+                settings.txtPass1.Text = "pw"; settings.txtPass2.Text = "other"; settings.txtPassHint.Text = "hint";
+                settings.btnSetPassword.PerformClick();
+                Assert.True(settings.lbPasswordsDoNotMatch.Visible);
+                Assert.True(string.IsNullOrEmpty(VSSettings.GetStringItem("Password")));
+                settings.txtPass2.Text = "pw";
+                settings.btnSetPassword.PerformClick();
+                Assert.Equal("pw", VSSettings.GetStringItem("Password"));
+            }
+            var main = new Main();   // left undisposed: its Dispose shuts the fixture's service client
+            {
+                var answers = new Queue<string>(new[] { "", "guess", "pw" });
+                var accepted = new List<bool>();
+                bool settingsOpened = false, exitAsked = false;
+                var timer = new Timer { Interval = 200 };   // the dialogs are modal: answer them from inside their loops
+                timer.Tick += (o, e) =>
+                {
+                    var open = Application.OpenForms.OfType<Settings>().FirstOrDefault();
+                    if (open != null) { settingsOpened = true; open.Close(); return; }
+                    var password = Application.OpenForms.OfType<Password>().FirstOrDefault(f => f.Visible);
+                    if (password == null) return;
+                    if (answers.Count == 0) { exitAsked = true; password.Close(); return; }
+                    password.txtPassword.Text = answers.Dequeue();
+                    password.btnOK.PerformClick();
+                    accepted.Add(password.DialogResult == DialogResult.OK);
+                };
+                timer.Start();
+                main.SettingsToolStripMenuItem.PerformClick();
+                main.CloseToolStripMenuItem.PerformClick();
+                timer.Dispose();
+                Assert.Equal(new[] { false, false, true }, accepted);   // empty and wrong refused, the set one accepted
+                Assert.True(settingsOpened);
+                Assert.True(exitAsked);
+                Assert.False(main.IsDisposed);
+            }
+            using (var settings = new Settings(7))
+            {
+                settings.Show();
+                settings.btnClearPassword.PerformClick();
+                Assert.True(string.IsNullOrEmpty(LocalSettings._Password));
+                Assert.True(string.IsNullOrEmpty(VSSettings.GetStringItem("Password")));
+            }
+        }
+
+        [Fact]
+        public void BasicPageStoresTheSmartFirewallAndLanguageChosenAndShowsThemAfterARestart()
+        {
+            using (var settings = new Settings(1))
+            {
+                settings.Show();
+                Application.DoEvents();   // Shown: the page's handlers act from here on
+                settings.cbbSmartFirewall.SelectedIndex = 2;
+                settings.cbbUILanguage.SelectedIndex = 8;
+            }
+            LocalSettings.LoadSettingsIntoVariables();
+            Assert.Equal(2, LocalSettings._SmartFirewall);
+            Assert.Equal("fr-FR", LocalSettings._UILanguage);
+            using (var settings = new Settings(1))
+            {
+                settings.Show();
+                Assert.Equal(2, settings.cbbSmartFirewall.SelectedIndex);
+                Assert.Equal(8, settings.cbbUILanguage.SelectedIndex);
+            }
+        }
+
+        [Fact]
+        public void AdvancedPageShowAllButtonsSwitchTheirListsOnAndOff()
+        {
+            using (var settings = new Settings(2))
+            {
+                settings.Show();
+                foreach (var (button, stored) in new (Button, string)[] { (settings.btnShowAllVulnerableApps, "ShowAllVulnerableApps"), (settings.btnShowAllTCPApps, "ShowAllTCPApps") })
+                {
+                    button.PerformClick();
+                    Assert.True(VSSettings.GetBooleanItem(stored));
+                    button.PerformClick();
+                    Assert.False(VSSettings.GetBooleanItem(stored));
+                }
+            }
+        }
+
+        [Fact]
+        public void WebAppsPageAddsTheChosenFileToTheUsersWebAppsAndListsIt()
+        {
+            // a path with a drive colon, as the whitelist keeps (no dash: the web-app lists mark names with one)
+            string file = Path.Combine(Path.GetTempPath(), "c:", "webapp" + Guid.NewGuid().ToString("N") + ".exe");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "MZ web app");
+            using (var settings = new Settings(6))
+            {
+                settings.Show();
+                var timer = new Timer { Interval = 200 };   // the file dialog: its name box and Open, as its user would
+                timer.Tick += (o, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+                    if (dialog == null) return;
+                    timer.Stop();
+                    dialog.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = file;
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                };
+                timer.Start();
+                settings.btnAddUserWebApp.PerformClick();
+                timer.Dispose();
+                Assert.Contains(CurrentData._whitelistStorage.GetAllProcess(false), p => p.ProcessPath == file && p.UserWebApp == 1);
+                Assert.Contains(file, settings.dgvWebApps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[6].Value)));
             }
         }
     }

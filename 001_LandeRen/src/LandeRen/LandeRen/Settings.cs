@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using CyberLock.Properties;
 
 namespace CyberLock
 {
@@ -431,6 +432,178 @@ namespace CyberLock
 
 		private void Settings_Load(object sender, EventArgs e)
 		{
+			SettingsLoad();
+			UpdateUILanguage();
 		}
+
+        private void UpdateUILanguage()
+        {
+            switch (LocalSettings._UILanguage)
+            {
+                case "en-US":
+                    cbbUILanguage.Text = "English US";
+                    pbFlag.BackgroundImage = Resources.flag_en_US;
+                    break;
+                case "bg-BG":
+                    cbbUILanguage.Text = "Български BG";
+                    pbFlag.BackgroundImage = Resources.flag_bg_BG;
+                    break;
+                case "zh-CN":
+                    cbbUILanguage.Text = "中文 CN";
+                    pbFlag.BackgroundImage = Resources.flag_zh_CN;
+                    break;
+                case "cs-CZ":
+                    cbbUILanguage.Text = "Čeština CZ";
+                    pbFlag.BackgroundImage = Resources.flag_cs_CZ;
+                    break;
+                case "da-DK":
+                    cbbUILanguage.Text = "Dansk DK";
+                    pbFlag.BackgroundImage = Resources.flag_da_DK;
+                    break;
+                case "nl-NL":
+                    cbbUILanguage.Text = "Nederlands NL";
+                    pbFlag.BackgroundImage = Resources.flag_nl_NL;
+                    break;
+                case "et-EE":
+                    cbbUILanguage.Text = "Eesti keel EE";
+                    pbFlag.BackgroundImage = Resources.flag_et_EE;
+                    break;
+                case "fi-FI":
+                    cbbUILanguage.Text = "Suomi FI";
+                    pbFlag.BackgroundImage = Resources.flag_fi_FI;
+                    break;
+                case "fr-FR":
+                    cbbUILanguage.Text = "Français FR";
+                    pbFlag.BackgroundImage = Resources.flag_fr_FR;
+                    break;
+                case "de-DE":
+                    cbbUILanguage.Text = "Deutsch DE";
+                    pbFlag.BackgroundImage = Resources.flag_de_DE;
+                    break;
+                case "el-GR":
+                    cbbUILanguage.Text = "Ελληνικά GR";
+                    pbFlag.BackgroundImage = Resources.flag_el_GR;
+                    break;
+                case "hu-HU":
+                    cbbUILanguage.Text = "Magyar HU";
+                    pbFlag.BackgroundImage = Resources.flag_hu_HU;
+                    break;
+                case "it-IT":
+                    cbbUILanguage.Text = "Italiano IT";
+                    pbFlag.BackgroundImage = Resources.flag_it_IT;
+                    break;
+                case "ja-JP":
+                    cbbUILanguage.Text = "日本語 JP";
+                    pbFlag.BackgroundImage = Resources.flag_ja_JP;
+                    break;
+                case "lv-LV":
+                    cbbUILanguage.Text = "Latviešu LV";
+                    pbFlag.BackgroundImage = Resources.flag_lv_LV;
+                    break;
+                case "lt-LT":
+                    cbbUILanguage.Text = "Lietuvių LT";
+                    pbFlag.BackgroundImage = Resources.flag_lt_LT;
+                    break;
+                case "pl-PL":
+                    cbbUILanguage.Text = "Polski PL";
+                    pbFlag.BackgroundImage = Resources.flag_pl_PL;
+                    break;
+                case "pt-PT":
+                    cbbUILanguage.Text = "Português PT";
+                    pbFlag.BackgroundImage = Resources.flag_pt_PT;
+                    break;
+                case "pt-BR":
+                    cbbUILanguage.Text = "Português BR";
+                    pbFlag.BackgroundImage = Resources.flag_pt_BR;
+                    break;
+                case "ro-RO":
+                    cbbUILanguage.Text = "Română RO";
+                    pbFlag.BackgroundImage = Resources.flag_ro_RO;
+                    break;
+                case "ru-RU":
+                    cbbUILanguage.Text = "Русский RU";
+                    pbFlag.BackgroundImage = Resources.flag_ru_RU;
+                    break;
+                case "sk-SK":
+                    cbbUILanguage.Text = "Slovenčina SK";
+                    pbFlag.BackgroundImage = Resources.flag_sk_SK;
+                    break;
+                case "sl-SI":
+                    cbbUILanguage.Text = "Slovensko SI";
+                    pbFlag.BackgroundImage = Resources.flag_sl_SI;
+                    break;
+                case "es-ES":
+                    cbbUILanguage.Text = "Español ES";
+                    pbFlag.BackgroundImage = Resources.flag_es_ES;
+                    break;
+                case "sv-SE":
+                    cbbUILanguage.Text = "Svenska SE";
+                    pbFlag.BackgroundImage = Resources.flag_sv_SE;
+                    break;
+                case "tr-TR":
+                    cbbUILanguage.Text = "Türkçe TR";
+                    pbFlag.BackgroundImage = Resources.flag_tr_TR;
+                    break;
+                case "uk-UA":
+                    cbbUILanguage.Text = "Українська UA";
+                    pbFlag.BackgroundImage = Resources.flag_uk_UA;
+                    break;
+            }
+        }
+
+        private void SettingsLoad()
+        {
+
+            if (LocalSettings._CyberLockPro)
+            {
+                TimeSpan daysLeft = LocalSettings._RegExpires.Subtract(DateTime.Now);
+                lbRegisterStatus.Text = CurrentData.RM.GetString("GetProProduct");
+                lbRegisterInfo1.Text = CurrentData.RM.GetString("GetProProduct") + " " + LocalSettings._RegExpires.ToString("dd MMM yyyy") + ".";
+                if (LocalSettings._RegExpires < DateTime.Now)
+                {
+                    lbRegisterInfo1.Visible = false;
+                }
+                lbRegisterInfo2.Text = CurrentData.RM.GetString("YouHave") + " " + daysLeft.Days.ToString() + " " + CurrentData.RM.GetString("daysLeft");
+                if (LocalSettings._RegExpires < DateTime.Now)
+                {
+                    lbRegisterInfo2.Visible = false;
+                }
+                lbRegisterInfo3.Text = CurrentData.RM.GetString("EmailForReactivation");
+                btnRenew.Text = CurrentData.RM.GetString("RenewSubscription") + Environment.NewLine + CurrentData.RM.GetString("WillBeAddedInAdvance");
+                btnSubmit.Text = CurrentData.RM.GetString("YouHave");
+            }
+            else
+            {
+                btnRenew.Text = CurrentData.RM.GetString("GetProProduct") + Environment.NewLine + CurrentData.RM.GetString("Instantly");
+                btnSubmit.Text = CurrentData.RM.GetString("CancelActivation") + Environment.NewLine + CurrentData.RM.GetString("ActivationCancelType");
+            }
+
+            if (LocalSettings._RegExpires < DateTime.Now && LocalSettings._RegExpires != DateTime.MinValue)
+            {
+                lbRegisterStatus.Text = CurrentData.RM.GetString("YourLastRegistrationHasExpiredOn") + " " + LocalSettings._RegExpires.ToString("dd MMM yyyy") + ".";
+                lbRegisterInfo1.Text = CurrentData.RM.GetString("RegistrationExpiredInfo1");
+                lbRegisterInfo2.Text = CurrentData.RM.GetString("RegistrationExpiredInfo2");
+                lbRegisterInfo3.Visible = false;
+            }
+
+            txtEmail.Text = LocalSettings._Email;
+            txtRegCode.Text = LocalSettings._RegCode;
+            if (string.IsNullOrEmpty(LocalSettings._MachineName))
+            {
+                VSSettings.SetStringItem("MachineName", Environment.MachineName);
+                LocalSettings._MachineName = VSSettings.GetStringItem("MachineName");
+            }
+            lblMachineName.Text = LocalSettings._MachineName;
+            if (string.IsNullOrEmpty(LocalSettings._GUID))
+            {
+                VSSettings.SetStringItem("GUID", CSM.Get().GetMachineGUID());
+                LocalSettings._GUID = VSSettings.GetStringItem("GUID");
+            }
+            
+            lblGUID.Text = LocalSettings._GUID;
+            //End Registration information area
+            
+
+        }
 	}
 }
