@@ -178,7 +178,10 @@ namespace CyberLock
                 StringComparer.OrdinalIgnoreCase);
 
             ExecutableExtensions = new HashSet<string>(
-                [df.cfj("", 8), df.cfj("", 4), df.cfj("", 6), df.cfj("", 0), df.cfj("", 6), df.cfj("", 4), df.cfj("", 0), df.cfj("", 5), df.cfj("", 1), df.cfj("", 8), df.cfj("", 6), df.cfj("", 3), df.cfj("", 2), df.cfj("", 1), df.cfj("", 0), df.cfj("", 4), df.cfj("", 7), df.cfj("", 0), df.cfj("", 3), df.cfj("", 3), df.cfj("", 1), df.cfj("", 4), df.cfj("", 1)],
+                [
+                    // the executable types of 004 client_update/Constants.cs WindowsExecExts (this list's own 23 are scrubbed)
+                    ".exe", ".dll", ".sys", ".ocx", ".com", ".x64", ".x86", ".msi",
+                ],
                 StringComparer.OrdinalIgnoreCase);
 
             MonitoredExtensions = new HashSet<string>(

@@ -76,6 +76,26 @@ namespace LandeRen.Tests.Jobs
         }
 
         [Fact]
+        public void An_exe_dropped_on_the_shield_and_allowed_in_the_prompt_is_whitelisted()
+        {
+            string path = @"c:\tools\" + Guid.NewGuid().ToString("N") + ".exe";
+            File.Copy(typeof(MoreJobsTests).Assembly.Location.Replace("LandeRen.Tests.dll", "LandeRen.exe"), path);   // a real PE
+            LocalSettings._Password = null;
+            LocalSettings._OfflineMode = true;   // the drop's internet check answers without a request
+            var allow = new System.Windows.Forms.Timer { Interval = 200 };
+            allow.Tick += (s, e) => { foreach (var p in Application.OpenForms.OfType<SimpleMiniPrompt>().Where(p => p.Visible).ToList()) Click(p, "lbAllow_Click"); };
+            using (var main = new Main())
+            {
+                allow.Start();
+                typeof(Main).GetMethod("Main_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { main.pbShield,
+                    new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+                allow.Stop();
+            }
+            _stubs.UseService();   // Main's Dispose shuts CSM's client down
+            Assert.Contains(CurrentData._whitelistStorage.GetAllProcess(false), w => w.ProcessPath == path && w.ProcessHash == Crypto.GetSHA256(path));
+        }
+
+        [Fact]
         public void Without_a_token_balance_the_prompt_shows_the_refusal_without_asking_the_LLM()
         {
             CurrentData.CurrentTokens = 0;   // SQL.GetCurrentTokens fails here: no SQL Server
