@@ -147,11 +147,11 @@ internal class LoginDialog : Form
 			if (!LocalSettings._CyberLockPro)
 			{
 				DateTime dateTime = SQL.CheckTrial(VSSettings.GetStringItem("49547C434C5F454E47494E45"), VSSettings.GetStringItem("4954964C434B5F4C4F474F"));
-				if (dateTime == DateTime.Parse("12/10/1991", System.Globalization.CultureInfo.InvariantCulture))
+				if (dateTime == DateTime.Parse("1900-01-01", System.Globalization.CultureInfo.InvariantCulture))
 				{
 					SQL.CreateTrial(LocalSettings._MachineName, LocalSettings._GUID);
 				}
-				else if (dateTime == DateTime.Parse("19/01/2021", System.Globalization.CultureInfo.InvariantCulture))
+				else if (dateTime == DateTime.Parse("1900-01-03", System.Globalization.CultureInfo.InvariantCulture))
 				{
 					if (MessageBox.Show(CurrentData.RM.GetString("SYSTEM_TIME_SET_INCORRECTLY") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("MUST_ACCEPT_EULA"), CurrentData.RM.GetString("SYSTEM_ERROR"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.No)
 					{

@@ -125,6 +125,27 @@ namespace LandeRen.Tests.Cloud
         }
 
         [Fact]
+        public void A_new_email_on_LoginDialogs_free_panel_is_logged_in_as_free()
+        {
+            // a Pro user: for the others the free registration checks the trial first, and that refuses here (no SQL Server)
+            Assert.Equal("", LorviTo.LoginPro("ann", "pw", Url));
+            LorviTo.GetAccountData(true);
+            LocalSettings._CyberLockPro = LorviTo.IsProUser();
+            using (var f = new LoginDialog("", ""))
+            {
+                f.Show();
+                f.btnRegisterFree.PerformClick();
+                Assert.Equal(CurrentData.RM.GetString("INCORRECT_EMAIL_FORMAT"), f.lbFreeError.Text);   // the empty e-mail
+                f.txtFreeEmail.Text = "new-" + Guid.NewGuid().ToString("N") + "@example.org";
+                f.btnRegisterFree.PerformClick();
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, f.DialogResult);
+            }
+            LocalSettings._CyberLockPro = false;
+            Assert.Contains(_cloud.Lines, l => l.StartsWith("POST /api/v3/account/loginfree"));
+            Assert.Equal("Free", LorviTo.GetAccountData(true).Type);
+        }
+
+        [Fact]
         public void Registered_device_is_connected_to_the_hub()
         {
             LoginAnnAndRegister();
