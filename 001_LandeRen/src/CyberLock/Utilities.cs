@@ -342,7 +342,7 @@ namespace CyberLock
                 httpWebRequest.AllowAutoRedirect = true;
                 using (HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse())
                 {
-                    result = (httpWebResponse.StatusCode == HttpStatusCode.OK);
+                    result = (httpWebResponse.StatusCode == HttpStatusCode.OK || httpWebResponse.StatusCode == HttpStatusCode.NoContent);
                 }
             }
             catch

@@ -146,6 +146,19 @@ namespace LandeRen.Tests.Cloud
         }
 
         [Fact]
+        public void The_internet_check_takes_204_No_Content_for_an_answer()
+        {
+            string url = "http://127.0.0.1:" + TestEnvironment.FreePort() + "/";
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                listener.BeginGetContext(r => { var c = listener.EndGetContext(r); c.Response.StatusCode = 204; c.Response.Close(); }, null);
+                Assert.True((bool)typeof(Utilities).GetMethod("UrlRespondsOk", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { url + "generate_204", 3000 }));
+            }
+        }
+
+        [Fact]
         public void Registered_device_is_connected_to_the_hub()
         {
             LoginAnnAndRegister();
