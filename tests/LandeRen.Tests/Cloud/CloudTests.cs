@@ -125,6 +125,40 @@ namespace LandeRen.Tests.Cloud
         }
 
         [Fact]
+        public void A_new_email_on_LoginDialogs_free_panel_is_logged_in_as_free()
+        {
+            // a Pro user: for the others the free registration checks the trial first, and that refuses here (no SQL Server)
+            Assert.Equal("", LorviTo.LoginPro("ann", "pw", Url));
+            LorviTo.GetAccountData(true);
+            LocalSettings._CyberLockPro = LorviTo.IsProUser();
+            using (var f = new LoginDialog("", ""))
+            {
+                f.Show();
+                f.btnRegisterFree.PerformClick();
+                Assert.Equal(CurrentData.RM.GetString("INCORRECT_EMAIL_FORMAT"), f.lbFreeError.Text);   // the empty e-mail
+                f.txtFreeEmail.Text = "new-" + Guid.NewGuid().ToString("N") + "@example.org";
+                f.btnRegisterFree.PerformClick();
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, f.DialogResult);
+            }
+            LocalSettings._CyberLockPro = false;
+            Assert.Contains(_cloud.Lines, l => l.StartsWith("POST /api/v3/account/loginfree"));
+            Assert.Equal("Free", LorviTo.GetAccountData(true).Type);
+        }
+
+        [Fact]
+        public void The_internet_check_takes_204_No_Content_for_an_answer()
+        {
+            string url = "http://127.0.0.1:" + TestEnvironment.FreePort() + "/";
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                listener.BeginGetContext(r => { var c = listener.EndGetContext(r); c.Response.StatusCode = 204; c.Response.Close(); }, null);
+                Assert.True((bool)typeof(Utilities).GetMethod("UrlRespondsOk", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { url + "generate_204", 3000 }));
+            }
+        }
+
+        [Fact]
         public void Registered_device_is_connected_to_the_hub()
         {
             LoginAnnAndRegister();
