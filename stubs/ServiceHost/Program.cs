@@ -13,7 +13,8 @@
 // options; events given before the GUI connects wait for it. It prints each CompleteProcess decision:
 //   decision <ctxId> allow|block <imagepath>
 // ICyberLock is answered plainly from what it has: a machine GUID it keeps in machine-guid.txt beside the
-// program, file hash/size/version name, the USB state and firewall rules it is told (recorded and printed),
+// program, file hash/size/version name, the USB state it is told (USBSTOR's Start in the registry Mono gives it
+// and the app: 3 enabled, 4 disabled, 3 where absent; printed), the firewall rules it is told (recorded and printed),
 // quarantine moves, and TakeSnapshot writes the running processes into the app's whitelist (Snapshot.cs);
 // there is no driver to install and no Authenticode or catalog signature here, so those calls are printed and
 // answered "done"/"unsigned".
@@ -29,6 +30,7 @@ using System.Security.Cryptography;
 using System.Security.Principal;
 using System.ServiceModel;
 using System.Threading;
+using Microsoft.Win32;
 
 namespace ServiceHostStub
 {
@@ -49,7 +51,6 @@ namespace ServiceHostStub
         private static IDriverCommunicationServiceCallback gui;
         private static long lastCtxId;
         private static int lastPid = 10000;
-        private static bool usbAllowed;
 
         private static readonly object OutLock = new object();
         internal static void Say(string line)
@@ -258,9 +259,20 @@ namespace ServiceHostStub
 
         public bool AllowUSBAccess(bool bAllowAccess)
         {
-            usbAllowed = bAllowAccess;
-            Say("USB access " + (usbAllowed ? "allowed" : "blocked"));
+            UsbStart(bAllowAccess ? 3 : 4, false);
+            Say("USB access " + (bAllowAccess ? "allowed" : "blocked"));
             return true;
+        }
+
+        // Windows' USB-storage switch, which the app reads: HKLM\SYSTEM\CurrentControlSet\Services\USBSTOR, Start
+        internal static void UsbStart(int start, bool ifAbsent)
+        {
+            try
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SYSTEM\\CurrentControlSet\\Services\\USBSTOR"))
+                    if (!ifAbsent || key.GetValue("Start") == null) key.SetValue("Start", start, RegistryValueKind.DWord);
+            }
+            catch (Exception ex) { Say("USBSTOR Start not written: " + ex.Message); }
         }
 
         public void TakeSnapshot(bool OfflineMode)
@@ -418,6 +430,7 @@ namespace ServiceHostStub
             host.AddServiceEndpoint(typeof(IDriverCommunicationService), binding, baseAddress + "/DriverCommunicationService");
             host.AddServiceEndpoint(typeof(ICyberLock), binding, baseAddress + "/CyberLock");
             host.Open();
+            StandInService.UsbStart(3, true);
 
             new Thread(StandInService.DeliverLoop) { IsBackground = true, Name = "deliver" }.Start();
             foreach (string file in files)

@@ -22,6 +22,9 @@ namespace LandeRen.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "lr-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
+            // Mono's registry (HKLM\...\USBSTOR, which the app reads and the service stand-in sets) in the same folder, for
+            // this process and the stand-ins it starts: fresh each run, and writable without root
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(dir, "registry"));
             Paths.ProgramDataPath = Paths.AppDataPath = Paths.UtilityPath = dir;
             Paths.SettingsPath = Path.Combine(dir, "Settings");
             Paths.UserLogPath = Path.Combine(dir, "UserLog.ini");

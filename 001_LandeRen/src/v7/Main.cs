@@ -100,23 +100,23 @@ namespace CyberLock
 
 		private void USBDriveToolStripMenuItem_Click(object c, EventArgs e)
 		{
-			string text = Utilities.ReadHKLMRegistryValue(df.cfj("", 3), df.cfj("", 8));
-			if (text.Equals(df.cfj("", 3)))
+			string text = Utilities.ReadHKLMRegistryValue("SYSTEM\\CurrentControlSet\\Services\\USBSTOR", "Start");
+			if (text.Equals("3"))
 			{
 				CSM.Get().AllowUSBAccess(bAllowAccess: false);
-				USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 4));
+				USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString("Enable_USB_Drives");
 			}
-			else if (text.Equals(df.cfj("", 1)))
+			else if (text.Equals("4"))
 			{
 				if (string.IsNullOrEmpty(LocalSettings._Password))
 				{
 					CSM.Get().AllowUSBAccess(bAllowAccess: true);
-					USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 6));
+					USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString("Disable_USB_Drives");
 				}
 				else if (OpenPassword(df.cfj("", 1)))
 				{
 					CSM.Get().AllowUSBAccess(bAllowAccess: true);
-					USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 8));
+					USBDriveToolStripMenuItem.Text = CurrentData.RM.GetString("Disable_USB_Drives");
 				}
 			}
 		}

@@ -143,15 +143,21 @@ namespace LandeRen.Tests.Jobs
         }
 
         [Fact]
-        public void The_USB_drive_menu_item_reaches_the_service_stand_in()
+        public void The_USB_drive_menu_item_blocks_then_allows_USB_storage_through_the_service()
         {
             LocalSettings._Password = null;
+            var usb = new System.Collections.Generic.List<string>();
             using (var main = new Main())
             {
-                main.USBDriveToolStripMenuItem.PerformClick();   // the designer wires it to USBDriveToolStripMenuItem_Click
+                foreach (string caption in new[] { "Enable_USB_Drives", "Disable_USB_Drives" })
+                {
+                    main.USBDriveToolStripMenuItem.PerformClick();   // the designer wires it to USBDriveToolStripMenuItem_Click
+                    Assert.Equal(CurrentData.RM.GetString(caption), main.USBDriveToolStripMenuItem.Text);
+                }
+                usb.AddRange(_stubs.Lines.Where(l => l.StartsWith("USB access")));
             }
             _stubs.UseService();   // Main's Dispose shuts CSM's client down
-            Assert.True(WaitFor(() => _stubs.Lines.Any(l => l.Contains("USB access blocked")), 10000));
+            Assert.Equal(new[] { "USB access blocked", "USB access allowed" }, usb);
         }
 
         [Fact]
