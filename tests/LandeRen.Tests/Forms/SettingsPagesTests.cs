@@ -14,14 +14,14 @@ namespace LandeRen.Tests.Forms
     public sealed class ServiceHostFixture : IDisposable
     {
         readonly Process _service;
+        internal readonly int Port = TestEnvironment.FreePort();
         readonly object _client = Client.GetValue(null);
         static readonly FieldInfo Client = typeof(CSM).GetField("_client", BindingFlags.NonPublic | BindingFlags.Static);
 
         public ServiceHostFixture()
         {
-            int port = TestEnvironment.FreePort();
-            _service = TestEnvironment.StandIn("ServiceHost", "--port " + port);
-            TestEnvironment.UseService(port);
+            _service = TestEnvironment.StandIn("ServiceHost", "--port " + Port);
+            TestEnvironment.UseService(Port);
         }
 
         public void Dispose()
@@ -35,6 +35,9 @@ namespace LandeRen.Tests.Forms
     public class SettingsPagesTests : IClassFixture<ServiceHostFixture>
     {
         static SettingsPagesTests() { TestEnvironment.Use(); LocalSettings.LoadSettingsIntoVariables(); LocalSettings._ScreenDPI = Utilities.GetScreenDPI(); }
+
+        // CSM on the stand-in again for each test (a Main's Dispose shuts its client down)
+        public SettingsPagesTests(ServiceHostFixture service) { TestEnvironment.UseService(service.Port); }
 
         // answers the message boxes the handler shows, as its user would, and keeps their texts
         static Timer Answer(List<string> shown)
@@ -205,26 +208,33 @@ namespace LandeRen.Tests.Forms
         }
 
         [Fact]
-        public void QuarantineDeleteRemovesTheItemAndItsFile()
+        public void QuarantineRestoreThenDeleteRemovesTheOtherItemAndItsFile()
         {
-            var item = Item(NewPath());
-            CurrentData.WriteToQuarantineLog(item);
-            string file = CurrentData.QuarantinePath + item.ProcessName + ".quarantine";
+            CurrentData.ClearQuarantineLog();   // the two are the page's rows, the restored one first
             Directory.CreateDirectory(CurrentData.QuarantinePath);
-            File.WriteAllText(file, "MZ");
+            var items = new[] { Item(NewPath()), Item(NewPath()) };
+            foreach (var item in items)
+            {
+                CurrentData.WriteToQuarantineLog(item);
+                File.WriteAllText(CurrentData.QuarantinePath + item.ProcessName + ".quarantine", "MZ");
+            }
+            string file = CurrentData.QuarantinePath + items[1].ProcessName + ".quarantine";
             using (var settings = new Settings(11))
             {
                 settings.Show();
-                RightClick(settings.dgvQuarantine, settings.dgvQuarantine.Rows.Cast<DataGridViewRow>().Single(r => item.ProcessPath.Equals(r.Cells["Summary"].Value)));
                 var shown = new List<string>();
                 using (Answer(shown))
-                    settings.CellDeleteQuarantineToolStripMenuItem.PerformClick();
-                settings.mnuQuarantine.Close();
+                    foreach (var (item, menu) in new[] { (items[0], settings.CellRestoreQuarantineToolStripMenuItem), (items[1], settings.CellDeleteQuarantineToolStripMenuItem) })
+                    {
+                        RightClick(settings.dgvQuarantine, settings.dgvQuarantine.Rows.Cast<DataGridViewRow>().Single(r => item.ProcessPath.Equals(r.Cells["Summary"].Value)));
+                        menu.PerformClick();
+                        settings.mnuQuarantine.Close();
+                    }
 
                 Assert.NotEmpty(shown);
                 Assert.False(File.Exists(file));
-                Assert.DoesNotContain(CurrentData.GetQuarantineLogTable().Rows.Cast<System.Data.DataRow>(), r => Convert.ToString(r["ProcessPath"]) == item.ProcessPath);
-                Assert.DoesNotContain(item.ProcessPath, Listed(settings.dgvQuarantine, "Summary"));
+                Assert.DoesNotContain(CurrentData.GetQuarantineLogTable().Rows.Cast<System.Data.DataRow>(), r => items.Any(i => i.ProcessPath == Convert.ToString(r["ProcessPath"])));
+                Assert.Empty(Listed(settings.dgvQuarantine, "Summary").Intersect(items.Select(i => i.ProcessPath)));
             }
         }
     }

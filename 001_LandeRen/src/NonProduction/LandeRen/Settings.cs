@@ -510,6 +510,8 @@ namespace CyberLock
                     DataGridViewColumn ratcol = this.dgvQuarantine.SortedColumn;
                     SortOrder ratsort = this.dgvQuarantine.SortOrder;
 
+                    // bound afresh with no current cell, as when the page loads (Mono's grid writes the old current cell's value into the new row)
+                    this.dgvQuarantine.CurrentCell = null;
                     _QuarantineBindingSource.DataSource = CurrentData.GetQuarantineLogTable();
                     _QuarantineBindingSource.ResetBindings(false);
                     _QuarantineBindingSource.CurrencyManager.Refresh();
