@@ -5,6 +5,8 @@
  * here, so no window is in the foreground: it answers NULL (FullScreenDetector then answers "not full screen").
  * AnimateWindow, the slide-in MiniPrompt's Load (FormSlideEffect) makes before it starts its countdown: the form
  * is already shown by WinForms, so it only answers success (TRUE).
+ * FindWindowW, SrvRequestDispatcher.KillProcessByTitle's search for a blocked program's window (NativeMethods'
+ * FindWindow, CharSet.Unicode): there are no Win32 windows here, so it finds none and answers NULL.
  * Every other user32 call still finds no entry point and takes the app's own error path.
  */
 #include <stddef.h>
@@ -17,4 +19,9 @@ void *GetForegroundWindow(void)
 int AnimateWindow(void *hWnd, unsigned int dwTime, unsigned int dwFlags)
 {
     return 1;
+}
+
+void *FindWindowW(const unsigned short *lpClassName, const unsigned short *lpWindowName)
+{
+    return NULL;
 }
