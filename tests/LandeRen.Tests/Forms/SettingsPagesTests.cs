@@ -79,7 +79,7 @@ namespace LandeRen.Tests.Forms
         [Fact]
         public void BasicPageFillsItsDropdownsAndStoresTheChosenModeAndPosture()
         {
-            var main = new Main();   // left undisposed: its Dispose shuts the fixture's service client
+            using (var main = new Main())
             using (var settings = new Settings(1))
             {
                 settings.Show();
@@ -254,7 +254,7 @@ namespace LandeRen.Tests.Forms
                 settings.btnSetPassword.PerformClick();
                 Assert.Equal("pw", VSSettings.GetStringItem("Password"));
             }
-            var main = new Main();   // left undisposed: its Dispose shuts the fixture's service client
+            using (var main = new Main())
             {
                 var answers = new Queue<string>(new[] { "", "guess", "pw" });
                 var accepted = new List<bool>();
