@@ -126,6 +126,26 @@ namespace LandeRen.Tests.Decisions
             Assert.True(Logged(path));
         }
 
+        // The Rules page's Create on a recent item: the user picks Allowed and the first mode, leaves out signature and
+        // ElneNor, clicks "Done"; the stored rule answers the process's next start.
+        [Fact]
+        public void ARuleMadeInTheRulesWizardAllowsItsProcessWithoutAPrompt()
+        {
+            string path = NewFile("alpha.exe");
+            LocalSettings._CurrentRuleset = "t-" + Guid.NewGuid().ToString("N");
+            var recent = new ProcessItem(DateTime.Now, "user", "", 1, 10, "alpha.exe", path, "", "", path, 0, 1, "parent.exe", @"c:\lr-decisions\parent.exe", 0, 0, 0, 0, 0, 0, 0, "", 0, 0, 0, 0);
+            using (var w = new RulesWizard(new ProcessContainer { ruleAction = "Ignore", newProcess = recent }, null))
+            {
+                w.Show();
+                w.cbbAction.SelectedIndex = 0;
+                w.cbbCyberLockMode.SelectedIndex = 0;
+                w.txtRulePath.Text = @"c:\lr-decisions";   // the folder it fills in is empty under Mono (no Windows paths)
+                w.cbDigitalSignature.Checked = w.cbElneNor.Checked = false;
+                w.GetType().GetMethod("pnDone_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(w, new object[] { w, EventArgs.Empty });
+            }
+            Assert.True(Answer(Dispatcher(), Ctx(path)));   // no Main: a prompt could not open
+        }
+
         [Fact]
         public void WhitelistedProcessReportedWithoutHashIsHashedAndAllowed()
         {

@@ -139,5 +139,19 @@ namespace LandeRen.Tests.Forms
                 settings.Close();
             }
         }
+
+        // a fresh install has no current ruleset: the wizard's rule goes to the default one, where its row's Delete finds it
+        [Fact]
+        public void ARuleMadeBeforeAnyRulesetIsChosenIsDeletedByItsRow()
+        {
+            var rule = AddRule("");
+            using (var settings = Open())
+            {
+                Rows(settings).Single().btnDeleteRule.PerformClick();
+                Assert.Null(Stored(rule.RulePath));
+                Assert.Empty(Rows(settings));
+                settings.Close();
+            }
+        }
     }
 }

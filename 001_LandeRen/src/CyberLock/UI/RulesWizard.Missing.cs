@@ -19,7 +19,7 @@ namespace CyberLock
             pnRulesWizard.BackgroundImage = Resources.bluerules;
         }
 
-        // Edit mode: the rule's path and toggles into the controls (RulesItem fields in the order SetRuleValues writes them).
+        // Edit mode: the rule's path, toggles and mode into the controls (RulesItem fields in the order SetRuleValues writes them).
         private void RefreshRuleType()
         {
             txtRulePath.Text = editRuleItem.RulePath;
@@ -36,6 +36,7 @@ namespace CyberLock
             cbAllDigitalSignatures.Checked = editRuleItem.AllDigitalSignatures == 1;
             cbOverrideElneNor.Checked = editRuleItem.OverrideElneNor == 1;
             cbOverrideCustomFolders.Checked = editRuleItem.OverrideCustomFolders == 1;
+            cbbCyberLockMode.Text = CurrentData.RM.GetString("CbbCyberLockModeValue" + (editRuleItem.LandeRenMode + 1));
             if (editRuleItem.ElneNorValue >= tbElneNor.Minimum && editRuleItem.ElneNorValue <= tbElneNor.Maximum)
             {
                 tbElneNor.Value = Convert.ToInt32(editRuleItem.ElneNorValue);

@@ -14,6 +14,11 @@ namespace CyberLock
 		internal RulesWizard(ProcessContainer _VariableContainer, RulesItem _RuleItem)
 		{
 			this.utilities = new Utilities();
+			if (string.IsNullOrEmpty(LocalSettings._CurrentRuleset))
+			{
+				LocalSettings._CurrentRuleset = CurrentData.RM.GetString("Str60");
+				VSSettings.SetStringItem("CurrentRuleset", LocalSettings._CurrentRuleset);
+			}
 			this.currentRuleset = LocalSettings._CurrentRuleset;
 			this.currentRuleIndex = CurrentData.GetCurrentRuleIndex(LocalSettings._CurrentRuleset);
 			this.signerName = string.Empty;
@@ -33,11 +38,11 @@ namespace CyberLock
 						if (!string.IsNullOrEmpty(this.newProcess.ProcessPath))
 						{
 							this.cbbRuleType.Text = CurrentData.RM.GetString(df.cfj("ProcessFolder_Text", 8));
-							this.ruleType = df.cfj("File", 2);
+							this.ruleType = NewProcessHandler.CyberLockRuleType.Folder;
 							this.txtRulePath.Text = Path.GetDirectoryName(this.newProcess.ProcessPath);
 						}
-						this.cbbAction.Text = CurrentData.RM.GetString(df.cfj("Lock", 2));
-						this.ruleAction = df.cfj("Lock", 5);
+						this.cbbAction.Text = CurrentData.RM.GetString(NewProcessHandler.CyberLockRuleAction.Allow_);
+						this.ruleAction = NewProcessHandler.CyberLockRuleAction.Allow_;
 					}
 					else if (this.ruleAction.Equals(df.cfj("Lock", 2)))
 					{
@@ -85,7 +90,7 @@ namespace CyberLock
 					{
 						this.editRuleItem = _RuleItem;
 						this.ruleAction = this.editRuleItem.Action;
-						if (this.ruleAction != df.cfj("Lock", 5))
+						if (this.ruleAction != NewProcessHandler.CyberLockRuleAction.Allow_)
 						{
 							this.pnRulesWizard.BackgroundImage = Resources.redrules;
 						}
@@ -99,17 +104,17 @@ namespace CyberLock
 				}
 				this.cbbAction.Items.AddRange(new object[]
 				{
-					CurrentData.RM.GetString(df.cfj("Lock", 7)),
-					CurrentData.RM.GetString(df.cfj("Lock", 2)),
-					CurrentData.RM.GetString(df.cfj("Lock", 7))
+					CurrentData.RM.GetString(NewProcessHandler.CyberLockRuleAction.Allow_),
+					CurrentData.RM.GetString(NewProcessHandler.CyberLockRuleAction.Block_Silently),
+					CurrentData.RM.GetString(NewProcessHandler.CyberLockRuleAction.Block_Silently)
 				});
 				this.cbbCyberLockMode.Items.AddRange(new object[]
 				{
-					CurrentData.RM.GetString(df.cfj("New_File_Rule_Setting", 5)),
-					CurrentData.RM.GetString(df.cfj("New_File_Rule_Setting", 4)),
-					CurrentData.RM.GetString(df.cfj("New_File_Rule_Setting", 5)),
-					CurrentData.RM.GetString(df.cfj("New_File_Rule_Setting", 4)),
-					CurrentData.RM.GetString(df.cfj("Lock", 2))
+					CurrentData.RM.GetString("CbbCyberLockModeValue2"),
+					CurrentData.RM.GetString("CbbCyberLockModeValue3"),
+					CurrentData.RM.GetString("CbbCyberLockModeValue4"),
+					CurrentData.RM.GetString("CbbCyberLockModeValue5"),
+					CurrentData.RM.GetString("CbbCyberLockModeValue6")
 				});
 				this.cbbWhitelistCloudResult.Items.AddRange(new object[]
 				{

@@ -196,7 +196,7 @@ namespace CyberLock
                     if (cbElneNor.Checked)
                     {
                         ElneNor = CurrentData.RM.GetString(_str) + _pre;
-                        if (ruleAction == _map || ruleAction == _bac)
+                        if (ruleAction == NewProcessHandler.CyberLockRuleAction.Block_Silently)
                         {
                             ElneNor = CurrentData.RM.GetString(_skim) + _pre;
                         }
@@ -261,15 +261,15 @@ namespace CyberLock
 
                     if (cbbAction.SelectedIndex == 1)
                     {
-                        cbbAction.Text = CurrentData.RM.GetString(_skim);
-                        ruleAction = _map;
+                        cbbAction.Text = CurrentData.RM.GetString(NewProcessHandler.CyberLockRuleAction.Block_Silently);
+                        ruleAction = NewProcessHandler.CyberLockRuleAction.Block_Silently;
                     }
                     else
                     {
                         if (cbbAction.SelectedIndex == 2)
                         {
-                            cbbAction.Text = CurrentData.RM.GetString(_book);
-                            ruleAction = _bac;
+                            cbbAction.Text = CurrentData.RM.GetString(NewProcessHandler.CyberLockRuleAction.Block_Silently);
+                            ruleAction = NewProcessHandler.CyberLockRuleAction.Block_Silently;
                         }
                     }
                 }
@@ -279,8 +279,8 @@ namespace CyberLock
                     pnRulesWizard.BackgroundImage = (System.Drawing.Image)CyberLock.Properties.Resources.bluerules;
                     lbElneNorLessMoreThan.Text = CurrentData.RM.GetString(_skim) + _buank;
                     cbOverrideElneNor.Visible = true;
-                    cbbAction.Text = CurrentData.RM.GetString(_bac);
-                    ruleAction = _pre;
+                    cbbAction.Text = CurrentData.RM.GetString(NewProcessHandler.CyberLockRuleAction.Allow_);
+                    ruleAction = NewProcessHandler.CyberLockRuleAction.Allow_;
                 }
 
                 tbElneNor.Location = new System.Drawing.Point((int)(lbElneNorLessMoreThan.Left + lbElneNorLessMoreThan.Width + 5), tbElneNor.Top);

@@ -41,23 +41,23 @@ namespace CyberLock
                 {
                     rulePath = txtRulePath.Text;
                 }
-                if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.ft)))
+                if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue2")))
                 {
                     elementHeight = 1;
                 }
-                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fv)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue3")))
                 {
                     elementHeight = 2;
                 }
-                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fo)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue4")))
                 {
                     elementHeight = 3;
                 }
-                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fp)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue5")))
                 {
                     elementHeight = 4;
                 }
-                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fu)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue6")))
                 {
                     elementHeight = 5;
                 }
@@ -179,23 +179,23 @@ namespace CyberLock
                     selectedRuleIndex = 0;
                 }
                 rulePath = txtRulePath.Text;
-                if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fn)))
+                if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue2")))
                 {
                     elementHeight = 1;
                 }
-                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fy)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue3")))
                 {
                     elementHeight = 2;
                 }
-                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fv)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue4")))
                 {
                     elementHeight = 3;
                 }
-                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.fu)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue5")))
                 {
                     elementHeight = 4;
                 }
-                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString(Local.ft)))
+                else if (cbbCyberLockMode.Text.Equals(CurrentData.RM.GetString("CbbCyberLockModeValue6")))
                 {
                     elementHeight = 5;
                 }
