@@ -43,6 +43,9 @@ namespace LandeRen.Tests
             Storage.InitializeCustomFoldersFileSchema(CurrentData._customFoldersFileName);
             Storage.InitializeRulesFileSchema(CurrentData._rulesFileName);
             Storage.InitializeSignersFileSchema(CurrentData._signersFileName);
+            // the machine's identity, as stored once Settings' Load has asked the service for it: test classes without the service open Settings too
+            VSSettings.SetStringItem("MachineName", Environment.MachineName);
+            VSSettings.SetStringItem("GUID", "test-machine");
         }
 
         internal static void Use() { }

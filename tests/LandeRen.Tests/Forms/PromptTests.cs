@@ -75,6 +75,7 @@ namespace LandeRen.Tests.Forms
             string folder = Path.GetTempPath() + "wizard-" + Guid.NewGuid().ToString("N");
             var vc = NewProcess("app.exe", folder + "/app.exe");
             vc.ruleAction = "Ignore";
+            LocalSettings._CurrentRuleset = "t-" + Guid.NewGuid().ToString("N");   // not the default ruleset the Rules page tests empty
             using (var w = new RulesWizard(vc, null))
             {
                 w.Show();
