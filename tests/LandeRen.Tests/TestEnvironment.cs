@@ -46,6 +46,8 @@ namespace LandeRen.Tests
             // the machine's identity, as stored once Settings' Load has asked the service for it: test classes without the service open Settings too
             VSSettings.SetStringItem("MachineName", Environment.MachineName);
             VSSettings.SetStringItem("GUID", "test-machine");
+            LocalSettings._MachineName = Environment.MachineName;   // and as Main_Load reads it, before any test class loads the settings
+            LocalSettings._GUID = "test-machine";
         }
 
         internal static void Use() { }
