@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.ServiceModel;
 using System.Threading;
+using System.Windows.Forms;
 using CyberLock;
 using CyberLock.LandeRenService;
 using Xunit;
@@ -48,6 +49,9 @@ namespace LandeRen.Tests
             VSSettings.SetStringItem("GUID", "test-machine");
             LocalSettings._MachineName = Environment.MachineName;   // and as Main_Load reads it, before any test class loads the settings
             LocalSettings._GUID = "test-machine";
+            // as Program.Main joins the app: an exception on the UI thread is logged by Program's handler (Mono's default, with none, closes every open form)
+            Application.ThreadException += (ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(ThreadExceptionEventHandler),
+                typeof(Main).Assembly.GetType("CyberLock.Program").GetMethod("Application_ThreadException", BindingFlags.NonPublic | BindingFlags.Static));
         }
 
         internal static void Use() { }
