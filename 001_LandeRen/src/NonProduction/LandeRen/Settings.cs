@@ -563,6 +563,7 @@ namespace CyberLock
                         var ratsort = this.dgvWhitelist.SortOrder;
 
                         this.dgvWhitelist.SuspendLayout();
+                        this.dgvWhitelist.CurrentCell = null;   // Mono's grid ends the current cell's edit on the emptied list when unbound, and throws
 
                         _WhitelistBindingSource.DataSource = null;
                         _WhitelistBindingSource.DataSource = CurrentData._whitelistStorage.GetAllProcessesTable();
