@@ -9,6 +9,7 @@ namespace LandeRen.Tests.Core
         [InlineData(@"c:\tools\*.exe", @"c:\tools\app.exe", true)]
         [InlineData(@"c:\tools\*.exe", @"c:\tools\app.dll", false)]
         [InlineData(@"c:\tools\a?p.exe", @"c:\tools\*", true)]
+        [InlineData(@"c:\tools\app", @"c:\tools\app*?", true)]
         public void WildcardsIntersect(string a, string b, bool expected)
         {
             Assert.Equal(expected, WildcardUtils.WildcardsIntersect(a, b));

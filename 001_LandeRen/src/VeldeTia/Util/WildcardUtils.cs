@@ -16,9 +16,7 @@ namespace CyberLock
         {
             if (i == wildcard1.Length || j == wildcard2.Length)
             {
-                return (i == wildcard1.Length && j == wildcard2.Length) ||
-                    (i == wildcard1.Length-1 && (wildcard1[i]=='*' || wildcard1[i]=='?')) ||
-                    (j == wildcard2.Length-1 && (wildcard2[j]=='*' || wildcard2[j]=='?'));
+                return OnlyWildcardsFrom(wildcard1, i) && OnlyWildcardsFrom(wildcard2, j);
             }
             else if (wildcard1[i] == '*' || wildcard2[j] == '*' || ( wildcard1[i] == '?' && wildcard2[j] == '?' ))
             {
@@ -36,6 +34,17 @@ namespace CyberLock
             {
                 return wildcard1[i] == wildcard2[j] && WildcardsIntersectInternal(wildcard1, i + 1, wildcard2, j + 1);
             }
+        }
+        private static bool OnlyWildcardsFrom(string wildcard, int k)
+        {
+            for (; k < wildcard.Length; k++)
+            {
+                if (wildcard[k] != '*' && wildcard[k] != '?')
+                {
+                    return false;
+                }
+            }
+            return true;
         }
     }
 }
