@@ -1,5 +1,5 @@
 // STAND-IN, not the product's code: the LandeRen cloud server, as the client library LandeRen.API
-// (003_LandeRenAPI: LandeRenApi and SignalRService) calls it, on http://127.0.0.1:<port>:
+// (LandeRen.API/: LandeRenApi and SignalRService) calls it, on http://127.0.0.1:<port>:
 //  - REST under /api/v3/ (account/login, account/loginfree, the account data, endpoints/, devices/{id}/...,
 //    endpoints/{id}/analyze and /commands, log, updates/{id}/latest);
 //  - the SignalR 2 hub "LandeRenHub" at <base>/signalr/signalr (the client's HubConnection(base + "/signalr")

@@ -1,8 +1,8 @@
 // STAND-IN, not the product's code: the service side of the two WCF contracts that the LandeRen Windows
 // service serves to the GUI. Names, namespaces and actions are copied from the client's declarations in
-// 001_LandeRen/src: CyberLock_Fixed_1.cs (IDriverCommunicationService, its callback, ICyberLock),
-// LanroTor/DriverComm.cs (ProcessCreationCtx), source_code/.../DriverAPI/DriverCommunicationService.cs
-// (ProcessInfo), LandeRen/DriverAPI/LandeRenService.cs (ProcessIdentity) and CyberLock_Fixed_2.cs
+// LandeRen/: ServiceContracts.cs (IDriverCommunicationService, its callback, ICyberLock),
+// DriverCommService/DriverComm.cs (ProcessCreationCtx), DriverCommService/DriverCommunicationService.cs
+// (ProcessInfo), LandeRenService/LandeRenService.cs (ProcessIdentity) and SharedTypes.cs
 // (ProcessIdentityKind). If one of those attributes changes, change it here too, or the messages no longer match.
 using System.Runtime.Serialization;
 using System.ServiceModel;
