@@ -154,9 +154,9 @@ internal partial class Settings : Form
         {
             if (MessageBox.Show(CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621354)) + Environment.NewLine + Environment.NewLine + _CurrentText.Remove(_CurrentText.LastIndexOf(crypto.i6jLZDhCUtndF889(-554621354))), CurrentData.RM.GetString(crypto.i6jLZDhCUtndF889(-554621350)), MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-                _Flag2 = false;
+                _AttackChainsRefreshEnabled = false;
                 CurrentData.RemoveAttackChainItem(new AttackChainItem(DateTime.Now, null, null, _CurrentText, null));
-                _Flag2 = true;
+                _AttackChainsRefreshEnabled = true;
                 RefreshAttackChainsGrid();
                 dgvAttackChains.Focus();
             }

@@ -277,12 +277,12 @@ namespace CyberLock
 				}
 				if (MessageBox.Show(text, CurrentData.RM.GetString("v156"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-					_Flag4 = false;
+					_CommandLinesRefreshEnabled = false;
 					foreach (DataGridViewRow item2 in dgvCommandLines.SelectedRows)
 					{
 						CurrentData.RemoveCommandLineItem(new CommandLineItem(Convert.ToString(item2.Cells["commandRow"].Value), Convert.ToString(item2.Cells["commandActionRow"].Value), Convert.ToString(item2.Cells["fullPathRow"].Value), Convert.ToString(item2.Cells["userCommentRow"].Value), 0, string.Empty, string.Empty, string.Empty));
 					}
-					_Flag4 = true;
+					_CommandLinesRefreshEnabled = true;
 					RefreshCommandLines();
 					if (dgvCommandLines.RowCount > 0)
 					{
@@ -317,7 +317,7 @@ namespace CyberLock
 
 		private void BlockCommandLines_Click(object sender, EventArgs e)
 		{
-			_Flag4 = false;
+			_CommandLinesRefreshEnabled = false;
 			foreach (DataGridViewRow item in dgvCommandLines.SelectedRows)
 			{
 				string a = Convert.ToString(item.Cells["isBlockedRow"].Value);
@@ -326,13 +326,13 @@ namespace CyberLock
 					CurrentData.UpdateCommandLineAction(Convert.ToString(item.Cells["commandRow"].Value), a, "1", Convert.ToString(item.Cells["fullPathRow"].Value), Convert.ToString(item.Cells["userCommentRow"].Value));
 				}
 			}
-			_Flag4 = true;
+			_CommandLinesRefreshEnabled = true;
 			RefreshCommandLines();
 		}
 
 		private void AllowCommandLines_Click(object sender, EventArgs e)
 		{
-			_Flag4 = false;
+			_CommandLinesRefreshEnabled = false;
 			foreach (DataGridViewRow item in dgvCommandLines.SelectedRows)
 			{
 				string a = Convert.ToString(item.Cells["isBlockedRow"].Value);
@@ -341,7 +341,7 @@ namespace CyberLock
 					CurrentData.UpdateCommandLineAction(Convert.ToString(item.Cells["commandRow"].Value), a, "2", Convert.ToString(item.Cells["fullPathRow"].Value), Convert.ToString(item.Cells["userCommentRow"].Value));
 				}
 			}
-			_Flag4 = true;
+			_CommandLinesRefreshEnabled = true;
 			RefreshCommandLines();
 		}
 

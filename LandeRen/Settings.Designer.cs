@@ -1590,7 +1590,7 @@ namespace CyberLock
             RefreshCommandLines();
             RefreshQuarantineGrid();
             // the pages whose lists are read by their own loaders: SiriusGPT's items, the custom folders' drive trees
-            if (_SettingsTabIndex == 13) LoadSiriusGPTList(_Flag10);
+            if (_SettingsTabIndex == 13) LoadSiriusGPTList(_HideBlockedSiriusItems);
             if (_SettingsTabIndex == 5 && LocalSettings._EnableCustomFolders) CreateTree();
         }
 

@@ -59,20 +59,20 @@ namespace CyberLock
                 }
                 return;
             }
-            if (this._Flag5)
+            if (this._SnapshotResetPending)
             {
                 LorviTo.ResetSnapshot();
                 CurrentData.SyncWhitelistToTheCloud();
                 CurrentData.ClearWhitelistCloudSyncPending();
-                this._Flag5 = false;
+                this._SnapshotResetPending = false;
                 return;
             }
-            if (!this._Flag6)
+            if (!this._SettingsCloudSavePending)
             {
                 return;
             }
             LorviTo.SaveSettingsToTheCloud();
-            this._Flag6 = false;
+            this._SettingsCloudSavePending = false;
         }
 
         private void workerThread_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
@@ -250,12 +250,12 @@ namespace CyberLock
                 }
                 else if (this._SettingsTabIndex == 13 && CurrentData._whitelistStorage.GetNotSafeItemsCount() > 0)
                 {
-                    this._Flag10 = true;
+                    this._HideBlockedSiriusItems = true;
                 }
 
                 this.LoadRuleset();
-                this._Size1 = new Size(base.Width, base.Height);
-                this._Location2 = new Point(base.Left, base.Top);
+                this._RestoreSize = new Size(base.Width, base.Height);
+                this._RestoreLocation = new Point(base.Left, base.Top);
                 if (LocalSettings._ScreenDPI >= 1.5)
                 {
                     this.pnBasic.Size = new Size(this.pnBasic.Width + 2, this.pnBasic.Height + 2);
@@ -267,8 +267,8 @@ namespace CyberLock
                     this.pnButtons.Width++;
                 }
 
-                this._Size2 = new Size(this.pnBasic.Width, this.pnBasic.Height);
-                this._Size3 = TextRenderer.MeasureText("erer", this.dgvAttackChains.DefaultCellStyle.Font);
+                this._RestoreBasicPanelSize = new Size(this.pnBasic.Width, this.pnBasic.Height);
+                this._ChainArrowIndent = TextRenderer.MeasureText("erer", this.dgvAttackChains.DefaultCellStyle.Font);
                 this._StringFormat.Alignment = StringAlignment.Near;
                 this._StringFormat.LineAlignment = StringAlignment.Center;
                 this.ShowFullScreen();
@@ -288,7 +288,7 @@ namespace CyberLock
 
         private void Settings_ClickMouseOver(object sender, EventArgs e)
         {
-            this._Flag11 = true;
+            this._FormLoaded = true;
             this.TopMost = false;
             this.cbbCyberLockMode.SelectionLength = 0;
             this.rjToggleButton1.Focus();

@@ -262,7 +262,7 @@ namespace CyberLock
                                 e.Graphics.DrawString("→", new Font(e.CellStyle.Font, FontStyle.Bold), ArrowHead, bounds, _StringFormat);
                             }
 
-                            bounds.X += _Size3.Width;
+                            bounds.X += _ChainArrowIndent.Width;
 
                             if (rownum == numrows)
                             {
@@ -300,7 +300,7 @@ namespace CyberLock
             {
                 if (_SettingsTabIndex == 4)
                 {
-                    if (_Flag2)
+                    if (_AttackChainsRefreshEnabled)
                     {
                         var ratcol = dgvAttackChains.SortedColumn;
                         var ratsort = dgvAttackChains.SortOrder;
@@ -391,7 +391,7 @@ namespace CyberLock
             {
                 if (_SettingsTabIndex == 10)
                 {
-                    if (_Flag4)
+                    if (_CommandLinesRefreshEnabled)
                     {
                         dgvCommandLines.SuspendLayout();
 
@@ -436,7 +436,7 @@ namespace CyberLock
             {
                 if (_SettingsTabIndex == 9)
                 {
-                    if (_Flag3)
+                    if (_UserLogRefreshEnabled)
                     {
                         DataGridViewColumn ratcol = this.dgvUserLog.SortedColumn;
                         SortOrder ratsort = this.dgvUserLog.SortOrder;
@@ -557,7 +557,7 @@ namespace CyberLock
             {
                 if (_SettingsTabIndex == 8)
                 {
-                    if (_Flag1)
+                    if (_WhitelistRefreshEnabled)
                     {
                         var ratcol = this.dgvWhitelist.SortedColumn;
                         var ratsort = this.dgvWhitelist.SortOrder;

@@ -38,9 +38,9 @@ namespace CyberLock
             else //Not MaximizedMode
             {
 
-                this.Location = _Location2;
-                this.Size = _Size1;
-                pnBasic.Size = _Size2;
+                this.Location = _RestoreLocation;
+                this.Size = _RestoreSize;
+                pnBasic.Size = _RestoreBasicPanelSize;
 
                 btnMaximize.BackgroundImage = Resources.maximizelight;
             }
@@ -256,7 +256,7 @@ namespace CyberLock
         {
             if (_SettingsTabIndex is 4) //Attack Chains mode
                 RefreshAttackChainsGrid();
-            if (_Flag12 && LocalSettings._EnableSiriusGPT)
+            if (_SiriusAnimationRunning && LocalSettings._EnableSiriusGPT)
             {
                 if (CurrentData._whitelistStorage.GetAnalyzingItemsCount() > 0)
                 {
@@ -266,7 +266,7 @@ namespace CyberLock
                         ScannerService.RunScheduledSnapshotScan();
                         if (_SettingsTabIndex == 13)
                         {
-                            LoadSiriusGPTList(_Flag10);
+                            LoadSiriusGPTList(_HideBlockedSiriusItems);
                         }
                         return;
                     }
@@ -277,7 +277,7 @@ namespace CyberLock
                     if (CurrentData.SnapshotScanRunning)
                         return;
 
-                    _Flag12 = false;
+                    _SiriusAnimationRunning = false;
                     StopSiriusAnimation();
                     btnWhitelist.Text = CurrentData.RM.GetString("Whitelist"); //Default
                     lbWhitelistCount.Text = CurrentData.WhiteListedItems.Count.ToString();
@@ -290,7 +290,7 @@ namespace CyberLock
                     //Refresh snapshot date if the SnapshotScanDetails are showing
                     if (_SettingsTabIndex == 13)
                     {
-                        LoadSiriusGPTList(_Flag10);
+                        LoadSiriusGPTList(_HideBlockedSiriusItems);
                         UpdateUnresolvedNotSafeItemsStatus();
                     }
 
@@ -304,7 +304,7 @@ namespace CyberLock
 
         private void StartSiriusAnimation()
         {
-            _Flag12 = true;
+            _SiriusAnimationRunning = true;
             tmSettingsOneSecondTimer.Enabled = true;
             if (_AIThinkingControl is null || _AIThinkingControl.IsDisposed)
             {

@@ -6,27 +6,27 @@ namespace CyberLock
     // Members of Settings that its pieces call and no piece defines, written from their callers.
     internal partial class Settings : Form
     {
-        // Dragging the borderless window by its top bar and buttons (_Flag8 = mouse down, _Location1 = grab point),
-        // as Form_MouseDown/Form_MouseMove/Form_MouseUp of LandeRen__source_/LandeRen/Forms/Settings.cs (left out).
+        // Dragging the borderless window by its top bar and buttons,
+        // as Form_MouseDown/Form_MouseMove/Form_MouseUp of LeftOut/LandeRen/LandeRen__source_/LandeRen/Forms/Settings.cs.
         private void MoveControlBox(MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
                 return;
-            _Flag8 = true;
-            _Location1 = new Point(e.X, e.Y);
+            _Dragging = true;
+            _DragOffset = new Point(e.X, e.Y);
         }
 
         private void MoveControlHandle()
         {
-            if (!_Flag8)
+            if (!_Dragging)
                 return;
             Point cursor = Cursor.Position;
-            Location = new Point(cursor.X - _Location1.X, cursor.Y - _Location1.Y);
+            Location = new Point(cursor.X - _DragOffset.X, cursor.Y - _DragOffset.Y);
         }
 
         private void UpForms()
         {
-            _Flag8 = false;
+            _Dragging = false;
         }
 
         // Called between OpenMiniPrompt and the file copy of the two backups: lets the mini prompt paint first.

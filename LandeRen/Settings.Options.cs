@@ -151,7 +151,7 @@ namespace CyberLock
 				if (LocalSettings._OfflineMode)
 				{
 					lbUnresolvedNotSafeItemsStatus.Text = CurrentData.RM.GetString(df.cfj(@"", 4));
-					if (!_Flag12)
+					if (!_SiriusAnimationRunning)
 					{
 						tmSettingsOneSecondTimer.Enabled  = false;
 					}
@@ -174,7 +174,7 @@ namespace CyberLock
 					lbUnresolvedNotSafeItemsStatus.Text = CurrentData.RM.GetString(df.cfj(@"", 1));
 					pbScanning.Visible  = false;
 					StopSiriusAnimation();
-					if (!_Flag12)
+					if (!_SiriusAnimationRunning)
 					{
 						tmSettingsOneSecondTimer.Enabled  = false;
 					}
@@ -225,16 +225,16 @@ namespace CyberLock
 		}
 		private void lbUnresolvedNotSafeItems_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (_Flag10)
+			if (_HideBlockedSiriusItems)
 			{
-				_Flag10 = false;
+				_HideBlockedSiriusItems = false;
 			}
 			else
 			{
-				_Flag10 = true;
+				_HideBlockedSiriusItems = true;
 			}
 
-			LoadSiriusGPTList(_Flag10);
+			LoadSiriusGPTList(_HideBlockedSiriusItems);
 		}
 		private void lbWindowsFirewall_MouseEnter(object sender, System.EventArgs e)
 		{
@@ -331,7 +331,7 @@ namespace CyberLock
 		}
 		private void UpdateNotify_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -341,7 +341,7 @@ namespace CyberLock
 		}
 		private void Messages_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -351,7 +351,7 @@ namespace CyberLock
 		}
 		private void DenyByDefault_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -361,7 +361,7 @@ namespace CyberLock
 		}
 		private void AllowByDigitalSignatureUntilReactivation_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -371,7 +371,7 @@ namespace CyberLock
 		}
 		private void USBSupport_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -381,7 +381,7 @@ namespace CyberLock
 		}
 		private void BrowserFocus_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -391,7 +391,7 @@ namespace CyberLock
 		}
 		private void AutoReactivate_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -401,7 +401,7 @@ namespace CyberLock
 		}
 		private void nudAutoReactivate_ValueChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -411,7 +411,7 @@ namespace CyberLock
 		}
 		private void AutoDeactivate_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -421,7 +421,7 @@ namespace CyberLock
 		}
 		private void nudAutoDeactivate_ValueChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -431,7 +431,7 @@ namespace CyberLock
 		}
 		private void NotifyIfVSisOFF_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -441,7 +441,7 @@ namespace CyberLock
 		}
 		private void nudNotifyIfVSisOFF_ValueChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -451,7 +451,7 @@ namespace CyberLock
 		}
 		private void AutoCleanTempFolders_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -461,7 +461,7 @@ namespace CyberLock
 		}
 		private void ScanChildProcesses_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -471,7 +471,7 @@ namespace CyberLock
 		}
 		private void AllowByParentID_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -481,7 +481,7 @@ namespace CyberLock
 		}
 		private void EnableAntiExploit_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -491,7 +491,7 @@ namespace CyberLock
 		}
 		private void DarkMode_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -512,7 +512,7 @@ namespace CyberLock
 		}
 		private void AutoPositionShield_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}

@@ -357,7 +357,7 @@ namespace CyberLock
 		{
 			try
 			{
-				if (!this._Flag11 || this.cbbSmartFirewall.SelectedIndex == -1)
+				if (!this._FormLoaded || this.cbbSmartFirewall.SelectedIndex == -1)
 				{
 					return;
 				}
@@ -387,7 +387,7 @@ namespace CyberLock
 
 		private void cbbUILanguage_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!this._Flag11 || this.cbbUILanguage.SelectedIndex == -1)
+			if (!this._FormLoaded || this.cbbUILanguage.SelectedIndex == -1)
 			{
 				return;
 			}

@@ -73,7 +73,7 @@ namespace CyberLock
                 {
                     cbbRuleset.Items.Add(ri.Ruleset);
                     cbbRulesetAlt.Items.Add(ri.Ruleset);
-                    _Flag7 = true;
+                    _UserRulesetAdded = true;
                 }
             }
 
@@ -156,7 +156,7 @@ namespace CyberLock
                 {
                     if (ri.Ruleset.Equals(cbbRuleset.Text))
                     {
-                        switch (_Index)
+                        switch (_RuleViewFilter)
                         {
                             case 1:
                                 if (ri.Action.Equals(""))

@@ -14,7 +14,7 @@ namespace CyberLock
 		{
 			try
 			{
-				if (!_Flag11 || cbbSecurityPosture.SelectedIndex == -1)
+				if (!_FormLoaded || cbbSecurityPosture.SelectedIndex == -1)
 				{
 					return;
 				}

@@ -216,16 +216,16 @@ namespace CyberLock
         {
 			if (e.Column.Index == 5)
             {
-                if (_Flag9)
+                if (_SortFileSizeDescending)
                 {
 					dgvSiriusGPT.Sort(dgvSiriusGPT.Columns[6], ListSortDirection.Descending);
-					_Flag9 = false;
+					_SortFileSizeDescending = false;
 				}
 				else
                 {
 					dgvSiriusGPT.Sort(dgvSiriusGPT.Columns[6], ListSortDirection.Ascending);
 
-					_Flag9 = true;
+					_SortFileSizeDescending = true;
 				}
             }
         }
@@ -398,7 +398,7 @@ namespace CyberLock
 			pnFileInsight.Visible = false;
 			lbFileInsightFileHashCopiedToClipboard.Visible = false;
 
-			LoadSiriusGPTList(_Flag10);
+			LoadSiriusGPTList(_HideBlockedSiriusItems);
 
 			ResizeSiriusGPTColumns();
 		}

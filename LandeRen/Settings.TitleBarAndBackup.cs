@@ -86,8 +86,8 @@ namespace CyberLock {
           _Main.OpenMiniPrompt(CurrentData.RM.GetString("rm181"));
           CurrentData.ResetWhiteListNow();
           CurrentData.RecentBlockedProcesses.Clear();
-          _Flag3 = false;
-          _Flag1 = false;
+          _UserLogRefreshEnabled = false;
+          _WhitelistRefreshEnabled = false;
           _Main.MiniPromptForm.lbMessage.Text = CurrentData.RM.GetString("rm181");
           CSM.Get().TakeSnapshot(LocalSettings._OfflineMode);
           CurrentData.InternetIsActive = Utilities.CheckForInternetConnection(3000);
@@ -114,9 +114,9 @@ namespace CyberLock {
         DeveloperLog.LogError("ResetWhitelist: " + ex.Message + " >> " + ex.StackTrace);
       }
       finally {
-        _Flag3 = true;
+        _UserLogRefreshEnabled = true;
         RefreshUserLog();
-        _Flag1 = true;
+        _WhitelistRefreshEnabled = true;
         RefreshWhitelistData();
       }
     }

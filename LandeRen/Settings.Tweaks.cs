@@ -7,7 +7,7 @@ namespace CyberLock
 	{
 		private void OnTopToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -17,7 +17,7 @@ namespace CyberLock
 
 		private void HideShieldinFullScreenToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -27,7 +27,7 @@ namespace CyberLock
 
 		private void EnableSandboxToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -52,9 +52,9 @@ namespace CyberLock
 				}
 				else
 				{
-					_Flag11 = false;
+					_FormLoaded = false;
 					rjToggleButton18.Checked = true;
-					_Flag11 = true;
+					_FormLoaded = true;
 					return;
 				}
 			}
@@ -79,16 +79,16 @@ namespace CyberLock
 				}
 				else
 				{
-					_Flag11 = false;
+					_FormLoaded = false;
 					rjToggleButton18.Checked = false;
-					_Flag11 = true;
+					_FormLoaded = true;
 				}
 			}
 		}
 
 		private void EnableSandboxButtonMalice(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -98,7 +98,7 @@ namespace CyberLock
 
 		private void EmailClientLinksToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -125,7 +125,7 @@ namespace CyberLock
 
 		private void cbbEmailClientLinks_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -136,7 +136,7 @@ namespace CyberLock
 
 		private void EnableCountdownTimerToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -146,7 +146,7 @@ namespace CyberLock
 
 		private void UserPromptDisplayTimenudSeconds_ValueChanged(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -156,7 +156,7 @@ namespace CyberLock
 
 		private void MakeShieldFlashToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -166,7 +166,7 @@ namespace CyberLock
 
 		private void NumberOfShieldFlashesnudNumberOfShieldFlashes_ValueChanged(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -176,7 +176,7 @@ namespace CyberLock
 
 		private void SimpleRightClickToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -186,7 +186,7 @@ namespace CyberLock
 
 		private void RequireCaptchaToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -207,7 +207,7 @@ namespace CyberLock
 
 		private void cbbSiriusGPTAutoAllow_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -218,7 +218,7 @@ namespace CyberLock
 
 		private void ShowSiriusGPTTrayIconToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -236,7 +236,7 @@ namespace CyberLock
 
 		private void SnapshotScanToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -265,7 +265,7 @@ namespace CyberLock
 
 		private void cbbSnapshotScanTimerInterval_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -276,7 +276,7 @@ namespace CyberLock
 
 		private void NotifyNotSafeItemsToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -286,7 +286,7 @@ namespace CyberLock
 
 		private void FirewallStatusToggle2(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -317,7 +317,7 @@ namespace CyberLock
 
 		private void cbbFirewallStatus_SelectedIndexChanged2(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -328,7 +328,7 @@ namespace CyberLock
 
 		private void DisableLeftClickToggle2(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -338,7 +338,7 @@ namespace CyberLock
 
 		private void ManagementConsolePasswordToggle2(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -348,7 +348,7 @@ namespace CyberLock
 
 		private void BackupWhitelistToggle2(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -359,7 +359,7 @@ namespace CyberLock
 
 		private void BackupSettingsToggle2(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -370,7 +370,7 @@ namespace CyberLock
 
 		private void OnPremiseWMC_TextChanged(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -401,7 +401,7 @@ namespace CyberLock
 
 		private void CustomProxyToggle(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -411,7 +411,7 @@ namespace CyberLock
 
 		private void txtProxyAddress_TextChanged(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -421,7 +421,7 @@ namespace CyberLock
 
 		private void txtProxyPort_TextChanged(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}
@@ -431,7 +431,7 @@ namespace CyberLock
 
 		private void cbbProxyType_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!_Flag11)
+			if (!_FormLoaded)
 			{
 				return;
 			}

@@ -343,7 +343,7 @@ namespace CyberLock
 
 				if (MessageBox.Show(text, CurrentData.RM.GetString("MsgBoxCaptionConfirm"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 				{
-					this._Flag1 = false;
+					this._WhitelistRefreshEnabled = false;
 
 					foreach (DataGridViewRow dataGridViewRow2 in this.dgvWhitelist.SelectedRows)
 					{
@@ -360,7 +360,7 @@ namespace CyberLock
 						CurrentData.MarkWhitelistCloudSyncPending();
 					}
 
-					this._Flag1 = true;
+					this._WhitelistRefreshEnabled = true;
 					this.RefreshWhitelistData();
 
 					// Restore selection if rows exist

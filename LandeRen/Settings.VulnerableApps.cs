@@ -296,7 +296,7 @@ namespace CyberLock
         {
             try
             {
-                if (!_Flag11 || cbbCyberLockMode.SelectedIndex == -1 || CurrentData.GetMode() == VSMode.Expired)
+                if (!_FormLoaded || cbbCyberLockMode.SelectedIndex == -1 || CurrentData.GetMode() == VSMode.Expired)
                 {
                     return;
                 }
