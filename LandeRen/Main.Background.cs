@@ -234,7 +234,7 @@ namespace CyberLock
             try
             {
                 int counter = 0;
-                while (!_stateFlag13)
+                while (!_isClosing)
                 {
                     Thread.Sleep(500);
                     VSMode mode = CurrentData.GetMode();
@@ -265,7 +265,7 @@ namespace CyberLock
                         else
                             AutoToggle(mode);
 
-                        if (counter % 5 == 0 && !LocalSettings._FirstRun && !LocalSettings._DisableMainOnTop && CurrentData.RecentBlockedProcesses.Count == 0 && !_stateFlag6)
+                        if (counter % 5 == 0 && !LocalSettings._FirstRun && !LocalSettings._DisableMainOnTop && CurrentData.RecentBlockedProcesses.Count == 0 && !_exitRequested)
                         {
                             if (InvokeRequired)
                                 BeginInvoke(new MainOnTopDelegate(MainOnTop));
@@ -296,7 +296,7 @@ namespace CyberLock
                 int ticks = 0;
                 int intervals = 0;
 
-                while (!_stateFlag13)
+                while (!_isClosing)
                 {
                     Thread.Sleep(5000);
 
@@ -367,7 +367,7 @@ namespace CyberLock
                 {
                     if (mode == VSMode.SmartOFF)
                     {
-                        if (LocalSettings._USBSupport && _stateCounter1 > 0 && !LocalSettings._ManuallyDeactivatedUSB)
+                        if (LocalSettings._USBSupport && _usbDriveCount > 0 && !LocalSettings._ManuallyDeactivatedUSB)
                         {
                             SetMode(VSMode.SmartON);
                         }
@@ -384,7 +384,7 @@ namespace CyberLock
                     {
                         if (!LocalSettings._StayActive & !Utilities.BrowserProcessIsRunning())
                             SetMode(VSMode.SmartOFF);
-                        else if (LocalSettings._USBSupport && _stateCounter1 > 0 && !pbShieldProgressBar.Visible)
+                        else if (LocalSettings._USBSupport && _usbDriveCount > 0 && !pbShieldProgressBar.Visible)
                             lbUSB.Visible = true;
                     }
                     else if (mode == VSMode.AlwaysOFF)
@@ -393,9 +393,9 @@ namespace CyberLock
                             SetMode(VSMode.AlwaysON);
                     }
                 }
-                else if (LocalSettings._BrowserFocus & !LocalSettings._UserClickedNo & !_stateFlag8)
+                else if (LocalSettings._BrowserFocus & !LocalSettings._UserClickedNo & !_browserFocusPromptOpen)
                 {
-                    _stateFlag8 = true;
+                    _browserFocusPromptOpen = true;
 
                     if (CurrentData.IsATogglingWebApp(Utilities.GetForegroundProcessName().ToLower()))
                     {
@@ -422,7 +422,7 @@ namespace CyberLock
                         }
                     }
 
-                    _stateFlag8 = false;
+                    _browserFocusPromptOpen = false;
                 }
             }
             catch (Exception ex)

@@ -142,11 +142,11 @@ namespace CyberLock
 		protected override void WndProc(ref System.Windows.Forms.Message m)
 		{
 			VSMode mode = CurrentData.GetMode();
-			if (m.Msg == this._numericSetting)
+			if (m.Msg == this._wmDeviceChange)
 			{
 				if (LocalSettings._USBSupport && m.WParam == new IntPtr(32768))
 				{
-					this._stateCounter1++;
+					this._usbDriveCount++;
 					LocalSettings._ManuallyDeactivatedUSB = false;
 					LocalSettings._StayActive = true;
 					if (mode == VSMode.SmartOFF)
@@ -160,11 +160,11 @@ namespace CyberLock
 				}
 				else if (m.WParam == new IntPtr(32772))
 				{
-					if (this._stateCounter1 > 0)
+					if (this._usbDriveCount > 0)
 					{
-						this._stateCounter1--;
+						this._usbDriveCount--;
 					}
-					if (this._stateCounter1 == 0)
+					if (this._usbDriveCount == 0)
 					{
 						LocalSettings._ManuallyDeactivatedUSB = true;
 						LocalSettings._StayActive = false;
@@ -317,7 +317,7 @@ namespace CyberLock
 		private void ExpandingToolStripMenuItem_MouseUp(object sender, MouseEventArgs e)
 		{
 			this.ContextMenuStrip1.Opacity = 0.0;
-			this._stateFlag12 = false;
+			this._allowMenuClose = false;
 			this.ExpandingToolStripMenuItem.Visible = false;
 			this.ModeToolStripMenuItem.Visible = true;
 			this.ALWAYSONModeToolStripMenuItem.Visible = true;

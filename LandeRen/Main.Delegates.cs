@@ -35,12 +35,12 @@ namespace CyberLock
 
         private bool aqr()
         {
-            return _stateFlag13;
+            return _isClosing;
         }
 
         private bool aqs()
         {
-            return _stateFlag13;
+            return _isClosing;
         }
 
         private void aqt()

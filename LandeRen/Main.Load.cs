@@ -367,10 +367,10 @@ namespace CyberLock
                 SystemEvents.PowerModeChanged += OnPowerModeChanged;
                 SystemEvents.SessionEnding += SystemEvents_SessionEnding;
                 SystemEvents.DisplaySettingsChanged += SystemEvents_DisplaySettingsChanged;
-                _primaryTimer.Elapsed += ReactivateTimerElapsed;
-                _secondaryTimer.Elapsed += NotifyTimerElapsed;
-                _tertiaryTimer.Elapsed += SingleMouseClickTimeTick;
-                _tertiaryTimer.Interval = 100;
+                _reactivateTimer.Elapsed += ReactivateTimerElapsed;
+                _notifyOffTimer.Elapsed += NotifyTimerElapsed;
+                _clickTimer.Elapsed += SingleMouseClickTimeTick;
+                _clickTimer.Interval = 100;
 
                 //This is a security fix, we does not want user to be in Safe Mode on start
 

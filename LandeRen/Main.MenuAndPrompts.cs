@@ -144,7 +144,7 @@ namespace CyberLock
 
 		private void ExitToolStripMenuItem_Click(object c, EventArgs e)
 		{
-			_stateFlag6 = true;
+			_exitRequested = true;
 			if (string.IsNullOrEmpty(LocalSettings._Password))
 			{
 				if (LocalSettings._RequireCaptcha)
@@ -163,7 +163,7 @@ namespace CyberLock
 					Close();
 					return;
 				}
-				_stateFlag6 = false;
+				_exitRequested = false;
 			}
 			else if (OpenPassword(df.cfj("", 6)))
 			{
@@ -221,8 +221,8 @@ namespace CyberLock
 
 		private void ContextMenuStrip1_Closing(object c, ToolStripDropDownClosingEventArgs e)
 		{
-			e.Cancel = !_stateFlag12;
-			_stateFlag12 = true;
+			e.Cancel = !_allowMenuClose;
+			_allowMenuClose = true;
 		}
 
 		private void ContextMenuStrip1_Closed(object c, ToolStripDropDownClosedEventArgs e)

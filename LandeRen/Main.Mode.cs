@@ -25,9 +25,9 @@ namespace CyberLock
                 if(Convert.ToInt32(LocalSettings._OSVersion) < 10)
                 {
                     int num = (int)NativeMethods.FindWindow(null, df.cfj("QJ>v\u0003c\n\u0015|\bQJ>v\u0017QJ>v?/Q\u0015|\nc%\u000fvv2&.,%60{n1!QJ>v\u0003c\b'\"8?Y/?>$tv{,8,>b~g+*%y~",3));
-                    if((num != 0) & !this._stateFlag7)
+                    if((num != 0) & !this._conflictingWindowHandled)
                     {
-                        this._stateFlag7 = true;
+                        this._conflictingWindowHandled = true;
                         if(mode == VSMode.SmartON || mode == VSMode.AlwaysON)
                         {
                             if(MessageBox.Show(new Form
@@ -49,15 +49,15 @@ namespace CyberLock
                     }
                     if(num == 0)
                     {
-                        this._stateFlag7 = false;
+                        this._conflictingWindowHandled = false;
                     }
                 }
                 else
                 {
                     int num2 = (int)NativeMethods.FindWindow(null, df.cfj("QJ>v\u0003c\n\u0015|\bQJ>v\u0017QJ>v?/Q\u0015|\nc%\u000fvv2&.,%60{n1!QJ>v\u0003c\b'\"8?Y/?>$tv{,8,>b~g+*%y|;{2k+\"2%G.g%$4*4lz<&${c}r?&)}K0018=~$68",5));
-                    if((num2 != 0) & !this._stateFlag7)
+                    if((num2 != 0) & !this._conflictingWindowHandled)
                     {
-                        this._stateFlag7 = true;
+                        this._conflictingWindowHandled = true;
                         if(mode == VSMode.SmartON || mode == VSMode.AlwaysON)
                         {
                             if(MessageBox.Show(new Form
@@ -79,7 +79,7 @@ namespace CyberLock
                     }
                     if(num2 == 0)
                     {
-                        this._stateFlag7 = false;
+                        this._conflictingWindowHandled = false;
                     }
                 }
             }
@@ -169,7 +169,7 @@ namespace CyberLock
 
         internal void UpdateUIForModeChange(VSMode currentMode)
         {
-            if(this._stateFlag13)
+            if(this._isClosing)
             {
                 return;
             }

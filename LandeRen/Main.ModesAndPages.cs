@@ -218,15 +218,15 @@ namespace CyberLock
 			{
 				if (e.Button == MouseButtons.Left)
 				{
-					if (this._stateFlag9)
+					if (this._awaitingFirstClick)
 					{
-						this._stateFlag9 = false;
-						this._tertiaryTimer.Start();
+						this._awaitingFirstClick = false;
+						this._clickTimer.Start();
 					}
-					else if (this._stateCounter3 < SystemInformation.DoubleClickTime)
+					else if (this._clickElapsedMs < SystemInformation.DoubleClickTime)
 					{
-						this._stateFlag10 = true;
-						this._stateFlag9 = true;
+						this._doubleClickDetected = true;
+						this._awaitingFirstClick = true;
 					}
 				}
 			}

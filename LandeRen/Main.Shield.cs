@@ -125,7 +125,7 @@ namespace CyberLock
 				{
 					this.OfflineModeToolStripMenuItem.Text = CurrentData.RM.GetString(df.cfj("", 1));
 				}
-				if (!LocalSettings._USBSupport || this._stateCounter1 <= 0 || this.pbShieldProgressBar.Visible)
+				if (!LocalSettings._USBSupport || this._usbDriveCount <= 0 || this.pbShieldProgressBar.Visible)
 				{
 					this.lbUSB.Visible = false;
 				}
@@ -198,9 +198,9 @@ namespace CyberLock
 		{
 			checked
 			{
-				if (this._stateFlag1)
+				if (this._isDraggingShield)
 				{
-					this._stateFlag2 = true;
+					this._shieldWasDragged = true;
 					this.Left = Cursor.Position.X - LocalSettings._FormLeft;
 					this.Top = Cursor.Position.Y - LocalSettings._FormTop;
 				}
@@ -209,7 +209,7 @@ namespace CyberLock
 
 		private void pbShield_MouseUp(object c, MouseEventArgs e)
 		{
-			this._stateFlag1 = false;
+			this._isDraggingShield = false;
 			LocalSettings._FormLeft = this.Left;
 			LocalSettings._FormTop = this.Top;
 			VSSettings.SetIntegerItem("FormLeft", LocalSettings._FormLeft);
@@ -228,20 +228,20 @@ namespace CyberLock
 				{
 					if (LocalSettings._MoveMe)
 					{
-						this._stateFlag1 = true;
-						this._stateFlag2 = false;
+						this._isDraggingShield = true;
+						this._shieldWasDragged = false;
 						LocalSettings._FormLeft = checked(Cursor.Position.X - this.Left);
 						LocalSettings._FormTop = checked(Cursor.Position.Y - this.Top);
 					}
-					if (this._stateFlag9)
+					if (this._awaitingFirstClick)
 					{
-						this._stateFlag9 = false;
-						this._tertiaryTimer.Start();
+						this._awaitingFirstClick = false;
+						this._clickTimer.Start();
 					}
-					else if (this._stateCounter3 < SystemInformation.DoubleClickTime)
+					else if (this._clickElapsedMs < SystemInformation.DoubleClickTime)
 					{
-						this._stateFlag10 = true;
-						this._stateFlag9 = true;
+						this._doubleClickDetected = true;
+						this._awaitingFirstClick = true;
 					}
 				}
 			}
@@ -255,14 +255,14 @@ namespace CyberLock
 		{
 			try
 			{
-				if (LocalSettings._DisableLeftClick && !this._stateFlag2)
+				if (LocalSettings._DisableLeftClick && !this._shieldWasDragged)
 				{
 					this.OpenMiniPrompt(CurrentData.RM.GetString(df.cfj("", 7)));
 					return;
 				}
-				if (this._stateFlag2)
+				if (this._shieldWasDragged)
 				{
-					this._stateFlag2 = false;
+					this._shieldWasDragged = false;
 					return;
 				}
 				VSMode mode = CurrentData.GetMode();

@@ -182,25 +182,25 @@ namespace CyberLock
 
                 BackgroundWorkerAfterVSLoadsHandler();
 
-                if (CurrentData.InternetIsActive && !LocalSettings._FirstRun && LocalSettings._UpdateNotify && !_stateFlag6)
+                if (CurrentData.InternetIsActive && !LocalSettings._FirstRun && LocalSettings._UpdateNotify && !_exitRequested)
                 {
                     CheckForVSUpdate();
                 }
 
-                _primaryThread = new Thread(ModeMonitorLoop)
+                _modeMonitorThread = new Thread(ModeMonitorLoop)
                 {
                     IsBackground = true,
                     Priority = ThreadPriority.Highest
                 };
-                _primaryThread.Start();
+                _modeMonitorThread.Start();
 
-                _secondaryThread = new Thread(MaintenanceLoop)
+                _maintenanceThread = new Thread(MaintenanceLoop)
                 {
                     IsBackground = true,
                 };
-                _secondaryThread.Start();
+                _maintenanceThread.Start();
                 
-                if (_stateFlag6) return;
+                if (_exitRequested) return;
                 if (LocalSettings._EnableSiriusGPT == true)
                 {
                     if (CurrentData.InternetIsActive == true &&
@@ -396,7 +396,7 @@ namespace CyberLock
         {
             try
             {
-                _stateFlag13 = true;
+                _isClosing = true;
 
                 CurrentData.Mode = VSMode.DisableProtection;
 

@@ -166,7 +166,7 @@ namespace CyberLock
                 if (pbShieldProgressBar.Visible)
                     pbShieldProgressBar.Hide();
 
-                if (_stateFlag3 && _stateCounter1 > 0)
+                if (_usbLabelWasVisible && _usbDriveCount > 0)
                     lbUSB.Visible = true;
             }
             catch (Exception ex)
@@ -201,7 +201,7 @@ namespace CyberLock
         {
             try
             {
-                _stateFlag3 = lbUSB.Visible;
+                _usbLabelWasVisible = lbUSB.Visible;
                 //
                 lbUSB.Visible = false;
 
@@ -244,7 +244,7 @@ namespace CyberLock
                 {
                     _currentIcon = TrayIcon.Icon;
                     BlinkTimer.Tag = LocalSettings._NumberOfShieldFlashes;
-                    _stateFlag4 = true;
+                    _blinkFlashPhase = true;
                     BlinkTimer.Enabled = true;
                 }
             }
@@ -294,8 +294,8 @@ namespace CyberLock
         {
             try
             {
-                _stateCounter2 = Convert.ToInt32(BlinkTimer.Tag);
-                if (_stateFlag4)
+                _flashesRemaining = Convert.ToInt32(BlinkTimer.Tag);
+                if (_blinkFlashPhase)
                 {
                     pbFlash.Visible = true;
                     TrayIcon.Icon = Resources.flashtrayicon;
@@ -304,13 +304,13 @@ namespace CyberLock
                 {
                     pbFlash.Visible = false;
                     TrayIcon.Icon = _currentIcon;
-                    _stateCounter2 -= 1;
-                    BlinkTimer.Tag = _stateCounter2;
-                    if (_stateCounter2 == 0)
+                    _flashesRemaining -= 1;
+                    BlinkTimer.Tag = _flashesRemaining;
+                    if (_flashesRemaining == 0)
                         StopBlinkTimer();
                        
                 }
-                _stateFlag4 = !_stateFlag4;
+                _blinkFlashPhase = !_blinkFlashPhase;
             }
             catch (Exception ex)
             {
@@ -325,20 +325,20 @@ namespace CyberLock
                 if (!LocalSettings._AutoDeactivate)
                     return;
 
-                if (!_stateFlag5)
+                if (!_idleDeactivated)
                 {
                     //user went idle: switch protection off for now
                     VSMode mode = CurrentData.GetMode();
                     if ((mode == VSMode.AlwaysON || mode == VSMode.AlwaysOFF || mode == VSMode.SmartOFF || mode == VSMode.SmartON || mode == VSMode.AutoPilot) && Utilities.GetIdleSeconds() > LocalSettings._DeactivateSeconds)
                     {
-                        _stateFlag5 = true;
+                        _idleDeactivated = true;
                         SetMode(VSMode.Training);
                     }
                 }
                 else if (Utilities.GetIdleSeconds() < LocalSettings._DeactivateSeconds)
                 {
                     //user is back: restore the saved mode
-                    _stateFlag5 = false;
+                    _idleDeactivated = false;
                     SetMode((VSMode)LocalSettings._SavedMode);
                 }
             }
@@ -353,16 +353,16 @@ namespace CyberLock
             try
             {
                 //cancel timer if on
-                if (_primaryTimer.Enabled)
-                    _primaryTimer.Enabled = false;
+                if (_reactivateTimer.Enabled)
+                    _reactivateTimer.Enabled = false;
                 //
                 if (LocalSettings._AutoReactivate)
                 {
                     //set only if in the  right mode
                     if ((currentMode) == (VSMode.SmartOFF) || (currentMode) == (VSMode.AlwaysOFF) || (currentMode) == (VSMode.AutoPilot))
                     {
-                        _primaryTimer.Interval = LocalSettings._ReactivateSeconds * 1000;
-                        _primaryTimer.Enabled = true;
+                        _reactivateTimer.Interval = LocalSettings._ReactivateSeconds * 1000;
+                        _reactivateTimer.Enabled = true;
                         LocalSettings._UserClickedNo = false;
                     }
                 }
@@ -421,18 +421,18 @@ namespace CyberLock
             try
             {
                 //cancel timer if on
-                if (_secondaryTimer.Enabled)
-                    _secondaryTimer.Enabled = false;
+                if (_notifyOffTimer.Enabled)
+                    _notifyOffTimer.Enabled = false;
                 //
-                if (LocalSettings._NotifyIfVSisOFF && !_stateFlag5)
+                if (LocalSettings._NotifyIfVSisOFF && !_idleDeactivated)
                 {
                     if ((currentMode) == (VSMode.SmartOFF)||(currentMode)==VSMode.Training)
                     {
-                        _secondaryTimer.Interval = LocalSettings._NotifyIfVSisOFFMinutes * 60 * 1000;
-                        _secondaryTimer.Enabled = true;
+                        _notifyOffTimer.Interval = LocalSettings._NotifyIfVSisOFFMinutes * 60 * 1000;
+                        _notifyOffTimer.Enabled = true;
                     }
                     else  
-                        _secondaryTimer.Enabled = false;
+                        _notifyOffTimer.Enabled = false;
                 }
             }
             catch (Exception ex)
@@ -457,14 +457,14 @@ namespace CyberLock
         {
             try
             {
-                if (_stateFlag5)
+                if (_idleDeactivated)
                     return;
 
                 //fs app
                 if (FullScreenDetector.IsAnotherAppFullScreen())
                 {
                     //full-screen app active: stop the reminder and restore protection without asking
-                    _secondaryTimer.Enabled = false;
+                    _notifyOffTimer.Enabled = false;
                     if (CurrentData.GetMode() == VSMode.Training)
                     {
                         SetMode((VSMode)LocalSettings._SavedMode);
@@ -487,7 +487,7 @@ namespace CyberLock
                     //ask to turn back ON
                     if (LocalSettings._NotifyIfVSisOFF)
                     {
-                        _secondaryTimer.Enabled = false;
+                        _notifyOffTimer.Enabled = false;
 
                         var frm = new Form() { TopMost = true };
                         if (System.Windows.Forms.MessageBox.Show(frm, CurrentData.RM.GetString("WindowState_Fullscreen") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("OffAlert_c"), CurrentData.RM.GetString("AlertTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
@@ -507,7 +507,7 @@ namespace CyberLock
                         }
                         else
                         {
-                              _secondaryTimer.Enabled = true;
+                              _notifyOffTimer.Enabled = true;
                         }
                     }
                 }
@@ -520,13 +520,13 @@ namespace CyberLock
 
         private void SingleMouseClickTimeTick(object sender, System.EventArgs e)
         {
-            _stateCounter3 += 100;
+            _clickElapsedMs += 100;
 
-            if (_stateCounter3 >= SystemInformation.DoubleClickTime)
+            if (_clickElapsedMs >= SystemInformation.DoubleClickTime)
             {
-                _tertiaryTimer.Stop();
+                _clickTimer.Stop();
 
-                if (_stateFlag10)
+                if (_doubleClickDetected)
                 {
                     if (this.InvokeRequired)
                     {
@@ -548,9 +548,9 @@ namespace CyberLock
                         ShieldClicked();
                     }
                 }
-                _stateFlag9 = true;
-                _stateFlag10 = false;
-                _stateCounter3 = 0;
+                _awaitingFirstClick = true;
+                _doubleClickDetected = false;
+                _clickElapsedMs = 0;
             }
         }
 

@@ -11,40 +11,40 @@ namespace CyberLock;
 internal partial class Main : Form
 {
     private SrvRequestDispatcher? _srvRequestDispatcher;
-    private Thread? _primaryThread;
-    private Thread? _secondaryThread;
+    private Thread? _modeMonitorThread;
+    private Thread? _maintenanceThread;
 
     internal MiniPrompt MiniPromptForm;
     private Utilities _utilities;
-    private bool _stateFlag1;
-    private bool _stateFlag2;
-    private int _stateCounter1;
-    private bool _stateFlag3;
-    private bool _stateFlag4;
-    private int _stateCounter2;
-    private bool _stateFlag5;
-    private bool _stateFlag6;
-    private bool _stateFlag7;
-    private bool _stateFlag8;
-    private bool _stateFlag9;
-    private bool _stateFlag10;
-    private int _stateCounter3;
+    private bool _isDraggingShield;
+    private bool _shieldWasDragged;
+    private int _usbDriveCount;
+    private bool _usbLabelWasVisible;
+    private bool _blinkFlashPhase;
+    private int _flashesRemaining;
+    private bool _idleDeactivated;
+    private bool _exitRequested;
+    private bool _conflictingWindowHandled;
+    private bool _browserFocusPromptOpen;
+    private bool _awaitingFirstClick;
+    private bool _doubleClickDetected;
+    private int _clickElapsedMs;
     private bool _stateFlag11;
 
-    private bool _stateFlag12;
-    private bool _stateFlag13;
+    private bool _allowMenuClose;
+    private bool _isClosing;
 
     private readonly EndpointProcessCommandProcessor? _commandProcessor;
 
     private readonly WmcMaintenanceCoordinator? _maintenanceCoordinator;
 
     private Icon _currentIcon;
-    private System.Timers.Timer _primaryTimer;
-    private System.Timers.Timer _secondaryTimer;
-    private System.Timers.Timer _tertiaryTimer;
+    private System.Timers.Timer _reactivateTimer;
+    private System.Timers.Timer _notifyOffTimer;
+    private System.Timers.Timer _clickTimer;
     private Stopwatch _stopwatch;
 
-    private int _numericSetting;
+    private int _wmDeviceChange;
     private IContainer components;
 
     internal ToolStripMenuItem SnapshotScanToolStripMenuItem;
@@ -136,13 +136,13 @@ internal partial class Main : Form
     internal Main()
     {
         _utilities = new();
-        _stateFlag9 = true;
-        _stateFlag12 = true;
-        _primaryTimer = new System.Timers.Timer();
-        _secondaryTimer = new System.Timers.Timer();
-        _tertiaryTimer = new System.Timers.Timer();
+        _awaitingFirstClick = true;
+        _allowMenuClose = true;
+        _reactivateTimer = new System.Timers.Timer();
+        _notifyOffTimer = new System.Timers.Timer();
+        _clickTimer = new System.Timers.Timer();
         _stopwatch = new Stopwatch();
-        _numericSetting = 537;
+        _wmDeviceChange = 537;
         InitializeComponent();
         _commandProcessor = CreateCommandProcessor();
         _maintenanceCoordinator = CreateMaintenanceCoordinator();
