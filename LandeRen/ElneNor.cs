@@ -1576,11 +1576,11 @@ namespace CyberLock
 
                 if (this._AnalysisType == 1)
                 {
-                    this._ResultLines.AddRange(this._APIModulesCapabilities(this._API_Calls, 100, 5));
+                    this._ResultLines.AddRange(this.SelectDistinctStrings(this._API_Calls, 100, 5));
                 }
                 if (this._AnalysisType == 2)
                 {
-                    this._ResultLines.AddRange(this._APIModulesCapabilities(this._API_Calls, 500, 5));
+                    this._ResultLines.AddRange(this.SelectDistinctStrings(this._API_Calls, 500, 5));
                 }
                 this._ResultLines.Add("");
             }
@@ -1755,24 +1755,24 @@ namespace CyberLock
         /// Returns up to max strings, skipping any string that is
         /// too similar to one already chosen.
         /// </summary>
-        /// <param name="_AllKnownModules">Strings to choose from.</param>
+        /// <param name="candidates">Strings to choose from.</param>
         /// <param name="max">Maximum number of strings.</param>
         /// <param name="minDistance">Minimum edit distance to the chosen strings.</param>
-        private List<string> _APIModulesCapabilities(List<string> _AllKnownModules, int max, int minDistance = 5)
+        private List<string> SelectDistinctStrings(List<string> candidates, int max, int minDistance = 5)
         {
-            List<string> _UserModExports = new List<string>();
+            List<string> selected = new List<string>();
 
-            foreach (string s in _AllKnownModules)
+            foreach (string s in candidates)
             {
-                if (_UserModExports.Count >= max)
+                if (selected.Count >= max)
                     break;
-                if (!_UserModExports.Any(existing => ElneNor_CalculateDistance(existing, s) < minDistance))
+                if (!selected.Any(existing => ElneNor_CalculateDistance(existing, s) < minDistance))
                 {
-                    _UserModExports.Add(s);
+                    selected.Add(s);
                 }
             }
 
-            return _UserModExports;
+            return selected;
         }
 
         /// <summary>

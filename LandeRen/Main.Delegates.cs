@@ -33,23 +33,23 @@ namespace CyberLock
 
         #region Events
 
-        private bool aqr()
+        private bool IsShuttingDown()
         {
             return _isClosing;
         }
 
-        private bool aqs()
+        private bool IsShuttingDownForMaintenance()
         {
             return _isClosing;
         }
 
-        private void aqt()
+        private void RestoreSavedMode()
         {
 
             SetMode((VSMode)LocalSettings._SavedMode);
         }
 
-        private void aqu()
+        private void ApplyOpacitySetting()
         {
 
             double num = (double)LocalSettings._Opacity / 100.0;

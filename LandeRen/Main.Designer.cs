@@ -93,7 +93,7 @@ namespace CyberLock
             this.TrayIcon.ContextMenuStrip = this.ContextMenuStrip1;
             this.TrayIcon.Icon = (Icon)resources.GetObject("TrayIcon.Icon");
             this.TrayIcon.Text = StringTable.Get("", 5);
-            this.TrayIcon.MouseDown += new MouseEventHandler(this.Main_LeftMouseClick);
+            this.TrayIcon.MouseDown += new MouseEventHandler(this.TrayIcon_MouseDown);
             this.ContextMenuStrip1.BackColor = Color.FromArgb(32, 34, 46);
             this.ContextMenuStrip1.DropShadowEnabled = false;
             this.ContextMenuStrip1.Font = new Font(StringTable.Get("", 1), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);

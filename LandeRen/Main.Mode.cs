@@ -130,8 +130,8 @@ namespace CyberLock
             {
                 if(LocalSettings._UpdateVSMode)
                 {
-                    Action action = new Action(this.aqt);
-                    Action action2 = new Action(this.aqu);
+                    Action action = new Action(this.RestoreSavedMode);
+                    Action action2 = new Action(this.ApplyOpacitySetting);
                     if(base.InvokeRequired)
                     {
                         BeginInvoke(action);

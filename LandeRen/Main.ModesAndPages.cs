@@ -212,7 +212,7 @@ namespace CyberLock
 			}
 		}
 
-		private void Main_LeftMouseClick(object c, MouseEventArgs e)
+		private void TrayIcon_MouseDown(object c, MouseEventArgs e)
 		{
 			try
 			{

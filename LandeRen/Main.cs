@@ -166,7 +166,7 @@ internal partial class Main : Form
                     LorviTo.ReportProcessCommandResult(commandId, executed, status, message, pid),
                 applyLocalCommand: command => ExecuteCommand(localActions, command),
                 isEligible: () => LocalSettings.CommandPollingEnabled,
-                isShuttingDown: aqr,
+                isShuttingDown: IsShuttingDown,
                 utcNow: () => DateTime.UtcNow,
                 logInfo: message => DeveloperLog.LogInfo(message),
                 logError: message => DeveloperLog.LogError(message));
@@ -211,7 +211,7 @@ internal partial class Main : Form
                         && LorviTo.IsProUser(),
                     isOffline: () => LocalSettings._OfflineMode,
                     isLoggedIn: () => LorviTo.Instance.IsUserLoggedIn,
-                    isShuttingDown: aqs,
+                    isShuttingDown: IsShuttingDownForMaintenance,
                     utcNow: () => DateTime.UtcNow,
                     logInfo: message => DeveloperLog.LogInfo(message),
                     logError: message => DeveloperLog.LogError(message));

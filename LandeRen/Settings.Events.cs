@@ -80,7 +80,7 @@ namespace CyberLock
             this._Main.CloseMiniPrompt();
         }
 
-        private void Settings_Click(object sender, EventArgs e)
+        private void Settings_LoadLayout(object sender, EventArgs e)
         {
             try
             {
@@ -282,11 +282,11 @@ namespace CyberLock
             }
             catch (Exception ex)
             {
-                DeveloperLog.LogError("Settings: Settings_Click: " + ex.Message + " - " + ex.StackTrace);
+                DeveloperLog.LogError("Settings: Settings_LoadLayout: " + ex.Message + " - " + ex.StackTrace);
             }
         }
 
-        private void Settings_ClickMouseOver(object sender, EventArgs e)
+        private void Settings_Shown(object sender, EventArgs e)
         {
             this._FormLoaded = true;
             this.TopMost = false;

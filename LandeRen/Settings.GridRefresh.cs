@@ -612,7 +612,7 @@ namespace CyberLock
         /// <summary>
         /// Sets the binding source and filter format used by the search box.
         /// </summary>
-        private void _Search(BindingSource table, string filter)
+        private void ApplySearchFilter(BindingSource table, string filter)
         {
             try
             {

@@ -252,7 +252,7 @@ namespace CyberLock
         #endregion
 
         #region Monitor Form Events
-        private void Settings_Closing(object sender, EventArgs e)
+        private void tmSettingsOneSecondTimer_Tick(object sender, EventArgs e)
         {
             if (_SettingsTabIndex is 4) //Attack Chains mode
                 RefreshAttackChainsGrid();

@@ -26,7 +26,7 @@ namespace CyberLock
         private void ShowCustomPolicy() { ShowPane(pnCustom); }
         private void ShowUtilityHelpers() { ShowPane(pnUtility); }
         // the search box (txtSearch_KeyUp) filters the whitelist by path, as the left-out LandeRen.UI version's whitelist view registers its list
-        private void ShowWhitelist() { ShowPane(pnWhitelist); _Search(_WhitelistBindingSource, "ProcessPath LIKE '%{0}%'"); }
+        private void ShowWhitelist() { ShowPane(pnWhitelist); ApplySearchFilter(_WhitelistBindingSource, "ProcessPath LIKE '%{0}%'"); }
         private void ShowUserLog() { ShowPane(pnUserLog); }
         private void ShowCommandLines() { ShowPane(pnCommandLines); }
         // no page of its own: banned (blocked) command lines stand on the command-lines page

@@ -284,7 +284,7 @@ namespace CyberLock
 			VSSettings.SetBooleanItem("NotifyNotSafeItems", LocalSettings._NotifyNotSafeItems);
 		}
 
-		private void FirewallStatusToggle2(object sender, EventArgs e)
+		private void FirewallStatusToggle(object sender, EventArgs e)
 		{
 			if (!_FormLoaded)
 			{
@@ -315,7 +315,7 @@ namespace CyberLock
 			}
 		}
 
-		private void cbbFirewallStatus_SelectedIndexChanged2(object sender, EventArgs e)
+		private void cbbFirewallStatus_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (!_FormLoaded)
 			{
@@ -326,7 +326,7 @@ namespace CyberLock
 			pnSiriusGPT.Focus();
 		}
 
-		private void DisableLeftClickToggle2(object sender, EventArgs e)
+		private void DisableLeftClickToggle(object sender, EventArgs e)
 		{
 			if (!_FormLoaded)
 			{
@@ -336,7 +336,7 @@ namespace CyberLock
 			VSSettings.SetBooleanItem("DisableLeftClick", LocalSettings._DisableLeftClick);
 		}
 
-		private void ManagementConsolePasswordToggle2(object sender, EventArgs e)
+		private void ManagementConsolePasswordToggle(object sender, EventArgs e)
 		{
 			if (!_FormLoaded)
 			{
@@ -346,7 +346,7 @@ namespace CyberLock
 			VSSettings.SetBooleanItem("ManagementConsolePassword", LocalSettings._ManagementConsolePassword);
 		}
 
-		private void BackupWhitelistToggle2(object sender, EventArgs e)
+		private void BackupWhitelistToggle(object sender, EventArgs e)
 		{
 			if (!_FormLoaded)
 			{
@@ -357,7 +357,7 @@ namespace CyberLock
 			LorviTo.SaveSettingsToTheCloud();
 		}
 
-		private void BackupSettingsToggle2(object sender, EventArgs e)
+		private void BackupSettingsToggle(object sender, EventArgs e)
 		{
 			if (!_FormLoaded)
 			{

@@ -187,7 +187,7 @@ namespace LandeRen.Tests.Jobs
             {
                 settings.Show();
                 var toggle = Field<RJToggleButton>(settings, "rjToggleButton28");
-                toggle.Checked = true;   // FirewallStatusToggle2 -> CheckWindowsFirewall: no MpsSvc here
+                toggle.Checked = true;   // FirewallStatusToggle -> CheckWindowsFirewall: no MpsSvc here
                 Assert.False(toggle.Checked);
                 Assert.False(LocalSettings._CreateFirewallRules);
                 Assert.Equal(Colors.RedTextColor, settings.lbWindowsFirewallStatus.ForeColor);
