@@ -4,7 +4,7 @@ using System.IO;
 
 namespace CyberLock
 {
-    // Written from their callers (LandeRen/AnalysisService.cs, source/LandeRen/LLM/LLMClient.cs): the scrubbed
+    // Written from their callers (AnalysisService.cs, LLMClient.cs): the scrubbed
     // literals of the Sirius analysis. Messages, labels and the verdict pattern are read from the member names and
     // from how AnalysisService uses them; the verdict pattern reads the answer format of the LLM stand-in
     // (stubs/LLMServer): "Verdict: <Malware|Clean>", "Confidence: <n>", "Malware Type: ..", "Malware Name: ..".

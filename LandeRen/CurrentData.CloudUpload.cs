@@ -1,7 +1,7 @@
 namespace CyberLock
 {
-    // CurrentData members of the service group's callers that the built copies lack (from the 004 copy,
-    // production_csharp/client_update/Constants.cs).
+    // CurrentData members of their callers that the built copies lack (from the left-out copy,
+    // LeftOut/LanroTor/production_csharp/client_update/Constants.cs).
     internal static partial class CurrentData
     {
         // Map to track existing WhitelistCloudUpload records (ProcessHash -> result)

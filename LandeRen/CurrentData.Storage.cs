@@ -47,7 +47,7 @@ namespace CyberLock
         static CurrentData()
         {
             systemRootDrive = Path.GetPathRoot(Environment.GetEnvironmentVariable("SystemRoot")).ToLower();
-            windrive = Path.GetPathRoot(Environment.GetEnvironmentVariable("SystemRoot")).ToLower() + @"\"; // as the other copy of this line (004 Constants.cs) has it
+            windrive = Path.GetPathRoot(Environment.GetEnvironmentVariable("SystemRoot")).ToLower() + @"\"; // as the other copy of this line (LeftOut/LanroTor/.../client_update/Constants.cs) has it
 
             // Are we 64 bit?
             SystemArchitecture = Utilities.GetSystemArchitecture();
@@ -172,14 +172,14 @@ namespace CyberLock
             // Safe Extensions
             ScriptExtensions = new HashSet<string>(
                 [
-                    // the script types of 004 client_update/Constants.cs WindowsScriptExts (this list's own 23 are scrubbed)
+                    // the script types of the left-out client_update/Constants.cs WindowsScriptExts (this list's own 23 are scrubbed)
                     ".bat", ".cmd", ".ps1", ".psd1", ".psm1", ".vbs", ".vbe", ".wsf", ".wsh", ".wsc", ".ws", ".jse", ".wsb", ".vb", ".ds",
                 ],
                 StringComparer.OrdinalIgnoreCase);
 
             ExecutableExtensions = new HashSet<string>(
                 [
-                    // the executable types of 004 client_update/Constants.cs WindowsExecExts (this list's own 23 are scrubbed)
+                    // the executable types of the left-out client_update/Constants.cs WindowsExecExts (this list's own 23 are scrubbed)
                     ".exe", ".dll", ".sys", ".ocx", ".com", ".x64", ".x86", ".msi",
                 ],
                 StringComparer.OrdinalIgnoreCase);
@@ -196,7 +196,7 @@ namespace CyberLock
 
             elneNorFileTypes = new HashSet<string>(
                 [
-                    ".exe", ".dll", ".msc", ".bat", // the ElneNor types (004 client_update/Constants.cs WindowsElneNorFiles)
+                    ".exe", ".dll", ".msc", ".bat", // the ElneNor types (the left-out client_update/Constants.cs WindowsElneNorFiles)
                 ],
                 StringComparer.OrdinalIgnoreCase);
 

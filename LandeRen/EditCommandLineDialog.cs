@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-// The dialog the Settings form opens to add or edit a command-line rule (Settings.5.cs, NonProduction/LandeRen/Settings.cs);
+// The dialog the Settings form opens to add or edit a command-line rule (Settings.CommandLines.cs, Settings.GridRefresh.cs);
 // the first commit has no copy of it: written from its callers (command line, action, process path, parent process path).
 namespace CyberLock
 {

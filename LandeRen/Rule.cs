@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace CyberLock
 {
     // One row of the Rules pane of Settings (LoadAllRules stacks one per rule in pnContainer).
-    // Written from its callers: the constructor of LandeRen/Settings.2.cs and the two static events Settings.2.cs subscribes to
+    // Written from its callers: the constructor of Settings.Rules.cs and the two static events Settings.Events.cs subscribes to
     // (RuleDeleted -> DeleteRule, RuleEdited -> Rule_RuleEdited, both given the rule's index in the current ruleset);
     // its enable box stores the rule through CurrentData.UpdateCurrentRuleEnableRule (by the rule's ID).
     internal class Rule : UserControl

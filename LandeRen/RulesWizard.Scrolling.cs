@@ -1,6 +1,6 @@
 // Members of RulesWizard that its files call (or its designer wires) but no built file defines,
 // written from their callers. The panel scroll and the form drag follow the same handlers of the
-// other version of the class (CyberLock/RulesWizard.Actions.cs, left out of the build), on this copy's fields:
+// other version of the class (LeftOut/LandeRen/CyberLock/RulesWizard.Actions.cs, left out of the build), on this copy's fields:
 // the step is ruleId, the direction ruleEnabled (true: forward), the speed scrollStep.
 using System;
 using System.Drawing;

@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 
 namespace CyberLock
 {
-    // Written from its caller (004 WhitelistCloudUtilities.cs): the Whitelist Cloud lookup and the scrubbed texts
+    // Written from its caller (WhitelistCloudUtilities.cs): the Whitelist Cloud lookup and the scrubbed texts
     // it uses. SQL Server is not here: the connection fails and the lookup answers "no result" (-1, -1), as
     // the other readers of this class do on a SqlException.
     internal static partial class SQL

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 // Members of the Settings form that its files call but that no Settings file defines
-// (written from their callers: ShowFullScreen in Shield_7.0.0/.../Settings.cs, ApplyLanguage in Settings_-_ResourceManager.cs).
+// (written from their callers: ShowFullScreen in Settings.LoadSettings.cs, ApplyLanguage in Settings.Language.cs).
 namespace CyberLock
 {
     internal partial class Settings : Form

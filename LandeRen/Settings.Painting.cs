@@ -186,7 +186,7 @@ namespace CyberLock
 		{
 			if (_SettingsTabIndex == 4)
 			{
-				string uText = CurrentData.userDesktop + "\\AttackChains.txt"; // scrubbed file name; no copy gives it, named like the desktop backups of LandeRen/Settings.cs
+				string uText = CurrentData.userDesktop + "\\AttackChains.txt"; // scrubbed file name; no copy gives it, named like the desktop backups of Settings.TitleBarAndBackup.cs
 				if (System.IO.File.Exists(uText))
 				{
 					File.Delete(uText);

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace CyberLock
 {
     // Members of Settings that its pieces use and no piece declares, written from their callers
-    // (Settings.2.cs, NonProduction/LandeRen/Settings.cs).
+    // (Settings.Events.cs, Settings.GridRefresh.cs).
     internal partial class Settings : Form
     {
         // The two toggles beside lbAllowSystem32 / lbAllowProgramFiles; switched off while custom folders are on.

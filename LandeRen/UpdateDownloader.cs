@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace CyberLock
 {
-    // Written from its caller (Form1.cs: DownloadAndInstallUpdate): downloads the installer to a temporary file
+    // Written from its caller (Main.Timers.cs: DownloadAndInstallUpdate): downloads the installer to a temporary file
     // and answers its path, or null when the download fails (the caller then offers Abort/Retry/Ignore).
     // The installer address is the DownloadUrl of the cloud's update answer (LorviTo.GetUpdateInfo); without one the download fails.
     internal sealed class UpdateDownloader : IDisposable

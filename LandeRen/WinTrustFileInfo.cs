@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-// Written from its callers (004 Error.cs: WinTrustData, ValidateDigitalSignature): the WINTRUST_FILE_INFO
+// Written from its callers (Error.cs: WinTrustData, ValidateDigitalSignature): the WINTRUST_FILE_INFO
 // structure that WinVerifyTrust reads, which stands nowhere in the tree.
 namespace CyberLock
 {
