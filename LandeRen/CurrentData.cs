@@ -157,7 +157,7 @@ namespace CyberLock
                 ProcessPath = PI.ProcessPath,
                 ProcessHash = PI.ProcessHash,
                 ProcessPublisher = PI.ProcessPublisher,
-                CommandLine = (string)PI.CommandLine,
+                CommandLine = PI.CommandLine,
                 FileSize = PI.FileSize,
                 ParentProcessID = (int)PI.ParentProcessID,
                 ParentProcessName = PI.ParentProcessName,

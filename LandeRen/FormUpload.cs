@@ -34,7 +34,7 @@ namespace CyberLock
         internal static HttpWebResponse MultipartFormDataPost(string postUrl, string userAgent, Dictionary<string, object> postParameters)
         {
             string formDataBoundary = String.Format("----------{0:N}", Guid.NewGuid());
-            string contentType = Convert.ToString("multipart/form-data; boundary=") + formDataBoundary;
+            string contentType = "multipart/form-data; boundary=" + formDataBoundary;
 
             byte[] formData = GetMultipartFormData(postParameters, formDataBoundary);
 

@@ -275,8 +275,8 @@ namespace CyberLock
 							Storage.SetStringTypeCommandParameters(cmd, "@process_path", item.ProcessPath);
 							Storage.SetStringTypeCommandParameters(cmd, "@process_hash", item.ProcessHash);
 							Storage.SetStringTypeCommandParameters(cmd, "@process_publisher", item.ProcessPublisher);
-							Storage.SetStringTypeCommandParameters(cmd, "@command_line", (string)item.CommandLine);
-							Storage.SetInt64TypeCommandParameters(cmd, "@file_size", (long)Convert.ToInt64(item.FileSize));
+							Storage.SetStringTypeCommandParameters(cmd, "@command_line", item.CommandLine);
+							Storage.SetInt64TypeCommandParameters(cmd, "@file_size", Convert.ToInt64(item.FileSize));
 							Storage.SetStringTypeCommandParameters(cmd, "@parent_process_name", item.ParentProcessName);
 							Storage.SetStringTypeCommandParameters(cmd, "@parent_process_path", item.ParentProcessPath);
 							Storage.SetIntTypeCommandParameters(cmd, "@user_manually_allowed", item.UserManuallyAllowed);

@@ -52,10 +52,7 @@ namespace CyberLock
         private void ApplyOpacitySetting()
         {
 
-            double num = (double)LocalSettings._Opacity / 100.0;
-
-
-            Opacity = num;
+            Opacity = LocalSettings._Opacity / 100.0;
         }
 
         internal enum WM_DEVICECHANGE_WPPARAMS

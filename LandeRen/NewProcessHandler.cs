@@ -241,7 +241,7 @@ namespace CyberLock
                                 }
                                 else if (VC.newProcess.CommandLine.Arguments.Length > 0 & (VC.newProcess.ProcessName != (string)VC.newProcess.CommandLine))
                                 {
-                                    CurrentData.UpdateCommandLine((string)VC.newProcess.CommandLine, RULEID_VOODOO_SIGNED, VC.newProcess.ProcessPath, VC.newProcess.ParentProcessPath, VC.newProcess.SiriusLLMResult);
+                                    CurrentData.UpdateCommandLine(VC.newProcess.CommandLine, RULEID_VOODOO_SIGNED, VC.newProcess.ProcessPath, VC.newProcess.ParentProcessPath, VC.newProcess.SiriusLLMResult);
                                     DeveloperLog.LogInfo("No Command Line detected: - " + VC.newProcess.CommandLine.ToString());
                                 }
                             }
@@ -260,7 +260,7 @@ namespace CyberLock
                                 {
                                     if (!useAutoPilotAuthorization)
                                     {
-                                        CurrentData.UpdateCommandLine((string)VC.newProcess.CommandLine, RULEID_VOODOO_UNSIGNED, VC.newProcess.ProcessPath, VC.newProcess.ParentProcessPath, VC.newProcess.SiriusLLMResult);
+                                        CurrentData.UpdateCommandLine(VC.newProcess.CommandLine, RULEID_VOODOO_UNSIGNED, VC.newProcess.ProcessPath, VC.newProcess.ParentProcessPath, VC.newProcess.SiriusLLMResult);
                                     }
                                     DeveloperLog.LogInfo("Allowing Command Line per Offline Mode - " + VC.newProcess.CommandLine.ToString());
                                 }
@@ -937,7 +937,7 @@ namespace CyberLock
 
                     if (!VC.allows)
                     {
-                        int AnalysisScoreExists = CurrentData.GetBestSiriusCommandLineLLMResult(CurrentData.SiriusCommandLinesTableName, (string)VC.newProcess.CommandLine);
+                        int AnalysisScoreExists = CurrentData.GetBestSiriusCommandLineLLMResult(CurrentData.SiriusCommandLinesTableName, VC.newProcess.CommandLine);
 
                         if (AnalysisScoreExists == 0)
                         {
@@ -1230,7 +1230,7 @@ namespace CyberLock
         {
             if (VC.newProcess.FileType == 2 && VC.newProcess.CommandLine.Arguments.Length > 0 && VC.newProcess.ProcessName != (string)VC.newProcess.CommandLine)
             {
-                CurrentData.UpdateCommandLine((string)VC.newProcess.CommandLine, RULEID_VOODOO_UNSIGNED, VC.newProcess.ProcessPath, VC.newProcess.ParentProcessPath, VC.newProcess.SiriusLLMResult);
+                CurrentData.UpdateCommandLine(VC.newProcess.CommandLine, RULEID_VOODOO_UNSIGNED, VC.newProcess.ProcessPath, VC.newProcess.ParentProcessPath, VC.newProcess.SiriusLLMResult);
             }
 
             lock (_decisionLock)
@@ -1302,7 +1302,7 @@ namespace CyberLock
             }
             else if (VC.newProcess.FileType == 2)
             {
-                CurrentData.UpdateCommandLine((string)VC.newProcess.CommandLine, RULEID_VOODOO_UNSIGNED, VC.newProcess.ProcessPath, VC.newProcess.ParentProcessPath, VC.newProcess.SiriusLLMResult);
+                CurrentData.UpdateCommandLine(VC.newProcess.CommandLine, RULEID_VOODOO_UNSIGNED, VC.newProcess.ProcessPath, VC.newProcess.ParentProcessPath, VC.newProcess.SiriusLLMResult);
             }
         }
 
@@ -1364,7 +1364,7 @@ namespace CyberLock
                 }
                 else
                 {
-                    updatedCommandLine = (string)VC.newProcess.CommandLine;
+                    updatedCommandLine = VC.newProcess.CommandLine;
                 }
                 if (potentialCommand.EndsWith(".exe") || potentialCommand.EndsWith(".bat") || potentialCommand.EndsWith(".cmd") || potentialCommand.EndsWith(".ps1") || potentialCommand.EndsWith(".vbs"))
                 {

@@ -193,7 +193,7 @@ namespace CyberLock
             {
                 if (pen != null)
                 {
-                    ((IDisposable) pen).Dispose();
+                    pen.Dispose();
                 }
             }
             Pen pen2 = new Pen(Colors.ControlBorderColor, 1f);
@@ -207,7 +207,7 @@ namespace CyberLock
             {
                 if (pen2 != null)
                 {
-                    ((IDisposable) pen2).Dispose();
+                    pen2.Dispose();
                 }
             }
         }

@@ -115,12 +115,12 @@ namespace CyberLock
         internal string ProcessPath {
             get
             {
-                return (string)pstrProcessPath;
+                return pstrProcessPath;
             }
             set
             {
                 pstrProcessPath = (WinPath)value;
-                pstrProcessName = System.IO.Path.GetFileName((string)pstrProcessPath);
+                pstrProcessName = System.IO.Path.GetFileName(pstrProcessPath);
             }
         }
         [DataMember]
@@ -139,7 +139,7 @@ namespace CyberLock
         internal string ParentProcessPath {
             get
             {
-                return (string)pstrParentProcessPath;
+                return pstrParentProcessPath;
             }
             private set
             {
