@@ -221,7 +221,7 @@ namespace CyberLock
             this.HIWToolStripMenuItem.Name = StringTable.Get("", 3);
             this.HIWToolStripMenuItem.Size = new Size(208, 22);
             this.HIWToolStripMenuItem.Text = StringTable.Get("", 1);
-            this.HIWToolStripMenuItem.Click += new EventHandler(this.RunAction2_Click);
+            this.HIWToolStripMenuItem.Click += new EventHandler(this.HIWToolStripMenuItem_Click);
             this.ToolStripSeparator3.BackColor = SystemColors.Control;
             this.ToolStripSeparator3.ForeColor = SystemColors.ControlText;
             this.ToolStripSeparator3.Name = StringTable.Get("", 8);

@@ -305,7 +305,7 @@ namespace CyberLock
 			}
 		}
 
-		private void RunAction2_Click(object c, EventArgs e)
+		private void HIWToolStripMenuItem_Click(object c, EventArgs e)
 		{
 			this.OpenHowItWorks(2);
 		}

@@ -143,7 +143,7 @@ namespace LandeRen.Tests.Forms
             VSSettings.SetBooleanItem("FirstRun", true);
             using (var main = new Main())
             {
-                Click(main, "RunAction2_Click");   // the tray menu's How It Works (OpenHowItWorks(2))
+                Click(main, "HIWToolStripMenuItem_Click");   // the tray menu's How It Works (OpenHowItWorks(2))
                 var f = Application.OpenForms.OfType<HowItWorks>().Last();
                 Assert.Equal(0, f.Controls.GetChildIndex(f.btnNext));
                 f.btnNext.PerformClick();
