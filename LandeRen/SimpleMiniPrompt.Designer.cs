@@ -92,8 +92,8 @@ namespace CyberLock
 			lbMessage.TabIndex = 49;
 			lbMessage.Text = df.cfj("\u0009", 6);
 			lbMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			lbMessage.MouseEnter += new System.EventHandler(DetailArea1_MouseEnter);
-			lbMessage.MouseLeave += new System.EventHandler(DetailArea1_MouseLeave);
+			lbMessage.MouseEnter += new System.EventHandler(lbMessage_MouseEnter);
+			lbMessage.MouseLeave += new System.EventHandler(lbMessage_MouseLeave);
 			// 
 			// fadeTimer
 			// 
@@ -158,8 +158,8 @@ namespace CyberLock
 			pbBlockedItemIcon.Size = new System.Drawing.Size(16, 16);
 			pbBlockedItemIcon.TabIndex = 54;
 			pbBlockedItemIcon.TabStop = false;
-			pbBlockedItemIcon.MouseEnter += new System.EventHandler(DetailArea2_MouseEnter);
-			pbBlockedItemIcon.MouseLeave += new System.EventHandler(DetailArea2_MouseLeave);
+			pbBlockedItemIcon.MouseEnter += new System.EventHandler(pbBlockedItemIcon_MouseEnter);
+			pbBlockedItemIcon.MouseLeave += new System.EventHandler(pbBlockedItemIcon_MouseLeave);
 			// 
 			// lbBlockedItem
 			// 
@@ -195,8 +195,8 @@ namespace CyberLock
 			lbProcessPath.TabIndex = 56;
 			lbProcessPath.Text = df.cfj("\u0009", 8);
 			lbProcessPath.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbProcessPath.MouseEnter += new System.EventHandler(DetailArea3_MouseEnter);
-			lbProcessPath.MouseLeave += new System.EventHandler(DetailArea3_MouseLeave);
+			lbProcessPath.MouseEnter += new System.EventHandler(lbProcessPath_MouseEnter);
+			lbProcessPath.MouseLeave += new System.EventHandler(lbProcessPath_MouseLeave);
 			// 
 			// lbProcessHash
 			// 
@@ -213,8 +213,8 @@ namespace CyberLock
 			lbProcessHash.TabIndex = 57;
 			lbProcessHash.Text = df.cfj("\u0009", 0);
 			lbProcessHash.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbProcessHash.MouseEnter += new System.EventHandler(DetailArea4_MouseEnter);
-			lbProcessHash.MouseLeave += new System.EventHandler(DetailArea4_MouseLeave);
+			lbProcessHash.MouseEnter += new System.EventHandler(lbProcessHash_MouseEnter);
+			lbProcessHash.MouseLeave += new System.EventHandler(lbProcessHash_MouseLeave);
 			// 
 			// lbFileSize
 			// 
@@ -231,8 +231,8 @@ namespace CyberLock
 			lbFileSize.TabIndex = 58;
 			lbFileSize.Text = df.cfj("\u0009", 3);
 			lbFileSize.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbFileSize.MouseEnter += new System.EventHandler(DetailArea5_MouseEnter);
-			lbFileSize.MouseLeave += new System.EventHandler(DetailArea5_MouseLeave);
+			lbFileSize.MouseEnter += new System.EventHandler(lbFileSize_MouseEnter);
+			lbFileSize.MouseLeave += new System.EventHandler(lbFileSize_MouseLeave);
 			// 
 			// lbPublisher
 			// 
@@ -249,8 +249,8 @@ namespace CyberLock
 			lbPublisher.TabIndex = 59;
 			lbPublisher.Text = df.cfj("\u0009", 8);
 			lbPublisher.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbPublisher.MouseEnter += new System.EventHandler(DetailArea6_MouseEnter);
-			lbPublisher.MouseLeave += new System.EventHandler(DetailArea6_MouseLeave);
+			lbPublisher.MouseEnter += new System.EventHandler(lbPublisher_MouseEnter);
+			lbPublisher.MouseLeave += new System.EventHandler(lbPublisher_MouseLeave);
 			// 
 			// lbDigitalSignatureVerified
 			// 
@@ -267,8 +267,8 @@ namespace CyberLock
 			lbDigitalSignatureVerified.TabIndex = 60;
 			lbDigitalSignatureVerified.Text = df.cfj("\u0009", 3);
 			lbDigitalSignatureVerified.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbDigitalSignatureVerified.MouseEnter += new System.EventHandler(DetailArea7_MouseEnter);
-			lbDigitalSignatureVerified.MouseLeave += new System.EventHandler(DetailArea7_MouseLeave);
+			lbDigitalSignatureVerified.MouseEnter += new System.EventHandler(lbDigitalSignatureVerified_MouseEnter);
+			lbDigitalSignatureVerified.MouseLeave += new System.EventHandler(lbDigitalSignatureVerified_MouseLeave);
 			// 
 			// lbParentProcess
 			// 
@@ -285,8 +285,8 @@ namespace CyberLock
 			lbParentProcess.TabIndex = 61;
 			lbParentProcess.Text = df.cfj("\u0009", 6);
 			lbParentProcess.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbParentProcess.MouseEnter += new System.EventHandler(DetailArea8_MouseEnter);
-			lbParentProcess.MouseLeave += new System.EventHandler(DetailArea8_MouseLeave);
+			lbParentProcess.MouseEnter += new System.EventHandler(lbParentProcess_MouseEnter);
+			lbParentProcess.MouseLeave += new System.EventHandler(lbParentProcess_MouseLeave);
 			// 
 			// lbParentProcessPath
 			// 
@@ -303,8 +303,8 @@ namespace CyberLock
 			lbParentProcessPath.TabIndex = 62;
 			lbParentProcessPath.Text = df.cfj("\u0009", 5);
 			lbParentProcessPath.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lbParentProcessPath.MouseEnter += new System.EventHandler(DetailArea9_MouseEnter);
-			lbParentProcessPath.MouseLeave += new System.EventHandler(DetailArea9_MouseLeave);
+			lbParentProcessPath.MouseEnter += new System.EventHandler(lbParentProcessPath_MouseEnter);
+			lbParentProcessPath.MouseLeave += new System.EventHandler(lbParentProcessPath_MouseLeave);
 			// 
 			// lbCommandLine
 			// 

@@ -9,12 +9,12 @@ namespace CyberLock
 {
 	internal partial class SimpleMiniPrompt : Form
 	{
-		private void DetailArea1_MouseEnter(object sender, System.EventArgs e)
+		private void lbMessage_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.countdownPaused = true;
 		}
 
-		private void DetailArea1_MouseLeave(object sender, System.EventArgs e)
+		private void lbMessage_MouseLeave(object sender, System.EventArgs e)
 		{
 			Rectangle drawRectangle;
 			drawRectangle = this.ClientRectangle;
@@ -144,12 +144,12 @@ namespace CyberLock
 			this.lbQuarantine.Font = new Font(this.lbQuarantine.Font, FontStyle.Regular);
 		}
 
-		private void DetailArea2_MouseEnter(object sender, System.EventArgs e)
+		private void pbBlockedItemIcon_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.countdownPaused = true;
 		}
 
-		private void DetailArea2_MouseLeave(object sender, System.EventArgs e)
+		private void pbBlockedItemIcon_MouseLeave(object sender, System.EventArgs e)
 		{
 			Rectangle drawRectangle;
 			drawRectangle = this.ClientRectangle;
@@ -159,12 +159,12 @@ namespace CyberLock
 			}
 		}
 
-		private void DetailArea3_MouseEnter(object sender, System.EventArgs e)
+		private void lbProcessPath_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.countdownPaused = true;
 		}
 
-		private void DetailArea3_MouseLeave(object sender, System.EventArgs e)
+		private void lbProcessPath_MouseLeave(object sender, System.EventArgs e)
 		{
 			Rectangle drawRectangle;
 			drawRectangle = this.ClientRectangle;
@@ -196,12 +196,12 @@ namespace CyberLock
 			Utilities.OpenPathInWindowsExplorer(this.processContainer.newProcess.ProcessPath, true);
 		}
 
-		private void DetailArea4_MouseEnter(object sender, System.EventArgs e)
+		private void lbProcessHash_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.countdownPaused = true;
 		}
 
-		private void DetailArea4_MouseLeave(object sender, System.EventArgs e)
+		private void lbProcessHash_MouseLeave(object sender, System.EventArgs e)
 		{
 			Rectangle drawRectangle;
 			drawRectangle = this.ClientRectangle;
@@ -236,12 +236,12 @@ namespace CyberLock
 			Process.Start(("https://www.virustotal.com/gui/file/" + (this.processContainer.newProcess.ProcessHash + "/details")));
 		}
 
-		private void DetailArea5_MouseEnter(object sender, System.EventArgs e)
+		private void lbFileSize_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.countdownPaused = true;
 		}
 
-		private void DetailArea5_MouseLeave(object sender, System.EventArgs e)
+		private void lbFileSize_MouseLeave(object sender, System.EventArgs e)
 		{
 			Rectangle drawRectangle;
 			drawRectangle = this.ClientRectangle;
@@ -251,12 +251,12 @@ namespace CyberLock
 			}
 		}
 
-		private void DetailArea6_MouseEnter(object sender, System.EventArgs e)
+		private void lbPublisher_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.countdownPaused = true;
 		}
 
-		private void DetailArea6_MouseLeave(object sender, System.EventArgs e)
+		private void lbPublisher_MouseLeave(object sender, System.EventArgs e)
 		{
 			Rectangle drawRectangle;
 			drawRectangle = this.ClientRectangle;
@@ -266,12 +266,12 @@ namespace CyberLock
 			}
 		}
 
-		private void DetailArea7_MouseEnter(object sender, System.EventArgs e)
+		private void lbDigitalSignatureVerified_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.countdownPaused = true;
 		}
 
-		private void DetailArea7_MouseLeave(object sender, System.EventArgs e)
+		private void lbDigitalSignatureVerified_MouseLeave(object sender, System.EventArgs e)
 		{
 			Rectangle drawRectangle;
 			drawRectangle = this.ClientRectangle;
@@ -281,12 +281,12 @@ namespace CyberLock
 			}
 		}
 
-		private void DetailArea8_MouseEnter(object sender, System.EventArgs e)
+		private void lbParentProcess_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.countdownPaused = true;
 		}
 
-		private void DetailArea8_MouseLeave(object sender, System.EventArgs e)
+		private void lbParentProcess_MouseLeave(object sender, System.EventArgs e)
 		{
 			Rectangle drawRectangle;
 			drawRectangle = this.ClientRectangle;
@@ -318,12 +318,12 @@ namespace CyberLock
 			Utilities.OpenPathInWindowsExplorer(this.processContainer.newProcess.ParentProcessPath, true);
 		}
 
-		private void DetailArea9_MouseEnter(object sender, System.EventArgs e)
+		private void lbParentProcessPath_MouseEnter(object sender, System.EventArgs e)
 		{
 			this.countdownPaused = true;
 		}
 
-		private void DetailArea9_MouseLeave(object sender, System.EventArgs e)
+		private void lbParentProcessPath_MouseLeave(object sender, System.EventArgs e)
 		{
 			Rectangle drawRectangle;
 			drawRectangle = this.ClientRectangle;
