@@ -700,8 +700,8 @@ namespace CyberLock
             this.pnNext.Size = new System.Drawing.Size(184, 67);
             this.pnNext.TabIndex = 95;
             this.pnNext.Click += new System.EventHandler(this.btnNext_Click);
-            this.pnNext.MouseEnter += new System.EventHandler(this.ButtonPanel3_MouseEnter);
-            this.pnNext.MouseLeave += new System.EventHandler(this.ButtonPanel3_MouseLeave);
+            this.pnNext.MouseEnter += new System.EventHandler(this.Next_MouseEnter);
+            this.pnNext.MouseLeave += new System.EventHandler(this.Next_MouseLeave);
             // 
             // lbNext
             // 
@@ -716,7 +716,7 @@ namespace CyberLock
             this.lbNext.Text = "Next";
             this.lbNext.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lbNext.Click += new System.EventHandler(this.btnNext_Click);
-            this.lbNext.MouseEnter += new System.EventHandler(this.ButtonPanel3_MouseEnter);
+            this.lbNext.MouseEnter += new System.EventHandler(this.Next_MouseEnter);
             // 
             // pbNext
             // 
@@ -729,7 +729,7 @@ namespace CyberLock
             this.pbNext.TabIndex = 91;
             this.pbNext.TabStop = false;
             this.pbNext.Click += new System.EventHandler(this.btnNext_Click);
-            this.pbNext.MouseEnter += new System.EventHandler(this.ButtonPanel3_MouseEnter);
+            this.pbNext.MouseEnter += new System.EventHandler(this.Next_MouseEnter);
             // 
             // pnDone
             // 
@@ -742,8 +742,8 @@ namespace CyberLock
             this.pnDone.Size = new System.Drawing.Size(184, 67);
             this.pnDone.TabIndex = 96;
             this.pnDone.Click += new System.EventHandler(this.pnDone_Click);
-            this.pnDone.MouseEnter += new System.EventHandler(this.ButtonPanel1_MouseEnter);
-            this.pnDone.MouseLeave += new System.EventHandler(this.ButtonPanel1_MouseLeave);
+            this.pnDone.MouseEnter += new System.EventHandler(this.Done_MouseEnter);
+            this.pnDone.MouseLeave += new System.EventHandler(this.Done_MouseLeave);
             // 
             // lbDone
             // 
@@ -758,7 +758,7 @@ namespace CyberLock
             this.lbDone.Text = "Done";
             this.lbDone.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lbDone.Click += new System.EventHandler(this.pnDone_Click);
-            this.lbDone.MouseEnter += new System.EventHandler(this.ButtonPanel1_MouseEnter);
+            this.lbDone.MouseEnter += new System.EventHandler(this.Done_MouseEnter);
             // 
             // pbDone
             // 
@@ -771,7 +771,7 @@ namespace CyberLock
             this.pbDone.TabIndex = 91;
             this.pbDone.TabStop = false;
             this.pbDone.Click += new System.EventHandler(this.pnDone_Click);
-            this.pbDone.MouseEnter += new System.EventHandler(this.ButtonPanel1_MouseEnter);
+            this.pbDone.MouseEnter += new System.EventHandler(this.Done_MouseEnter);
             // 
             // pnDenyWrite
             // 
@@ -784,8 +784,8 @@ namespace CyberLock
             this.pnDenyWrite.Size = new System.Drawing.Size(184, 67);
             this.pnDenyWrite.TabIndex = 94;
             this.pnDenyWrite.Click += new System.EventHandler(this.btnCancel_Click);
-            this.pnDenyWrite.MouseEnter += new System.EventHandler(this.ButtonPanel4_MouseEnter);
-            this.pnDenyWrite.MouseLeave += new System.EventHandler(this.ButtonPanel4_MouseLeave);
+            this.pnDenyWrite.MouseEnter += new System.EventHandler(this.DenyWrite_MouseEnter);
+            this.pnDenyWrite.MouseLeave += new System.EventHandler(this.DenyWrite_MouseLeave);
             // 
             // lbDenyWrite
             // 
@@ -800,7 +800,7 @@ namespace CyberLock
             this.lbDenyWrite.Text = "Deny Write";
             this.lbDenyWrite.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lbDenyWrite.Click += new System.EventHandler(this.btnCancel_Click);
-            this.lbDenyWrite.MouseEnter += new System.EventHandler(this.ButtonPanel4_MouseEnter);
+            this.lbDenyWrite.MouseEnter += new System.EventHandler(this.DenyWrite_MouseEnter);
             // 
             // pbDenyWrite
             // 
@@ -813,7 +813,7 @@ namespace CyberLock
             this.pbDenyWrite.TabIndex = 91;
             this.pbDenyWrite.TabStop = false;
             this.pbDenyWrite.Click += new System.EventHandler(this.btnCancel_Click);
-            this.pbDenyWrite.MouseEnter += new System.EventHandler(this.ButtonPanel4_MouseEnter);
+            this.pbDenyWrite.MouseEnter += new System.EventHandler(this.DenyWrite_MouseEnter);
             // 
             // pnPrevious
             // 
@@ -827,8 +827,8 @@ namespace CyberLock
             this.pnPrevious.TabIndex = 95;
             this.pnPrevious.Visible = false;
             this.pnPrevious.Click += new System.EventHandler(this.btnFinish_Click);
-            this.pnPrevious.MouseEnter += new System.EventHandler(this.ButtonPanel2_MouseEnter);
-            this.pnPrevious.MouseLeave += new System.EventHandler(this.ButtonPanel2_MouseLeave);
+            this.pnPrevious.MouseEnter += new System.EventHandler(this.Previous_MouseEnter);
+            this.pnPrevious.MouseLeave += new System.EventHandler(this.Previous_MouseLeave);
             // 
             // lbPrevious
             // 
@@ -843,7 +843,7 @@ namespace CyberLock
             this.lbPrevious.Text = "Previous";
             this.lbPrevious.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lbPrevious.Click += new System.EventHandler(this.btnFinish_Click);
-            this.lbPrevious.MouseEnter += new System.EventHandler(this.ButtonPanel2_MouseEnter);
+            this.lbPrevious.MouseEnter += new System.EventHandler(this.Previous_MouseEnter);
             // 
             // pbPrevious
             // 
@@ -856,7 +856,7 @@ namespace CyberLock
             this.pbPrevious.TabIndex = 91;
             this.pbPrevious.TabStop = false;
             this.pbPrevious.Click += new System.EventHandler(this.btnFinish_Click);
-            this.pbPrevious.MouseEnter += new System.EventHandler(this.ButtonPanel2_MouseEnter);
+            this.pbPrevious.MouseEnter += new System.EventHandler(this.Previous_MouseEnter);
             // 
             // pnPreviousPlaceholder
             // 

@@ -262,42 +262,42 @@ namespace CyberLock
             e.Handled = true;
         }
 
-        private void ButtonPanel1_MouseEnter(object sender, EventArgs e)
+        private void Done_MouseEnter(object sender, EventArgs e)
         {
             pnDone.BackColor = Colors.PromptButtonHoverColor;
         }
 
-        private void ButtonPanel1_MouseLeave(object sender, EventArgs e)
+        private void Done_MouseLeave(object sender, EventArgs e)
         {
             pnDone.BackColor = Colors.PromptButtonColor;
         }
 
-        private void ButtonPanel2_MouseEnter(object sender, EventArgs e)
+        private void Previous_MouseEnter(object sender, EventArgs e)
         {
             pnPrevious.BackColor = Colors.PromptButtonHoverColor;
         }
 
-        private void ButtonPanel2_MouseLeave(object sender, EventArgs e)
+        private void Previous_MouseLeave(object sender, EventArgs e)
         {
             pnPrevious.BackColor = Colors.PromptButtonColor;
         }
 
-        private void ButtonPanel3_MouseEnter(object sender, EventArgs e)
+        private void Next_MouseEnter(object sender, EventArgs e)
         {
             pnNext.BackColor = Colors.PromptButtonHoverColor;
         }
 
-        private void ButtonPanel3_MouseLeave(object sender, EventArgs e)
+        private void Next_MouseLeave(object sender, EventArgs e)
         {
             pnNext.BackColor = Colors.PromptButtonColor;
         }
 
-        private void ButtonPanel4_MouseEnter(object sender, EventArgs e)
+        private void DenyWrite_MouseEnter(object sender, EventArgs e)
         {
             pnDenyWrite.BackColor = Colors.PromptButtonHoverColor;
         }
 
-        private void ButtonPanel4_MouseLeave(object sender, EventArgs e)
+        private void DenyWrite_MouseLeave(object sender, EventArgs e)
         {
             pnDenyWrite.BackColor = Colors.PromptButtonColor;
         }
