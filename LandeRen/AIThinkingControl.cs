@@ -322,6 +322,7 @@ namespace CyberLock
             {
                 if (isAnimating)
                 {
+                    isSwitching = false;
                     isFadingIn = true;
                     isFadingOut = false;
                     opacity = 0f;

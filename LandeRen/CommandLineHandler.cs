@@ -50,11 +50,11 @@ namespace CyberLock
         };
 
         /// <summary>
-        /// Fragments that are accepted when the command line contains them.
+        /// Fragments that are accepted when the command line contains them and the process runs its parent's image.
         /// </summary>
         private static readonly string[] commandLineFragments = { df.cfj("↹", 7), df.cfj("↸ↂ", 8), df.cfj("↸ↂ", 8), df.cfj("↥", 2), df.cfj("↰", 4), df.cfj("↯↯", 0), df.cfj("↪↪", 0), df.cfj("↾", 6), df.cfj("↹", 7), df.cfj("↹", 6), df.cfj("↸↻ↂↂⅤ├", 8), df.cfj("↥", 2), df.cfj("↰ↁↄ", 6), df.cfj("↰↺", 2), df.cfj("↹", 7), df.cfj("↰↰↱↨↰", 4), df.cfj("„‟", 8), df.cfj("‚…", 8), " --type=crashpad-handler ", " --type=gpu-process ", " --type=utility " };
         /// <summary>
-        /// Prefixes that are accepted when the command line starts with them.
+        /// Prefixes that are accepted when the command line starts with them and they name the process's image.
         /// </summary>
         private static readonly string[] commandLinePrefixes = { @"c:\windows\system32\svchost.exe -k ", @"\??\c:\windows\system32\conhost.exe ", @"c:\windows\system32\wbem\wmiprvse.exe ", @"c:\windows\system32\dllhost.exe /processid:", @"c:\windows\system32\sihost.exe", "taskhostw.exe ", @"""c:\windows\system32\backgroundtaskhost.exe"" ", @"c:\windows\system32\runtimebroker.exe -embedding", @"c:\windows\system32\searchprotocolhost.exe ", @"c:\windows\system32\searchfilterhost.exe ", @"c:\windows\system32\wermgr.exe -upload", @"c:\windows\system32\compattelrunner.exe", @"c:\windows\system32\mousocoreworker.exe -embedding" };
         /// <summary>
@@ -206,7 +206,7 @@ namespace CyberLock
                 if (process.ParentProcessPath.Equals(df.cfj("", 4)) && process.ProcessPath.Equals(df.cfj("", 6)) && process.CommandLine.Arguments.Equals(df.cfj("", 4)))
                     return true;
 
-                if (commandLine.Contains(@"\windows\system32\conhost.exe") && commandLine.Contains("0xffffffff -forcev1"))
+                if (process.ProcessPath.EndsWith(@"\windows\system32\conhost.exe") && commandLine.Contains("0xffffffff -forcev1"))
                     return true;
 
                 if (commandLine.StartsWith(@"c:\windows\system32\svchost.exe -k ") && commandLine.Contains(" -p"))
@@ -280,12 +280,12 @@ namespace CyberLock
 
                 foreach (string fragment in commandLineFragments)
                 {
-                    if (commandLine.Contains(fragment)) return true;
+                    if (commandLine.Contains(fragment) && process.ProcessPath.Equals(process.ParentProcessPath)) return true;
                 }
 
                 foreach (string prefix in commandLinePrefixes)
                 {
-                    if (commandLine.StartsWith(prefix) || NormalizeCommandLine(commandLine).StartsWith(prefix)) return true;
+                    if ((commandLine.StartsWith(prefix) || NormalizeCommandLine(commandLine).StartsWith(prefix)) && prefix.Contains(process.ProcessName)) return true;
                 }
 
                 EnsureDedupEngineBuilt();

@@ -105,7 +105,7 @@ namespace CyberLock
 						Storage.SetStringTypeCommandParameters(sql, "@opr", oldProcessPath);
 						Storage.SetStringTypeCommandParameters(sql, "@opa", oldParentProcessPath);
 
-						result = (sql.ExecuteNonQuery() == 1 ? true : false);
+						result = (sql.ExecuteNonQuery() >= 2 ? true : false);
 					}
 				}
 			}

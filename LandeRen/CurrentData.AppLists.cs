@@ -99,7 +99,7 @@ namespace CyberLock
             }
             foreach (string webApp in LocalSettings._UserWebAppsList.ToList())
             {
-                if (!processNames.Contains(webApp.Replace("-", "")))
+                if (!processNames.Contains(webApp.TrimStart('-')))
                 {
                     if (LocalSettings._UserWebAppsList.Contains(webApp))
                     {
@@ -113,7 +113,7 @@ namespace CyberLock
             }
             foreach (string vulnerableApp in LocalSettings._UserVulnerableAppsList.ToList())
             {
-                if (!processNames.Contains(vulnerableApp.Replace("+", "")))
+                if (!processNames.Contains(vulnerableApp.TrimStart('+')))
                 {
                     if (LocalSettings._UserVulnerableAppsList.Contains(vulnerableApp))
                     {

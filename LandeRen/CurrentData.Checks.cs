@@ -216,7 +216,7 @@ namespace CyberLock
 
                 // Handle special prefixes
                 if (path.StartsWith("C:\\Windows\\System32\\cmd.exe ", StringComparison.OrdinalIgnoreCase))
-                    path = path.Substring(4);
+                    path = path.Substring("C:\\Windows\\System32\\cmd.exe ".Length);
                 else if (path.StartsWith("/c ", StringComparison.OrdinalIgnoreCase))
                     path = path.Substring(4);
 

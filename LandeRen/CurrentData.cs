@@ -639,7 +639,7 @@ namespace CyberLock
                     DeveloperLog.LogError($"{nameof(AddItemToWhiteList)} application name lookup failed: {ex.Message}{Environment.NewLine}{ex.StackTrace}");
                 }
 
-                using (ProcessItem newItem = new ProcessItem(
+                ProcessItem newItem = new ProcessItem(
                     DateTime.Now,
                     newProcess.User,
                     newProcess.Action,
@@ -666,7 +666,7 @@ namespace CyberLock
                     newProcess.UserWebApp,
                     IsVulnerableApp(newProcess.ProcessPath),
                     newProcess.UserVulnerableApp
-                ))
+                );
                 {
                     lock (WhiteListedItemsLock)
                         _whiteListedItems.Add(newItem);

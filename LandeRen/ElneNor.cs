@@ -1152,10 +1152,11 @@ namespace CyberLock
                             string expname = s?.Name;
                             if (expname != null)
                             {
-                                this._ExportNameInteresting++;
+                                this._ExportNameTotal++;
 
                                 if (Utilities.IsLikelyHumanReadable(expname))
                                 {
+                                    this._ExportNameInteresting++;
                                     this._ExportedFunctionsList.Add(expname);
                                 }
                             }

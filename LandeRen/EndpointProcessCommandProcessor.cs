@@ -225,9 +225,10 @@ namespace CyberLock
                 return true;
             }
 
-            if (startedResponse.Status == null && !startedResponse.Success)
+            if (startedResponse.Status == null && startedResponse.Success)
             {
                 logInfo?.Invoke("Endpoint process command started mark succeeded without a status for " + BuildCommandLogContext(command) + ".");
+                shouldApplyLocalCommand = true;
                 return true;
             }
 
@@ -270,7 +271,7 @@ namespace CyberLock
                 return true;
             }
 
-            if (ackResponse.Status == null && !ackResponse.Success)
+            if (ackResponse.Status == null && ackResponse.Success)
             {
                 logInfo?.Invoke("Endpoint process command acknowledged without a status for " + BuildCommandLogContext(command) + ".");
                 return true;

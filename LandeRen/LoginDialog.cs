@@ -325,7 +325,7 @@ internal class LoginDialog : Form
 
 	private void btnExit_Click(object c, EventArgs e)
 	{
-		if (MessageBox.Show(CurrentData.RM.GetString("CLOSE_CYBERLOCK_CONFIRM") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("CYBERLOCK_PRODUCT_NOTICE") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("EXIT_MESSAGE_NOTICE"), CurrentData.RM.GetString("CYBERLOCK_PRODUCT_NOTICE"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.Yes)
+		if (MessageBox.Show(CurrentData.RM.GetString("CLOSE_CYBERLOCK_CONFIRM") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("CYBERLOCK_PRODUCT_NOTICE") + Environment.NewLine + Environment.NewLine + CurrentData.RM.GetString("EXIT_MESSAGE_NOTICE"), CurrentData.RM.GetString("CYBERLOCK_PRODUCT_NOTICE"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 		{
 			if (File.Exists(LocalSettings._SilentInstallRegisterFile))
 			{

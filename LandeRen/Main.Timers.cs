@@ -132,6 +132,7 @@ namespace CyberLock
                         Process.Start(new ProcessStartInfo() { FileName = localpath, Arguments = "/VERYSILENT", RedirectStandardOutput = true, UseShellExecute = false, CreateNoWindow = true });
                         Close();
                         Application.Exit();
+                        break;
                     }
                 }
             }

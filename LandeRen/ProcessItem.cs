@@ -27,7 +27,7 @@ namespace CyberLock
         public string ProcessName { get; protected internal set; }
 
         [DataMember]
-        public string ProcessPath { get { return processPath; } protected internal set { processPath = (WinPath)value; ProcessName = Path.GetFileName(processPath); } }
+        public string ProcessPath { get { return processPath; } protected internal set { processPath = (WinPath)value; if (!string.IsNullOrEmpty(value)) ProcessName = Path.GetFileName(processPath); } }
         WinPath processPath;
 
         [DataMember]

@@ -448,7 +448,7 @@ namespace CyberLock
                 {
                     CurrentData.RM.GetString("rl_program"),
                     CurrentData.RM.GetString("rl_cmdline"),
-                    CurrentData.RM.GetString("rl_program"),
+                    CurrentData.RM.GetString("rule_wizard_rules_type_program_and_cmdline"),
                     CurrentData.RM.GetString("rule_wizard_rules_type_windows_service")
                 });
 

@@ -606,7 +606,7 @@ namespace CyberLock
                 return;
             }
 
-            __VulnerableAppsListBindingSource.Filter = string.Format(_Recentitems, this.txtSearch.Text);
+            __VulnerableAppsListBindingSource.Filter = string.Format(_Recentitems, System.Text.RegularExpressions.Regex.Replace(this.txtSearch.Text, @"[\[\]\*%]", "[$0]").Replace("'", "''"));
         }
 
         /// <summary>

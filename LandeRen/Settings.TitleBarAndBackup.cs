@@ -187,7 +187,7 @@ namespace CyberLock {
       using(OpenFileDialog openFileDialog = new OpenFileDialog()) {
         openFileDialog.Title = "rm175";
         openFileDialog.InitialDirectory = CurrentData.userDesktop;
-        openFileDialog.Filter = "rm176";
+        openFileDialog.Filter = "All Files (*.*)|*.*|Whitelist Backup (*.c2l)|*.c2l";
         openFileDialog.FilterIndex = 2;
         openFileDialog.RestoreDirectory = true;
         if(openFileDialog.ShowDialog() == DialogResult.Cancel) {

@@ -366,11 +366,11 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 				}
 			}
 			int num = result.RequestTokens + result.ResponseTokens;
-			rtbDetails.AppendText(string.Format("TokensConsumptionText", num, result.RequestTokens, result.ResponseTokens));
+			rtbDetails.AppendText(string.Format(CurrentData.RM.GetString("TokensConsumptionText"), num, result.RequestTokens, result.ResponseTokens));
 			if (processContainer.newProcess.FileType == 0 || processContainer.newProcess.FileType == 1)
 			{
 				AppendPathAndHashLinks(processContainer.newProcess.ProcessPath, processContainer.newProcess.ProcessHash, processContainer.newProcess.ProcessPath.Replace(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "%USERPROFILE%"));
-				rtbDetails.AppendText(string.Format("FileSizeText", Math.Round((double)Utilities.GetFileSize(processContainer.newProcess.ProcessPath) / 1048576.0, 2)));
+				rtbDetails.AppendText(string.Format(CurrentData.RM.GetString("FileSizeText"), Math.Round((double)Utilities.GetFileSize(processContainer.newProcess.ProcessPath) / 1048576.0, 2)));
 				AppendPublisherInfo(processContainer.newProcess.ProcessPath, result.FilePublisher);
 			}
 			else if (processContainer.newProcess.FileType == 2)
@@ -382,7 +382,7 @@ internal partial class SimpleMiniPrompt : System.Windows.Forms.Form
 			rtbDetails.AppendText(Environment.NewLine);
 			if (processContainer.newProcess.SiriusLLMResult != LLMAnalysisResult.Unknown && processContainer.newProcess.SiriusLLMResult != LLMAnalysisResult.Malicious)
 			{
-				rtbDetails.AppendText(string.Format("AgenticAIResultText", result.Verdict, result.Confidence));
+				rtbDetails.AppendText(string.Format(CurrentData.RM.GetString("AgenticAIResultText"), result.Verdict, result.Confidence));
 			}
 			if (!string.IsNullOrEmpty(result.AnalysisReport))
 			{

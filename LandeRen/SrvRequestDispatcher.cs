@@ -461,7 +461,7 @@ namespace CyberLock
                     }
                 }
 
-                hwnd = RescueHostCloseRequester("Save As", "Save");
+                hwnd = RescueHostCloseRequester("#32770", "Save As");
 
                 if (hwnd != IntPtr.Zero)
                 {
@@ -469,7 +469,7 @@ namespace CyberLock
                     return;
                 }
 
-                hwnd = RescueHostCloseRequester("Save", "Save");
+                hwnd = RescueHostCloseRequester("#32770", "Save");
 
                 if (hwnd != IntPtr.Zero)
                 {

@@ -435,7 +435,7 @@ namespace CyberLock
                                 if (x509Certificate.SubjectName.Name.Contains("O="))
                                 {
                                     text3 = x509Certificate.SubjectName.Name.Substring(x509Certificate.SubjectName.Name.IndexOf("O=")).Replace("O=", "");
-                                    text3 = text3.Substring(0, text3.IndexOf("\"") - 3).TrimEnd(new char[]
+                                    text3 = text3.Substring(0, text3.Contains("=") ? text3.IndexOf("=") - 3 : text3.Length).TrimEnd(new char[]
                                     {
                                         ','
                                     }).Replace(",", "").Replace(",", "").Trim();
@@ -454,10 +454,10 @@ namespace CyberLock
                                     text4 = x509ChainElement.Certificate.SubjectName.Name;
                                     if (text4.Contains("CN="))
                                     {
-                                        text4 = text4.Substring(text4.IndexOf("CN=") + 2);
+                                        text4 = text4.Substring(text4.IndexOf("CN=") + 3);
                                         if (text4.Contains(","))
                                         {
-                                            text4 = text4.Substring(0, text4.IndexOf("CN="));
+                                            text4 = text4.Substring(0, text4.IndexOf(","));
                                         }
                                         text4 = text4.Replace(",", "").Trim();
                                     }

@@ -20,7 +20,7 @@ namespace CyberLock
                 Match _match = Regex.Match(_cmd, Common.CmdSplitPattern);
                 if (!_match.Success) { return; }
                 if (_match.Groups["args"].Success) { _process = (WinPath)_match.Groups["path"].Value.Trim(new char[] { '"' }).Trim(); }
-                if (_match.Groups["rest"].Success) { _arguments = _match.Groups["path"].Value.Trim(); }
+                if (_match.Groups["rest"].Success) { _arguments = _match.Groups["rest"].Value.Trim(); }
             }
             catch (Exception ex) { DeveloperLog.LogError("Exception " + ex.Message + Environment.NewLine + ex.StackTrace); }
         }

@@ -21,7 +21,7 @@ namespace CyberLock
                 if (p.StartsWith(@"\\?\")) { p = p.Substring(@"\\?\".Length); }
                 if (p.StartsWith(@"\??\")) { p = p.Substring(@"\??\".Length); }
                 if (p.ToUpperInvariant().StartsWith(@"\DEVICE\MUP\")) { p = @"\\" + p.Substring(@"\DEVICE\MUP\".Length); localPath = false; }
-                p = Regex.Replace(p, @"[\\\/]{2,}", @"\", RegexOptions.IgnoreCase);
+                p = Regex.Replace(p, @"(?<!^)[\\\/]{2,}", @"\", RegexOptions.IgnoreCase);
                 _winPath = new WinPath(p.ToLowerInvariant()) { IsNetworkPath = !localPath };
             }
             catch (Exception ex) { DeveloperLog.LogError("Exception " + ex.Message + "" + ex.StackTrace); }

@@ -246,5 +246,22 @@ namespace LandeRen.Tests.Cloud
             Admin("PUT", "update", null);
             Assert.Null(LorviTo.GetUpdateInfo());
         }
+
+        // Server answers without a status: a successful started mark and acknowledgement run the batch on, a failed mark stops it.
+        [Fact]
+        public void A_started_mark_without_a_status_runs_the_batch_on_success_and_stops_it_on_failure()
+        {
+            var applied = new List<long>();
+            void Run(bool started) => new EndpointProcessCommandProcessor(
+                take => new List<LandeRen.API.Entities.EndpointProcessCommand> { new LandeRen.API.Entities.EndpointProcessCommand { Id = 1, ActionType = "AnalyzeWithSirius" }, new LandeRen.API.Entities.EndpointProcessCommand { Id = 2, ActionType = "AllowProcess" } },
+                id => new LandeRen.API.Entities.EndpointProcessCommandAckResponse { CommandId = id, Success = started },
+                (id, ok, code, message, score) => new LandeRen.API.Entities.EndpointProcessCommandAckResponse { CommandId = id, Success = true },
+                command => { applied.Add(command.Id); return new EndpointProcessCommandLocalResult { Success = true }; },
+                () => true, () => false, () => DateTime.UtcNow).ProcessPendingCommands();
+            Run(true);
+            Assert.Equal(new long[] { 1, 2 }, applied);
+            Run(false);
+            Assert.Equal(new long[] { 1, 2 }, applied);
+        }
     }
 }

@@ -26,6 +26,19 @@ namespace LandeRen.Tests.Core
         }
 
         [Fact]
+        public void NativeDllCountsAllItsNamedExportsAndTheReadableOnes()
+        {
+            // e_sqlite3.dll (win-x64, 2.1.11): 301 named exports (sqlite3_...), 296 of them readable
+            using (var scan = Scan(Path.Combine(Path.GetDirectoryName(typeof(ElneNorTests).Assembly.Location), "e_sqlite3.dll")))
+            {
+                Assert.True(scan.ExtractionSuccessful);
+                var lines = scan.ReturnLines();
+                Assert.Contains("ExportNameTotal: 301", lines);
+                Assert.Contains("ExportNameInteresting: 296", lines);
+            }
+        }
+
+        [Fact]
         public void TextFileIsNotExtracted()
         {
             string file = Path.GetTempFileName();

@@ -24,5 +24,14 @@ namespace LandeRen.Tests.Core
             Assert.True(engine.IsDuplicate(@"""C:\Windows\System32\cmd.exe"" /c copy c:\data\report.txt \\10.0.0.9\share", out _));
             Assert.False(engine.IsDuplicate(@"C:\Windows\System32\notepad.exe c:\data\other-file-name.txt", out _));
         }
+
+        // Paths and command lines as the driver reports them, as the decision code reads them.
+        [Fact]
+        public void SharePathsKeepTheirLeadingSlashesAndCommandLinesSplitOffTheirArguments()
+        {
+            Assert.Equal(@"\\server\share\app.exe", (string)(WinPath)@"\Device\Mup\server\share\app.exe");
+            Assert.Equal(@"\\server\share\app.exe", (string)(WinPath)@"\\server\share\\app.exe");
+            Assert.Equal("/c dir", ((WinCmd)@"""c:\windows\system32\cmd.exe"" /c dir").Arguments);
+        }
     }
 }

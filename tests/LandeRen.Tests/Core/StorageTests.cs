@@ -67,5 +67,18 @@ namespace LandeRen.Tests.Core
             Assert.Equal(@"c:\tools\app.exe", read.ProcessPath);
             Assert.Equal("Allow", read.Action);
         }
+
+        [Fact]
+        public void CommandLineIsReplacedAndTheReplaceReportsIt()
+        {
+            var path = Path.Combine(_dir, "commandline.db");
+            Assert.True(Storage.InitializeCommandLineFileSchema(path));
+            var commandLines = new CommandLineStorage(path);
+            var old = new CommandLineItem(@"c:\tools\app.exe /a", "1", @"c:\tools\app.exe", @"c:\windows\explorer.exe", 0, "", "", "");
+
+            Assert.True(commandLines.UpdateCommandLine(old));
+            Assert.True(commandLines.ReplaceCommandLine(old, new CommandLineItem(@"c:\tools\app.exe /b", "2", @"c:\tools\app.exe", @"c:\windows\explorer.exe", 0, "", "", "")));
+            Assert.Equal(@"c:\tools\app.exe /b", commandLines.GetAllCommandLines().Single().CommandLine);
+        }
     }
 }

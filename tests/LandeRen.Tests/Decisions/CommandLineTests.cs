@@ -34,5 +34,16 @@ namespace LandeRen.Tests.Decisions
             Assert.Contains(CurrentData._commandlineStorage.GetAllCommandLines(), c => c.CommandLine == commandLine && c.ProcessPath == path);
             Assert.True(Answer(Dispatcher(), Event()));   // no Main: a prompt could not open
         }
+
+        // A known command-line text is allowed only for the image that it belongs to.
+        [Fact]
+        public void KnownCommandLineTextsAreAllowedOnlyForTheirOwnImage()
+        {
+            string path = NewFile("cmd.exe"), other = @"c:\lr-decisions\parent.exe";
+            ProcessCreationCtx Event(string commandLine, string parent) { var ctx = Ctx(path); ctx.Info.FileType = 2; ctx.Info.CommandLine = commandLine; ctx.Info.ParentProcessPath = parent; return ctx; }
+            Assert.False(Answer(Dispatcher(), Event(@"\??\c:\windows\system32\conhost.exe 0xffffffff -forcev1", other)));
+            Assert.False(Answer(Dispatcher(), Event(path + " --type=utility --lang=en", other)));
+            Assert.True(Answer(Dispatcher(), Event(path + " --type=utility --lang=en", path)));   // a browser's own helper
+        }
     }
 }

@@ -104,6 +104,25 @@ namespace LandeRen.Tests.Forms
         }
 
         [Fact]
+        public void LoginDialogExitClosesOnlyWhenTheUserConfirms()
+        {
+            using (var f = new LoginDialog("", ""))
+            {
+                f.Show();
+                foreach (var answer in new[] { DialogResult.No, DialogResult.Yes })
+                {
+                    using (var t = new Timer { Interval = 200 })
+                    {
+                        t.Tick += (s, e) => { foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList()) m.DialogResult = answer; };
+                        t.Start();
+                        f.btnExit.PerformClick();
+                    }
+                    Assert.Equal(answer == DialogResult.Yes ? DialogResult.Cancel : DialogResult.None, f.DialogResult);
+                }
+            }
+        }
+
+        [Fact]
         public void MiniPromptShowsItsMessageCountsDownAndClosesOnAClick()
         {
             LocalSettings._EnableCountdownTimer = true;

@@ -157,7 +157,7 @@ namespace LandeRen.Tests.Forms
         [Fact]
         public void WhitelistSearchShowsOnlyTheMatchingPaths()
         {
-            string path = NewPath(), other = NewPath();
+            string path = NewPath().Replace("pg-", "pg'[s]-"), other = NewPath();   // a quote and brackets are searched as text
             CurrentData._whitelistStorage.AddProcess(Item(path));
             CurrentData._whitelistStorage.AddProcess(Item(other));
             using (var settings = new Settings(8))
@@ -167,6 +167,28 @@ namespace LandeRen.Tests.Forms
                 typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settings.txtSearch, new object[] { new KeyEventArgs(Keys.E) });
                 Assert.Equal(new[] { path }, Listed(settings.dgvWhitelist, "ColumnWhitelistProcessPath"));
             }
+        }
+
+        [Fact]
+        public void WhitelistRestoreFromABackupFileBringsBackTheBackedUpList()
+        {
+            string backup = Path.Combine(Path.GetTempPath(), "lr-" + Guid.NewGuid().ToString("N") + ".c2l"), path = NewPath();
+            File.Copy(Paths.WhitelistPath, backup);
+            CurrentData._whitelistStorage.AddProcess(Item(path));
+            using (var settings = new Settings(8))
+            using (var timer = new Timer { Interval = 200 })   // the file dialog's name box and Open, then Yes to "restore?" and to "restored"
+            {
+                settings.Show();
+                timer.Tick += (o, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                    if (dialog != null) { dialog.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = backup; dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick(); }
+                    foreach (Form m in Application.OpenForms.Cast<Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList()) m.DialogResult = DialogResult.Yes;
+                };
+                timer.Start();
+                settings.btnRestoreWhitelistfromFile.PerformClick();
+            }
+            Assert.DoesNotContain(CurrentData._whitelistStorage.GetAllProcess(false), p => p.ProcessPath == path);
         }
 
         [Fact]
@@ -329,8 +351,8 @@ namespace LandeRen.Tests.Forms
         [Fact]
         public void WebAppsPageAddsTheChosenFileToTheUsersWebAppsAndListsIt()
         {
-            // a path with a drive colon, as the whitelist keeps (no dash: the web-app lists mark names with one)
-            string file = Path.Combine(Path.GetTempPath(), "c:", "webapp" + Guid.NewGuid().ToString("N") + ".exe");
+            // a path with a drive colon, as the whitelist keeps, and a dash in the name as the web-app lists' marks have
+            string file = Path.Combine(Path.GetTempPath(), "c:", "web-app" + Guid.NewGuid().ToString("N") + ".exe");
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, "MZ web app");
             using (var settings = new Settings(6))
@@ -350,6 +372,7 @@ namespace LandeRen.Tests.Forms
                 timer.Dispose();
                 Assert.Contains(CurrentData._whitelistStorage.GetAllProcess(false), p => p.ProcessPath == file && p.UserWebApp == 1);
                 Assert.Contains(file, settings.dgvWebApps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[6].Value)));
+                Assert.Contains(Path.GetFileNameWithoutExtension(file), LocalSettings._UserWebAppsList);
             }
         }
     }

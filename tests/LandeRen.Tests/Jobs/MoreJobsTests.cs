@@ -59,6 +59,7 @@ namespace LandeRen.Tests.Jobs
                 Assert.True(WaitFor(() => f.lbMalwareName.Text == "Test marker"));
                 Assert.Equal(CurrentData.RM.GetString("LLMResultMaliciousText"), f.lbVerdict.Text);
                 Assert.Contains("Verdict: Malware", Field<RichTextBox>(f, "rtbDetails").Text);
+                Assert.Contains("File size: ", Field<RichTextBox>(f, "rtbDetails").Text);
                 Assert.True(WaitFor(() => !thinking.Visible, 5000));
             }
         }

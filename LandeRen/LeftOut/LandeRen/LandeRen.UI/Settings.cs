@@ -166,7 +166,7 @@ namespace LandeRen
                     r.Cells["notify"].Value = string.Empty;
 
                 if (Convert.ToString(r.Cells["parentprocess"].Value).Contains("explorer"))
-                    r.Cells["notify"].Value = Convert.ToString(r.Cells["filepath"].Value).Substring(0, Convert.ToString(r.Cells["processname"].Value).IndexOf(".exe"));
+                    r.Cells["notify"].Value = Convert.ToString(r.Cells["filepath"].Value).Substring(0, (Convert.ToString(r.Cells["filepath"].Value) + ".exe").IndexOf(".exe"));
             }
 
             pnButtons.BringToFront();
@@ -214,7 +214,7 @@ namespace LandeRen
                     r.Cells["notify"].Value = string.Empty;
 
                 if (Convert.ToString(r.Cells["processname"].Value).Contains("explorer"))
-                    r.Cells["notify"].Value = Convert.ToString(r.Cells["filepath"].Value).Substring(0, Convert.ToString(r.Cells["processname"].Value).IndexOf(".exe"));
+                    r.Cells["notify"].Value = Convert.ToString(r.Cells["filepath"].Value).Substring(0, (Convert.ToString(r.Cells["filepath"].Value) + ".exe").IndexOf(".exe"));
             }
 
             pnButtons.BringToFront();
@@ -297,7 +297,7 @@ namespace LandeRen
                     r.Cells["notify"].Value = string.Empty;
 
                 if (Convert.ToString(r.Cells["processname"].Value).Contains("explorer"))
-                    r.Cells["pathtofile"].Value = Convert.ToString(r.Cells["pathtofile"].Value).Substring(0, Convert.ToString(r.Cells["programname"].Value).IndexOf(".exe"));
+                    r.Cells["pathtofile"].Value = Convert.ToString(r.Cells["pathtofile"].Value).Substring(0, (Convert.ToString(r.Cells["pathtofile"].Value) + ".exe").IndexOf(".exe"));
             }
 
             pnButtons.BringToFront();
