@@ -41,9 +41,10 @@ namespace LandeRen.Tests.Decisions
         {
             string path = NewFile("cmd.exe"), other = @"c:\lr-decisions\parent.exe";
             ProcessCreationCtx Event(string commandLine, string parent) { var ctx = Ctx(path); ctx.Info.FileType = 2; ctx.Info.CommandLine = commandLine; ctx.Info.ParentProcessPath = parent; return ctx; }
-            Assert.False(Answer(Dispatcher(), Event(@"\??\c:\windows\system32\conhost.exe 0xffffffff -forcev1", other)));
-            Assert.False(Answer(Dispatcher(), Event(path + " --type=utility --lang=en", other)));
-            Assert.True(Answer(Dispatcher(), Event(path + " --type=utility --lang=en", path)));   // a browser's own helper
+            var dispatcher = Dispatcher();   // one client: the test service takes ten sessions at most
+            Assert.False(Answer(dispatcher, Event(@"\??\c:\windows\system32\conhost.exe 0xffffffff -forcev1", other)));
+            Assert.False(Answer(dispatcher, Event(path + " --type=utility --lang=en", other)));
+            Assert.True(Answer(dispatcher, Event(path + " --type=utility --lang=en", path)));   // a browser's own helper
         }
     }
 }
