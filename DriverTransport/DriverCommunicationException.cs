@@ -29,7 +29,7 @@ namespace DriverTransport
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
-            info.AddValue("HResult", _hresult);
+            info.AddValue("DriverHResult", _hresult); // Exception stores its own "HResult"
         }
     }
 }

@@ -803,6 +803,13 @@ namespace LandeRen.API
             request.Method = verb;
             request.Timeout = 3000;
 
+            if (!string.IsNullOrEmpty(_token))
+            {
+                request.Headers.Add(c(), t() + _token);
+            }
+
+            request.UserAgent = UserAgent + UserAgentSuffix;
+
             if (@object != null)
             {
                 request.ContentType = l();
@@ -815,13 +822,6 @@ namespace LandeRen.API
                     stream.Write(data, 0, data.Length);
                 }
             }
-
-            if (!string.IsNullOrEmpty(_token))
-            {
-                request.Headers.Add(c(), t() + _token);
-            }
-
-            request.UserAgent = UserAgent + UserAgentSuffix;
 
             return request;
         }

@@ -58,7 +58,7 @@ namespace CyberLock
         private static extern IntPtr CryptCATAdminEnumCatalogFromHash(IntPtr hCatAdmin, IntPtr pbHash, uint cbHash, uint dwFlags, ref IntPtr phPrevCatInfo);
 
         [DllImport("wintrust.dll", SetLastError = true, CharSet = CharSet.Unicode)]
-        private static extern bool CryptCATCatalogInfoFromContext(IntPtr hCatInfo, out WTD_FILE_INFO pCatInfo, uint dwFlags);
+        private static extern bool CryptCATCatalogInfoFromContext(IntPtr hCatInfo, ref WTD_FILE_INFO pCatInfo, uint dwFlags);
 
         [DllImport("wintrust.dll", SetLastError = true)]
         private static extern bool CryptCATAdminReleaseCatalogContext(IntPtr hCatAdmin, IntPtr hCatInfo, uint dwFlags);
@@ -167,7 +167,8 @@ namespace CyberLock
                             continue;
                         }
 
-                        if (!CryptCATCatalogInfoFromContext(catInfoHandle, out var catalogInfo, 0))
+                        var catalogInfo = new WTD_FILE_INFO { cbStruct = (uint)Marshal.SizeOf(typeof(WTD_FILE_INFO)) }; // the call reads the size it is given
+                        if (!CryptCATCatalogInfoFromContext(catInfoHandle, ref catalogInfo, 0))
                         {
                             continue;
                         }

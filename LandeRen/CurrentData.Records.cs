@@ -45,6 +45,7 @@ namespace CyberLock
 
         internal static void SyncWhitelistToTheCloud()
         {
+            bool syncStarted = false;
             try
             {
                 if (LocalSettings._SyncingWithWebManagementConsole || !LocalSettings._BackupWhitelist || !Utilities.CheckForInternetConnection(3000) || !LorviTo.IsProUser())
@@ -52,7 +53,7 @@ namespace CyberLock
                     return;
                 }
 
-                LocalSettings._SyncingWithWebManagementConsole = true;
+                LocalSettings._SyncingWithWebManagementConsole = syncStarted = true;
                 
                 var allowListFromCloud = LorviTo.DownloadAllowedProcesses();
                 var allowListFromLocalDB = _whitelistStorage.GetAllProcess(false).ToList();
@@ -85,7 +86,8 @@ namespace CyberLock
             }
             finally
             {
-                LocalSettings._SyncingWithWebManagementConsole = false;
+                if (syncStarted) // a call that returned early leaves a running sync's flag alone
+                    LocalSettings._SyncingWithWebManagementConsole = false;
             }
         }
 

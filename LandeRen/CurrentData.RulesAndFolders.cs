@@ -400,7 +400,7 @@ namespace CyberLock
         internal static bool IsProcessInSafeUserSpace(string FilePath)
         {
             // Allowed location like c:/temp or d:/foo.exe
-            if (FilePath.ToLower().StartsWith(@":\") &&
+            if (FilePath.ToLower().IndexOf(@":\") == 1 &&
                 !FilePath.ToLower().StartsWith(allUsersProfile) &&
                 !FilePath.ToLower().StartsWith(userProfileAppData) &&
                 !FilePath.ToLower().StartsWith(@"c:\programdata\"))

@@ -775,8 +775,8 @@ namespace CyberLock
 			this.cbbUILanguage.ForeColor = System.Drawing.Color.White;
 			this.cbbUILanguage.FormattingEnabled = true;
 			this.cbbUILanguage.Items.AddRange(new object[] {
-									"English (United States)",
 									"Български (Bulgarian)",
+									"中文 (Chinese)",
 									"Čeština (Czech)",
 									"Dansk (Danish)",
 									"Nederlands (Dutch)",
@@ -789,8 +789,8 @@ namespace CyberLock
 									"Magyar nyelv (Hungarian)",
 									"Italiano (Italian)",
 									"日本語 (Japanese)",
-									"Lietuvis (Lithuanian)",
 									"Latvijs (Latvian)",
+									"Lietuvis (Lithuanian)",
 									"Polskie (Polish)",
 									"Português (Portugal)",
 									"Português (Brasil)",

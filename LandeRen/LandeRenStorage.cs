@@ -121,7 +121,7 @@ namespace CyberLock
 				{
 					using (SQLiteCommand cmd = new SQLiteCommand(conn))
 					{
-						cmd.CommandText = string.Format(System.Globalization.CultureInfo.InvariantCulture, @"SELECT {0}, {1}, {2}, {3} FROM {4} WHERE (({1} = @path COLLATE NOCASE AND {2} IS NULL) OR ({1} IS NULL AND (@path2 LIKE {1} COLLATE NOCASE) AND {2} = @hash COLLATE NOCASE)) AND {1} NOT LIKE '%program files%\windows%' AND {1} NOT LIKE '%program files(x86)%\windows%' AND {1} NOT LIKE '%windows\%'", COMMANDLINE, PROCESSPATH, PROCESSHASH, PROCESSPARENTPATH, TABLE);
+						cmd.CommandText = string.Format(System.Globalization.CultureInfo.InvariantCulture, @"SELECT {0}, {1}, {2}, {3} FROM {4} WHERE (({1} = @path COLLATE NOCASE AND {2} = @hash COLLATE NOCASE) OR ({1} IS NULL AND (@path2 LIKE {1} COLLATE NOCASE) AND {2} = @hash COLLATE NOCASE)) AND {1} NOT LIKE '%program files%\windows%' AND {1} NOT LIKE '%program files(x86)%\windows%' AND {1} NOT LIKE '%windows\%'", COMMANDLINE, PROCESSPATH, PROCESSHASH, PROCESSPARENTPATH, TABLE);
 						Storage.SetStringTypeCommandParameters(cmd, "@path", item.ProcessPath);
 						Storage.SetStringTypeCommandParameters(cmd, "@hash", item.ProcessHash);
 						Storage.SetStringTypeCommandParameters(cmd, "@path2", item.ParentProcessPath);

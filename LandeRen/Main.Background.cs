@@ -382,7 +382,7 @@ namespace CyberLock
                     }
                     else if (mode == VSMode.SmartON)
                     {
-                        if (!LocalSettings._StayActive & !Utilities.BrowserProcessIsRunning())
+                        if (!LocalSettings._StayActive & !Utilities.BrowserProcessIsRunning() && !(LocalSettings._USBSupport && _usbDriveCount > 0 && !LocalSettings._ManuallyDeactivatedUSB))
                             SetMode(VSMode.SmartOFF);
                         else if (LocalSettings._USBSupport && _usbDriveCount > 0 && !pbShieldProgressBar.Visible)
                             lbUSB.Visible = true;

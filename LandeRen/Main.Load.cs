@@ -405,7 +405,11 @@ namespace CyberLock
             }
             catch (Exception ex)
             {
+                MessageBox.Show(CurrentData.RM.GetString("EXCEPTION_ERROR_TXT_05") + Environment.NewLine + Environment.NewLine + ex.Message + ".");
+
                 DeveloperLog.LogError("Exception in initialization: " + ex.Message + "." + ex.StackTrace);
+
+                Environment.Exit(-1);
             }
 
             try

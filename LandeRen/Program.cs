@@ -103,7 +103,7 @@ namespace CyberLock
 
         private static string GetStringBetween(string value, string stringPrefix, string stringSuffix)
         {
-            if (String.IsNullOrEmpty(value) || String.IsNullOrEmpty(stringPrefix) || String.IsNullOrEmpty(stringSuffix))
+            if (String.IsNullOrEmpty(value) || String.IsNullOrEmpty(stringPrefix) || stringSuffix == null)
             {
                 return null;
             }
@@ -115,7 +115,7 @@ namespace CyberLock
             }
             prefixIndex += stringPrefix.Length;
 
-            int suffixIndex = value.IndexOf(stringSuffix, prefixIndex);
+            int suffixIndex = stringSuffix.Length == 0 ? value.Length : value.IndexOf(stringSuffix, prefixIndex); // an empty suffix reads to the end
             if (suffixIndex == -1)
             {
                 return null;

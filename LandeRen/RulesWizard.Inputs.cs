@@ -458,7 +458,7 @@ namespace CyberLock
                 while (driveIndex < logicalDrives.Length)
                 {
                     DriveInfo driveInfo = logicalDrives[driveIndex];
-                    cbbRuleType.Items.Add(CurrentData.RM.GetString("rl_program") + " (" + driveInfo.Name);
+                    cbbRuleType.Items.Add(CurrentData.RM.GetString("rl_parent_wild") + " (" + driveInfo.Name);
                     driveIndex++;
                 }
 

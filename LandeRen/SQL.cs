@@ -234,8 +234,8 @@ namespace CyberLock
                             command.Parameters.AddWithValue(Strings.AtSiriusModelResults, (object)updatedModelScores ?? DBNull.Value);
                             command.Parameters.AddWithValue(Strings.AtThumbsUp, thumbsUp.HasValue ? (object)thumbsUp.Value : DBNull.Value);
                             command.Parameters.AddWithValue(Strings.AtThumbsDown, thumbsDown.HasValue ? (object)thumbsDown.Value : DBNull.Value);
-                            command.Parameters.AddWithValue(Strings.AtMalwareType, malwareType);
-                            command.Parameters.AddWithValue(Strings.AtMalwareName, malwareName);
+                            command.Parameters.AddWithValue(Strings.AtMalwareType, (object)malwareType ?? DBNull.Value);
+                            command.Parameters.AddWithValue(Strings.AtMalwareName, (object)malwareName ?? DBNull.Value);
                             command.Parameters.AddWithValue(Strings.AtMalwareAnalysis, (object)analysisReport ?? DBNull.Value);
                             return command.ExecuteNonQuery() > 0;
                         }
@@ -249,8 +249,8 @@ namespace CyberLock
                             command.Parameters.AddWithValue(Strings.AtFileHash, fileHash);
                             command.Parameters.AddWithValue(Strings.AtFileSize, fileSize);
                             command.Parameters.AddWithValue(Strings.AtSiriusModelResults, (object)updatedModelScores ?? DBNull.Value);
-                            command.Parameters.AddWithValue(Strings.AtMalwareType, malwareType);
-                            command.Parameters.AddWithValue(Strings.AtMalwareName, malwareName);
+                            command.Parameters.AddWithValue(Strings.AtMalwareType, (object)malwareType ?? DBNull.Value);
+                            command.Parameters.AddWithValue(Strings.AtMalwareName, (object)malwareName ?? DBNull.Value);
                             command.Parameters.AddWithValue(Strings.AtMalwareAnalysis, (object)analysisReport ?? DBNull.Value);
                             return command.ExecuteNonQuery() > 0;
                         }

@@ -283,7 +283,7 @@ internal partial class Settings : Form
 
         foreach (TreeNode treeNode in tvVSON.Nodes)
         {
-            if (treeNode == GetRootNode(treeNode))
+            if (treeNode == GetRootNode(treeNode) && _mode.Equals(Mode_library.allowedMode)) // each tree's roots from its own mode's folders
             {
                 foreach (CustomFoldersItem customFoldersItems2 in CurrentData.CustomFoldersItems)
                 {
@@ -304,7 +304,7 @@ internal partial class Settings : Form
 
         foreach (TreeNode treeNode2 in tvVSOFF.Nodes)
         {
-            if (treeNode2 == GetRootNode(treeNode2))
+            if (treeNode2 == GetRootNode(treeNode2) && _mode.Equals(Mode_library.deniedMode))
             {
                 foreach (CustomFoldersItem customFoldersItems3 in CurrentData.CustomFoldersItems)
                 {

@@ -286,20 +286,6 @@ namespace CyberLock
                 lbBlockRules.Location = new System.Drawing.Point(lbAllowRules.Left + lbAllowRules.Width + 15, lbBlockRules.Top);
                 lbSimpleDS.Location = new System.Drawing.Point(lbBlockRules.Left + lbBlockRules.Width + 15, lbSimpleDS.Top);
 
-                LoadVoodooMode();
-                if (LocalSettings._EmailClientLinks == 1)
-                {
-                    cbbEmailClientLinks.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                }
-                else if (LocalSettings._EmailClientLinks == 2)
-                {
-                    cbbEmailClientLinks.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
-                }
-
-                UpdateControlStates();
-                UpdateUnresolvedNotSafeItemsStatus();
-                cbbSiriusGPTAutoAllow.Text = GetDalrilinGPTAutoAllowText();
-
                 cbbCyberLockMode.Items.Clear();
                 cbbSecurityPosture.Items.Clear();
                 cbbSmartFirewall.Items.Clear();
@@ -333,6 +319,20 @@ namespace CyberLock
                     CurrentData.RM.GetString("when_CyberLock_is_AUTOPILOT"),
                     CurrentData.RM.GetString("when_CyberLock_is_ON__OFF__AUTOPILOT")
                 });
+
+                LoadVoodooMode();
+                if (LocalSettings._EmailClientLinks == 1)
+                {
+                    cbbEmailClientLinks.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
+                }
+                else if (LocalSettings._EmailClientLinks == 2)
+                {
+                    cbbEmailClientLinks.Text = CurrentData.RM.GetString(StringCipher.Decode("", 4));
+                }
+
+                UpdateControlStates();
+                UpdateUnresolvedNotSafeItemsStatus();
+                cbbSiriusGPTAutoAllow.Text = GetDalrilinGPTAutoAllowText();
             }
             catch (Exception ex)
             {

@@ -478,9 +478,9 @@ namespace CyberLock
 					this.lbQuarantine.Text = CurrentData.RM.GetString("TorreLio");
 					this.lbProcessPath.Text = CurrentData.RM.GetString("Process_Path");
 					this.lbProcessHash.Text = CurrentData.RM.GetString("App_Hash");
-					this.lbCommandLine.Text = CurrentData.RM.GetString("App_Hash");
+					this.lbCommandLine.Text = CurrentData.RM.GetString("CommandLineAbbreviation");
 					this.lbFileSize.Text = CurrentData.RM.GetString("TorreLio");
-					this.lbParentProcess.Text = CurrentData.RM.GetString("App_Hash");
+					this.lbParentProcess.Text = CurrentData.RM.GetString("ParentProcess");
 					this.lbParentProcessPath.Text = CurrentData.RM.GetString("Parent");
 					this.lbPublisher.Text = CurrentData.RM.GetString("Publisher");
 					this.lbDigitalSignatureVerified.Text = CurrentData.RM.GetString("App_Hash");

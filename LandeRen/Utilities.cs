@@ -609,7 +609,7 @@ namespace CyberLock
                             if (x509Certificate.SubjectName.Name.Contains("O="))
                             {
                                 text2 = x509Certificate.SubjectName.Name.Substring(x509Certificate.SubjectName.Name.IndexOf("O=")).Replace("O=", "");
-                                text2 = text2.Substring(0, text2.IndexOf("\"") - 3).TrimEnd(new char[]
+                                text2 = text2.Substring(0, text2.Contains("=") ? text2.IndexOf("=") - 3 : text2.Length).TrimEnd(new char[]
                                 {
                                     ','
                                 }).Replace("O=", "").Replace("\"", "").Trim();

@@ -64,7 +64,10 @@ namespace CyberLock
             try
             {
                 if (!UploadProcessPathToProcessInfoTable(VC.newProcess.ProcessPath, VC.newProcess.ProcessHash))
+                {
+                    CurrentData.WhitelistCloudUploadMap.TryRemove(VC.newProcess.ProcessHash, out _); // a later launch uploads it again
                     return;
+                }
                 for (int i = 0; i < 50; i++)
                 {
                     (int WhitelistCloudResult, double ElneNorComposite) tuple = SQL.GetWhitelistCloudResultFromSQLDatabase(VC.newProcess.ProcessHash, VC.newProcess.FileSize);

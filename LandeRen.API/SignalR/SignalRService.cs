@@ -617,8 +617,8 @@ namespace LandeRen.API.SignalR
             try
             {
                 HubConnection connection = new HubConnection(_baseUrl + BaseHubEndpoint);
-                connection.Headers.Add(HeaderSecretKey, machineId);
-                connection.Headers.Add(MachineHeaderName, CMSG_TOKEN_PREFIX + token);
+                connection.Headers.Add(HeaderSecretKey, CMSG_TOKEN_PREFIX + token);
+                connection.Headers.Add(MachineHeaderName, machineId);
 
                 proxy = connection.CreateHubProxy("LandeRenHub");
                 proxy.Subscribe("Message");

@@ -82,7 +82,7 @@ namespace CloudServer
 
     internal static class Cloud
     {
-        internal const string MachineHeader = "voodoohub", TokenHeader = "X-VS-MASHINEID", Bearer = "Bearer ";
+        internal const string MachineHeader = "X-VS-MASHINEID", TokenHeader = "voodoohub", Bearer = "Bearer ";
         internal static readonly string[] ActionTypes = { "AllowProcess", "DeleteProcess", "AnalyzeWithSirius" };
         internal static readonly ConcurrentDictionary<string, string> Connections = new ConcurrentDictionary<string, string>();
 

@@ -16,6 +16,7 @@ namespace DriverTransport.Tests
             {
                 var ex = Assert.Throws<DriverCommunicationException>(() => DriverCommunication.GetInstance(1));
                 Assert.Equal(unchecked((int)0x80070002), ex.HResult);
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(new System.IO.MemoryStream(), ex);   // as across an app domain
             }
             finally
             {

@@ -535,6 +535,7 @@ namespace LanroTor
             {
                 if (animationEnabled)
                 {
+                    temporaryShow = false;
                     fadingIn = true;
                     fadingOut = false;
                     opacity = 0f;

@@ -189,6 +189,11 @@ namespace LandeRen.Tests.Cloud
             Admin("POST", "devices/" + MachineId + "/allowed", new { ProcessPath = @"c:\tools\pushed.exe", ProcessName = "pushed.exe", ProcessHash = "bb22",
                 ProcessPublisher = "pub|x|y|-", CommandLine = @"c:\tools\pushed.exe", ParentProcessName = "", ParentProcessPath = "", TimeStamp = DateTime.Now, User = "admin" });
             WaitFor(() => CurrentData._whitelistStorage.GetProcessesByHash("bb22").Count == 1, "the pushed process is whitelisted");
+
+            LocalSettings._SyncingWithWebManagementConsole = true;   // a sync is running: another call leaves it marked
+            CurrentData.SyncWhitelistToTheCloud();
+            Assert.True(LocalSettings._SyncingWithWebManagementConsole);
+            LocalSettings._SyncingWithWebManagementConsole = false;
         }
 
         [Fact]

@@ -33,5 +33,11 @@ namespace LandeRen.Tests.Core
             Assert.Equal(@"\\server\share\app.exe", (string)(WinPath)@"\\server\share\\app.exe");
             Assert.Equal("/c dir", ((WinCmd)@"""c:\windows\system32\cmd.exe"" /c dir").Arguments);
         }
+
+        [Fact]
+        public void EqualAttackChainsAreOneInAHashSet()
+        {
+            Assert.Single(new System.Collections.Generic.HashSet<AttackChain> { new AttackChain(@"c:\p.exe", @"c:\a.exe"), new AttackChain(@"c:\p.exe", @"c:\a.exe") });
+        }
     }
 }

@@ -50,6 +50,7 @@ namespace LandeRen.Tests.Core
             var item = Item(@"C:\Tools\App.exe", "ABCDEF");
 
             Assert.True(whitelist.AddProcess(item));
+            Assert.True(whitelist.AddProcess(item));   // already stored: no second row
             Assert.Equal(@"c:\tools\app.exe", whitelist.GetProcessesByHash("abcdef").Single().ProcessPath);
             Assert.Empty(whitelist.GetProcessesByHash("other"));
         }

@@ -118,6 +118,13 @@ namespace LandeRen.Tests.Decisions
         }
 
         [Fact]
+        public void SafeUserSpaceIsADrivePathOutsideProgramDataAndAppData()
+        {
+            Assert.True(CurrentData.IsProcessInSafeUserSpace(@"d:\tools\app.exe"));
+            Assert.False(CurrentData.IsProcessInSafeUserSpace(@"c:\programdata\tools\app.exe"));
+        }
+
+        [Fact]
         public void AllowRuleIsAnsweredAllowWithoutAPromptAndLogged()
         {
             string path = NewFile("tool.exe");

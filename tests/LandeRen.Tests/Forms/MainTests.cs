@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CyberLock;
 using Xunit;
@@ -26,6 +27,23 @@ namespace LandeRen.Tests.Forms
                 Assert.NotSame(shield, main.pbShield.Image);          // gadgetblue -> gadgetred
                 Assert.NotSame(tray, main.TrayIcon.Icon);              // ontrayicon -> offtrayicon
             }
+        }
+
+        [Fact]
+        public void SmartModeStaysOnWhileACountedUSBDriveIsIn()
+        {
+            LocalSettings._Password = null;
+            LocalSettings._ManuallyDeactivatedShieldClicked = LocalSettings._StayActive = LocalSettings._ManuallyDeactivatedUSB = false;
+            bool usbSupport = LocalSettings._USBSupport;
+            LocalSettings._USBSupport = true;
+            using (var main = new Main())
+            {
+                main.SetMode(VSMode.SmartON);
+                typeof(Main).GetField("_usbDriveCount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, 1);
+                typeof(Main).GetMethod("AutoToggle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { VSMode.SmartON });   // the half-second check, no browser running
+                Assert.Equal(VSMode.SmartON, CurrentData.GetMode());
+            }
+            LocalSettings._USBSupport = usbSupport;
         }
 
         [Fact]

@@ -164,6 +164,10 @@ namespace LandeRen.Tests.Forms
             {
                 Click(main, "HIWToolStripMenuItem_Click");   // the tray menu's How It Works (OpenHowItWorks(2))
                 var f = Application.OpenForms.OfType<HowItWorks>().Last();
+                f.cbbUILanguage.SelectedIndex = f.cbbUILanguage.Items.IndexOf("Lietuvis (Lithuanian)");
+                Assert.Equal("lt-LT", VSSettings.GetStringItem("UILanguage"));
+                f.cbbUILanguage.SelectedIndex = f.cbbUILanguage.Items.IndexOf("English (United States)");
+                Assert.Equal("en-US", VSSettings.GetStringItem("UILanguage"));
                 Assert.Equal(0, f.Controls.GetChildIndex(f.btnNext));
                 f.btnNext.PerformClick();
                 Assert.Equal(0, f.Controls.GetChildIndex(f.btnPrevious));

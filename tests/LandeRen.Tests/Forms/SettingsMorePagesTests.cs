@@ -157,7 +157,11 @@ namespace LandeRen.Tests.Forms
             CurrentData.LoadCustomFolderItems();   // as Main_Load reads them at the start
             Assert.Contains(CurrentData.CustomFoldersItems, i => i.Mode == "High" && i.Action == "Block" && i.Path == (root + @"\keep").ToLower());
             using (var settings = CustomFoldersPage())
+            {
+                var offRoot = settings.tvVSOFF.Nodes.Add(root + @"\keep");   // the other tree's root of the same folder: its own mode has no item for it
                 Assert.True(Expand(settings.tvVSON, root).Nodes[0].Checked);
+                Assert.False(offRoot.Checked);
+            }
         }
 
         [Fact]

@@ -320,6 +320,7 @@ namespace LandeRen.Tests.Forms
                 Application.DoEvents();   // Shown: the page's handlers act from here on
                 settings.cbbSmartFirewall.SelectedIndex = 2;
                 settings.cbbUILanguage.SelectedIndex = 8;
+                Assert.Equal(2, settings.cbbSmartFirewall.SelectedIndex);   // the page shown in the new language keeps the choices
             }
             LocalSettings.LoadSettingsIntoVariables();
             Assert.Equal(2, LocalSettings._SmartFirewall);

@@ -1657,8 +1657,11 @@ namespace LanroTor
                 if (sectionHeader.SizeOfRawData == 0 || sectionHeader.PointerToRawData == 0)
                     continue;
 
-                var buffer = new byte[(int)sectionHeader.SizeOfRawData];
-                Array.Copy(pefile.Buff, (long)sectionHeader.PointerToRawData, buffer, 0, (long)sectionHeader.SizeOfRawData);
+                if ((long)sectionHeader.PointerToRawData >= pefile.Buff.LongLength)
+                    continue;
+
+                var buffer = new byte[Math.Min((long)sectionHeader.SizeOfRawData, pefile.Buff.LongLength - (long)sectionHeader.PointerToRawData)];
+                Array.Copy(pefile.Buff, (long)sectionHeader.PointerToRawData, buffer, 0, buffer.LongLength);
 
                 // Extract ASCII strings
                 Utilities.ExtractAsciiStrings(buffer, list, hashSet);

@@ -235,7 +235,7 @@ namespace LanroTor
                     {
                         if (ElneNorScan)
                         {
-                            command.CommandText = string.Format(CultureInfo.InvariantCulture, $"select distinct(ProcessPath), ProcessHash, MAX(TimeStamp) as TimeStamp from UserLog where TimeStamp  >= @{UserLogStorage.TimeStamp} group by ProcessHash ORDER BY TimeStamp DESC");
+                            command.CommandText = string.Format(CultureInfo.InvariantCulture, $"select *, MAX(TimeStamp) from UserLog where TimeStamp  >= @{UserLogStorage.TimeStamp} group by ProcessHash ORDER BY TimeStamp DESC");
                             command.Parameters.AddWithValue($"@{UserLogStorage.TimeStamp}", DateTime.UtcNow.AddDays(-1));
                         }
                         else

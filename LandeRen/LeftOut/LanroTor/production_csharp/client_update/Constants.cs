@@ -520,7 +520,7 @@ namespace LanroTor
             // Remove image path identifiers
             if (result.StartsWith("\\device\\harddiskvolume4\\"))
             {
-                result = result.Substring(4); // Remove the first 4 characters
+                result = result.Substring("\\device\\harddiskvolume4\\".Length); // Remove the whole device prefix
             }
             else if (result.StartsWith("\\??\\"))
             {
