@@ -16,6 +16,11 @@ namespace DriverTransport
         {
             _hresult = hresult;
         }
+        protected DriverCommunicationException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            _hresult = info.GetInt32("DriverHResult");
+        }
 
         public int HResult
         {

@@ -497,12 +497,12 @@ namespace CyberLock
             internal uint csCertChain;
             internal IntPtr pasCertChain;
             internal uint dwSignerType;
-            internal IntPtr pChainContext;
+            internal IntPtr psSigner;
             internal uint dwError;
             internal uint csCounterSigners;
             internal IntPtr pasCounterSigners;
+            internal IntPtr pChainContext;
             internal IntPtr pTrustListContext;
-            internal IntPtr psSigner;
         }
 
         private struct CRYPT_PROVIDER_CERT

@@ -218,7 +218,7 @@ namespace CyberLock
                 if (path.StartsWith("C:\\Windows\\System32\\cmd.exe ", StringComparison.OrdinalIgnoreCase))
                     path = path.Substring("C:\\Windows\\System32\\cmd.exe ".Length);
                 else if (path.StartsWith("/c ", StringComparison.OrdinalIgnoreCase))
-                    path = path.Substring(4);
+                    path = path.Substring("/c ".Length);
 
                 return path;
             }
@@ -571,7 +571,7 @@ namespace CyberLock
             if ((LocalSettings._VulnerableAppsList.Contains(parent) && !LocalSettings._VulnerableAppsList.Contains(child)) || (LocalSettings._UserVulnerableAppsList.Contains(parent) && !LocalSettings._UserVulnerableAppsList.Contains(child)))
                 return true;
 
-            if (NewProcess.ParentProcessName.StartsWith("C:\\Windows") && !NewProcess.ProcessName.StartsWith("C:\\Program Files"))
+            if (NewProcess.ParentProcessPath.StartsWith("C:\\Windows", StringComparison.OrdinalIgnoreCase) && !NewProcess.ProcessPath.StartsWith("C:\\Program Files", StringComparison.OrdinalIgnoreCase))
                 return true;
 
             return false;
@@ -595,7 +595,7 @@ namespace CyberLock
             if ((LocalSettings._VulnerableAppsList.Contains(parent) && !LocalSettings._VulnerableAppsList.Contains(child)) || (LocalSettings._UserVulnerableAppsList.Contains(parent) && !LocalSettings._UserVulnerableAppsList.Contains(child)))
                 return true;
 
-            if (NewProcess.ParentProcessName.StartsWith("C:\\Windows") && !NewProcess.ProcessName.StartsWith("C:\\Program Files"))
+            if (NewProcess.ParentProcessPath.StartsWith("C:\\Windows", StringComparison.OrdinalIgnoreCase) && !NewProcess.ProcessPath.StartsWith("C:\\Program Files", StringComparison.OrdinalIgnoreCase))
                 return true;
 
             return false;

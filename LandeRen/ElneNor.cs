@@ -1131,9 +1131,10 @@ namespace CyberLock
                                     this._ImportedFunctionsList.Add(mod_name);
                                 }
 
-                                if (known_exes.TryGetValue(mod_name, out long temp_value))
+                                if (s.DLL != null && known_exes.TryGetValue(s.DLL, out long temp_value))
                                 {
                                     _KnowEXEsMatchSum += temp_value;
+                                    known_exes.Remove(s.DLL); // each imported DLL counts once, not once per function
                                 }
                             }
                         }

@@ -205,10 +205,10 @@ namespace CyberLock
 			
 			this.Opacity = 1;
 			
-			// Switch scan mode to AutoPilot:
-			LocalSettings._SavedMode = 6;
+			// Switch scan mode to SmartON:
+			LocalSettings._SavedMode = 3;
 			
-			_Main.SetMode(VSMode.AutoPilot);
+			_Main.SetMode(VSMode.SmartON);
 		}
 		
 		private void btnBluePill_Click(object c, EventArgs e)
@@ -250,10 +250,10 @@ namespace CyberLock
 			
 			this.Opacity = 1;
 			
-			// Switch scan mode to SmartON:
-			LocalSettings._SavedMode = 3;
+			// Switch scan mode to AutoPilot:
+			LocalSettings._SavedMode = 6;
 			
-			_Main.SetMode(VSMode.SmartON);
+			_Main.SetMode(VSMode.AutoPilot);
 		}
 		
 		#endregion

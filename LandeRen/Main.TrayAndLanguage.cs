@@ -103,6 +103,8 @@ namespace CyberLock
 			catch (Exception ex)
 			{
 				DeveloperLog.LogError(df.cfj("", 6) + ex.Message + df.cfj("", 0) + ex.StackTrace);
+				CloseMiniPrompt();
+				CurrentData.ResettingWhitelist = false;
 			}
 		}
 

@@ -1435,11 +1435,13 @@ namespace CyberLock
         {
             string rulePath;
             bool preExisitingBlockRuleExists = false;
+            bool earlierAllowRuleExists = false; // an allow rule that matched stays matched when a later rule does not
             if (e) { VC.AllowRuleExists = VC.BlockRuleExists = false; }
 
             foreach (var item in CurrentData.RulesItems.ToList())
             {
                 if (e) { preExisitingBlockRuleExists |= VC.BlockRuleExists; }
+                earlierAllowRuleExists |= VC.AllowRuleExists;
                 rulePath = item.RulePath.ToLower();
 
                 if (!VC.possibleExploit && item.EnableRule == 1 && item.Action.Equals(CyberLockRuleAction.Allow_) && item.Ruleset.Equals(LocalSettings._CurrentRuleset)
@@ -1600,6 +1602,7 @@ namespace CyberLock
                 }
             }
             if (e) { VC.BlockRuleExists |= preExisitingBlockRuleExists; }
+            VC.AllowRuleExists |= earlierAllowRuleExists;
         }
 
         public void Dispose() { Dispose(true); }

@@ -467,7 +467,8 @@ namespace CyberLock
                 {
                     CurrentData.RM.GetString("rl_file"),
                     CurrentData.RM.GetString("rl_service_any"),
-                    CurrentData.RM.GetString("rl_program")
+                    CurrentData.RM.GetString("rl_directory"),
+                    CurrentData.RM.GetString("rl_any")
                 });
             }
             catch (Exception ex)

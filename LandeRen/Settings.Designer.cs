@@ -1453,7 +1453,7 @@ namespace CyberLock
             this.pbAboutSecurityPostures.Click += this.btnSecurityPostureHelp_Click;
             this.cbbCyberLockMode.SelectedIndexChanged += this.cbbLandeRenMode_SelectedIndexChanged;
             this.cbbFirewallStatus.SelectedIndexChanged += this.cbbFirewallStatus_SelectedIndexChanged;
-            this.txtOnPremiseWMC.TextChanged += this.OnPremiseWMC_TextChanged;
+            this.txtOnPremiseWMC.Leave += this.OnPremiseWMC_TextChanged;   // once the address is typed whole, not at each keystroke
             this.nudNumberOfShieldFlashes.ValueChanged += this.NumberOfShieldFlashesnudNumberOfShieldFlashes_ValueChanged;
             this.nudUserPromptDisplayTime.ValueChanged += this.UserPromptDisplayTimenudSeconds_ValueChanged;
             this.CellDeleteQuarantineToolStripMenuItem.Click += this.DeleteQuarantineItem_Click;
@@ -1568,9 +1568,9 @@ namespace CyberLock
             this.txtRegCode.KeyDown += this.txtRegCode_KeyDown;
             this.txtSearch.KeyUp += this.txtSearch_KeyUp;
             this.txtSearch.MouseDown += this.txtSearch_MouseDown;
-            this.txtSiriusGPTSearch.KeyDown += this.txtSiriusGPTSearch_KeyDown;
+            this.txtSiriusGPTSearch.KeyUp += this.txtSiriusGPTSearch_KeyUp;
             this.txtVulnerableAppsSearch.Enter += this.txtVulnerableAppsSearch_Enter;
-            this.txtVulnerableAppsSearch.KeyDown += this.txtVulnerableAppsSearch_KeyDown;
+            this.txtVulnerableAppsSearch.KeyUp += this.txtVulnerableAppsSearch_KeyUp;
             this.txtVulnerableAppsSearch.MouseDown += this.txtVulnerableAppsSearch_MouseDown;
             this.txtWebAppsSearch.KeyUp += this.txtWebAppsSearch_KeyUp;
             this.txtWebAppsSearch.MouseClick += this.txtWebAppsSearch_MouseClick;

@@ -456,12 +456,11 @@ namespace CyberLock
                 {
                     txtProxyAddress.Enabled = true;
                     txtProxyPort.Enabled = true;
+                    cbbProxyType.Items.Clear();
                     cbbProxyType.Text = LocalSettings._ProxyType;
-                    cbbProxyType.Items.Add(CurrentData.RM.GetString("English"));
-                    cbbProxyType.Items.Add(CurrentData.RM.GetString("Spanish"));
-                    cbbProxyType.Items.Add(CurrentData.RM.GetString("German"));
-                    cbbProxyType.Items.Add(CurrentData.RM.GetString("English"));
-                    cbbProxyType.Items.Add(CurrentData.RM.GetString("German"));
+                    cbbProxyType.Items.Add(CurrentData.RM.GetString("HTTP"));
+                    cbbProxyType.Items.Add(CurrentData.RM.GetString("SOCKS_v4"));
+                    cbbProxyType.Items.Add(CurrentData.RM.GetString("SOCKS_v5"));
 
                 }
                 else
@@ -516,9 +515,9 @@ namespace CyberLock
             else if (LocalSettings._SecurityPosture == 1)
                 cbbSecurityPosture.Text = CurrentData.RM.GetString("BalancedMode");
             else if (LocalSettings._SecurityPosture == 2)
-                cbbSecurityPosture.Text = CurrentData.RM.GetString("BalancedMode");
+                cbbSecurityPosture.Text = CurrentData.RM.GetString("Relaxed (Allow by Default)");
             else if (LocalSettings._SecurityPosture == 3)
-                cbbSecurityPosture.Text = CurrentData.RM.GetString("BalancedMode");
+                cbbSecurityPosture.Text = CurrentData.RM.GetString("Silent__Allow_by_Default_");
 
             //Set SmartFirewall
             if (LocalSettings._SmartFirewall == 0)

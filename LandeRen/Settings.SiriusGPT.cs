@@ -320,7 +320,7 @@ namespace CyberLock
             }
 		}
 
-		private void txtSiriusGPTSearch_KeyDown(object sender, KeyEventArgs e)
+		private void txtSiriusGPTSearch_KeyUp(object sender, KeyEventArgs e)
 		{
 			LoadSiriusGPTList(false);
 		}

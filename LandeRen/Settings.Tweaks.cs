@@ -374,7 +374,7 @@ namespace CyberLock
 			{
 				return;
 			}
-			if (_SettingsTabIndex == 14)
+			if (_SettingsTabIndex == 14 && !txtOnPremiseWMC.Text.Equals(LocalSettings._OnPremiseWMC ?? string.Empty))
 			{
 				if (txtOnPremiseWMC.Text.Length == 0)
 				{

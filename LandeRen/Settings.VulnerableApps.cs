@@ -187,14 +187,14 @@ namespace CyberLock
 
         private void txtVulnerableAppsSearch_MouseDown(object sender, MouseEventArgs e)
         {
-            if (txtVulnerableAppsSearch.Text.StartsWith("SettingsSearchLabel"))
+            if (txtVulnerableAppsSearch.Text.StartsWith(CurrentData.RM.GetString("SettingsSearchLabel")))
             {
                 txtVulnerableAppsSearch.ForeColor = Colors.LabelColor;
                 txtVulnerableAppsSearch.Text = string.Empty;
             }
         }
 
-        private void txtVulnerableAppsSearch_KeyDown(object sender, KeyEventArgs e)
+        private void txtVulnerableAppsSearch_KeyUp(object sender, KeyEventArgs e)
         {
             loadVulnerableApps();
         }

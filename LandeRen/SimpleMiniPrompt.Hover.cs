@@ -483,7 +483,7 @@ namespace CyberLock
 					this.lbParentProcess.Text = CurrentData.RM.GetString("ParentProcess");
 					this.lbParentProcessPath.Text = CurrentData.RM.GetString("Parent");
 					this.lbPublisher.Text = CurrentData.RM.GetString("Publisher");
-					this.lbDigitalSignatureVerified.Text = CurrentData.RM.GetString("App_Hash");
+					this.lbDigitalSignatureVerified.Text = CurrentData.RM.GetString("Signature_Verified");
 					this.lbAutoCloseMiniPrompt.Text = (CurrentData.RM.GetString("Allow") + (": " + this.remainingSeconds.ToString()));
 				}
 			}

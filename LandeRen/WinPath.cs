@@ -40,7 +40,7 @@ namespace CyberLock
         internal static string AppDataPath { get { return appDataPath; } set { appDataPath = value; } }
         static Paths() { programDataPath = @"%ProgramData%"; appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\CyberLock"; settingsPath = GetSettingsPath() + @"\Settings"; userLogPath = GetPath() + @"\UserLog.ini"; whitelistPath = GetPath() + @"\Whitelisted.ini"; commandLinePath = GetPath() + @"\CommandLog.ini"; attackChainPath = GetPath() + @"\CommandChains.db"; quarantinePath = GetPath() + @"\Quarantine"; customFoldersPath = GetPath() + @"\Folders"; rulesPath = GetPath() + @"\Rules"; signersPath = GetPath() + @"\Signers.ini"; utilityPath = GetPath(); }
         internal static string GetPath() { return ProgramDataPath; }
-        internal static string GetSettingsPath() { if (File.Exists(@"%ProgramData%\CyberLock\FirstRunAfterUpdate.ini")) { if (!Directory.Exists(AppDataPath)) { Directory.CreateDirectory(AppDataPath); } return AppDataPath; } return ProgramDataPath; }
+        internal static string GetSettingsPath() { if (File.Exists(Environment.ExpandEnvironmentVariables(@"%ProgramData%\CyberLock\FirstRunAfterUpdate.ini"))) { if (!Directory.Exists(AppDataPath)) { Directory.CreateDirectory(AppDataPath); } return AppDataPath; } return ProgramDataPath; }
         internal static string SettingsPath { get { return settingsPath; } set { settingsPath = value; } }
         internal static string UserLogPath { get { return userLogPath; } set { userLogPath = value; } }
         internal static string WhitelistPath { get { return whitelistPath; } set { whitelistPath = value; } }

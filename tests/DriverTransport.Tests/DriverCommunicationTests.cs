@@ -16,7 +16,11 @@ namespace DriverTransport.Tests
             {
                 var ex = Assert.Throws<DriverCommunicationException>(() => DriverCommunication.GetInstance(1));
                 Assert.Equal(unchecked((int)0x80070002), ex.HResult);
-                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(new System.IO.MemoryStream(), ex);   // as across an app domain
+                var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();   // as across an app domain
+                var stream = new System.IO.MemoryStream();
+                formatter.Serialize(stream, ex);
+                stream.Position = 0;
+                Assert.Equal(ex.HResult, ((DriverCommunicationException)formatter.Deserialize(stream)).HResult);
             }
             finally
             {

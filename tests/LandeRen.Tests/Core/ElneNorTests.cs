@@ -39,6 +39,20 @@ namespace LandeRen.Tests.Core
         }
 
         [Fact]
+        public void NativeDllCountsEachKnownImportedDllOnce()
+        {
+            // covrun32.dll (Microsoft.CodeCoverage 18.0.1, which the test SDK restores): imports from version.dll (95) and
+            // crypt32.dll (85) among others, several functions each; the table's weights add up to 5415
+            string dll = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile),
+                ".nuget", "packages", "microsoft.codecoverage", "18.0.1", "build", "netstandard2.0", "CodeCoverage", "covrun32.dll");
+            using (var scan = Scan(dll))
+            {
+                Assert.True(scan.ExtractionSuccessful);
+                Assert.Contains("ImportInterestingPercent: 3.32%", scan.ReturnLines());
+            }
+        }
+
+        [Fact]
         public void TextFileIsNotExtracted()
         {
             string file = Path.GetTempFileName();

@@ -27,5 +27,23 @@ namespace LandeRen.Tests.Core
             Assert.Equal(0, VSSettings.GetIntegerItem("Connection.PingResult"));   // not stored: the declared default
             Assert.Throws<ArgumentException>(() => VSSettings.GetStringItem("NoSuchSetting"));
         }
+
+        [Fact]
+        public void SettingsMoveToAppDataOnceTheUpdatesFirstRunMarkerIsInProgramData()
+        {
+            string programData = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lr-pd-" + Guid.NewGuid().ToString("N")), appData = Paths.AppDataPath;
+            System.IO.File.WriteAllText(programData + @"\CyberLock\FirstRunAfterUpdate.ini", "");   // under Mono a file of that name
+            Environment.SetEnvironmentVariable("ProgramData", programData);   // Windows sets it; Mono has no such variable
+            try
+            {
+                Paths.AppDataPath = programData + "-appdata";
+                Assert.Equal(Paths.AppDataPath, Paths.GetSettingsPath());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ProgramData", null);
+                Paths.AppDataPath = appData;
+            }
+        }
     }
 }

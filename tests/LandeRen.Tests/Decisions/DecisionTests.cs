@@ -100,8 +100,8 @@ namespace LandeRen.Tests.Decisions
 
         static bool Logged(string path) => CurrentData._userLogStorage.GetAllProcess().Any(p => p.ProcessPath == path.ToLower());
 
-        static RulesItem Rule(string action, string rulePath) => new RulesItem(0, DateTime.Now, "user", action, 0, "", "", "", "", "", 0,
-            0, "", "", 0, 0, -1, -1, "Default", 0, 1, "3", rulePath, 2, 0, 0, 0, "", "", 0, 0, 0, 0, 0, 0, 0, 0, 0);
+        static RulesItem Rule(string action, string rulePath, string type = "3") => new RulesItem(0, DateTime.Now, "user", action, 0, "", "", "", "", "", 0,
+            0, "", "", 0, 0, -1, -1, "Default", 0, 1, type, rulePath, 2, 0, 0, 0, "", "", 0, 0, 0, 0, 0, 0, 0, 0, 0);
 
         // The prompt is answered as its button's handler does; the answer must reach the service.
         internal static void AnswerPromptWith(string handler)
@@ -125,10 +125,18 @@ namespace LandeRen.Tests.Decisions
         }
 
         [Fact]
+        public void ParentInTheWindowsFolderIsTakenForASystemParent()
+        {
+            var started = new ProcessItem(DateTime.Now, "user", "", 1, 10, "app.exe", @"d:\tools\app.exe", "", "", "", 0, 1, "svchost.exe", @"c:\windows\system32\svchost.exe", 0, 0, 0, 0, 0, 0, 0, "", 0, 0, 0, 0);
+            Assert.True(CurrentData.IsParentAWebOrVulnerableApp(started));
+        }
+
+        [Fact]
         public void AllowRuleIsAnsweredAllowWithoutAPromptAndLogged()
         {
             string path = NewFile("tool.exe");
-            CurrentData.ResetRulesItems(new[] { Rule("1", path.Substring(path.LastIndexOf('\\') + 1)) });
+            // a later allow rule for another folder does not undo the match
+            CurrentData.ResetRulesItems(new[] { Rule("1", path.Substring(path.LastIndexOf('\\') + 1)), Rule("1", @"c:\lr-elsewhere", "2") });
             Assert.True(Answer(Dispatcher(), Ctx(path)));   // no Main: a prompt could not open
             Assert.True(Logged(path));
         }

@@ -31,6 +31,7 @@ namespace LandeRen.Tests.Forms
                 f.Show();
                 Assert.Equal("new.exe", f.lbBlockedItem.Text);
                 Assert.Equal("/tools/new.exe", f.lbProcessPathInfo.Text);
+                Assert.Equal(CurrentData.RM.GetString("Signature_Verified"), f.lbDigitalSignatureVerified.Text);
                 Click(f, "lbAllow_Click");
                 Assert.Equal(DialogResult.OK, f.DialogResult);
                 Assert.True(f.AllowsValue);
@@ -174,6 +175,23 @@ namespace LandeRen.Tests.Forms
                 Assert.True(f.Controls.GetChildIndex(f.pnHowItWorks2) < f.Controls.GetChildIndex(f.pnHowItWorks1));
                 f.Close();
                 Assert.False(VSSettings.GetBooleanItem("FirstRun"));
+            }
+        }
+
+        [Fact]
+        public void FirstRunPillsSetTheModeTheirLabelsName()
+        {
+            using (var main = new Main())
+            {
+                foreach (var (pill, mode) in new[] { ("lbBluePill_Click", VSMode.AutoPilot), ("lbRedPill_Click", VSMode.SmartON) })
+                {
+                    using (var f = new HowItWorks(1) { _Main = main })   // as the first start opens it (OpenHowItWorks(1))
+                    {
+                        f.Show();
+                        Click(f, pill);
+                        Assert.Equal(mode, CurrentData.GetMode());
+                    }
+                }
             }
         }
     }

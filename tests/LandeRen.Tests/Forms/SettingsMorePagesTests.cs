@@ -212,8 +212,8 @@ namespace LandeRen.Tests.Forms
                 Assert.Contains(two, Listed(settings));
                 Assert.EndsWith("Not configured", settings.lbTokens.Text);
 
-                settings.txtSiriusGPTSearch.Text = "siriustwo";
-                Call(settings, "txtSiriusGPTSearch_KeyDown", settings.txtSiriusGPTSearch, new KeyEventArgs(Keys.Enter));
+                settings.txtSiriusGPTSearch.Text = "siriustwo";   // the key's release: the text holds the key typed
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settings.txtSiriusGPTSearch, new object[] { new KeyEventArgs(Keys.O) });
                 Assert.Equal(new[] { two }, Listed(settings));
             }
         }
@@ -248,13 +248,29 @@ namespace LandeRen.Tests.Forms
                 Application.DoEvents();   // Shown: the page's handlers act from here on
                 settings.txtEmail.Text = "mia";
                 settings.txtRegCode.Text = "pw";
-                settings.txtOnPremiseWMC.Text = _stubs.Url;
+                foreach (char typed in _stubs.Url) settings.txtOnPremiseWMC.Text += typed;
+                Assert.False(settings.IsDisposed);   // nothing asked or stored while the address is typed
+                Assert.NotEqual(_stubs.Url, LocalSettings._OnPremiseWMC);
+                typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settings.txtOnPremiseWMC, new object[] { EventArgs.Empty });
                 Assert.True(settings.IsDisposed);   // logged in there: the window closes
             }
             Assert.Equal(_stubs.Url, CurrentData.CyberLockURL);
             LocalSettings.LoadSettingsIntoVariables();
             Assert.Equal(_stubs.Url, LocalSettings._OnPremiseWMC);
             Assert.Equal("mia", LocalSettings._Email);
+        }
+
+        [Fact]
+        public void ManagementConsolePageOffersTheProxyTypesOnceAfterASettingsChange()
+        {
+            LocalSettings._CustomProxy = true;
+            using (var settings = new Settings(14))
+            {
+                settings.Show();
+                Call(settings, "Settings_SettingsHasBeenChanged");   // the settings are loaded again
+                Assert.Equal(new[] { "HTTP", "SOCKS_v4", "SOCKS_v5" }.Select(CurrentData.RM.GetString), settings.cbbProxyType.Items.Cast<string>());
+            }
+            LocalSettings._CustomProxy = false;
         }
 
         // ---- 15: register (the cloud stand-in's accounts; the shield window takes the page's notices)

@@ -88,6 +88,11 @@ namespace LandeRen.Tests.Forms
                 settings.cbbSecurityPosture.SelectedIndex = 2;
                 Assert.Equal(2, LocalSettings._SecurityPosture);
                 Assert.Equal(2, VSSettings.GetIntegerItem("SecurityPosture"));
+                using (var again = new Settings(1))
+                {
+                    again.Show();
+                    Assert.Equal(2, again.cbbSecurityPosture.SelectedIndex);   // shown as stored, not as Balanced
+                }
 
                 settings._Main = main;
                 settings.cbbCyberLockMode.SelectedIndex = 2;
@@ -346,6 +351,22 @@ namespace LandeRen.Tests.Forms
                     button.PerformClick();
                     Assert.False(VSSettings.GetBooleanItem(stored));
                 }
+            }
+        }
+
+        [Fact]
+        public void AdvancedPageSearchListsTheVulnerableAppsWithTheTextTyped()
+        {
+            string path = NewPath(), other = NewPath();
+            CurrentData._whitelistStorage.AddProcess(Item(path));
+            CurrentData._whitelistStorage.AddProcess(Item(other));
+            LocalSettings._ShowAllVulnerableApps = true;
+            using (var settings = new Settings(2))
+            {
+                settings.Show();
+                settings.txtVulnerableAppsSearch.Text = Path.GetFileName(path);   // the key's release: the text holds the key typed
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settings.txtVulnerableAppsSearch, new object[] { new KeyEventArgs(Keys.E) });
+                Assert.Equal(new[] { path }, settings.dgvVulnerableApps.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[6].Value)));
             }
         }
 

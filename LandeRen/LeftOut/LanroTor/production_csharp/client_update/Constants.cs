@@ -264,7 +264,7 @@ namespace LanroTor
         {
             // Fetch language setting from user preferences
             string language = VSSettings.GetStringItem("Language");
-            CultureInfo culture = CultureInfo.CreateSpecificCulture(language);
+            CultureInfo culture = CultureInfo.CreateSpecificCulture(VSSettings.GetStringItem("VS_Locale")); // the culture name; "Language" holds the display name compared below
             CultureInfo currentCulture = CultureInfo.CurrentCulture;
 
             // Keep the current formatting culture when the default language is selected on an en-US system
