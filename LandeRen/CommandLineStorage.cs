@@ -732,7 +732,7 @@ namespace CyberLock
         }
 
         /// <summary>
-        /// CanonicalHash が重複する行を掃除する。
+        /// 同じルール（CanonicalHash・プロセス・親プロセス・Action）が重複する行を掃除する。
         /// </summary>
         internal int RemoveDuplicateRules()
         {
@@ -747,7 +747,8 @@ namespace CyberLock
                         cmd.CommandText =
                             "DELETE FROM " + table_name + " WHERE rowid IN ( " +
                                 "SELECT rowid FROM( " +
-                                    "SELECT rowid, ROW_NUMBER() OVER(PARTITION BY " + CanonicalHash_column + " ORDER BY rowid ASC) AS row_num FROM " + table_name +
+                                    "SELECT rowid, ROW_NUMBER() OVER(PARTITION BY " + CanonicalHash_column + ", " + process_column + ", " + parentProcess_column + ", " + action_column +
+                                    " ORDER BY rowid ASC) AS row_num FROM " + table_name + " WHERE " + CanonicalHash_column + " <> '' " +
                                 ") t WHERE t.row_num > 1 " +
                             ")";
                         deleted = cmd.ExecuteNonQuery();
@@ -764,7 +765,7 @@ namespace CyberLock
 
         /// <summary>
         /// コマンドラインテーブルを整理し、派生列を埋めて
-        /// CanonicalHash の重複を削除する。
+        /// 同じルールの重複を削除する。
         /// </summary>
         internal void CleanupCommandLines()
         {

@@ -5,7 +5,8 @@ namespace CyberLock
     // Written from its caller (WindowsSandbox.cs): the scrubbed literals of the Windows Sandbox
     // job. The paths, download address, resource keys and stream name are those of the other copy of the class
     // (LeftOut/LanroTor/Client/WindowsSandbox.cs); the .wsb lines are written in the order the caller writes them
-    // and together make one Windows Sandbox configuration (mapped folder or logon command for a URL).
+    // and together make one Windows Sandbox configuration (mapped folder or logon command for a URL). A mapped folder
+    // without a SandboxFolder lands on the desktop of the sandbox's user, WDAGUtilityAccount: the logon command starts the file there.
     internal static class DataObfuscation
     {
         private static readonly string WindowsFolder = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
@@ -26,7 +27,7 @@ namespace CyberLock
         internal const string WSBNetworking = "<Networking>Default</Networking>";
         internal const string WSBMapGPU = "<ClipboardRedirection>Disable</ClipboardRedirection>";
         internal const string WSBRead = ""; // a line of its own, and the join between the command and the URL
-        internal static string WSBMappedFolderStart => "<MappedFolders><MappedFolder><HostFolder>" + WindowsFolder + @"\sandbox</HostFolder><ReadOnly>false</ReadOnly></MappedFolder></MappedFolders><LogonCommand><Command>start " + WindowsFolder + @"\sandbox\";
+        internal static string WSBMappedFolderStart => "<MappedFolders><MappedFolder><HostFolder>" + WindowsFolder + @"\sandbox</HostFolder><ReadOnly>false</ReadOnly></MappedFolder></MappedFolders><LogonCommand><Command>start C:\Users\WDAGUtilityAccount\Desktop\sandbox\";
         internal const string WSBMappedFolderEnd = "</Command>";
         internal const string WSBHostFolder = "<LogonCommand><Command>start \"\" \"";
         internal const string WSBClose = "\"</Command>";

@@ -770,7 +770,7 @@ namespace CyberLock
 
                         try
                         {
-                            this._Overlay_Size = (ulong)this.peFile.Buff.Length - this._Overlay_Offset;
+                            this._Overlay_Size = checked((ulong)this.peFile.Buff.Length - this._Overlay_Offset);
                         }
                         catch (Exception)
                         {

@@ -34,13 +34,16 @@ namespace CyberLock
                     int headerSize = BitConverter.ToInt32(b, pos + 4);
                     int basePath = BitConverter.ToInt32(b, pos + 16);
                     int suffix = BitConverter.ToInt32(b, pos + 24);
-                    string target = (BitConverter.ToInt32(b, pos + 8) & 1) != 0 ? ReadZ(b, pos + basePath, false) : string.Empty;
-                    if (headerSize >= 0x24)
+                    int linkInfoFlags = BitConverter.ToInt32(b, pos + 8);
+                    int network = pos + BitConverter.ToInt32(b, pos + 20);   // CommonNetworkRelativeLink: its NetName at the offset it holds at 8
+                    string target = (linkInfoFlags & 1) != 0 ? ReadZ(b, pos + basePath, false)
+                        : (linkInfoFlags & 2) != 0 ? ReadZ(b, network + BitConverter.ToInt32(b, network + 8), false) + "\\" : null;
+                    if ((linkInfoFlags & 1) != 0 && headerSize >= 0x24)
                     {
                         int basePathU = BitConverter.ToInt32(b, pos + 28);
                         if (basePathU != 0) target = ReadZ(b, pos + basePathU, true);
                     }
-                    info.TargetPath = target + ReadZ(b, pos + suffix, false);
+                    if (target != null) info.TargetPath = target + ReadZ(b, pos + suffix, false);
                     pos += size;
                 }
                 string arguments = null;

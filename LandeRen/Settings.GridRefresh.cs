@@ -121,8 +121,8 @@ namespace CyberLock
 
         private void RefreshVersionLabels()
         {
-            lbCyberLockVersion.Text = string.Format("_ITabLandeRenVersion", LocalSettings._CurrentVersionNumber);
-            this.btnAbout.Text = string.Format("_ITabVersion", LocalSettings._CurrentVersionNumber);
+            lbCyberLockVersion.Text = string.Format(CurrentData.RM.GetString("_ITabLandeRenVersion"), LocalSettings._CurrentVersionNumber);
+            this.btnAbout.Text = string.Format(CurrentData.RM.GetString("_ITabVersion"), LocalSettings._CurrentVersionNumber);
         }
 
         #endregion

@@ -216,17 +216,9 @@ namespace CyberLock
         {
 			if (e.Column.Index == 5)
             {
-                if (_SortFileSizeDescending)
-                {
-					dgvSiriusGPT.Sort(dgvSiriusGPT.Columns[6], ListSortDirection.Descending);
-					_SortFileSizeDescending = false;
-				}
-				else
-                {
-					dgvSiriusGPT.Sort(dgvSiriusGPT.Columns[6], ListSortDirection.Ascending);
-
-					_SortFileSizeDescending = true;
-				}
+				// the size column sorts by the bytes in column 6; the grid turns the result round when it sorts descending
+				e.SortResult = Convert.ToInt64(dgvSiriusGPT.Rows[e.RowIndex1].Cells[6].Value).CompareTo(Convert.ToInt64(dgvSiriusGPT.Rows[e.RowIndex2].Cells[6].Value));
+				e.Handled = true;
             }
         }
 

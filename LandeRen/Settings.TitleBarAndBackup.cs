@@ -112,6 +112,9 @@ namespace CyberLock {
       }
       catch(Exception ex) {
         DeveloperLog.LogError("ResetWhitelist: " + ex.Message + " >> " + ex.StackTrace);
+        _Main.CloseMiniPrompt();
+        CurrentData.ResettingWhitelist = false;
+        Visible = true;
       }
       finally {
         _UserLogRefreshEnabled = true;

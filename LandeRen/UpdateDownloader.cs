@@ -17,13 +17,21 @@ namespace CyberLock
 
         internal void BeginDownload()
         {
-            _download = _client.DownloadFileTaskAsync(new Uri(InstallerUrl), _localPath);
+            _download = Task.Run(() => _client.DownloadFileTaskAsync(new Uri(InstallerUrl), _localPath));   // a missing address fails the download, not the call
         }
 
         internal string EndDownload()
         {
-            _download.Wait();
-            return File.Exists(_localPath) ? _localPath : null;
+            try
+            {
+                _download.Wait();
+                return File.Exists(_localPath) ? _localPath : null;
+            }
+            catch (Exception ex)
+            {
+                DeveloperLog.LogError("UpdateDownloader: " + ex.GetBaseException().Message);
+                return null;
+            }
         }
 
         internal string Download()

@@ -579,11 +579,11 @@ namespace CyberLock
                 {
                     if (processPath.StartsWith("%SystemRoot%"))
                     {
-                        processPath = processPath.Replace("%SystemRoot%", "");
+                        processPath = processPath.Replace("%SystemRoot%", Environment.GetEnvironmentVariable("SystemRoot"));
                     }
                     if (processPath.StartsWith("%SystemDrive%"))
                     {
-                        processPath = processPath.Replace("%SystemDrive%", "");
+                        processPath = processPath.Replace("%SystemDrive%", Environment.GetEnvironmentVariable("SystemDrive"));
                     }
                     if (!CurrentData.IsSignableFileType(processPath))
                     {
@@ -836,11 +836,11 @@ namespace CyberLock
         {
             string text = Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion", "BuildLabEx", "").ToString();
             string text2 = "";
-            if (text.Contains("19041") || text.Contains("19045") || text.Contains("22621"))
+            if (text.Contains("19041") || text.Contains("19045"))
             {
                 text2 = "10";
             }
-            else if (text.Contains("22631") || text.Contains("26100"))
+            else if (text.Contains("22621") || text.Contains("22631") || text.Contains("26100"))
             {
                 text2 = "11";
             }
@@ -881,7 +881,7 @@ namespace CyberLock
 
         internal static bool IsWindowsHomeEdition()
         {
-            return Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion", "BuildLabEx", "").ToString().Contains("Windows 10 Home");
+            return Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion", "ProductName", "").ToString().Contains("Windows 10 Home");
         }
 
         internal static bool Is64BitOperatingSystem()

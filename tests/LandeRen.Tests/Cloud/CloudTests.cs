@@ -242,14 +242,23 @@ namespace LandeRen.Tests.Cloud
             Admin("PUT", "update", new { NewVersion = "9.9", DownloadUrl = Url + "/admin/devices" });
             Assert.Equal("9.9", LorviTo.GetUpdateInfo().NewVersion);
             // Main's update worker downloads the installer the answer names (starting it then fails: it is no program)
+            var work = typeof(Main).GetMethod("BackgroundWorkerUpdateCheck_DoWork", BindingFlags.NonPublic | BindingFlags.Instance);
             using (var main = new Main())
-            {
-                var work = typeof(Main).GetMethod("BackgroundWorkerUpdateCheck_DoWork", BindingFlags.NonPublic | BindingFlags.Instance);
                 Assert.True(Task.Run(() => work.Invoke(main, new object[] { null, null })).Wait(30000), "the update worker ended");
-            }
             Assert.Contains(MachineId, File.ReadAllText(installer));
             Admin("PUT", "update", null);
             Assert.Null(LorviTo.GetUpdateInfo());
+
+            // without an installer address the download fails: the worker offers Abort/Retry/Ignore, and Ignore ends it
+            var asked = new List<string>();
+            using (var main = new Main())
+            using (var ignore = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                ignore.Tick += (s, e) => { foreach (var m in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(x => x.GetType().Name.Contains("MessageBox")).ToList()) { asked.Add(m.Text); m.DialogResult = System.Windows.Forms.DialogResult.Ignore; } };
+                ignore.Start();
+                work.Invoke(main, new object[] { null, null });
+            }
+            Assert.Equal(new[] { CurrentData.RM.GetString("UpdateFailedCloseNow") }, asked);
         }
 
         // Server answers without a status: a successful started mark and acknowledgement run the batch on, a failed mark stops it.

@@ -26,6 +26,24 @@ namespace LandeRen.Tests.Core
         }
 
         [Fact]
+        public void TruncatedFileReportsItsOverlayAsUnreadable()
+        {
+            // mcs.exe less its last 512 bytes: the last section's raw data ends beyond the file
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "mcs.exe"), file = Path.GetTempFileName();
+            byte[] bytes = File.ReadAllBytes(exe);
+            File.WriteAllBytes(file, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Take(bytes, bytes.Length - 512)));
+            try
+            {
+                using (var scan = Scan(file))
+                {
+                    Assert.True(scan.ExtractionSuccessful);
+                    Assert.Contains("OverlaySize: " + ulong.MaxValue, scan.ReturnLines());
+                }
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
         public void NativeDllCountsAllItsNamedExportsAndTheReadableOnes()
         {
             // e_sqlite3.dll (win-x64, 2.1.11): 301 named exports (sqlite3_...), 296 of them readable

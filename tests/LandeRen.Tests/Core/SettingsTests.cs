@@ -29,6 +29,29 @@ namespace LandeRen.Tests.Core
         }
 
         [Fact]
+        public void WindowsVersionAndHomeEditionAreReadFromTheRegistry()
+        {
+            const string key = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion";   // Mono keeps it under /etc/mono/registry
+            string stored = VSSettings.GetStringItem("OSVersion");
+            Microsoft.Win32.Registry.SetValue(key, "BuildLabEx", "22621.1.amd64fre.ni_release.220506-1250");
+            Microsoft.Win32.Registry.SetValue(key, "ProductName", "Windows 10 Home");   // what Windows 11 Home still writes there
+            try
+            {
+                Assert.Equal("11", Utilities.GetOSVersion());
+                Assert.Equal("11", VSSettings.GetStringItem("OSVersion"));
+                LocalSettings.LoadSettingsIntoVariables();
+                Assert.True(LocalSettings._IsWindowsHomeEdition);
+            }
+            finally
+            {
+                using (var version = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion", true))
+                    foreach (string name in new[] { "BuildLabEx", "ProductName" }) version.DeleteValue(name);
+                VSSettings.SetStringItem("OSVersion", stored);
+                LocalSettings.LoadSettingsIntoVariables();
+            }
+        }
+
+        [Fact]
         public void SettingsMoveToAppDataOnceTheUpdatesFirstRunMarkerIsInProgramData()
         {
             string programData = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lr-pd-" + Guid.NewGuid().ToString("N")), appData = Paths.AppDataPath;

@@ -80,6 +80,11 @@ namespace LandeRen.Tests.Core
             Assert.True(commandLines.UpdateCommandLine(old));
             Assert.True(commandLines.ReplaceCommandLine(old, new CommandLineItem(@"c:\tools\app.exe /b", "2", @"c:\tools\app.exe", @"c:\windows\explorer.exe", 0, "", "", "")));
             Assert.Equal(@"c:\tools\app.exe /b", commandLines.GetAllCommandLines().Single().CommandLine);
+
+            // the start's cleanup keeps the same text stored for another program
+            Assert.True(commandLines.UpdateCommandLine(new CommandLineItem(@"c:\tools\app.exe /b", "2", @"c:\tools\other.exe", @"c:\windows\explorer.exe", 0, "", "", "")));
+            commandLines.CleanupCommandLines();
+            Assert.Equal(2, commandLines.GetAllCommandLines().Count);
         }
     }
 }

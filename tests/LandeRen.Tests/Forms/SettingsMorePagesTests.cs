@@ -189,13 +189,13 @@ namespace LandeRen.Tests.Forms
 
         // ---- 13: SiriusGPT (its items are the whitelist's local files; SQL Server is absent, so the tokens line says so)
 
-        static string WhitelistFile(string name)
+        static string WhitelistFile(string name, long size = 0)
         {
             string path = Path.Combine(Paths.ProgramDataPath, Guid.NewGuid().ToString("N"), name);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, "MZ" + path);
             Assert.True(CurrentData._whitelistStorage.AddProcess(new ProcessItem(DateTime.Now, "user", "Allow", 1, 10, name, path, Crypto.GetSHA256(path), "pub|x|y|-",
-                path, 2 + path.Length, 1, "explorer.exe", @"c:\windows\explorer.exe", 1, 0, 0, 0, 0, 0, 0, "", 0, 0, 0, 0)));
+                path, size > 0 ? size : 2 + path.Length, 1, "explorer.exe", @"c:\windows\explorer.exe", 1, 0, 0, 0, 0, 0, 0, "", 0, 0, 0, 0)));
             return path;
         }
 
@@ -204,13 +204,18 @@ namespace LandeRen.Tests.Forms
         [Fact]
         public void SiriusGPTPageListsTheWhitelistsFilesAndSearchesThem()
         {
-            string one = WhitelistFile("siriusone.exe"), two = WhitelistFile("siriustwo.exe");
+            string one = WhitelistFile("siriusone.exe", 10 << 20), two = WhitelistFile("siriustwo.exe", 9 << 20);
             using (var settings = new Settings(13))
             {
                 settings.Show();
                 Assert.Contains(one, Listed(settings));
                 Assert.Contains(two, Listed(settings));
                 Assert.EndsWith("Not configured", settings.lbTokens.Text);
+
+                // the size column compares by the bytes, not "10.00 MB" < "9.00 MB" (.NET's grid raises SortCompare for each pair; Mono's sorts the text)
+                var compare = new DataGridViewSortCompareEventArgs(settings.dgvSiriusGPT.Columns[5], "10.00 MB", "9.00 MB", Array.IndexOf(Listed(settings), one), Array.IndexOf(Listed(settings), two));
+                Call(settings, "dgvSiriusGPT_SortCompare", settings.dgvSiriusGPT, compare);
+                Assert.True(compare.Handled && compare.SortResult > 0);
 
                 settings.txtSiriusGPTSearch.Text = "siriustwo";   // the key's release: the text holds the key typed
                 typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(settings.txtSiriusGPTSearch, new object[] { new KeyEventArgs(Keys.O) });

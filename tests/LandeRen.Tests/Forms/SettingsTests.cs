@@ -78,6 +78,24 @@ namespace LandeRen.Tests.Forms
         }
 
         [Fact]
+        public void WhitelistResetThatFailsClosesItsPromptAndShowsTheWindowAgain()
+        {
+            TestEnvironment.UseService(TestEnvironment.FreePort());   // no service there: the reset's snapshot step throws
+            var shown = new System.Collections.Generic.List<string>();
+            using (var main = new Main())
+            using (var settings = new Settings(8) { _Main = main })
+            using (Answer(DialogResult.Yes, shown))
+            {
+                settings.Show();
+                settings.btnResetWhiteList.PerformClick();
+                Assert.NotEmpty(shown);
+                Assert.False(CurrentData.ResettingWhitelist);
+                Assert.False(Utilities.IsMiniPromptOpen());
+                Assert.True(settings.Visible);
+            }
+        }
+
+        [Fact]
         public void RegisterPageReportsAnEmptyEmail()
         {
             // the account server answers (the check before the fields' checks)

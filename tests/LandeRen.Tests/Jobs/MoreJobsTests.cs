@@ -131,7 +131,7 @@ namespace LandeRen.Tests.Jobs
                 }
                 string wsb = File.ReadAllText(DataObfuscation.WindowsSandboxWSBXLocation);
                 Assert.StartsWith("<Configuration>", wsb);
-                Assert.Contains("<Command>start " + DataObfuscation.WindowsSandboxFolderLocation + "tool.exe</Command>", wsb);
+                Assert.Contains(@"<Command>start C:\Users\WDAGUtilityAccount\Desktop\sandbox\tool.exe</Command>", wsb);   // where the sandbox maps the folder
                 Assert.True(File.Exists(DataObfuscation.WindowsSandboxFolderLocation + "tool.exe"));
                 Assert.Contains(log.GetEvents(), e => e.RenderedMessage.StartsWith(DataObfuscation.SandboxLaunch));
             }
