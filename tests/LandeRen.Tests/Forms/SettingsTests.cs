@@ -90,7 +90,7 @@ namespace LandeRen.Tests.Forms
                 settings.btnResetWhiteList.PerformClick();
                 Assert.NotEmpty(shown);
                 Assert.False(CurrentData.ResettingWhitelist);
-                Assert.False(Utilities.IsMiniPromptOpen());
+                Assert.True(main.MiniPromptForm.IsDisposed);   // this reset's prompt (another test's may still be open)
                 Assert.True(settings.Visible);
             }
         }
